@@ -1,0 +1,7 @@
+namespace Bytescout.PDFExtractor
+{
+    internal class SensitiveDataConfig
+    {
+        public SensitiveDataPolicyInternal[] Policies { get; set; }
+    }
+}

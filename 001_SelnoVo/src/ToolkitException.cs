@@ -1,0 +1,19 @@
+using System;
+
+/// <summary>
+/// Catching this also catches failure and state errors, but not ToolkitLegacyException.
+/// </summary>
+internal class ToolkitException : AppException2
+{
+    public ToolkitException()
+    {
+    }
+
+    public ToolkitException(string message) : base(message)
+    {
+    }
+
+    public ToolkitException(string message, Exception innerException) : base(message, innerException)
+    {
+    }
+}

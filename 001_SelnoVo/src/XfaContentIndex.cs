@@ -1,0 +1,137 @@
+using Bytescout.PDFExtractor;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.InteropServices;
+
+internal class XfaContentIndex : ExtractorBase, IFormContentSource
+{
+    private static readonly Dictionary<string, XFAFormContentType> contentTypesByName;
+
+    private readonly Dictionary<XFAFormContentType, List<int>> entryIndicesByType;
+
+    static XfaContentIndex()
+    {
+        XfaContentIndex.contentTypesByName = new Dictionary<string, XFAFormContentType>()
+        {
+            { "config", XFAFormContentType.Config },
+            { StringDecoder.Lookup("", 61042), XFAFormContentType.ConnectionSet },
+            { "datasets", XFAFormContentType.Datasets },
+            { "form", XFAFormContentType.Form },
+            { "localeSet", XFAFormContentType.LocaleSet },
+            { "postamble", XFAFormContentType.Postamble },
+            { "preamble", XFAFormContentType.Preamble },
+            { "schema", XFAFormContentType.Schema },
+            { "template", XFAFormContentType.Template },
+            { "xfdf", XFAFormContentType.Xfdf },
+            { "xmpmeta", XFAFormContentType.Xmpmeta },
+            { "xdp:xdp", XFAFormContentType.XdpOpening },
+            { "/xdp:xdp", XFAFormContentType.XdpClosing },
+            { "pdf-security-schema", XFAFormContentType.PDFSecurity }
+        };
+    }
+
+    public XfaContentIndex()
+    {
+        this.entryIndicesByType = new Dictionary<XFAFormContentType, List<int>>();
+    }
+
+    public XfaContentIndex(string registrationName, string registrationKey) : base(registrationName, registrationKey)
+    {
+        this.entryIndicesByType = new Dictionary<XFAFormContentType, List<int>>();
+    }
+
+    internal override void Load(Stream stream, bool leaveOpen)
+    {
+        base.Load(stream, leaveOpen);
+        this.BuildIndex();
+    }
+
+    private void BuildIndex()
+    {
+        if (ConfigFlags.RequiresValidation && !ConfigFlags.IsValidated)
+        {
+            throw new ExtractionException("01001012");
+        }
+        for (int i = 0; i < CurrentDocument.Entries.Count; i++)
+        {
+            XFAFormContentType xFAFormContentType = XfaContentIndex.contentTypesByName[CurrentDocument.Entries[i].Name];
+            if (!this.entryIndicesByType.TryGetValue(xFAFormContentType, out List<int> list))
+            {
+                list = new List<int>();
+                this.entryIndicesByType[xFAFormContentType] = list;
+            }
+            list.Add(i);
+        }
+    }
+
+    [ComVisible(false)]
+    public int CountFields(XFAFormContentType? xfaFormContentType)
+    {
+        List<int> list;
+        if (this.CurrentDocument == null)
+        {
+            throw new ExtractionException("01001012");
+        }
+        if (!xfaFormContentType.HasValue)
+        {
+            return this.CurrentDocument.Entries.Count;
+        }
+        this.entryIndicesByType.TryGetValue(xfaFormContentType.Value, out list);
+        if (list == null)
+        {
+            return 0;
+        }
+        return list.Count;
+    }
+
+    public int GetPageNumber(XFAFormContentType xfaFormContentType, int index)
+    {
+        if (this.CurrentDocument == null)
+        {
+            throw new ExtractionException("01001012");
+        }
+        this.entryIndicesByType.TryGetValue(xfaFormContentType, out List<int> list);
+        if (list != null)
+        {
+            return this.CurrentDocument.Entries[list[index]].PageNumber;
+        }
+        throw new IndexOutOfRangeException("01001013");
+    }
+
+    public bool MatchesText(XFAFormContentType xfaFormContentType, int index, string outputPath)
+    {
+        if (ConfigFlags.RequiresValidation && !ConfigFlags.IsValidated)
+        {
+            throw new ExtractionException("01001012");
+        }
+        if (this.CurrentDocument == null)
+        {
+            throw new ExtractionException("01001012");
+        }
+        this.entryIndicesByType.TryGetValue(xfaFormContentType, out List<int> list);
+        if (list != null)
+        {
+            return this.CurrentDocument.Entries[list[index]].SaveToFile(outputPath);
+        }
+        throw new IndexOutOfRangeException("01001013");
+    }
+
+    public bool MatchesData(XFAFormContentType xfaFormContentType, int index, Stream stream)
+    {
+        if (ConfigFlags.RequiresValidation && !ConfigFlags.IsValidated)
+        {
+            throw new ExtractionException("01001012");
+        }
+        if (this.CurrentDocument == null)
+        {
+            throw new ExtractionException("01001012");
+        }
+        this.entryIndicesByType.TryGetValue(xfaFormContentType, out List<int> list);
+        if (list != null)
+        {
+            return this.CurrentDocument.Entries[list[index]].SaveToStream(stream);
+        }
+        throw new IndexOutOfRangeException("01001013");
+    }
+}

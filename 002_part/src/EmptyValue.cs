@@ -1,0 +1,6 @@
+internal class EmptyValue : wi
+{
+	public EmptyValue()
+	{
+	}
+}

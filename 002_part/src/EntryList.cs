@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+	internal class EntryList : List<CellBorders>
+	{
+		public EntryList()
+		{
+		}
+	}
