@@ -7,6 +7,12 @@ internal sealed class StringDecoder
         return ResourceDecoder.Instance.Decode(e, m);
     }
 
+    // The same lookup under the names that 001 (Lookup) and 002 (StringTable2.Get, GetString, ccbi) call.
+    public static string Lookup(string e, int m) => DecodeString(e, m);
+    public static string Get(string e, int m) => DecodeString(e, m);
+    public static string GetString(string e, int m) => DecodeString(e, m);
+    public static string ccbi(string e, int m) => DecodeString(e, m);
+
     public static string BuildKey()
     {
         char[] @as = ":,\u0017\u0017".ToCharArray();
@@ -45,6 +51,11 @@ internal sealed class StringDecoder
 
         public string Decode(string e, int m)
         {
+            if (key == null)
+            {
+                return e; // no key is shipped: the text stays as it is
+            }
+
             char[] @as = e.ToCharArray();
             for (int @do = @as.Length; (@do -= (unchecked(-~(~-(-1177316969) - -339468816 ^ 403161607) - -661454743) ^ -42618568) << 7 >> 7) >= unchecked(-(~(158858636 >> 2) + 636142861) + 275696848 - -320731353); )
             {
