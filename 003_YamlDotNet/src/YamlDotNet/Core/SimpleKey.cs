@@ -68,9 +68,9 @@ namespace YamlDotNet.Core
         /// <value>The position of the key.</value>
         public Mark Mark
         {
-            // GetMark is called on each read, so every access builds its Mark from the cursor's
+            // Mark() is called on each read, so every access builds its Mark from the cursor's
             // current state.
-            get { return cursor.GetMark(); }
+            get { return cursor.Mark(); }
         }
 
         /// <summary>
