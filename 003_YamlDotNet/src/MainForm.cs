@@ -2,9 +2,24 @@ using ByteScout.DocumentParser;
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
+using OutputFormat = ByteScout.DocumentParser.TemplateFileType;
 
 internal partial class MainForm : Form
 {
+    private readonly Template template;
+
+    public MainForm(Template template)
+    {
+        InitializeComponent();
+        this.template = template;
+        txtTemplate.Text = Template.SaveToString(template, TemplateFileType.YAML);
+    }
+
+    private string SimpleFormatJson(OutputFormat outputFormat)
+    {
+        return Template.SaveToString(template, outputFormat);
+    }
+
     private void linkLabel1_LinkClicked(object sender, EventArgs e)
     {
         Process proc = new Process();

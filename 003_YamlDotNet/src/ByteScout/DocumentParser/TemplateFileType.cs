@@ -1,0 +1,8 @@
+namespace ByteScout.DocumentParser
+{
+    internal enum TemplateFileType
+    {
+        YAML,
+        JSON
+    }
+}
