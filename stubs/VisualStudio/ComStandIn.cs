@@ -25,6 +25,9 @@ namespace VisualStudioStandIn
         public override IMessage Invoke(IMessage msg)
         {
             var call = (IMethodCallMessage)msg;
+            if (call.MethodName == "Equals" && call.MethodBase.DeclaringType == typeof(object))
+                // a COM object equals only itself, i.e. this proxy
+                return new ReturnMessage(ReferenceEquals(call.Args[0], GetTransparentProxy()), null, 0, call.LogicalCallContext, call);
             MethodInfo method = target.GetType().GetMethod(call.MethodName, BindingFlags.Public | BindingFlags.Instance);
             if (method == null)
                 return new ReturnMessage(new NotSupportedException(call.MethodName + " is not in the Visual Studio stand-in."), call);

@@ -122,12 +122,16 @@ namespace VisualStudioStandIn
 
         public object Add(string name, object data, vsToolBoxItemFormat format)
         {
+            // a component's data is "type|assembly path"; an assembly path alone adds all its components
             string text = data as string;
-            if (format == vsToolBoxItemFormat.vsToolBoxItemFormatDotNETComponent && File.Exists(text))
+            string assembly = text.Substring(text.IndexOf('|') + 1);
+            if (format == vsToolBoxItemFormat.vsToolBoxItemFormatDotNETComponent && !File.Exists(assembly))
+                throw new FileNotFoundException("Could not find the assembly " + assembly + ".", assembly);
+            if (format == vsToolBoxItemFormat.vsToolBoxItemFormatDotNETComponent && assembly == text)
             {
                 foreach (Type type in Assembly.LoadFrom(text).GetExportedTypes())
                     if (!type.IsAbstract && typeof(IComponent).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
-                        Put(type.Name, type.FullName + ", " + text);
+                        Put(type.Name, type.FullName + "|" + text);
             }
             else
                 Put(name, text);
