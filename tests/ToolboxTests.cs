@@ -69,12 +69,12 @@ namespace Tests
 
         List<string> Run(params string[] args) => Run(null, args);
 
-        string[] Lines(string edition = "16.0") => File.ReadAllLines(Path.Combine(root, edition, "Toolbox.txt"));
+        string[] Lines() => File.ReadAllLines(Path.Combine(root, "16.0", "Toolbox.txt"));
 
         string[] Tabs() => Lines().Where(l => l.StartsWith("tab\t")).Select(l => l.Split('\t')[1]).ToArray();
 
         string[] Items(string tab) =>
-            Lines().SkipWhile(l => l != Lines().First(t => t.StartsWith("tab\t" + tab + "\t"))).Skip(1)
+            Lines().SkipWhile(l => !l.StartsWith("tab\t" + tab + "\t")).Skip(1)
                 .TakeWhile(l => l.StartsWith("item\t")).Select(l => l.Split('\t')[1]).ToArray();
 
         [Fact]
