@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+// The attribute read here is the XML one, which has a Name (System.Attribute has none).
+using Attribute = System.Xml.XmlAttribute;
 
 	
 	internal class AttributeList

@@ -10,6 +10,35 @@ using System.Text.RegularExpressions;
 using YamlDotNet.Core;
 using YamlDotNet.RepresentationModel;
 using Org.BouncyCastle.Math;
+// The YAML and certificate interfaces below are YamlDotNet's and BouncyCastle's under other names.
+using YamlEvent = YamlDotNet.Core.Events.ParsingEvent;
+using YamlTag = YamlDotNet.Core.Events.NodeEvent;
+using DeserializerContext = YamlDotNet.Serialization.Utilities.SerializerState;
+using DocumentNode = YamlDotNet.Serialization.AliasEventInfo;
+using StreamNode = YamlDotNet.Serialization.ScalarEventInfo;
+using ScalarNode = YamlDotNet.Serialization.MappingStartEventInfo;
+using SequenceNode = YamlDotNet.Serialization.MappingEndEventInfo;
+using MappingNode = YamlDotNet.Serialization.SequenceStartEventInfo;
+using AliasNode = YamlDotNet.Serialization.SequenceEndEventInfo;
+using DocumentEvent = YamlDotNet.Core.Events.AnchorAlias;
+using StreamEvent = YamlDotNet.Core.Events.StreamStart;
+using ScalarEvent = YamlDotNet.Core.Events.StreamEnd;
+using AliasEvent = YamlDotNet.Core.Events.DocumentStart;
+using MappingEvent = YamlDotNet.Core.Events.DocumentEnd;
+using SequenceEvent = YamlDotNet.Core.Events.Scalar;
+using ScalarValueEvent = YamlDotNet.Core.Events.SequenceStart;
+using TagEvent = YamlDotNet.Core.Events.SequenceEnd;
+using CommentEvent = YamlDotNet.Core.Events.MappingStart;
+using EndEvent = YamlDotNet.Core.Events.MappingEnd;
+using StartEvent = YamlDotNet.Core.Events.Comment;
+using Subject = Org.BouncyCastle.X509.AttributeCertificateHolder;
+using Issuer = Org.BouncyCastle.X509.AttributeCertificateIssuer;
+using CertificateEntry = Org.BouncyCastle.X509.X509Attribute;
+using CertificateExtension = Org.BouncyCastle.Crypto.AsymmetricKeyParameter;
+using DerOid = Org.BouncyCastle.Asn1.Asn1OctetString;
+using big = Org.BouncyCastle.Asn1.DerObjectIdentifier;
+using SessionKey = Org.BouncyCastle.Utilities.IO.Pem.PemObject;
+using BigValue = Org.BouncyCastle.Math.EC.ECPoint;
 
 internal class BitmapFilters {
 	public static int Iterations = 1;

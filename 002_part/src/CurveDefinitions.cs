@@ -1,3 +1,5 @@
+using CurveParameters = Org.BouncyCastle.Crypto.Agreement.JPake.JPakePrimeOrderGroup;
+
 internal class CurveDefinitions {
     public CurveDefinitions() {
     }

@@ -1,3 +1,11 @@
+using qg = Org.BouncyCastle.X509.X509ExtensionBase;
+using bsl = Org.BouncyCastle.Asn1.Ocsp.SingleResponse;
+using wh = Org.BouncyCastle.Ocsp.CertificateID;
+using bry = Org.BouncyCastle.Asn1.Ocsp.CertStatus;
+using bsi = Org.BouncyCastle.Asn1.Ocsp.RevokedInfo;
+using tc = Org.BouncyCastle.Utilities.Date.DateTimeObject;
+using bnm = Org.BouncyCastle.Asn1.X509.X509Extensions;
+
 internal class DataRecord : qg
 {
 	internal readonly bsl Source;
@@ -9,19 +17,19 @@ internal class DataRecord : qg
 
 	public wh CreateHandle()
 	{
-		return new wh(Source.cfbh);
+		return new wh(Source.CertId);
 	}
 
 	public object ReadEntry()
 	{
-		bry entry = Source.cfbi;
-		if (entry.cfah == 0)
+		bry entry = Source.CertStatus;
+		if (entry.TagNo == 0)
 		{
 			return null;
 		}
-		if (entry.cfah == 1)
+		if (entry.TagNo == 1)
 		{
-			return new TimedCounter(bsi.acfh(entry.cfai));
+			return new TimedCounter(bsi.GetInstance(entry.Status));
 		}
 		return new EmptyValue();
 	}
@@ -30,7 +38,7 @@ internal class DataRecord : qg
 	{
 		get
 		{
-			return Source.cfbj.zop();
+			return Source.ThisUpdate.ToDateTime();
 		}
 	}
 
@@ -38,9 +46,9 @@ internal class DataRecord : qg
 	{
 		get
 		{
-			if (Source.cfbk != null)
+			if (Source.NextUpdate != null)
 			{
-				return new tc(Source.cfbk.zop());
+				return new tc(Source.NextUpdate.ToDateTime());
 			}
 			return null;
 		}
@@ -50,11 +58,11 @@ internal class DataRecord : qg
 	{
 		get
 		{
-			return Source.cfbl;
+			return Source.SingleExtensions;
 		}
 	}
 
-	protected override bnm lcc()
+	protected override bnm GetX509Extensions()
 	{
 		return Metadata;
 	}

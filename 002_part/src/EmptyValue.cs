@@ -1,3 +1,5 @@
+using wi = Org.BouncyCastle.Ocsp.CertificateStatus;
+
 internal class EmptyValue : wi
 {
 	public EmptyValue()

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
+using JsonDocument = Newtonsoft.Json.Linq.JObject;
+using JsonValue = Newtonsoft.Json.Linq.JArray;
 
 #pragma warning disable 108,169,219,414,546,649
 

@@ -1,3 +1,8 @@
+using wi = Org.BouncyCastle.Ocsp.CertificateStatus;
+using bsi = Org.BouncyCastle.Asn1.Ocsp.RevokedInfo;
+using bhy = Org.BouncyCastle.Asn1.DerGeneralizedTime;
+using bln = Org.BouncyCastle.Asn1.X509.CrlReason;
+
 internal class TimedCounter : wi
 {
 	internal readonly bsi Payload;
@@ -16,7 +21,7 @@ internal class TimedCounter : wi
 	{
 		get
 		{
-			return Payload.cfba.zop();
+			return Payload.RevocationTime.ToDateTime();
 		}
 	}
 
@@ -24,7 +29,7 @@ internal class TimedCounter : wi
 	{
 		get
 		{
-			return Payload.cfbb != null;
+			return Payload.RevocationReason != null;
 		}
 	}
 
@@ -32,11 +37,11 @@ internal class TimedCounter : wi
 	{
 		get
 		{
-			if (Payload.cfbb == null)
+			if (Payload.RevocationReason == null)
 			{
 				throw new System.InvalidOperationException(StringTable2.ccbi("", 59720));
 			}
-			return Payload.cfbb.ceoj.IntValue;
+			return Payload.RevocationReason.Value.IntValue;
 		}
 	}
 }

@@ -1,3 +1,6 @@
+// CellRange's base is not in the project and none of its members is used.
+using fbs = System.Object;
+
 internal class CellRange : fbs
 {
     //  Fields
