@@ -53,3 +53,12 @@ internal class CellData
         return (CellData)MemberwiseClone();
     }
 }
+
+/// <summary>Parent workbook handed to DefinedName when it reads itself; none of it is used there.</summary>
+internal class ItemContext { }
+
+/// <summary>Chart record that OptionSet takes its third option from.</summary>
+internal class evj
+{
+    internal bool ckod;
+}

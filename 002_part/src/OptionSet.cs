@@ -99,31 +99,31 @@ internal class OptionSet {
                 a.WriteAttributeString("ACottomChart", "1");
             }
             if (option2) {
-                a.WriteAttributeString("ACottomChart", "1");
-            }
-            if (option3) {
                 a.WriteAttributeString("ACtopAxis", "1");
             }
-            if (option4) {
+            if (option3) {
                 a.WriteAttributeString("ACrightAxis", "1");
             }
-            if (option5) {
+            if (option4) {
                 a.WriteAttributeString("ACleftAxis", "1");
             }
-            if (option6) {
+            if (option5) {
                 a.WriteAttributeString("APolarAxis", "1");
             }
-            if (option7) {
+            if (option6) {
                 a.WriteAttributeString("ACemptyAngularAxis", "1");
             }
-            if (option8) {
+            if (option7) {
                 a.WriteAttributeString("ACemptyRadiusAxis", "1");
             }
-            if (option9) {
+            if (option8) {
                 a.WriteAttributeString("HillPolar", "1");
             }
-            if (option10) {
+            if (option9) {
                 a.WriteAttributeString("colorAxis", "1");
+            }
+            if (option10) {
+                a.WriteAttributeString("MirrorLabels", "1");
             }
             if (option11) {
                 a.WriteAttributeString("SolidTicksLabels", "1");
