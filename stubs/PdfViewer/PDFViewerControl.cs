@@ -7,6 +7,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Forms;
 
 namespace Bytescout.PDFViewer
@@ -15,7 +17,7 @@ namespace Bytescout.PDFViewer
 	{
 		const int PageMargin = 10;
 
-		static readonly float[] ZoomLevels = { 10, 25, 50, 75, 100, 125, 150, 200, 300, 400, 600, 800 };
+		static readonly float[] ZoomLevels = { 10, 25, 50, 75, 100, 125, 150, 200, 300, 400 };
 
 		readonly List<RectangleF> selections = new List<RectangleF>();
 
@@ -47,18 +49,26 @@ namespace Bytescout.PDFViewer
 
 		float pageImageScale;
 
-		List<RectangleF> pageObjects;
+		List<PageObject> pageObjects;
 
 		// mouse drag state
 		enum DragKind { None, New, Move, Resize }
 
 		DragKind drag;
 
-		PointF dragStart;
+		Point dragStart;
 
-		RectangleF dragOriginal;
+		Rectangle dragOriginal;
 
 		int dragHandle;
+
+		bool dragMoved;
+
+		bool dragAdds;
+
+		int pageImageRotation;
+
+		const int HandleSize = 7;
 
 		Point mousePosition = new Point(-1, -1);
 
@@ -426,14 +436,73 @@ namespace Bytescout.PDFViewer
 
 		void Open(string fileName)
 		{
-			// Implemented with the renderer below.
+			CloseDocument();
 			inputFile = fileName;
+			try
+			{
+				if (!string.IsNullOrEmpty(fileName))
+				{
+					document = Load(File.ReadAllBytes(fileName));
+				}
+			}
+			finally
+			{
+				UpdateView(true);
+				DocumentChanged?.Invoke(this, EventArgs.Empty);
+			}
+		}
+
+		/// <summary>Opens the file, asking for a password through PasswordRequired while the one tried fails.</summary>
+		PdfDocument Load(byte[] data)
+		{
+			bool cancel = false;
+			ProgressChanged?.Invoke(this, OngoingOperation.Opening, 0, ref cancel);
+			while (!cancel)
+			{
+				string tried = documentPassword;
+				try
+				{
+					PdfDocument opened = PdfDocument.Open(data, tried, percent =>
+					{
+						ProgressChanged?.Invoke(this, OngoingOperation.Opening, percent, ref cancel);
+						return !cancel;
+					});
+					if (opened != null)
+					{
+						return opened;
+					}
+				}
+				catch (PasswordNeededException)
+				{
+					PasswordRequired?.Invoke(this, EventArgs.Empty);
+					if (string.IsNullOrEmpty(documentPassword) || documentPassword == tried)
+					{
+						throw new PDFViewerException("The document is protected by a password.");
+					}
+				}
+			}
+			throw new PDFViewerCancellationException();
+		}
+
+		void CloseDocument()
+		{
+			document?.Dispose();
 			document = null;
+			inputFile = null;
 			currentPageIndex = 0;
 			rotation = 0;
 			ClearSelectionSilently();
-			UpdateView(true);
-			DocumentChanged?.Invoke(this, EventArgs.Empty);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				CloseDocument();
+				pageImage?.Dispose();
+				pageImage = null;
+			}
+			base.Dispose(disposing);
 		}
 
 		void UpdateView(bool resetScroll)
@@ -450,26 +519,362 @@ namespace Bytescout.PDFViewer
 			Invalidate();
 		}
 
+		/// <summary>The current page rendered at the current zoom and rotation (cached).</summary>
+		Bitmap PageImage
+		{
+			get
+			{
+				if (pageImage == null || pageImageIndex != currentPageIndex || pageImageScale != PixelsPerPoint || pageImageRotation != rotation)
+				{
+					pageImage?.Dispose();
+					pageImage = document.Render(currentPageIndex, PixelsPerPoint);
+					pageImage.RotateFlip(rotation == 90 ? RotateFlipType.Rotate90FlipNone : rotation == 180 ? RotateFlipType.Rotate180FlipNone : rotation == 270 ? RotateFlipType.Rotate270FlipNone : RotateFlipType.RotateNoneFlipNone);
+					pageImageIndex = currentPageIndex;
+					pageImageScale = PixelsPerPoint;
+					pageImageRotation = rotation;
+				}
+				return pageImage;
+			}
+		}
+
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
 			if (document != null)
 			{
+				Graphics g = e.Graphics;
 				Rectangle bounds = ShownPageBounds;
-				e.Graphics.FillRectangle(nightMode ? Brushes.Black : Brushes.White, bounds);
-				e.Graphics.DrawRectangle(SystemPens.ControlDark, bounds.X - 1, bounds.Y - 1, bounds.Width + 1, bounds.Height + 1);
-				using (Pen pen = new Pen(Color.FromArgb(200, Color.DodgerBlue), 1))
-				using (Brush fill = new SolidBrush(Color.FromArgb(48, Color.DodgerBlue)))
+				g.FillRectangle(nightMode ? Brushes.Black : Brushes.White, bounds);
+				g.DrawRectangle(SystemPens.ControlDark, bounds.X - 1, bounds.Y - 1, bounds.Width + 1, bounds.Height + 1);
+				if (nightMode)
 				{
-					for (int i = 0; i < selections.Count; i++)
+					using (ImageAttributes inverted = new ImageAttributes())
 					{
-						Rectangle r = TranslateRectangleFromPointsToPixels(selections[i]);
-						e.Graphics.FillRectangle(fill, r);
-						e.Graphics.DrawRectangle(pen, r);
+						inverted.SetColorMatrix(new ColorMatrix(new[]
+						{
+							new float[] { -1, 0, 0, 0, 0 },
+							new float[] { 0, -1, 0, 0, 0 },
+							new float[] { 0, 0, -1, 0, 0 },
+							new float[] { 0, 0, 0, 1, 0 },
+							new float[] { 1, 1, 1, 0, 1 }
+						}));
+						g.DrawImage(PageImage, bounds, 0, 0, PageImage.Width, PageImage.Height, GraphicsUnit.Pixel, inverted);
+					}
+				}
+				else
+				{
+					g.DrawImage(PageImage, bounds, 0, 0, PageImage.Width, PageImage.Height, GraphicsUnit.Pixel);
+				}
+				PaintPageObjects(g);
+				PaintSelections(g);
+				if (SelectionCursor == SelectionCursor.FullViewCross && drag == DragKind.None && bounds.Contains(mousePosition))
+				{
+					using (Pen pen = new Pen(Color.Gray) { DashStyle = DashStyle.Dash })
+					{
+						g.DrawLine(pen, 0, mousePosition.Y, ClientSize.Width, mousePosition.Y);
+						g.DrawLine(pen, mousePosition.X, 0, mousePosition.X, ClientSize.Height);
 					}
 				}
 			}
 			CustomPaint?.Invoke(this, e);
+		}
+
+		void PaintPageObjects(Graphics g)
+		{
+			if (!showTextObjects && !showImageObjects && !showVectorObjects)
+			{
+				return;
+			}
+			if (pageObjects == null)
+			{
+				pageObjects = document.GetObjects(currentPageIndex);
+			}
+			using (Pen text = new Pen(Color.FromArgb(160, Color.OrangeRed)))
+			using (Pen image = new Pen(Color.FromArgb(160, Color.ForestGreen)))
+			using (Pen vector = new Pen(Color.FromArgb(160, Color.MediumBlue)))
+			{
+				foreach (PageObject obj in pageObjects)
+				{
+					Pen pen = obj.Kind == PageObjectKind.Text ? (showTextObjects ? text : null)
+						: obj.Kind == PageObjectKind.Image ? (showImageObjects ? image : null)
+						: (showVectorObjects ? vector : null);
+					if (pen != null)
+					{
+						g.DrawRectangle(pen, TranslateRectangleFromPointsToPixels(obj.Bounds));
+					}
+				}
+			}
+		}
+
+		void PaintSelections(Graphics g)
+		{
+			using (Pen pen = new Pen(Color.FromArgb(220, Color.DodgerBlue), 1))
+			using (Brush fill = new SolidBrush(Color.FromArgb(48, Color.DodgerBlue)))
+			{
+				for (int i = 0; i < selections.Count; i++)
+				{
+					Rectangle r = TranslateRectangleFromPointsToPixels(selections[i]);
+					g.FillRectangle(fill, r);
+					pen.Width = i == activeSelectionIndex ? 2 : 1;
+					g.DrawRectangle(pen, r);
+					if (AllowResizeSelectionRectangles && (i == activeSelectionIndex || !ShowResizeHandlesForActiveSelectionOnly))
+					{
+						foreach (Rectangle handle in Handles(r))
+						{
+							g.FillRectangle(Brushes.White, handle);
+							g.DrawRectangle(Pens.DodgerBlue, handle);
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>Resize handles: corners (top-left, top-right, bottom-right, bottom-left), then edges (top, right, bottom, left).</summary>
+		static Rectangle[] Handles(Rectangle r)
+		{
+			int h = HandleSize, cx = r.X + r.Width / 2, cy = r.Y + r.Height / 2;
+			Point[] centers = { new Point(r.Left, r.Top), new Point(r.Right, r.Top), new Point(r.Right, r.Bottom), new Point(r.Left, r.Bottom), new Point(cx, r.Top), new Point(r.Right, cy), new Point(cx, r.Bottom), new Point(r.Left, cy) };
+			Rectangle[] result = new Rectangle[centers.Length];
+			for (int i = 0; i < centers.Length; i++)
+			{
+				result[i] = new Rectangle(centers[i].X - h / 2, centers[i].Y - h / 2, h, h);
+			}
+			return result;
+		}
+
+		/// <summary>Finds the selection (and handle, or -1) under a point, the active one first.</summary>
+		int HitTest(Point p, out int handle)
+		{
+			handle = -1;
+			List<int> order = new List<int>();
+			for (int n = selections.Count - 1; n >= 0; n--)
+			{
+				order.Add(n);
+			}
+			if (activeSelectionIndex >= 0 && activeSelectionIndex < selections.Count)
+			{
+				order.Remove(activeSelectionIndex);
+				order.Insert(0, activeSelectionIndex);
+			}
+			foreach (int i in order)
+			{
+				Rectangle r = TranslateRectangleFromPointsToPixels(selections[i]);
+				if (AllowResizeSelectionRectangles && (i == activeSelectionIndex || !ShowResizeHandlesForActiveSelectionOnly))
+				{
+					Rectangle[] handles = Handles(r);
+					for (int k = 0; k < handles.Length; k++)
+					{
+						if (Rectangle.Inflate(handles[k], 2, 2).Contains(p))
+						{
+							handle = k;
+							return i;
+						}
+					}
+				}
+				if (r.Contains(p))
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			Focus();
+			if (document == null)
+			{
+				return;
+			}
+			int hit = HitTest(e.Location, out int handle);
+			if (hit >= 0 && hit != activeSelectionIndex)
+			{
+				activeSelectionIndex = hit;
+				Invalidate();
+			}
+			if (e.Button != MouseButtons.Left)
+			{
+				return;
+			}
+			dragStart = e.Location;
+			dragMoved = false;
+			if (hit >= 0)
+			{
+				drag = handle >= 0 ? DragKind.Resize : DragKind.Move;
+				dragHandle = handle;
+				dragOriginal = TranslateRectangleFromPointsToPixels(selections[hit]);
+			}
+			else if (ShownPageBounds.Contains(e.Location))
+			{
+				drag = DragKind.New;
+				dragAdds = (ModifierKeys & Keys.Control) == Keys.Control;
+			}
+			Capture = drag != DragKind.None;
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			mousePosition = e.Location;
+			if (document == null)
+			{
+				return;
+			}
+			if (drag == DragKind.None)
+			{
+				Cursor = CursorAt(e.Location);
+				if (SelectionCursor == SelectionCursor.FullViewCross)
+				{
+					Invalidate();
+				}
+				return;
+			}
+			int dx = e.X - (int)dragStart.X, dy = e.Y - (int)dragStart.Y;
+			if (!dragMoved && Math.Abs(dx) < 3 && Math.Abs(dy) < 3)
+			{
+				return;
+			}
+			Rectangle page = ShownPageBounds;
+			Rectangle pixels;
+			if (drag == DragKind.New)
+			{
+				pixels = Rectangle.Round(Normalize(dragStart, e.Location));
+				pixels.Intersect(page);
+				if (!dragMoved)
+				{
+					if (!dragAdds)
+					{
+						selections.Clear();
+					}
+					selections.Add(RectangleF.Empty);
+					activeSelectionIndex = selections.Count - 1;
+				}
+			}
+			else if (drag == DragKind.Move)
+			{
+				pixels = dragOriginal;
+				pixels.Offset(Math.Max(page.Left - dragOriginal.Left, Math.Min(page.Right - dragOriginal.Right, dx)), Math.Max(page.Top - dragOriginal.Top, Math.Min(page.Bottom - dragOriginal.Bottom, dy)));
+			}
+			else
+			{
+				int left = dragOriginal.Left, top = dragOriginal.Top, right = dragOriginal.Right, bottom = dragOriginal.Bottom;
+				if (dragHandle == 0 || dragHandle == 3 || dragHandle == 7) left += dx;
+				if (dragHandle == 1 || dragHandle == 2 || dragHandle == 5) right += dx;
+				if (dragHandle == 0 || dragHandle == 1 || dragHandle == 4) top += dy;
+				if (dragHandle == 2 || dragHandle == 3 || dragHandle == 6) bottom += dy;
+				pixels = Rectangle.FromLTRB(Math.Min(left, right), Math.Min(top, bottom), Math.Max(left, right), Math.Max(top, bottom));
+				pixels.Intersect(page);
+			}
+			dragMoved = true;
+			selections[activeSelectionIndex] = TranslateRectangleFromPixelsToPoints(pixels);
+			Invalidate();
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			DragKind finished = drag;
+			drag = DragKind.None;
+			Capture = false;
+			if (document == null)
+			{
+				return;
+			}
+			if (e.Button == MouseButtons.Right)
+			{
+				ShowContextMenu(e.Location);
+				return;
+			}
+			if (finished == DragKind.New && dragMoved)
+			{
+				OnSelectionChanged(SelectionChange.Added, activeSelectionIndex);
+			}
+			else if (finished == DragKind.New && !dragAdds)
+			{
+				ClearSelection();
+			}
+			else if (dragMoved)
+			{
+				OnSelectionChanged(SelectionChange.Changed, activeSelectionIndex);
+			}
+		}
+
+		Cursor CursorAt(Point p)
+		{
+			int hit = HitTest(p, out int handle);
+			if (handle >= 0)
+			{
+				switch (handle)
+				{
+					case 0:
+					case 2:
+						return Cursors.SizeNWSE;
+					case 1:
+					case 3:
+						return Cursors.SizeNESW;
+					case 4:
+					case 6:
+						return Cursors.SizeNS;
+					default:
+						return Cursors.SizeWE;
+				}
+			}
+			if (hit >= 0)
+			{
+				return Cursors.SizeAll;
+			}
+			return ShownPageBounds.Contains(p) ? Cursors.Cross : Cursors.Default;
+		}
+
+		void ShowContextMenu(Point location)
+		{
+			ContextMenuStrip menu = new ContextMenuStrip();
+			menu.Items.Add("Zoom In", null, (s, a) => ZoomIn());
+			menu.Items.Add("Zoom Out", null, (s, a) => ZoomOut());
+			menu.Items.Add("Rotate Right", null, (s, a) => RotateRight());
+			menu.Items.Add("Rotate Left", null, (s, a) => RotateLeft());
+			ValidateContextMenu?.Invoke(this, menu);
+			menu.Closed += (s, a) => BeginInvoke((MethodInvoker)menu.Dispose);
+			menu.Show(this, location);
+		}
+
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			bool handled = false;
+			PreProcessKey?.Invoke(this, keyData, ref handled);
+			if (handled)
+			{
+				return true;
+			}
+			if (document != null)
+			{
+				switch (keyData)
+				{
+					case Keys.Next:
+						NextPage();
+						return true;
+					case Keys.Prior:
+						PrevPage();
+						return true;
+					case Keys.Home:
+						FirstPage();
+						return true;
+					case Keys.End:
+						LastPage();
+						return true;
+					case Keys.Up:
+					case Keys.Down:
+					case Keys.Left:
+					case Keys.Right:
+						Point p = AutoScrollPosition;
+						int step = 20;
+						AutoScrollPosition = new Point(-p.X + (keyData == Keys.Left ? -step : keyData == Keys.Right ? step : 0), -p.Y + (keyData == Keys.Up ? -step : keyData == Keys.Down ? step : 0));
+						Invalidate();
+						return true;
+				}
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
 		}
 	}
 }
