@@ -162,7 +162,7 @@ namespace Bytescout.PDFViewer
 				{
 					rotation = 0;
 				}
-				ClearSelectionSilently();
+				ClearSelection();
 				UpdateView(true);
 				CurrentPageIndexChanged?.Invoke(this, EventArgs.Empty);
 			}
