@@ -1,7 +1,8 @@
 // Stand-in for the PDF viewer control of the outside viewer SDK (PDFViewerControl), which 001's main
-// window hosts. It shows one page at a time, pages, zooms and rotates, keeps selection rectangles
-// (drawn by mouse drags) and raises the events 001 listens to. It checks no registration key: the
-// RegistrationName/RegistrationKey given to it are only kept.
+// window hosts. It shows one page at a time, rendered through Docnet.Core (PDFium, see PdfDocument.cs),
+// pages, zooms and rotates, keeps selection rectangles (drawn, moved and resized by mouse drags), asks
+// for a password through PasswordRequired and raises the events 001 listens to. It checks no
+// registration key: the RegistrationName/RegistrationKey given to it are only kept.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
