@@ -408,19 +408,19 @@ internal sealed partial class MainForm : Form
 
     private void PopulateRecentFiles(object sender, EventArgs e)
     {
-        var subItems = inc.DropDownItems;
+        var subItems = openSplitButton.DropDownItems;
         subItems.Clear();
 
         for ( var i = 0; i < ExcludedNames.Count; i++ )
         {
-            var item = inc.DropDownItems.Add( ExcludedNames[i] );
+            var item = openSplitButton.DropDownItems.Add( ExcludedNames[i] );
             item.Tag   = ExcludedNames[i];
             item.Click += RemoveRecentFile;
         }
 
-        if ( inc.DropDownItems.Count == 0 )
+        if ( openSplitButton.DropDownItems.Count == 0 )
         {
-            inc.DropDownItems.Add(StringDecoder.Lookup("", 57883)).Enabled = false;
+            openSplitButton.DropDownItems.Add(StringDecoder.Lookup("", 57883)).Enabled = false;
         }
     }
     

@@ -187,7 +187,7 @@ sealed partial class MainForm
     {
         navigationTree.SelectedNode = node;
     }
-    internal void HostForm(DocumentPanelForm form)
+    internal void HostForm(Form form)
     {
         int count = hostSplit.Panel2.Controls.Count;
         if (count > 0)

@@ -743,7 +743,7 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 
 	private ToolStripButton buyButton;
 
-	private ToolStripSplitButton menuSplitButton;
+	private ToolStripSplitButton openSplitButton;
 
 	private ToolStripButton shopButton;
 

@@ -50,9 +50,10 @@ internal static class AppStartup
 
         TypeDescriptionProvider td = TypeDescriptor.AddAttributes(
             typeof(ImagePreprocessingFiltersCollection),
-            new EditorAttribute(typeof(ImagePreprocessingFiltersEditor), typeof(UITypeEditor)));
+            new EditorAttribute(typeof(ImagePreprocessingFiltersForm.ImagePreprocessingFiltersEditor), typeof(UITypeEditor)));
 
-        if (Environment.OSVersion.Version.Major >= 6)
+        // user32 is there on Windows only
+        if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6)
         {
             SetProcessDPIAware();
         }

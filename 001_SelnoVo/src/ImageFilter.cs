@@ -1,0 +1,100 @@
+// Written from its callers (ImagePreprocessingFiltersForm.cs, MainForm.PreviewPreprocessedImage): one image
+// preprocessing filter that the extraction engine applies before OCR: its kind and its argument (brih).
+using System.Collections.Generic;
+using Bytescout.PDFExtractor;
+using PDFCore.Converter;
+
+internal class ImageFilter
+{
+    internal ImageFilter(ImageProcessingFilterType type, FilterParams arguments)
+    {
+        this.Type = type;
+        this.brih = arguments;
+    }
+
+    internal ImageProcessingFilterType Type { get; }
+
+    internal FilterParams brih;
+}
+
+// Written from its caller (ImagePreprocessingFiltersForm.Host): a panel that takes the filters the dialog applies.
+internal interface IContainerHost
+{
+    void fqx(List<ImageFilter> filters);
+}
+
+namespace Bytescout.PDFExtractor
+{
+    // The filter kinds, named as the callers name them.
+    internal enum ImageProcessingFilterType
+    {
+        Deskew,
+        Dilate,
+        RemoveVerticalLines,
+        RemoveHorizontalLines,
+        Median,
+        Gamma,
+        Contrast,
+        Grayscale,
+        Invert,
+        Scale,
+        Fit,
+        Brightness
+    }
+}
+
+namespace PDFCore.Converter
+{
+    // A filter's argument; rkg gives a copy.
+    internal class FilterParams
+    {
+        internal FilterParams rkg()
+        {
+            return (FilterParams)this.MemberwiseClone();
+        }
+    }
+
+    internal class MedianParams : FilterParams
+    {
+    }
+
+    internal class GammaParams : FilterParams
+    {
+        internal GammaParams(double value)
+        {
+            this.bria = value;
+        }
+
+        internal double bria;
+    }
+
+    internal class ContrastParams : FilterParams
+    {
+        internal ContrastParams(int value)
+        {
+            this.brib = value;
+        }
+
+        internal int brib;
+    }
+
+    internal class ScaleParams : FilterParams
+    {
+        internal ScaleParams(double value)
+        {
+            this.brid = value;
+        }
+
+        internal double brid;
+    }
+
+    internal class FitParams : FilterParams
+    {
+        internal FitParams(int value)
+        {
+            this.brif = value;
+        }
+
+        internal int brif;
+    }
+}

@@ -1,0 +1,24 @@
+// Written from its caller (MainForm.OpenDocument): ita tells whether a file is a PDF document (its content
+// starts with the PDF header), as opposed to an image that the viewer opens too.
+using System.IO;
+using System.Text;
+
+internal static class PathValidator
+{
+    internal static bool ita(string path)
+    {
+        try
+        {
+            using (FileStream stream = File.OpenRead(path))
+            {
+                byte[] header = new byte[5];
+                int read = stream.Read(header, 0, header.Length);
+                return read == header.Length && Encoding.ASCII.GetString(header) == "%PDF-";
+            }
+        }
+        catch (IOException)
+        {
+            return false;
+        }
+    }
+}

@@ -1,0 +1,44 @@
+// The program's resources in their plainest form: the strings that Program.cs reads and the images that
+// the main window and its dialogs use. The art is missing: each image is a blank placeholder.
+using System.Drawing;
+
+namespace SelnoVo.Properties
+{
+    internal static class Resources
+    {
+        internal static string WhiteLabelingDataFileName { get { return "WhiteLabeling.dat"; } }
+
+        internal static string CustomConfigFileName { get { return "CustomConfig.json"; } }
+
+        internal static string BuildHasExpired { get { return "This build has expired."; } }
+
+        internal static string HostBlockedBanner { get { return "The trial version cannot run on this host."; } }
+
+        internal static string TrialConfigurationTitle { get { return "Trial configuration"; } }
+
+        internal static string TrialRemainingDaysBanner { get { return "The program is already running (process {0})."; } }
+
+        internal static Bitmap bqgo { get { return Blank(); } }
+
+        internal static Bitmap bqgz { get { return Blank(); } }
+
+        internal static Bitmap bqgg { get { return Blank(); } }
+
+        internal static Bitmap bqfz { get { return Blank(); } }
+
+        internal static Bitmap bqhb { get { return Blank(); } }
+
+        internal static Bitmap bqgx { get { return Blank(); } }
+
+        internal static Bitmap bqgy { get { return Blank(); } }
+
+        internal static Bitmap bqga { get { return Blank(); } }
+
+        internal static Bitmap bqgh { get { return Blank(); } }
+
+        private static Bitmap Blank()
+        {
+            return new Bitmap(24, 24);
+        }
+    }
+}
