@@ -3,14 +3,13 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 
 internal static class ProcessMatcher
 {
     internal static int FindProcessId()
     {
         Process current = Process.GetCurrentProcess();
-        string program = Path.GetFileName(Assembly.GetEntryAssembly()?.Location ?? "");
+        string program = Path.GetFileName(Environment.GetCommandLineArgs()[0]);
         foreach (Process process in Process.GetProcesses())
         {
             if (process.Id != current.Id && (process.ProcessName == current.ProcessName || RunsProgram(process.Id, program)))
@@ -32,9 +31,11 @@ internal static class ProcessMatcher
         }
         try
         {
-            foreach (string argument in File.ReadAllText(commandLine).Split('\0'))
+            // the host first, the program right after it (a launcher that only passes the program on does not count)
+            string[] arguments = File.ReadAllText(commandLine).Split('\0');
+            for (int i = 0; i < Math.Min(2, arguments.Length); i++)
             {
-                if (string.Equals(Path.GetFileName(argument), program, StringComparison.OrdinalIgnoreCase))
+                if (string.Equals(Path.GetFileName(arguments[i]), program, StringComparison.OrdinalIgnoreCase))
                 {
                     return true;
                 }
