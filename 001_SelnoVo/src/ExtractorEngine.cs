@@ -2,7 +2,6 @@
 // text extraction and OCR engine. Only the members the main window calls are declared here; the engine
 // itself comes with the tool panels' issues, so opening a document reports that it is not there yet.
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using Bytescout.PDFExtractor;
 
@@ -24,7 +23,7 @@ internal class ExtractorEngine : IDisposable
 
     internal string OCRLanguageDataFolder { get; set; }
 
-    internal List<ImageFilter> OCRImagePreprocessingFilters { get; } = new List<ImageFilter>();
+    internal ImagePreprocessingFiltersCollection OCRImagePreprocessingFilters { get; } = new ImagePreprocessingFiltersCollection();
 
     internal void LoadDocumentFromFile(string fileName)
     {

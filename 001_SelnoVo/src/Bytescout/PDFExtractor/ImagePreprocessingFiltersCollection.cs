@@ -30,6 +30,11 @@ namespace Bytescout.PDFExtractor
             this.items.Add(filter);
         }
 
+        internal void AddRange(IEnumerable<ImageFilter> filters)
+        {
+            this.items.AddRange(filters);
+        }
+
         internal List<ImageFilter> GetCollection()
         {
             return new List<ImageFilter>(this.items);
