@@ -1,3 +1,5 @@
+extern alias TemplateEditorAssembly;
+
 using Xunit;
 
 namespace Tests
@@ -7,7 +9,7 @@ namespace Tests
         [Fact]
         public void HiddenStringWithoutKeyComesBackUnchanged()
         {
-            Assert.Equal("\u0001x", StringDecoder.DecodeString("\u0001x", 7));
+            Assert.Equal("\u0001x", TemplateEditorAssembly::StringDecoder.DecodeString("\u0001x", 7));
         }
     }
 }

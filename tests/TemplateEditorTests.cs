@@ -1,6 +1,7 @@
+extern alias TemplateEditorAssembly;
 using System;
 using System.Windows.Forms;
-using ByteScout.DocumentParser;
+using TemplateEditorAssembly::ByteScout.DocumentParser;
 using Xunit;
 
 namespace Tests
@@ -131,7 +132,7 @@ namespace Tests
         {
             var template = Template.LoadFromString(V3Json, "j")[0];
             var json = Template.SaveToString(template, TemplateFileType.JSON);
-            using (var form = (Form)Activator.CreateInstance(typeof(Template).Assembly.GetType("MainForm"), template))
+            using (var form = new TemplateEditorAssembly::MainForm(template))
             {
                 form.Show();
                 ((Button)form.Controls.Find("btnCopyJson", true)[0]).PerformClick();
