@@ -29,6 +29,8 @@ namespace Tests
         {
             form.Dispose();
             AppStartup.WhiteLabel = null;
+            if (Directory.Exists(PdfTestFiles.Folder))
+                Directory.Delete(PdfTestFiles.Folder, true);
         }
 
         private static T Get<T>(object target, string name)
@@ -203,9 +205,12 @@ namespace Tests
             return Write(System.Convert.FromBase64String(EncryptedPdf));
         }
 
+        internal static readonly string Folder = Path.Combine(Path.GetTempPath(), "pdftests");
+
         private static string Write(byte[] data)
         {
-            string path = Path.Combine(Path.GetTempPath(), "pdftest-" + System.Guid.NewGuid().ToString("N") + ".pdf");
+            Directory.CreateDirectory(Folder);
+            string path = Path.Combine(Folder, System.Guid.NewGuid().ToString("N") + ".pdf");
             File.WriteAllBytes(path, data);
             return path;
         }
