@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// Catching this also catches failure and state errors, but not ToolkitLegacyException.
 /// </summary>
-internal class ToolkitException : AppException2
+internal class ToolkitException : WrappedOperationException
 {
     public ToolkitException()
     {

@@ -1,10 +1,10 @@
 using System;
 
 /// <summary>
-/// Derives from AppException2 directly, so ToolkitException handlers cannot catch it.
+/// Derives from WrappedOperationException directly, so ToolkitException handlers cannot catch it.
 /// </summary>
 [Obsolete("Never thrown")]
-internal class ToolkitLegacyException : AppException2
+internal class ToolkitLegacyException : WrappedOperationException
 {
     public ToolkitLegacyException()
     {

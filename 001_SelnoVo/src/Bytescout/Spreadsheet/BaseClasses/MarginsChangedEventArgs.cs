@@ -1,4 +1,5 @@
 using System;
+using System.Drawing.Printing;
 
 namespace Bytescout.Spreadsheet.BaseClasses
 {
