@@ -95,21 +95,21 @@ internal partial class LayoutEngine : IDisposable
 		// outline, dash and pattern logic below is never reached for such shapes.
 		if (shape.SoftMask == "shading")
 		{
-			double extraSpace = Math.Abs(Math.Cos(ImageUtils.DegreesToRadians(this.Rotation))) * this.OriginY +
-				Math.Abs(Math.Sin(ImageUtils.DegreesToRadians(this.Rotation))) * this.OriginX;
-			double extraSpace2 = Math.Abs(Math.Sin(ImageUtils.DegreesToRadians(this.Rotation))) * this.OriginY +
-				Math.Abs(Math.Cos(ImageUtils.DegreesToRadians(this.Rotation))) * this.OriginX;
+			double extraSpace = Math.Abs(Math.Cos(ImageUtils.DegreesToRadians(this.brgw))) * this.OriginY +
+				Math.Abs(Math.Sin(ImageUtils.DegreesToRadians(this.brgw))) * this.OriginX;
+			double extraSpace2 = Math.Abs(Math.Sin(ImageUtils.DegreesToRadians(this.brgw))) * this.OriginY +
+				Math.Abs(Math.Cos(ImageUtils.DegreesToRadians(this.brgw))) * this.OriginX;
 
 			GraphicsPath path = null;
-			if (shape.State.TextPaths.Count > 0)
+			if (shape.brdz.TextPaths.Count > 0)
 			{
-				path = shape.State.TextPaths[shape.State.TextPaths.Count - 1];
+				path = shape.brdz.TextPaths[shape.brdz.TextPaths.Count - 1];
 			}
 			if (path != null)
 			{
 				path.FillMode = FillMode.Winding;
 
-				var brush = shape.Shading.GetBrush(shape.GraphicsState, this.ScaleX, this.ScaleY, this.PageHeight, extraSpace2, extraSpace, shape.State.StrokeColor.A);
+				var brush = shape.Shading.GetBrush(shape.bree, this.ScaleX, this.ScaleY, this.brgv, extraSpace2, extraSpace, shape.brdz.pre.A);
 				if (brush == null) return null;
 				if (shape.Shading.ClipRegion != null)
 				{
@@ -158,10 +158,10 @@ internal partial class LayoutEngine : IDisposable
 			return null;
 		}
 
-		var shapeUnit = ShadingGeometry.Build(ref shape, this.OriginX, this.TranslateX, this.OriginY, this.TranslateY, this.ScaleX, this.ScaleY, this.PageHeight, this.Rotation, this.PageOffsetY);
+		var shapeUnit = ShadingGeometry.Build(ref shape, this.OriginX, this.TranslateX, this.OriginY, this.TranslateY, this.ScaleX, this.ScaleY, this.brgv, this.brgw, this.PageOffsetY);
 
-		var c = shape.State.FillColor;
-		var cc = shape.State.StrokeColor;
+		var c = shape.brdz.prd;
+		var cc = shape.brdz.pre;
 		if (this.InvertColors)
 		{
 			// XOR with 0xffffff inverts the RGB channels and keeps alpha, e.g. opaque red FFFF0000
@@ -181,14 +181,14 @@ internal partial class LayoutEngine : IDisposable
 			else
 			{
 				Brush brush = null;
-				if (ImageUtils.StartsWithOrdinal(shape.State.FillPattern, "/Pattern"))
+				if (ImageUtils.StartsWithOrdinal(shape.brdz.FillPattern, "/Pattern"))
 				{
 					// Skips the 8 characters of "/Pattern"; a remaining name of one character or
 					// less falls back to a plain solid fill.
-					var patternDefID = shape.State.FillPattern.Substring(8);
+					var patternDefID = shape.brdz.FillPattern.Substring(8);
 					if (patternDefID.Length > 1)
 					{
-						var pattern = new PatternPainter(patternDefID, this.Context, shape.GraphicsState, this);
+						var pattern = new PatternPainter(patternDefID, this.Context, shape.bree, this);
 						brush = pattern.scn(c, cc);
 					}
 					else
@@ -201,9 +201,9 @@ internal partial class LayoutEngine : IDisposable
 					// A white filled, black stroked, unscaled, unraised five-point path (a closed
 					// rectangle) that lies inside the first text path is skipped entirely,
 					// returning null before anything is filled or stroked.
-					if (c.Name == "ffffffff" && shape.State.StrokeAndFill && shape.State.StrokeColor.Name == "ff000000" && shape.State.TextScaleX == 1d && shape.State.TextScaleY == 1d && shape.State.Rise == 0 && shape.State.TextPaths.Count > 0 && shapeUnit.TextFillPath.PointCount == 5)
+					if (c.Name == "ffffffff" && shape.brdz.StrokeAndFill && shape.brdz.pre.Name == "ff000000" && shape.brdz.TextScaleX == 1d && shape.brdz.TextScaleY == 1d && shape.brdz.Rise == 0 && shape.brdz.TextPaths.Count > 0 && shapeUnit.TextFillPath.PointCount == 5)
 					{
-						var _r1 = Rectangle.Round(shape.State.TextPaths[0].GetBounds());
+						var _r1 = Rectangle.Round(shape.brdz.TextPaths[0].GetBounds());
 						var _r2 = Rectangle.Round(shapeUnit.TextFillPath.GetBounds());
 
 						if (_r1 == _r2 || _r1.Contains(_r2))
@@ -228,7 +228,7 @@ internal partial class LayoutEngine : IDisposable
 				{
 					// Multiply blending needs the pixels already drawn, so it is only possible
 					// when a backdrop bitmap is supplied; otherwise the fill is drawn normally.
-					if (backimage != null && shape.State.BlendMode == PDFCore.Rendering.PDFBlendModes.Multiply)
+					if (backimage != null && shape.brdz.BlendMode == PDFCore.Rendering.PDFBlendModes.Multiply)
 					{
 						var r = shapeUnit.TextFillPath.GetBounds();
 						var rect2 = new RectangleF(r.X, r.Y, r.Width, r.Height);
@@ -283,9 +283,9 @@ internal partial class LayoutEngine : IDisposable
 			{
 				// Line width is scaled by the stroke scale and the mean of the state's X and Y
 				// scale, e.g. width 2, scale 1, scales 2 and 4 give a 6 pixel pen.
-				var effectiveBrushWidth = shape.State.LineWidth * this.StrokeScale * (shape.GraphicsState.ScaleX + shape.GraphicsState.ScaleY) / 2;
+				var effectiveBrushWidth = shape.brdz.LineWidth * this.StrokeScale * (shape.bree.brcx + shape.bree.brcy) / 2;
 				var pen = new Pen(cc, (float)effectiveBrushWidth);
-				switch (shape.State.CapStyle)
+				switch (shape.brdz.CapStyle)
 				{
 					case 0:
 						pen.StartCap = LineCap.Flat;
@@ -304,15 +304,15 @@ internal partial class LayoutEngine : IDisposable
 						break;
 				}
 
-				switch (shape.State.JoinStyle)
+				switch (shape.brdz.JoinStyle)
 				{
 					case 0:
-						if (shape.State.MiterLimit != -1)
+						if (shape.brdz.MiterLimit != -1)
 						{
 							pen.LineJoin = LineJoin.MiterClipped;
 							// The PDF miter limit is scaled by the mean of the page scales; -1
 							// means no limit, so a plain miter join is used.
-							pen.MiterLimit = (float)(shape.State.MiterLimit * (this.ScaleX + this.ScaleY) / 2);
+							pen.MiterLimit = (float)(shape.brdz.MiterLimit * (this.ScaleX + this.ScaleY) / 2);
 						}
 						else
 						{
@@ -330,18 +330,18 @@ internal partial class LayoutEngine : IDisposable
 						break;
 				}
 
-				if ((shape.State.DashArray != null) && (shape.State.DashArray.Length > 1))
+				if ((shape.brdz.DashArray != null) && (shape.brdz.DashArray.Length > 1))
 				{
 					pen.DashStyle = DashStyle.Custom;
 
-					var pa = shape.State.DashArray;
+					var pa = shape.brdz.DashArray;
 					// The last dash array entry is the dash phase, so only the preceding entries
 					// become the pattern.
 					var dashArray = new float[pa.Length - 1];
 					// GDI+ dash lengths are multiples of the pen width, so each entry is divided
 					// by the line width; widths below 0.6 use 0.511 to avoid huge or infinite
 					// dashes for hairlines.
-					var deviceDash = (float)shape.State.LineWidth;
+					var deviceDash = (float)shape.brdz.LineWidth;
 					if (deviceDash < 0.6f)
 						deviceDash = 0.511f;
 					for (var i = 0; i < dashArray.Length; i++)
@@ -414,15 +414,15 @@ internal partial class LayoutEngine : IDisposable
 			p[2, 0] = width;
 			p[2, 1] = curheight;
 
-			var res = p.Transform(this.ShapeMatrix, this.BaseMatrix, this.Rotation);
+			var res = p.Transform(this.ShapeMatrix, this.BaseMatrix, this.brgw);
 
 			width = res[2, 0];
 			curheight = res[2, 1];
 		}
 		// PDF y grows upward, so the y coordinate is flipped against the page height.
-		curheight = this.PageHeight - curheight;
+		curheight = this.brgv - curheight;
 
-		var AdditionalRotationInt = this.Rotation;
+		var AdditionalRotationInt = this.brgw;
 		// Rotations above 90 are mapped to negatives, e.g. 270 becomes -90.
 		if (AdditionalRotationInt > 90) AdditionalRotationInt -= 360;
 
@@ -726,8 +726,8 @@ internal partial class LayoutEngine : IDisposable
 			var t = tl_line_visual_text[i];
 			if (t != null)
 			{
-				texts[0] = t.Left;
-				texts[1] = t.Top;
+				texts[0] = t.bqzf;
+				texts[1] = t.bqzi;
 				break;
 			}
 		}
@@ -737,8 +737,8 @@ internal partial class LayoutEngine : IDisposable
 			var t = last_line_visual_text[i];
 			if (t != null)
 			{
-				texts[2] = t.Right;
-				texts[3] = t.Bottom;
+				texts[2] = t.bqzg;
+				texts[3] = t.bqzh;
 				break;
 			}
 		}
@@ -753,9 +753,9 @@ internal partial class LayoutEngine : IDisposable
 			{
 				var t = _line[l];
 				if (t == null) continue;
-				if (max_xd_ld > t.Left)
+				if (max_xd_ld > t.bqzf)
 				{
-					max_xd_ld = t.Left;
+					max_xd_ld = t.bqzf;
 				}
 				break;
 			}
@@ -763,9 +763,9 @@ internal partial class LayoutEngine : IDisposable
 			{
 				var t = _line[l];
 				if (t == null) continue;
-				if (min_xd_rd < t.Right)
+				if (min_xd_rd < t.bqzg)
 				{
-					min_xd_rd = t.Right;
+					min_xd_rd = t.bqzg;
 				}
 				break;
 			}
@@ -833,15 +833,15 @@ internal partial class LayoutEngine : IDisposable
 		var separated = true;
 		for (var i = 0; i < cellCount; i++)
 		{
-			var cell = this.GetCell(first, i);
+			var cell = this.rdz(first, i);
 			if (cell == null) continue;
-			var box = cell.Box;
+			var box = cell.pwl;
 			for (var j = 0; j < cellCount; j++)
 			{
-				var other = this.GetCell(second, j);
+				var other = this.rdz(second, j);
 				if (other != null)
 				{
-					if (this.SegmentsIntersect(box, other.Box, tolerance))
+					if (this.SegmentsIntersect(box, other.pwl, tolerance))
 					{
 						separated = false;
 						break;
@@ -861,13 +861,13 @@ internal partial class LayoutEngine : IDisposable
 		}
 		// Overlap means the lower box's top lies above the upper box's bottom minus tolerance
 		// times its height.
-		return lower.Top > upper.Bottom - upper.Height * tolerance;
+		return lower.bqzi > upper.bqzh - upper.bqzk * tolerance;
 	}
 
 	private bool BuildColumns()
 	{
 		this.ColumnStarts.Clear();
-		var rowCount = this.CountRows();
+		var rowCount = this.rdv();
 		if (rowCount == 0)
 		{
 			return false;
@@ -885,11 +885,11 @@ internal partial class LayoutEngine : IDisposable
 		var index = 0;
 		for (var row = 0; row < rowCount; row++)
 		{
-			var itemCount = this.CountRowItems(row);
+			var itemCount = this.rdw(row);
 			var boxes = new List<LayoutBox>();
 			for (var item = 0; item < itemCount; item++)
 			{
-				var box = this.GetBox(row, item, index);
+				var box = this.ras(row, item, index);
 				if (box == null)
 				{
 					box = new LayoutBox();
@@ -929,9 +929,9 @@ internal partial class LayoutEngine : IDisposable
 			var left = double.MaxValue;
 			foreach (var boxes in this.Rows)
 			{
-				if (column <= boxes.Count - 1 && boxes[column].Left < left)
+				if (column <= boxes.Count - 1 && boxes[column].bqzf < left)
 				{
-					left = boxes[column].Left;
+					left = boxes[column].bqzf;
 				}
 			}
 			this.ColumnStarts.Add(left);

@@ -242,7 +242,7 @@ internal partial class LayoutEngine : IDisposable
 		if (CurrentState == DetectionMode.FixedGrid)
 		{
 			// fixed tables
-			foreach (ColumnGroup group in LineBreaker.oqh(this,
+			foreach (ColumnGroup group in LineBreaker.BuildGroups(this,
 														   Context,
 														   ContentLeft,
 														   BottomMargin,
@@ -255,7 +255,7 @@ internal partial class LayoutEngine : IDisposable
 														  )
 				)
 			{
-				foreach (RectangleF[] column in group.brhn)
+				foreach (RectangleF[] column in group.CellRegions)
 				{
 					foreach (RectangleF cellRect in column
 							)
@@ -670,7 +670,7 @@ internal partial class LayoutEngine : IDisposable
 				rah();
 			}
 
-			List<CellEntry> cells = raf(IncludeHidden);
+			List<CellEntry> cells = raf(includeHidden);
 
 			#region prepare for spans
 
@@ -1212,14 +1212,13 @@ internal partial class LayoutEngine : IDisposable
 				{
 					positions = ColumnStarts;
 				}
-				else if (CurrentState == DetectionMode.Grouped
-						 || CurrentState == DetectionMode.FixedGrid
-						)
+				else if (groupRows != null)
 				{
 					positions = new List<double>();
 
 					// groupRows is indexed by row, so it must contain one entry per table row; it
-					// is only built in grouped and fixed-grid modes when BalanceColumns is set.
+					// is only built in grouped and fixed-grid modes when BalanceColumns is set and
+					// no custom columns are given.
 					foreach (LayoutBox box in lines[groupRows[row]]
 							)
 					{
@@ -1229,8 +1228,9 @@ internal partial class LayoutEngine : IDisposable
 				else
 				{
 					// Clustered mode reads one position list per row, so rowColumns must hold at
-					// least rowCount entries here.
-					positions = rowColumns[row];
+					// least rowCount entries here; without them, and in the other modes, all rows
+					// take the column starts.
+					positions = rowColumns != null ? rowColumns[row] : ColumnStarts;
 				}
 
 				{

@@ -26,7 +26,7 @@ internal class OcrPageSettings : ExtractorBase, IOcrSettings
 		{
 			if (pages == null && SourceDocument != null)
 			{
-				pages = new DisposableList<LayoutEngine>(PageData.LoadPages(SourceDocument));
+				pages = new DisposableList<LayoutEngine>(PageData.CreatePages(SourceDocument));
 			}
 			return pages;
 		}

@@ -28,7 +28,7 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
     internal override DisposableList<LayoutEngine> Pages {
         get {
             if (mypages == null && arae != null)
-                mypages = new DisposableList<LayoutEngine>(PageData.rrq(arae));
+                mypages = new DisposableList<LayoutEngine>(PageData.CreatePages(arae));
             return mypages;
         }
     }

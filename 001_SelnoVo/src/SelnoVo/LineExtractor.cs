@@ -15,7 +15,7 @@ namespace SelnoVo
             {
                 if (pr___pre_lines == null && SourceDocument != null)
                 {
-                    pr___pre_lines = new DisposableList<LayoutEngine>(PageData.GetLayouts(SourceDocument));
+                    pr___pre_lines = new DisposableList<LayoutEngine>(PageData.CreatePages(SourceDocument));
                     pr___pre_lines.OwnsItems = Mode == ExtractionMode.Text;
                 }
 

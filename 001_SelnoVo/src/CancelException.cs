@@ -1,0 +1,9 @@
+// Written from its callers (LayoutEngine.2, bv.cs): thrown when a progress handler asks to cancel the work on a page.
+using System;
+
+internal class CancelException : Exception
+{
+	public CancelException() : base("The operation was cancelled.")
+	{
+	}
+}

@@ -1,0 +1,62 @@
+// TEMPORARY (branch i12a): the reader Document (stand-in for the PDF SDK's reader) is written on another
+// branch. This part holds only what 001's layout stage reads of it: the PdfPig document with its page count
+// and pages, the file name (bquk) and source mode (nvz) that the layout reads as its Context, and the fonts
+// that the pages use. To be joined with the real Document when the branches merge.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UglyToad.PdfPig.Content;
+
+internal partial class Document : IDisposable
+{
+    private UglyToad.PdfPig.PdfDocument pdf;
+    private readonly List<PageFont> fonts = new List<PageFont>();
+
+    internal string bquk;
+    internal ContextMode nvz;
+
+    public bool Load(Stream stream, bool checkPdfA)
+    {
+        var data = new MemoryStream();
+        stream.CopyTo(data);
+        pdf = UglyToad.PdfPig.PdfDocument.Open(data.ToArray());
+        bquk = (stream as FileStream)?.Name;
+        return true;
+    }
+
+    public int PageCount => pdf.NumberOfPages;
+
+    internal Page GetPdfPage(int index) => pdf.GetPage(index + 1);
+
+    internal PageFont GetFont(int index) => fonts[index];
+
+    // The font of a letter, registered once per name.
+    internal PageFont RegisterFont(Letter letter, Dictionary<string, double> spaceWidths)
+    {
+        string name = letter.FontName ?? "";
+        PageFont font = fonts.Find(f => f.Name == name);
+        if (font != null)
+            return font;
+        var details = letter.GetFont();
+        font = new PageFont
+        {
+            Index = fonts.Count,
+            Name = name,
+            Ascent = details?.GetAscent() ?? 0.8,
+            Descent = details?.GetDescent() ?? -0.2,
+            SpaceWidth = spaceWidths.TryGetValue(name, out double width) ? width : 0,
+            Bold = letter.Font?.IsBold ?? false,
+            Italic = letter.Font?.IsItalic ?? false
+        };
+        if (font.Ascent - font.Descent <= 0)
+        {
+            font.Ascent = 0.8;
+            font.Descent = -0.2;
+        }
+        fonts.Add(font);
+        return font;
+    }
+
+    public void Dispose() => pdf?.Dispose();
+}
+
