@@ -112,6 +112,22 @@ namespace Tests
             for (int row = 0; row < 3; row++)
                 Assert.Equal(new[] { Words[row, 0], Words[row, 1], Words[row, 2] }, rows[row]);
             Assert.Equal(new[] { "Total", null, null }, rows[3]);
+
+            // no borders: amounts aligned to the right edge of their header start left of it
+            byte[] pdf = MakePdf(graphics =>
+            {
+                XFont font = new XFont("DejaVu Sans", 10);
+                double right = 200 + graphics.MeasureString("Amount", font).Width;
+                string[,] table = { { "Item", "Amount", "Note" }, { "Apple", "1,234,567.00", "ok" }, { null, "89,012.50", "late" } };
+                for (int row = 0; row < 3; row++)
+                {
+                    if (table[row, 0] != null)
+                        graphics.DrawString(table[row, 0], font, XBrushes.Black, 50, 100 + 15 * row);
+                    graphics.DrawString(table[row, 1], font, XBrushes.Black, row == 0 ? 200 : right - graphics.MeasureString(table[row, 1], font).Width, 100 + 15 * row);
+                    graphics.DrawString(table[row, 2], font, XBrushes.Black, 350, 100 + 15 * row);
+                }
+            }, null);
+            Assert.Equal(new[] { null, "89,012.50", "late" }, Grid(Page(pdf))[2]);
         }
 
         [Fact]

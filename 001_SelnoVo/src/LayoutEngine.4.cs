@@ -160,6 +160,7 @@ internal partial class LayoutEngine
 
 	public virtual void Dispose()
 	{
+		content?.Dispose();
 		rah();
 		currentItems = null;
 		Elements = null;

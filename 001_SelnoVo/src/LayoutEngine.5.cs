@@ -126,13 +126,15 @@ internal partial class LayoutEngine
 	}
 
 	/// <summary>The cell for a row's column: the row's next cell (index next within the row, total cells in the
-	/// rows above) unless it starts at or beyond the next column's start; -1 if none.</summary>
+	/// rows above), unless it belongs to a later column: it starts at or beyond the next column's start, or it
+	/// reaches past it with less than MaxDistance percent of its width inside this column. -1 if none.</summary>
 	private int ral(int row, int column, int total, ref int next, List<double> positions)
 	{
 		if (next >= rdw(row))
 			return -1;
 		LayoutBox box = Cells[total + next].pwl;
-		if (column + 1 < positions.Count && box.bqzf >= positions[column + 1])
+		if (column + 1 < positions.Count && (box.bqzf >= positions[column + 1]
+			|| (box.bqzg > positions[column + 1] && ImageUtils.oya(box.bqzf, box.bqzg, positions[column], positions[column + 1]) < MaxDistance / 100d * box.bqzj)))
 			return -1;
 		return total + next++;
 	}

@@ -36,7 +36,11 @@ internal partial class Document : IDisposable
         string name = letter.FontName ?? "";
         PageFont font = fonts.Find(f => f.Name == name);
         if (font != null)
+        {
+            if (font.SpaceWidth == 0 && spaceWidths.TryGetValue(name, out double known))
+                font.SpaceWidth = known;
             return font;
+        }
         var details = letter.GetFont();
         font = new PageFont
         {

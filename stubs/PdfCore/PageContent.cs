@@ -12,7 +12,7 @@ using UglyToad.PdfPig.Content;
 using UglyToad.PdfPig.Core;
 using UglyToad.PdfPig.Graphics.Colors;
 
-internal sealed class PageContent
+internal sealed class PageContent : IDisposable
 {
     // crop box in PDF space (points, y up)
     internal readonly double Width, Height, OriginX, OriginY;
@@ -159,6 +159,12 @@ internal sealed class PageContent
                 Bounds = new RectangleF((float)bounds.Left, (float)bounds.Bottom, (float)bounds.Width, (float)bounds.Height)
             });
         }
+    }
+
+    public void Dispose()
+    {
+        foreach (PathShape shape in Paths)
+            shape.Path.Dispose();
     }
 
     private static PointF ToPoint(PdfPoint point) => new PointF((float)point.X, (float)point.Y);
