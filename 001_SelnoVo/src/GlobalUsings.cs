@@ -2,3 +2,14 @@
 global using OptionValue = Newtonsoft.Json.Linq.JToken;
 global using JsonArray = Newtonsoft.Json.Linq.JArray;
 global using FieldFormat = Newtonsoft.Json.Formatting;
+
+// One class under two renamings (shared 001-MAP 3): the root family's names for the SDK family's classes,
+// and the SDK family's names for the PDF core's (stubs/PdfCore).
+global using ExtractorBase = Bytescout.PDFExtractor.BaseExtractor;
+global using DiffSettings = RegistrationInfo;
+global using DocumentInfo2 = Bytescout.PDFViewer.LicenseInfo;
+global using LicenseInformation = Bytescout.PDFViewer.LicenseInfo;
+global using InternalDocument = Document;
+global using DocumentDecryptor = PdfDocument3;
+global using WrongPasswordException = EncryptedStreamException;
+global using DocumentOptions = IExportPanel;

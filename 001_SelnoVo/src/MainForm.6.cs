@@ -1,6 +1,8 @@
 // The main window's members that its designer part (MainForm.4.cs) and the tool panels call but that were
 // missing, written from their callers.
 using System;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 internal sealed partial class MainForm : Form
@@ -29,13 +31,64 @@ internal sealed partial class MainForm : Form
         this.pdfViewer.ClearSelection();
     }
 
-    // The navigation tree's handlers: each tool node opens its tool panel. The tool panels come with their
-    // own issues; until then the handlers are only declared.
+    // The navigation tree's handlers: a node opens its tool panel in the tool window.
     private void OnNavigationNodeSelected(object a, TreeViewEventArgs b)
     {
+        this.ShowToolPanel(b.Node);
     }
 
     private void OnNavigationNodeClick(object a, TreeNodeMouseClickEventArgs b)
     {
+        this.navigationTree.SelectedNode = b.Node;
+        this.ShowToolPanel(b.Node);
+        if (this.activePanel != null)
+        {
+            this.ActivateMainWindow();
+        }
+    }
+
+    // The tool panel of a node, known by its image index (its text and name are hidden strings); null for a
+    // node with no panel. A tool comes in with one line here.
+    internal UserControl CreateToolPanel(TreeNode node)
+    {
+        switch (node.ImageIndex)
+        {
+        }
+        return null;
+    }
+
+    // Shows the node's panel in the tool window, as the other version's ShowFloatingContainer does; a node
+    // with no panel hides the window.
+    private void ShowToolPanel(TreeNode node)
+    {
+        UserControl panel = this.CreateToolPanel(node);
+        this.activePanel = panel as DocumentOptions;
+        this.SelectedObjectType = panel?.GetType();
+        if (panel == null)
+        {
+            this.MainWindow?.Hide();
+            return;
+        }
+        if (this.MainWindow == null || this.MainWindow.IsDisposed)
+        {
+            this.MainWindow = new ToolWindow();
+        }
+        foreach (Control old in this.MainWindow.Controls.Cast<Control>().ToArray())
+        {
+            old.Dispose();
+        }
+        panel.Dock = DockStyle.Fill;
+        this.MainWindow.Controls.Add(panel);
+        this.MainWindow.MinimumSize = Size.Empty;
+        this.MainWindow.ClientSize = panel.MinimumSize;
+        this.MainWindow.MinimumSize = this.MainWindow.Size;
+        this.MainWindow.Text = panel.AccessibleDescription;
+        Point location = this.pdfViewer.PointToScreen(Point.Empty);
+        location.Offset(15, 40);
+        this.MainWindow.Location = location;
+        if (!this.MainWindow.Visible)
+        {
+            this.MainWindow.Show(this);
+        }
     }
 }

@@ -1,0 +1,9 @@
+// Written from its callers (BaseExtractor): the PDF core failed on a document.
+using System;
+
+internal class DocumentProcessingException : Exception
+{
+    internal DocumentProcessingException(string message, Exception innerException) : base(message, innerException)
+    {
+    }
+}

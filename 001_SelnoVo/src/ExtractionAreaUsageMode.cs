@@ -1,0 +1,6 @@
+// Written from its caller (BaseExtractor.ExtractionAreaUsageMode): which objects an extraction area takes.
+internal enum ExtractionAreaUsageMode
+{
+    UseAllIntersectingObjects,
+    UseObjectsCompetelyInsideAreaOnly
+}

@@ -1,0 +1,9 @@
+// Written from its callers (BaseExtractor): a progress handler cancelled the operation.
+using System;
+
+internal class ExtractionCancelledException : Exception
+{
+    internal ExtractionCancelledException() : base("The operation was cancelled.")
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// Written from its callers (BaseExtractor): the password does not open the document.
+using System;
+
+internal class InvalidPasswordException : Exception
+{
+    internal InvalidPasswordException(string message) : base(message)
+    {
+    }
+}

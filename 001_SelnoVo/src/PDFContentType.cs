@@ -1,0 +1,7 @@
+// Written from its caller (BaseExtractor.ContentType): what kind of PDF a document is.
+internal enum PDFContentType
+{
+    Normal,
+    PDFA,
+    PDF3D
+}

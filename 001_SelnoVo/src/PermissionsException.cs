@@ -1,0 +1,9 @@
+// Written from its callers (BaseExtractor): the document's permissions forbid the operation.
+using System;
+
+internal class PermissionsException : Exception
+{
+    internal PermissionsException(string message) : base(message)
+    {
+    }
+}
