@@ -2,7 +2,7 @@ using System;
 using System.Reflection;
 using System.Windows.Forms;
 
-internal class FolderPicker
+internal class FolderPickerDialog
 {
 	private struct PickerResult
 	{
@@ -132,7 +132,7 @@ internal class FolderPicker
 
 	private string selectedPath = "";
 
-	public string InitialDirectory
+	public string InitialFolder
 	{
 		get
 		{
@@ -160,7 +160,7 @@ internal class FolderPicker
 		}
 	}
 
-	public string SelectedPath
+	public string SelectedFolder
 	{
 		get
 		{
@@ -179,8 +179,8 @@ internal class FolderPicker
 
 	public bool Show(nint hWndOwner)
 	{
-		PickerResult pickerResult = ((Environment.OSVersion.Version.Major >= 6) ? VistaFolderDialog.Show(hWndOwner, InitialDirectory, Title) : ShowFolderBrowser(hWndOwner, InitialDirectory, Title));
-		SelectedPath = pickerResult.SelectedFolder;
+		PickerResult pickerResult = ((Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6) ? VistaFolderDialog.Show(hWndOwner, InitialFolder, Title) : ShowFolderBrowser(hWndOwner, InitialFolder, Title));
+		SelectedFolder = pickerResult.SelectedFolder;
 		return pickerResult.Succeeded;
 	}
 

@@ -2,6 +2,9 @@
 global using OptionValue = Newtonsoft.Json.Linq.JToken;
 global using JsonArray = Newtonsoft.Json.Linq.JArray;
 global using FieldFormat = Newtonsoft.Json.Formatting;
+global using JsonProperty = Newtonsoft.Json.Linq.JProperty;
+global using JsonTextWriter = Newtonsoft.Json.JsonTextWriter;
+global using JsonSerializer = Newtonsoft.Json.JsonSerializer;
 
 // One class under two renamings (shared 001-MAP 3): the root family's names for the SDK family's classes,
 // and the SDK family's names for the PDF core's (stubs/PdfCore).

@@ -53,6 +53,9 @@ internal sealed partial class MainForm : Form
     {
         switch (node.ImageIndex)
         {
+            case 7: return new PdfInfoView(this);
+            case 8: return new FileListControl(this);
+            case 13: return new XfaExportPanel(this);
         }
         return null;
     }

@@ -36,7 +36,7 @@ sealed partial class PdfInfoView : UserControl, IExportPanel, IContainerControl
                 {
                     dd.Password = owner.DocumentPassword;
 
-                    dd.Load(owner.DocumentPath);
+                    dd.LoadDocumentFromFile(owner.DocumentPath);
 
                     var sb = new System.Text.StringBuilder();
 
@@ -95,7 +95,7 @@ sealed partial class PdfInfoView : UserControl, IExportPanel, IContainerControl
 
                     Bytescout.PDFExtractor.FormFieldInfo[] formFields = dd.ExtractFormFields();
 
-                    sb.AppendLine((formFields != null) && (formFields.Length>0) ? ConfigDeserializer.FormFieldsToString(formFields, FieldFormat.Text) : StringDecoder.Lookup("", 63636));
+                    sb.AppendLine((formFields != null) && (formFields.Length>0) ? ConfigDeserializer.tuy(formFields, FieldFormat.Indented) : StringDecoder.Lookup("", 63636));
 
                     info.Text = sb.ToString();
                 }

@@ -10,14 +10,14 @@ internal class PdfMerger : MergerBase, IDisposable, IMergeOptions {
 
     [System.ComponentModel.Browsable(false)]
     public string MetadataTitle {
-        get { return settings.bvhg; }
-        set { settings.bvhg = value; }
+        get { return settings.Name; }
+        set { settings.Name = value; }
     }
 
     [System.ComponentModel.Browsable(false)]
     public string MetadataAuthor {
-        get { return settings.bvhh; }
-        set { settings.bvhh = value; }
+        get { return settings.Key; }
+        set { settings.Key = value; }
     }
 
     public bool RejectEncrypted { get { return rejectEncrypted; } set { rejectEncrypted = value; } }
@@ -32,7 +32,7 @@ internal class PdfMerger : MergerBase, IDisposable, IMergeOptions {
 
     [System.ComponentModel.Browsable(false)]
     public DocumentInfo2 Info {
-        get { return settings.asko(); }
+        get { return settings.GetLicenseInfo(); }
     }
 
     /// <summary>
@@ -149,7 +149,7 @@ internal class PdfMerger : MergerBase, IDisposable, IMergeOptions {
             }
             // 1024 - PDF file was encrypted and is decrypted now
             bool wasEncrypted = (((int)inputDocs[i].bzkp.bjpt()) & 1024) == 1024;
-            if (inputDocs[i].bzkp.capd != ebf.cakc && RejectEncrypted && !wasEncrypted) {
+            if (inputDocs[i].bzkp.capd != EncryptionLevel.None && RejectEncrypted && !wasEncrypted) {
                 throw new EncryptedDocumentException(StringDecoder.Lookup("", 60353));
             }
             int tocLength = 0;
@@ -249,7 +249,7 @@ internal class PdfMerger : MergerBase, IDisposable, IMergeOptions {
             }
             // 1024 - PDF file was encrypted and is decrypted now
             bool wasEncrypted = (((int)inputDocs[i].bzkp.bjpt()) & 1024) == 1024;
-            if (inputDocs[i].bzkp.capd != ebf.cakc && RejectEncrypted && !wasEncrypted) {
+            if (inputDocs[i].bzkp.capd != EncryptionLevel.None && RejectEncrypted && !wasEncrypted) {
                 throw new EncryptedDocumentException(StringDecoder.Lookup("", 57983));
             }
             int tocLength = 0;
@@ -437,13 +437,13 @@ internal class PdfMerger : MergerBase, IDisposable, IMergeOptions {
         var sb = new System.Text.StringBuilder();
         using (var sw = new System.IO.StringWriter(sb))
         using (var jsonWriter = new JsonTextWriter(sw)) {
-            jsonWriter.brox = indented ? FieldFormat.Indented : FieldFormat.None;
-            jsonWriter.brpd = System.Globalization.CultureInfo.InvariantCulture;
+            jsonWriter.Formatting = indented ? FieldFormat.Indented : FieldFormat.None;
+            jsonWriter.Culture = System.Globalization.CultureInfo.InvariantCulture;
             if (singleQuotes) {
-                jsonWriter.brnw = '\'';
+                jsonWriter.QuoteChar = '\'';
             }
             var ser = new JsonSerializer();
-            ser.uha(jsonWriter, out_);
+            ser.Serialize(jsonWriter, out_);
             return sb.ToString();
         }
     }

@@ -41,21 +41,21 @@ internal class XfaContentIndex : ExtractorBase, IFormContentSource
         this.entryIndicesByType = new Dictionary<XFAFormContentType, List<int>>();
     }
 
-    internal override void Load(Stream stream, bool leaveOpen)
+    internal override void LoadDocumentFromStream(Stream stream, bool checkPDFA)
     {
-        base.Load(stream, leaveOpen);
+        base.LoadDocumentFromStream(stream, checkPDFA);
         this.BuildIndex();
     }
 
     private void BuildIndex()
     {
-        if (ConfigFlags.RequiresValidation && !ConfigFlags.IsValidated)
+        if (RegInfo.RequiresValidation && !RegInfo.IsValidated)
         {
             throw new ExtractionException("01001012");
         }
-        for (int i = 0; i < CurrentDocument.Entries.Count; i++)
+        for (int i = 0; i < Document.Entries.Count; i++)
         {
-            XFAFormContentType xFAFormContentType = XfaContentIndex.contentTypesByName[CurrentDocument.Entries[i].Name];
+            XFAFormContentType xFAFormContentType = XfaContentIndex.contentTypesByName[Document.Entries[i].Name];
             if (!this.entryIndicesByType.TryGetValue(xFAFormContentType, out List<int> list))
             {
                 list = new List<int>();
@@ -69,13 +69,13 @@ internal class XfaContentIndex : ExtractorBase, IFormContentSource
     public int CountFields(XFAFormContentType? xfaFormContentType)
     {
         List<int> list;
-        if (this.CurrentDocument == null)
+        if (this.Document == null)
         {
             throw new ExtractionException("01001012");
         }
         if (!xfaFormContentType.HasValue)
         {
-            return this.CurrentDocument.Entries.Count;
+            return this.Document.Entries.Count;
         }
         this.entryIndicesByType.TryGetValue(xfaFormContentType.Value, out list);
         if (list == null)
@@ -87,50 +87,50 @@ internal class XfaContentIndex : ExtractorBase, IFormContentSource
 
     public int GetPageNumber(XFAFormContentType xfaFormContentType, int index)
     {
-        if (this.CurrentDocument == null)
+        if (this.Document == null)
         {
             throw new ExtractionException("01001012");
         }
         this.entryIndicesByType.TryGetValue(xfaFormContentType, out List<int> list);
         if (list != null)
         {
-            return this.CurrentDocument.Entries[list[index]].PageNumber;
+            return this.Document.Entries[list[index]].PageNumber;
         }
         throw new IndexOutOfRangeException("01001013");
     }
 
     public bool MatchesText(XFAFormContentType xfaFormContentType, int index, string outputPath)
     {
-        if (ConfigFlags.RequiresValidation && !ConfigFlags.IsValidated)
+        if (RegInfo.RequiresValidation && !RegInfo.IsValidated)
         {
             throw new ExtractionException("01001012");
         }
-        if (this.CurrentDocument == null)
+        if (this.Document == null)
         {
             throw new ExtractionException("01001012");
         }
         this.entryIndicesByType.TryGetValue(xfaFormContentType, out List<int> list);
         if (list != null)
         {
-            return this.CurrentDocument.Entries[list[index]].SaveToFile(outputPath);
+            return this.Document.Entries[list[index]].SaveToFile(outputPath);
         }
         throw new IndexOutOfRangeException("01001013");
     }
 
     public bool MatchesData(XFAFormContentType xfaFormContentType, int index, Stream stream)
     {
-        if (ConfigFlags.RequiresValidation && !ConfigFlags.IsValidated)
+        if (RegInfo.RequiresValidation && !RegInfo.IsValidated)
         {
             throw new ExtractionException("01001012");
         }
-        if (this.CurrentDocument == null)
+        if (this.Document == null)
         {
             throw new ExtractionException("01001012");
         }
         this.entryIndicesByType.TryGetValue(xfaFormContentType, out List<int> list);
         if (list != null)
         {
-            return this.CurrentDocument.Entries[list[index]].SaveToStream(stream);
+            return this.Document.Entries[list[index]].SaveToStream(stream);
         }
         throw new IndexOutOfRangeException("01001013");
     }

@@ -48,7 +48,7 @@ internal sealed class XfaExportPanel : UserControl, IExportPanel
 				using (XfaContentIndex extractor = new XfaContentIndex(AppStartup.PrimaryLabel, AppStartup.SecondaryLabel))
 				{
 					extractor.Password = this.mainForm.DocumentPassword;
-					extractor.LoadFile(this.mainForm.DocumentPath);
+					extractor.LoadDocumentFromFile(this.mainForm.DocumentPath);
 
 					if (extractor.CountFields(null) == 0)
 						this.infoLabel.Text = "This file doesn't hold XFA content";
@@ -87,12 +87,12 @@ internal sealed class XfaExportPanel : UserControl, IExportPanel
 		try
 		{
 			this.saveButton.Enabled = false;
-			extractor.WarningHandler += new ExtractorBase.PasswordPromptHandler(OnWarning);
+			extractor.ParsingError += new ExtractorBase.ParsingErrorEventHandler(OnWarning);
 			extractor.Password = this.mainForm.DocumentPassword;
 			if (flag)
-				extractor.UseParallelSecurityOption = false;
+				extractor.CheckPermissions = false;
 
-			extractor.LoadFile(this.mainForm.DocumentPath);
+			extractor.LoadDocumentFromFile(this.mainForm.DocumentPath);
 
 			if (extractor.CountFields(null) > 0)
 			{
@@ -102,7 +102,7 @@ internal sealed class XfaExportPanel : UserControl, IExportPanel
 
 				if (folderDialog.Show())
 				{
-					AppStartup.MainConfig.LastSaveFolder = folderDialog.ResultFolder;
+					AppStartup.MainConfig.LastSaveFolder = folderDialog.SelectedFolder;
 
 					this.mainForm.Cursor = Cursors.WaitCursor;
 					this.mainForm.SetStatusText("Saving PDF xfa sections to files.. ");
@@ -113,14 +113,14 @@ internal sealed class XfaExportPanel : UserControl, IExportPanel
 						int num = extractor.CountFields(current);
 						for (int i = 0; i < num; i++)
 						{
-							string fileName = Path.Combine(folderDialog.ResultFolder, current + i.ToString() + ".xsl");
+							string fileName = Path.Combine(folderDialog.SelectedFolder, current + i.ToString() + ".xsl");
 							extractor.MatchesText(current, i, fileName);
 						}
 					}
 
 					this.mainForm.SetStatusText(string.Format("Done in {0:N2} seconds", stopwatch.Elapsed.TotalSeconds));
 					if (AppStartup.MainConfig.OpenOutputFolder)
-						Process.Start(folderDialog.ResultFolder);
+						Process.Start(folderDialog.SelectedFolder);
 				}
 			}
 			else

@@ -1,0 +1,9 @@
+// Written from its callers (XfaContentIndex, PdfMerger): an extractor refuses or fails an operation.
+using System;
+
+internal class ExtractionException : Exception
+{
+    internal ExtractionException(string message) : base(message)
+    {
+    }
+}

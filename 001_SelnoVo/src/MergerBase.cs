@@ -1,0 +1,5 @@
+// Written from its subclass (PdfMerger): the base of the document mergers. Nothing calls through it, so it
+// declares no member.
+internal abstract class MergerBase
+{
+}

@@ -1,0 +1,9 @@
+// Written from its callers (PdfMerger): a document that could not be opened.
+using System;
+
+internal class NullDocumentException : Exception
+{
+    internal NullDocumentException(string message) : base(message)
+    {
+    }
+}
