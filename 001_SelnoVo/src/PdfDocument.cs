@@ -80,16 +80,24 @@ internal class PdfDocument : ExtractorBase
     internal override void LoadDocumentFromStream(Stream stream, bool checkPDFA)
     {
         Stopwatch watch = Stopwatch.StartNew();
+        // the file itself (an encrypted one is read through a decrypted copy, and its stream is closed)
+        FileSize = stream.Length;
+        var head = new byte[Math.Min(1024, stream.Length)];
+        stream.Position = 0;
+        stream.Read(head, 0, head.Length);
+        // a linearized file opens with its linearization dictionary, which gives the file's length (/L)
+        Match linearization = Regex.Match(Encoding.ASCII.GetString(head), @"/Linearized\b[^>]*?/L\s+(\d+)");
+        Linearized = linearization.Success;
+        Optimized = Linearized && long.Parse(linearization.Groups[1].Value, CultureInfo.InvariantCulture) == FileSize;
         base.LoadDocumentFromStream(stream, checkPDFA);
-        Analyse(stream);
+        Analyse();
         AnalysisTime = watch.Elapsed.TotalSeconds;
     }
 
-    private void Analyse(Stream stream)
+    private void Analyse()
     {
         var pdf = Document.Pdf;
         var info = pdf.Information;
-        FileSize = stream.Length;
         Author = info.Author;
         Title = info.Title;
         Subject = info.Subject;
@@ -102,14 +110,6 @@ internal class PdfDocument : ExtractorBase
         ModificationDate = info.GetModifiedDateTimeOffset()?.DateTime;
         PrintDate = ParseDate(InfoText("PrintDate"));
         PdfVersion = pdf.Version;
-
-        // a linearized file opens with its linearization dictionary, which gives the file's length (/L)
-        var head = new byte[Math.Min(1024, stream.Length)];
-        stream.Position = 0;
-        stream.Read(head, 0, head.Length);
-        Match linearization = Regex.Match(Encoding.ASCII.GetString(head), @"/Linearized\b[^>]*?/L\s+(\d+)");
-        Linearized = linearization.Success;
-        Optimized = Linearized && long.Parse(linearization.Groups[1].Value, CultureInfo.InvariantCulture) == FileSize;
 
         DictionaryToken catalog = pdf.Structure.Catalog.CatalogDictionary;
         Tagged = Get(catalog, "MarkInfo") is DictionaryToken markInfo && Get(markInfo, "Marked") is BooleanToken marked && marked.Data;
