@@ -11,6 +11,9 @@ using Xunit;
 
 namespace Tests
 {
+    using PdfDocument = PdfSharp.Pdf.PdfDocument;
+    using PdfPage = PdfSharp.Pdf.PdfPage;
+
     // 001's layout stage (LayoutEngine, through PageData as the text tools use it) on PDFs made here with PDFsharp.
     public class LayoutEngineTests
     {

@@ -7,3 +7,16 @@ global using JsonValue = Newtonsoft.Json.Linq.JValue;
 global using SettingValue = Newtonsoft.Json.Linq.JToken;
 global using SkipSerialization = Newtonsoft.Json.JsonIgnoreAttribute;
 global using FlagBase = Org.BouncyCastle.Crypto.ICipherParameters;
+global using JsonTextWriter = Newtonsoft.Json.JsonTextWriter;
+global using JsonSerializer = Newtonsoft.Json.JsonSerializer;
+
+// One class under two renamings (shared 001-MAP 3): the root family's names for the SDK family's classes,
+// and the SDK family's names for the PDF core's (stubs/PdfCore).
+global using ExtractorBase = Bytescout.PDFExtractor.BaseExtractor;
+global using DiffSettings = RegistrationInfo;
+global using DocumentInfo2 = Bytescout.PDFViewer.LicenseInfo;
+global using LicenseInformation = Bytescout.PDFViewer.LicenseInfo;
+global using InternalDocument = Document;
+global using DocumentDecryptor = PdfDocument3;
+global using WrongPasswordException = EncryptedStreamException;
+global using DocumentOptions = IExportPanel;

@@ -1,32 +1,27 @@
-// TEMPORARY (branch i12a): the reader Document (stand-in for the PDF SDK's reader) is written on another
-// branch. This part holds only what 001's layout stage reads of it: the PdfPig document with its page count
-// and pages, the file name (bquk) and source mode (nvz) that the layout reads as its Context, and the fonts
-// that the pages use. To be joined with the real Document when the branches merge.
+// Stand-in for the PDF SDK's reader (Document.cs), the part that 001's layout stage reads: page count and
+// pages of the PdfPig document, the file name (bquk) and source mode (nvz) that the layout reads as its
+// Context, and the fonts that the pages use.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using UglyToad.PdfPig.Content;
 
-internal partial class Document : IDisposable
+internal partial class Document
 {
-    private UglyToad.PdfPig.PdfDocument pdf;
     private readonly List<PageFont> fonts = new List<PageFont>();
 
-    internal string bquk;
+    internal string bquk => FileName;
     internal ContextMode nvz;
 
     public bool Load(Stream stream, bool checkPdfA)
     {
-        var data = new MemoryStream();
-        stream.CopyTo(data);
-        pdf = UglyToad.PdfPig.PdfDocument.Open(data.ToArray());
-        bquk = (stream as FileStream)?.Name;
-        return true;
+        Open(stream, checkPdfA);
+        return Pdf != null;
     }
 
-    public int PageCount => pdf.NumberOfPages;
+    public int PageCount => Pdf.NumberOfPages;
 
-    internal Page GetPdfPage(int index) => pdf.GetPage(index + 1);
+    internal Page GetPdfPage(int index) => Pdf.GetPage(index + 1);
 
     internal PageFont GetFont(int index) => fonts[index];
 
@@ -60,7 +55,5 @@ internal partial class Document : IDisposable
         fonts.Add(font);
         return font;
     }
-
-    public void Dispose() => pdf?.Dispose();
 }
 
