@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Drawing;
-using System.Drawing.Printing;
 using System.Reflection;
 using System.Windows.Forms;
 using SelnoVo;
@@ -11,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 001's main window: open, view and navigate, print, password prompt, and the toolbar's dialogs.
+    // 001's main window: open, view and navigate, password prompt, and the toolbar's dialogs (print: PdfRenderingToolsTests).
     [Collection("PdfMainForm")]
     public class PdfMainFormTests : IDisposable
     {
@@ -107,22 +106,6 @@ namespace Tests
             menu.Items[0].PerformClick();
 
             Assert.Empty(form.SelectionInPoints);
-        }
-
-        [Fact]
-        public void PrintDrawsAPageAndAsksForTheNext()
-        {
-            form.OpenDocument(PdfTestFiles.Plain(2));
-            using (var paper = new Bitmap(300, 300))
-            using (Graphics graphics = Graphics.FromImage(paper))
-            {
-                graphics.Clear(Color.White);
-                var page = new PrintPageEventArgs(graphics, new Rectangle(10, 10, 280, 280), new Rectangle(0, 0, 300, 300), null);
-                Call(form, "OnPrintPage", form, page);
-
-                Assert.True(page.HasMorePages);
-                Assert.NotEqual(Color.White.ToArgb(), paper.GetPixel(150, 200).ToArgb());
-            }
         }
 
         [Fact]

@@ -12,4 +12,51 @@ internal static class ExportSettings
     internal static bool ReuseResources = true;
 
     internal static bool KeepBookmarks;
+
+    // raster image (PdfExportOptionsControl): the renderer's options as JSON, the page choice, resolution and format
+    internal static string SettingsXml;
+
+    internal static bool CurrentPageOnly = true;
+
+    internal static int Resolution = 300;
+
+    internal static Bytescout.PDFRenderer.OutputFormat Format = Bytescout.PDFRenderer.OutputFormat.PNG;
+
+    internal static bool MultipageTiff;
+
+    // vector image (ExportPanel2)
+    internal static bool ExportCurrentPageOnly = true;
+
+    // extract images (ExtractionOptionsPanel): the extractor's options as JSON and the pages
+    internal static string ImageExtractorSettings;
+
+    internal static bool ExtractImagesFromAllPages = true;
+
+    internal static int ExtractImagesFirstPage;
+
+    internal static int ExtractImagesLastPage;
+
+    // split (ExportPanel3): ibm the source file, ibn the action (0 split at a page, 1 extract a range, 2 remove a
+    // range), ibo its page count, ibp the page to split at, ibq-ibr the range to extract, ibs-ibt the range to
+    // remove (1-based), ibu compress the output
+    internal static string ibm;
+
+    internal static int ibn;
+
+    internal static int ibo = 1, ibp = 1, ibq = 1, ibr = 1, ibs = 1, ibt = 1;
+
+    internal static bool ibu;
+
+    // stamp (SelnoVo.PropertiesUtilityStamper; the other version calls this holder UtilityParams)
+    internal static string StampImageFile;
+
+    internal static bool StampImageTransparent;
+
+    internal static bool StampCurrentPageOnly;
+
+    internal static System.Drawing.RectangleF StampRectangle;
+
+    internal static int StampFirstPage;
+
+    internal static int StampLastPage = -1;
 }

@@ -77,8 +77,8 @@ internal sealed class ExtractionOptionsPanel: UserControl, IExportPanel, Element
 		{
 			SaveState();
 
-			_extractor.Warning -= OnJobWarning;
-			_extractor.FileProcessing -= OnFileProcessing;
+			_extractor.ParsingError -= OnJobWarning;
+			_extractor.ProgressChanged -= OnFileProcessing;
 			_extractor.Dispose();
 
 			_mf.DocumentChanged -= MfonOnPasswordChange;
@@ -188,7 +188,7 @@ internal sealed class ExtractionOptionsPanel: UserControl, IExportPanel, Element
 			return;
 		}
 
-		if (!PathValidator.IsValidPath(_mf.DocumentPath))
+		if (!PathValidator.ita(_mf.DocumentPath))
 		{
 			MessageBox.Show(Strings.Ae559ada76c4b43c2b81523ed95ea4c12, AccessibleDescription);
 			return;
@@ -223,8 +223,8 @@ internal sealed class ExtractionOptionsPanel: UserControl, IExportPanel, Element
 
 			btnExtract.Enabled = false;
 
-			_extractor.FileProcessing += OnFileProcessing;
-			_extractor.Warning += OnJobWarning;
+			_extractor.ProgressChanged += OnFileProcessing;
+			_extractor.ParsingError += OnJobWarning;
 
 			if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift)
 			{
@@ -329,7 +329,7 @@ internal sealed class ExtractionOptionsPanel: UserControl, IExportPanel, Element
 
 	public string BuildSummary(bool askFileName, bool askInputFile, bool callerIsDesignForm)
 	{
-		return _extractor.DemoQueryParameters(Strings.A9e4acfad448643419c88c696dcc9cc2a, askFileName, askInputFile, callerIsDesignForm);
+		return _extractor.CreateProfile(Strings.A9e4acfad448643419c88c696dcc9cc2a, askFileName, askInputFile, callerIsDesignForm);
 	}
 
 	public UserControl AsUserControl()
@@ -351,8 +351,8 @@ internal sealed class ExtractionOptionsPanel: UserControl, IExportPanel, Element
    {
       PageRenderer2 extractor = new PageRenderer2(AppStartup.PrimaryLabel, AppStartup.SecondaryLabel) { Password = _mf.DocumentPassword };
 
-      extractor.FileProcessing += OnFileProcessing;
-      extractor.Warning += OnJobWarning;
+      extractor.ProgressChanged += OnFileProcessing;
+      extractor.ParsingError += OnJobWarning;
       extractor.ExtractionMode = ExtractionMode.Default;
 
       extractor.RenderingResolution = 150;
@@ -365,7 +365,7 @@ internal sealed class ExtractionOptionsPanel: UserControl, IExportPanel, Element
 	{
 		if (!string.IsNullOrEmpty(settings))
 		{
-			_extractor?.LoadSettings(settings);
+			_extractor?.LoadAndApplyProfiles(settings);
 		}
 	}
 
@@ -378,8 +378,8 @@ internal sealed class ExtractionOptionsPanel: UserControl, IExportPanel, Element
 	{
 		if (_extractor != null)
 		{
-			_extractor.FileProcessing -= OnFileProcessing;
-			_extractor.Warning -= OnJobWarning;
+			_extractor.ProgressChanged -= OnFileProcessing;
+			_extractor.ParsingError -= OnJobWarning;
 			_extractor.Dispose();
 		}
 

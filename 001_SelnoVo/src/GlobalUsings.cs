@@ -20,3 +20,17 @@ global using InternalDocument = Document;
 global using DocumentDecryptor = PdfDocument3;
 global using WrongPasswordException = EncryptedStreamException;
 global using DocumentOptions = IExportPanel;
+global using ImageRenderOptions = Bytescout.PDFRenderer.RenderingOptions;
+global using DocumentSecurity = RegistrationInfo;
+global using DocumentInfo = Bytescout.PDFViewer.LicenseInfo;
+global using DocumentException = ExtractionException;
+global using DocumentLockedException = ExtractionCancelledException;
+global using OperationCancelledException = ExtractionCancelledException;
+global using LoadException = DocumentLoadingException;
+global using PasswordException = InvalidPasswordException;
+global using ProgressStage = OperationType;
+global using UtilityParams = ExportSettings;
+// LibTiff.NET's names (BitMiracle.LibTiff.NET) as the TIFF writers call them
+global using PdfPageSource = BitMiracle.LibTiff.Classic.Tiff;
+global using CopyState = BitMiracle.LibTiff.Classic.PlanarConfig;
+global using CopyFlag = BitMiracle.LibTiff.Classic.FillOrder;

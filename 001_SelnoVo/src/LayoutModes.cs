@@ -41,7 +41,8 @@ internal enum ImageMode
     StrictColumns,
     StrictRows,
     StrictCells,
-    StrictGrid
+    StrictGrid,
+    Default
 }
 
 /// <summary>How cached OCR results are matched against the page area.</summary>

@@ -48,14 +48,19 @@ internal sealed partial class MainForm : Form
     }
 
     // The tool panel of a node, known by its image index (its text and name are hidden strings); null for a
-    // node with no panel. A tool comes in with one line here.
+    // node with no panel. A tool comes in with one line here. Image 6 stands twice in its group: the first
+    // node (raster image) and the second (vector image) are told apart by their place.
     internal UserControl CreateToolPanel(TreeNode node)
     {
         switch (node.ImageIndex)
         {
+            case 3: return new ExtractionOptionsPanel(this);
+            case 6: return node.Index == 0 ? new PdfExportOptionsControl(this) : (UserControl)new ExportPanel2(this);
             case 7: return new PdfInfoView(this);
             case 8: return new FileListControl(this);
+            case 11: return new ExportPanel3(this);
             case 13: return new XfaExportPanel(this);
+            case 20: return new SelnoVo.PropertiesUtilityStamper(this);
         }
         return null;
     }

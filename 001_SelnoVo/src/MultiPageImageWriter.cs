@@ -85,14 +85,14 @@ internal class MultiPageImageWriter : WriterBase, System.IDisposable
     }
 
     public string LicenseName {
-      get { return this.settings.RegistrationName; }
-      set { this.settings.RegistrationName = value; }
+      get { return this.settings.Name; }
+      set { this.settings.Name = value; }
     }
 
 
     public string LicenseKey {
-      get { return this.settings.RegistrationKey; }
-      set { this.settings.RegistrationKey = value; }
+      get { return this.settings.Key; }
+      set { this.settings.Key = value; }
     }
 
 
@@ -103,7 +103,7 @@ internal class MultiPageImageWriter : WriterBase, System.IDisposable
 
 
     public DocumentInfo2 Status {
-      get { return this.settings.GetStatus(); }
+      get { return this.settings.GetLicenseInfo(); }
     }
 
     public bool IsEnabled
@@ -525,7 +525,7 @@ internal class MultiPageImageWriter : WriterBase, System.IDisposable
 
     private void PlaceImagesCore(System.IO.Stream source, System.IO.Stream dest, System.Drawing.Image[] sourceImages, PointF[] locations, RectangleF[] suppRectangles, int first, int last)
     {
-        if (this.settings.IsRestricted && !this.settings.IsFeatureAllowed)
+        if (this.settings.IsRestricted && !this.settings.FeatureEnabled)
         {
             throw new ExtractionException(StringDecoder.Lookup("¦¦¦¦¥¦¨¦£ ¦¥¦¨£¢¦£¤¦¦¥¤¨¨¥¦¦¦¨£§¦¦£££¥¦¦¨¦¨£¨¥¤¦¦£ §¨§¦¦¦££¦¦¦¦¦¦¦¦§¨¦£¦¦¦¦¨¥£¨¦¦§ ¨§¦¦§¨§¦§§¦¥¤£¦¥¥¦§¦¦¦¨ ¦¤¤¦¡§£¨¨¨-!'(%$-&²´µÏÉÆ|||", 62806));
         }

@@ -1,5 +1,6 @@
-// Written from its callers (BaseExtractor.ProgressChanged): the operation a progress report is about.
+// Written from its callers (BaseExtractor.ProgressChanged; the root family calls it ProgressStage): the operation a progress report is about.
 internal enum OperationType
 {
-    LoadingDocument
+    LoadingDocument,
+    Processing
 }

@@ -82,10 +82,10 @@ internal class PageRenderer2 : ExtractorBase, IExportable
 {}
 
     
-    public override void Release()
+    public override void Reset()
 {
 
-      ReleasePages();base.Release();
+      ReleasePages();base.Reset();
      
     }
 
@@ -164,7 +164,7 @@ internal class PageRenderer2 : ExtractorBase, IExportable
     public void Save(Stream stream,string pageRanges)
 {
 
-      if(ConfigFlags.RestrictionEnabled&&!ConfigFlags.FeatureEnabled)throw new ExtractionException(StringDecoder.Lookup("NVl",62761));
+      if(RegInfo.RestrictionEnabled&&!RegInfo.FeatureEnabled)throw new ExtractionException(StringDecoder.Lookup("NVl",62761));
       if(Document==null)throw new ExtractionException(StringDecoder.Lookup("NVl",60883));
       if(stream==null||!stream.CanWrite)throw new ArgumentException(StringDecoder.Lookup("NVl",62842),StringDecoder.Lookup("NVl",63490));
       PrepareDocument();
@@ -217,8 +217,8 @@ if(parts.Length==2)
       
       PdfDocument3 document=new PdfDocument3();
       
-      if(KeepSkippedPages)document.Load(SourceStream,Password);
-      else{document.Info.Title=Document.Title;document.Info.Author=Document.Author;document.Info.Creator=Document.Creator;document.Info.Subject=Document.Subject;document.Info.Keywords=Document.Keywords;document.Info.CreationDate=DateTime.Now;document.Info.Producer=StringDecoder.Lookup("NVl",59315);}
+      if(KeepSkippedPages)document.Load(DocumentStream,Password);
+      else{document.Info.Title=Document.Pdf.Information.Title;document.Info.Author=Document.Pdf.Information.Author;document.Info.Creator=Document.Pdf.Information.Creator;document.Info.Subject=Document.Pdf.Information.Subject;document.Info.Keywords=Document.Pdf.Information.Keywords;document.Info.CreationDate=DateTime.Now;document.Info.Producer=StringDecoder.Lookup("NVl",59315);}
       
       for(int t=0;t<pageCount;t++)
       {
@@ -228,7 +228,7 @@ if(parts.Length==2)
       page.CancelRequested=(double progress,ref bool cancel)=>
 {
 
-      OnProgress(ProgressStage.Processing,(float)(pageIndex*100)/(float)pageCount+progress/pageCount,ref cancel);
+      FireProgressChanged(ProgressStage.Processing,(float)(pageIndex*100)/(float)pageCount+progress/pageCount,ref cancel);
       if(cancel)AbortConversion();
       
 };
@@ -246,7 +246,7 @@ document.Pages.Add(pdfPage);
       document.Dispose();
       
       bool cancelled=false;
-      OnProgress(ProgressStage.Processing,100d,ref cancelled);
+      FireProgressChanged(ProgressStage.Processing,100d,ref cancelled);
       if(cancelled)AbortConversion();
       
       
@@ -262,17 +262,79 @@ document.Pages.Add(pdfPage);
 }public object SaveToMemory(int pageIndex)
 {
 
-      using(MemoryStream stream=new MemoryStream()){Save((Stream)stream,pageIndex);return ByteConverter.ToObject(stream.ToArray());}
+      using(MemoryStream stream=new MemoryStream()){Save((Stream)stream,pageIndex);return ByteConverter.aqjb(stream.ToArray());}
       
 }public object SaveToMemory(int startPage,int endPage)
 {
 
-      using(MemoryStream stream=new MemoryStream()){Save((Stream)stream,startPage,endPage);return ByteConverter.ToObject(stream.ToArray());}
+      using(MemoryStream stream=new MemoryStream()){Save((Stream)stream,startPage,endPage);return ByteConverter.aqjb(stream.ToArray());}
       
 }public object SaveToMemory(string pageRanges)
 {
 
-      using(MemoryStream stream=new MemoryStream()){Save((Stream)stream,pageRanges);return ByteConverter.ToObject(stream.ToArray());}
+      using(MemoryStream stream=new MemoryStream()){Save((Stream)stream,pageRanges);return ByteConverter.aqjb(stream.ToArray());}
+      
+}
+
+    /// <summary>Writes the images of a page into a ZIP archive, one file each.</summary>
+    public void ExtractImagesAsZip(string fileName,int pageIndex)
+{
+
+      ExtractImagesAsZip(fileName,pageIndex,pageIndex);
+      
+}
+
+    /// <summary>Writes the images of the pages (zero-based, -1 the last) into a ZIP archive, one file each
+    /// (page<n>_image<k>, in ImageFormat at JPEGQuality), drawn as they stand on the page (turned, scaled,
+    /// masked) at RenderingResolution.</summary>
+    public void ExtractImagesAsZip(string fileName,int startPage,int endPage)
+{
+
+      if(Document==null)throw new ExtractionException("No document loaded.");
+      int pageCount=GetPageCount();
+      if(startPage<0)startPage=0;
+      if(endPage<0||endPage>pageCount-1)endPage=pageCount-1;
+      if(startPage>endPage)throw new ArgumentOutOfRangeException("startPage");
+      bool jpeg=ImageFormat==Bytescout.PDFExtractor.EmbeddedImageFormat.JPEG;
+      using(FileStream stream=new FileStream(fileName,FileMode.Create))
+      using(System.IO.Compression.ZipArchive archive=new System.IO.Compression.ZipArchive(stream,System.IO.Compression.ZipArchiveMode.Create))
+      {
+      for(int p=startPage;p<=endPage;p++)
+      {
+      var images=Document.Raster.GetObjects(p,Pdfium.Image);
+      for(int k=0;k<images.Count;k++)
+      {
+      RectangleF bounds=images[k].Value;
+      using(Bitmap image=new Bitmap(Math.Max(1,(int)Math.Round(bounds.Width/72f*RenderingResolution)),Math.Max(1,(int)Math.Round(bounds.Height/72f*RenderingResolution)),System.Drawing.Imaging.PixelFormat.Format32bppArgb))
+      {
+      Document.Raster.Render(p,image,bounds,PageObjects.All,images[k].Key,0);
+      image.SetResolution(RenderingResolution,RenderingResolution);
+      using(Stream entry=archive.CreateEntry(string.Format("page{0}_image{1}{2}",p+1,k+1,jpeg?".jpg":".png")).Open())
+      {
+      if(jpeg)SaveJpeg(image,entry,JPEGQuality);else image.Save(entry,System.Drawing.Imaging.ImageFormat.Png);
+      }
+      }
+      }
+      bool cancel=false;
+      FireProgressChanged(ProgressStage.Processing,(p-startPage+1)*100d/(endPage-startPage+1),ref cancel);
+      if(cancel)throw new OperationCancelledException();
+      }
+      }
+      
+}
+
+    // JPEG keeps no transparency: the image is laid on white
+    private static void SaveJpeg(Image image,Stream stream,int quality)
+{
+
+      using(Bitmap flat=new Bitmap(image.Width,image.Height,System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+      {
+      flat.SetResolution(image.HorizontalResolution,image.VerticalResolution);
+      using(Graphics graphics=Graphics.FromImage(flat)){graphics.Clear(Color.White);graphics.DrawImage(image,0,0,image.Width,image.Height);}
+      var parameters=new System.Drawing.Imaging.EncoderParameters(1);
+      parameters.Param[0]=new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Quality,(long)quality);
+      flat.Save(stream,Array.Find(System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders(),codec=>codec.MimeType=="image/jpeg"),parameters);
+      }
       
 }
 
@@ -285,15 +347,15 @@ internal static Image RenderPage(ImageWriter page,float resolution,bool toGraysc
 {
 
       Bitmap bitmap=null;ImageWriter writer=page;writer.RebuildRequested=false;int width=(int)Math.Round(Math.Round(page.Width,0,MidpointRounding.AwayFromZero)/72d*resolution+0.5,0);int height=(int)Math.Round(Math.Round(page.Height,0,MidpointRounding.AwayFromZero)/72d*resolution+0.5,0);
-      bitmap=new Bitmap(width,height,System.Drawing.Imaging.PixelFormat.Format24bppRgb);Graphics graphics=Graphics.FromImage(bitmap);graphics.Clear(Color.White);page.OutputWidth=width;page.FillColorSpace=ColorSpace.Rgb;page.StrokeColorSpace=ColorSpace.Rgb;page.ImageColorSpace=ColorSpace.Rgb;page.RenderText=true;page.RenderVectors=true;page.RenderImages=true;page.Kind=ImageMode.Default;page.Resampling=ResamplingMode.Default;page.Render(ref graphics,ref bitmap);if((bitmap.PixelFormat!=System.Drawing.Imaging.PixelFormat.Format24bppRgb||toGrayscale))
+      bitmap=new Bitmap(width,height,System.Drawing.Imaging.PixelFormat.Format24bppRgb);Graphics graphics=Graphics.FromImage(bitmap);graphics.Clear(Color.White);page.OutputWidth=width;page.FillColorSpace=ColorSpace.Rgb;page.StrokeColorSpace=ColorSpace.Rgb;page.ImageColorSpace=ColorSpace.Rgb;page.RenderTextObjects=true;page.RenderVectorObjects=true;page.RenderImageObjects=true;page.Kind=ImageMode.Default;page.Resampling=ResamplingMode.Default;page.RenderPage(ref graphics,ref bitmap);if((bitmap.PixelFormat!=System.Drawing.Imaging.PixelFormat.Format24bppRgb||toGrayscale))
 {
 
-      Bitmap converted=new Bitmap(bitmap.Width,bitmap.Height,System.Drawing.Imaging.PixelFormat.Format24bppRgb);using(Graphics convertedGraphics=Graphics.FromImage(converted)){System.Drawing.Imaging.ImageAttributes attributes=new System.Drawing.Imaging.ImageAttributes();if(toGrayscale){System.Drawing.Imaging.ColorMatrix matrix=new System.Drawing.Imaging.ColorMatrix(new float[][]{new float[]{0.299f,0.299f,0.299f,0,0,},new float[]{0.587f,0.587f,0.587f,0,0,},new float[]{0.114f,0.114f,0.114f,0,0,},new float[]{0,0,0,1,0,},new float[]{0,0,0,0,1,},});attributes.SetColorMatrix(matrix);}convertedGraphics.DrawImage(bitmap,new Rectangle(0,0,bitmap.Width,bitmap.Height),0,0,bitmap.Width,bitmap.Height,GraphicsUnit.Pixel,attributes);}ImageUtils.DisposeImage(ref bitmap);bitmap=converted;}bitmap.SetResolution(resolution,resolution);graphics.Dispose();return bitmap;
+      Bitmap converted=new Bitmap(bitmap.Width,bitmap.Height,System.Drawing.Imaging.PixelFormat.Format24bppRgb);using(Graphics convertedGraphics=Graphics.FromImage(converted)){System.Drawing.Imaging.ImageAttributes attributes=new System.Drawing.Imaging.ImageAttributes();if(toGrayscale){System.Drawing.Imaging.ColorMatrix matrix=new System.Drawing.Imaging.ColorMatrix(new float[][]{new float[]{0.299f,0.299f,0.299f,0,0,},new float[]{0.587f,0.587f,0.587f,0,0,},new float[]{0.114f,0.114f,0.114f,0,0,},new float[]{0,0,0,1,0,},new float[]{0,0,0,0,1,},});attributes.SetColorMatrix(matrix);}convertedGraphics.DrawImage(bitmap,new Rectangle(0,0,bitmap.Width,bitmap.Height),0,0,bitmap.Width,bitmap.Height,GraphicsUnit.Pixel,attributes);}ImageUtils.DisposeAndClear(ref bitmap);bitmap=converted;}bitmap.SetResolution(resolution,resolution);graphics.Dispose();return bitmap;
       }
-internal override JsonObject GetParameters()
+internal override JsonObject SerializeForProfile()
 {
 
-      JsonObject a=base.GetParameters();
+      JsonObject a=base.SerializeForProfile();
       if(RenderingResolution!=300f)a.Add(StringDecoder.Lookup("NVl",61582),(OptionValue)RenderingResolution);
     if(ImageFormat!=Bytescout.PDFExtractor.EmbeddedImageFormat.PNG)a.Add(StringDecoder.Lookup("NVl",58047),(OptionValue)ImageFormat.ToString());
     if(JPEGQuality!=90)a.Add(StringDecoder.Lookup("NVl",62010),(OptionValue)JPEGQuality);

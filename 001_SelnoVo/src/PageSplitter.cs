@@ -94,11 +94,11 @@ internal class PageSplitter : SplitterBase, IDisposable
     {
         get
         {
-            return Info.bvhg;
+            return Info.Name;
         }
         set
         {
-            Info.bvhg = value;
+            Info.Name = value;
         }
     }
 
@@ -109,11 +109,11 @@ internal class PageSplitter : SplitterBase, IDisposable
     {
         get
         {
-            return Info.bvhh;
+            return Info.Key;
         }
         set
         {
-            Info.bvhh = value;
+            Info.Key = value;
         }
     }
 
@@ -171,7 +171,7 @@ internal class PageSplitter : SplitterBase, IDisposable
     {
         get
         {
-            return Info.asko();
+            return Info.GetLicenseInfo();
         }
     }
 
@@ -235,9 +235,9 @@ internal class PageSplitter : SplitterBase, IDisposable
         {
             try
             {
-                using (PdfPageSource pdfReader = PdfPageSource.zhk(StringDecoder.Lookup("", 58941), StringDecoder.Lookup("", 61752), inputStream, new NullSink()))
+                using (PdfPageSource pdfReader = PdfPageSource.ClientOpen(StringDecoder.Lookup("", 58941), StringDecoder.Lookup("", 61752), inputStream, new NullSink()))
                 {
-                    return pdfReader.zjg();
+                    return pdfReader.NumberOfDirectories();
                 }
             }
             finally
@@ -496,7 +496,7 @@ internal class PageSplitter : SplitterBase, IDisposable
                         {
                             using (Document pdfReader = new Document(fileReader, false, true))
                             {
-                                if (!pdfReader.bqvw)
+                                if (!pdfReader.IsEncrypted)
                                 {
                                     tempFileName = outFile + StringDecoder.Lookup("", 62856);
                                     using (FileStream fileWriter = File.Create(tempFileName))
@@ -550,12 +550,12 @@ internal class PageSplitter : SplitterBase, IDisposable
             PageCopier pdfpcv4r = new PageCopier();
             using (Stream inputStream = File.OpenRead(inputPath))
             {
-                using (PdfPageSource pdfReader = PdfPageSource.zhk(StringDecoder.Lookup("", 59991), StringDecoder.Lookup("", 61776), inputStream, new StreamAdapter()))
+                using (PdfPageSource pdfReader = PdfPageSource.ClientOpen(StringDecoder.Lookup("", 59991), StringDecoder.Lookup("", 61776), inputStream, new StreamAdapter()))
                 {
                     try
                     {
                         this.ReportProgress(2);
-                        int pageCount = pdfReader.zjg();
+                        int pageCount = pdfReader.NumberOfDirectories();
                         string[] ranges = GetPageRanges(pageGroupsPattern, pageCount);
                         for (int i = 0; i < ranges.Length; i++)
                         {
@@ -573,7 +573,7 @@ internal class PageSplitter : SplitterBase, IDisposable
                             outFile = Path.Combine(outputDir, outFile);
                             using (FileStream outputStream = new FileStream(outFile, FileMode.Create))
                             {
-                                using (PdfPageSource pdfWriter = PdfPageSource.zhk(StringDecoder.Lookup("", 59991), StringDecoder.Lookup("", 59708), outputStream, new StreamAdapter()))
+                                using (PdfPageSource pdfWriter = PdfPageSource.ClientOpen(StringDecoder.Lookup("", 59991), StringDecoder.Lookup("", 59708), outputStream, new StreamAdapter()))
                                 {
                                     for (int pageIndex = fromPageIndex; pageIndex <= toPageIndex; pageIndex++)
                                     {
@@ -585,9 +585,9 @@ internal class PageSplitter : SplitterBase, IDisposable
                                         pdfpcv4r.yoq = -1;
                                         pdfpcv4r.yor = -1;
                                         pdfpcv4r.yox = pdfpcv4r.yoz;
-                                        pdfReader.zjr((short)pageIndex);
+                                        pdfReader.SetDirectory((short)pageIndex);
                                         pdfpcv4r.ypk(pdfReader, pdfWriter);
-                                        pdfWriter.zjv();
+                                        pdfWriter.WriteDirectory();
                                     }
                                 }
                             }
@@ -695,7 +695,7 @@ internal class PageSplitter : SplitterBase, IDisposable
                         MemoryStream compressedOutputStream = new MemoryStream();
                         using (Document pdfReader = new Document(outputStream, false, true))
                         {
-                            if (!pdfReader.bqvw)
+                            if (!pdfReader.IsEncrypted)
                             {
                                 using (PdfStamper pdfCompressor = new PdfStamper(pdfReader))
                                 {
@@ -742,12 +742,12 @@ internal class PageSplitter : SplitterBase, IDisposable
         else
         {
             PageCopier pdfpcv4r = new PageCopier();
-            using (PdfPageSource pdfReader = PdfPageSource.zhk(StringDecoder.Lookup("", 58211), StringDecoder.Lookup("", 61258), inputStream, new NullSink()))
+            using (PdfPageSource pdfReader = PdfPageSource.ClientOpen(StringDecoder.Lookup("", 58211), StringDecoder.Lookup("", 61258), inputStream, new NullSink()))
             {
                 try
                 {
                     this.ReportProgress(2);
-                    int pageCount = pdfReader.zjg();
+                    int pageCount = pdfReader.NumberOfDirectories();
                     string[] ranges = GetPageRanges(pageGroupsPattern, pageCount);
                     for (int i = 0; i < ranges.Length; i++)
                     {
@@ -760,7 +760,7 @@ internal class PageSplitter : SplitterBase, IDisposable
                             break;
                         }
                         MemoryStream outputStream = new MemoryStream();
-                        using (PdfPageSource newFile = PdfPageSource.zhk(StringDecoder.Lookup("", 58211), StringDecoder.Lookup("", 58468), outputStream, new NullSink()))
+                        using (PdfPageSource newFile = PdfPageSource.ClientOpen(StringDecoder.Lookup("", 58211), StringDecoder.Lookup("", 58468), outputStream, new NullSink()))
                         {
                             for (int pageIndex = fromPageIndex; pageIndex <= toPageIndex; pageIndex++)
                             {
@@ -772,9 +772,9 @@ internal class PageSplitter : SplitterBase, IDisposable
                                 pdfpcv4r.yoq = -1;
                                 pdfpcv4r.yor = -1;
                                 pdfpcv4r.yox = pdfpcv4r.yoz;
-                                pdfReader.zjr((short)pageIndex);
+                                pdfReader.SetDirectory((short)pageIndex);
                                 pdfpcv4r.ypk(pdfReader, newFile);
-                                newFile.zjv();
+                                newFile.WriteDirectory();
                             }
                         }
                         outputStream.Flush();
@@ -1258,7 +1258,7 @@ internal class PageSplitter : SplitterBase, IDisposable
                     {
                         using (Document pdfReader = new Document(fileReader, false, true))
                         {
-                            if (!pdfReader.bqvw)
+                            if (!pdfReader.IsEncrypted)
                             {
                                 tempFileName = Path.ChangeExtension(outputPath, StringDecoder.Lookup("", 60885));
                                 using (FileStream fileWriter = File.Create(tempFileName))
@@ -1303,9 +1303,9 @@ internal class PageSplitter : SplitterBase, IDisposable
             PageCopier pdfpcv4r = new PageCopier();
             using (Stream inputStream = File.OpenRead(inputPath))
             {
-                using (PdfPageSource pdfReader = PdfPageSource.zhk(StringDecoder.Lookup("", 60838), StringDecoder.Lookup("", 58812), inputStream, new StreamAdapter()))
+                using (PdfPageSource pdfReader = PdfPageSource.ClientOpen(StringDecoder.Lookup("", 60838), StringDecoder.Lookup("", 58812), inputStream, new StreamAdapter()))
                 {
-                    int pageCount = pdfReader.zjg();
+                    int pageCount = pdfReader.NumberOfDirectories();
                     int fromPageIndex = beginPageNumber - 1;
                     int toPageIndex = endPageNumber - 1;
                     if (fromPageIndex >= 0 && toPageIndex <= pageCount - 1 && fromPageIndex <= toPageIndex)
@@ -1313,7 +1313,7 @@ internal class PageSplitter : SplitterBase, IDisposable
                         this.ReportProgress(1);
                         using (FileStream outputStream = new FileStream(outputPath, FileMode.Create))
                         {
-                            using (PdfPageSource pdfWriter = PdfPageSource.zhk(StringDecoder.Lookup("", 60838), StringDecoder.Lookup("", 59003), outputStream, new StreamAdapter()))
+                            using (PdfPageSource pdfWriter = PdfPageSource.ClientOpen(StringDecoder.Lookup("", 60838), StringDecoder.Lookup("", 59003), outputStream, new StreamAdapter()))
                             {
                                 for (int pageIndex = 0; pageIndex < pageCount; pageIndex++)
                                 {
@@ -1327,9 +1327,9 @@ internal class PageSplitter : SplitterBase, IDisposable
                                         pdfpcv4r.yoq = -1;
                                         pdfpcv4r.yor = -1;
                                         pdfpcv4r.yox = pdfpcv4r.yoz;
-                                        pdfReader.zjr((short)pageIndex);
+                                        pdfReader.SetDirectory((short)pageIndex);
                                         pdfpcv4r.ypk(pdfReader, pdfWriter);
-                                        pdfWriter.zjv();
+                                        pdfWriter.WriteDirectory();
                                         this.ReportProgress(1 + (float)(pageIndex + 1) / pageCount * 99f);
                                     }
                                 }
@@ -1436,7 +1436,7 @@ internal class PageSplitter : SplitterBase, IDisposable
                 {
                     using (Document pdfReader = new Document(tempMemoryStream, false, true))
                     {
-                        if (!pdfReader.bqvw)
+                        if (!pdfReader.IsEncrypted)
                         {
                             using (PdfStamper pdfCompressor = new PdfStamper(pdfReader))
                             {
@@ -1469,15 +1469,15 @@ internal class PageSplitter : SplitterBase, IDisposable
         else
         {
             PageCopier pdfpcv4r = new PageCopier();
-            using (PdfPageSource pdfReader = PdfPageSource.zhk(StringDecoder.Lookup("", 58260), StringDecoder.Lookup("", 58483), inputStream, new NullSink()))
+            using (PdfPageSource pdfReader = PdfPageSource.ClientOpen(StringDecoder.Lookup("", 58260), StringDecoder.Lookup("", 58483), inputStream, new NullSink()))
             {
-                int pageCount = pdfReader.zjg();
+                int pageCount = pdfReader.NumberOfDirectories();
                 int fromPageIndex = beginPageNumber - 1;
                 int toPageIndex = endPageNumber - 1;
                 if (fromPageIndex >= 0 && toPageIndex <= pageCount - 1 && fromPageIndex <= toPageIndex)
                 {
                     this.ReportProgress(1);
-                    using (PdfPageSource newFile = PdfPageSource.zhk(StringDecoder.Lookup("", 58260), "Page Removal", outputStream, new NullSink()))
+                    using (PdfPageSource newFile = PdfPageSource.ClientOpen(StringDecoder.Lookup("", 58260), "Page Removal", outputStream, new NullSink()))
                     {
                         for (int pageIndex = 0; pageIndex < pageCount; pageIndex++)
                         {
@@ -1491,9 +1491,9 @@ internal class PageSplitter : SplitterBase, IDisposable
                                 pdfpcv4r.yoq = -1;
                                 pdfpcv4r.yor = -1;
                                 pdfpcv4r.yox = pdfpcv4r.yoz;
-                                pdfReader.zjr((short)pageIndex);
+                                pdfReader.SetDirectory((short)pageIndex);
                                 pdfpcv4r.ypk(pdfReader, newFile);
-                                newFile.zjv();
+                                newFile.WriteDirectory();
                                 this.ReportProgress(1 + (float)(pageIndex + 1) / pageCount * 99f);
                             }
                         }

@@ -2,7 +2,13 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
-using LibTiff.Classic;
+using BitMiracle.LibTiff.Classic;
+using TiffCompressionScheme = BitMiracle.LibTiff.Classic.Compression;
+using TiffPhotometric = BitMiracle.LibTiff.Classic.Photometric;
+using TiffJpegColorMode = BitMiracle.LibTiff.Classic.JpegColorMode;
+using TiffJpegTablesMode = BitMiracle.LibTiff.Classic.JpegTablesMode;
+using TiffFileType = BitMiracle.LibTiff.Classic.FileType;
+using RotateFlipType = System.Drawing.RotateFlipType;
 using Bytescout.PDFRenderer;
 
 /// <summary>
@@ -129,10 +135,10 @@ internal class PdfImageExporter : RenderableDocument, IPageRenderer, DocumentBas
                     page.RenderVectorObjects = parameters.RenderVectorObjects;
                     page.DisableBeziers = !parameters.RenderCurveVectorObjects;
 
-                    page.ImageResolution = imageWidth;
-                    page.VectorSmoothingMode = (ColorSpace)parameters.VectorSmoothingMode;
-                    page.ImageInterpolationMode = (ColorSpace)parameters.ImageInterpolationMode;
-                    page.TextSmoothingMode = (ColorSpace)parameters.TextSmoothingMode;
+                    page.OutputWidth = imageWidth;
+                    page.SmoothingQuality = (ColorSpace)parameters.VectorSmoothingMode;
+                    page.InterpolationQuality = (ColorSpace)parameters.ImageInterpolationMode;
+                    page.TextQuality = (ColorSpace)parameters.TextSmoothingMode;
                     page.InvertColors = parameters.NightMode;
 
                     if (parameters.TextSmoothingMode == GraphicsTransformationQuality.HighSpeed)
@@ -152,14 +158,14 @@ internal class PdfImageExporter : RenderableDocument, IPageRenderer, DocumentBas
                         }
                     }
 
-                    if (reader.EvaluationMode)
+                    if (Security.EvaluationMode)
                     {
                         string renderText;
-                        if (reader.IsExpired)
+                        if (Security.IsExpired)
                         {
                             renderText = StringDecoder.Lookup("", 63317);
                         }
-                        else if (reader.SupportedFeatures.Count > 0)
+                        else if (Security.SupportedFeatures.Count > 0)
                         {
                             renderText = StringDecoder.Lookup("", 60569);
                         }
@@ -363,7 +369,7 @@ internal class PdfImageExporter : RenderableDocument, IPageRenderer, DocumentBas
 
         try
         {
-            if (format == OutputFormat.Jpeg)
+            if (format == OutputFormat.JPEG)
             {
                 // Get an ImageCodecInfo object that represents the JPEG codec.
                 ImageCodecInfo imageCodecInfo = null;
@@ -398,19 +404,19 @@ internal class PdfImageExporter : RenderableDocument, IPageRenderer, DocumentBas
     {
         switch (format)
         {
-            case OutputFormat.Bmp:
+            case OutputFormat.BMP:
                 return ImageFormat.Bmp;
 
-            case OutputFormat.Gif:
+            case OutputFormat.GIF:
                 return ImageFormat.Gif;
 
-            case OutputFormat.Jpeg:
+            case OutputFormat.JPEG:
                 return ImageFormat.Jpeg;
 
-            case OutputFormat.Png:
+            case OutputFormat.PNG:
                 return ImageFormat.Png;
 
-            case OutputFormat.Tiff:
+            case OutputFormat.TIFF:
                 return ImageFormat.Tiff;
 
             default:
@@ -555,7 +561,7 @@ internal class PdfImageExporter : RenderableDocument, IPageRenderer, DocumentBas
 
             int count = toPageIndex - fromPageIndex + 1;
 
-            using (PdfPageSource tiff = PdfPageSource.OpenForWriteCustom("tiff", "$TIFFAPI$", stream, new StreamAdapter()))
+            using (PdfPageSource tiff = PdfPageSource.ClientOpen("tiff", "w", stream, new StreamAdapter()))
             {
                 int outPageNumber = 0, i;
                 for (i = fromPageIndex; i <= toPageIndex; i++)
@@ -564,25 +570,25 @@ internal class PdfImageExporter : RenderableDocument, IPageRenderer, DocumentBas
                     {
                         byte[] imageData = memoryBitmap(image, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 
-                        tiff.WriteField(TiffTag.IMAGEWIDTH, image.Width);
-                        tiff.WriteField(TiffTag.IMAGELENGTH, image.Height);
-                        tiff.WriteField(TiffTag.ROWSPERSTRIP, image.Height);
-                        tiff.WriteField(TiffTag.SAMPLESPERPIXEL, 3);
-                        tiff.WriteField(TiffTag.BITSPERSAMPLE, 8);
+                        tiff.SetField(TiffTag.IMAGEWIDTH, image.Width);
+                        tiff.SetField(TiffTag.IMAGELENGTH, image.Height);
+                        tiff.SetField(TiffTag.ROWSPERSTRIP, image.Height);
+                        tiff.SetField(TiffTag.SAMPLESPERPIXEL, 3);
+                        tiff.SetField(TiffTag.BITSPERSAMPLE, 8);
 
-                        tiff.WriteField(TiffTag.XRESOLUTION, parameters.ResolutionOverride > 0 ? parameters.ResolutionOverride : resolution);
-                        tiff.WriteField(TiffTag.YRESOLUTION, parameters.ResolutionOverride > 0 ? parameters.ResolutionOverride : resolution);
+                        tiff.SetField(TiffTag.XRESOLUTION, parameters.ResolutionOverride > 0 ? parameters.ResolutionOverride : resolution);
+                        tiff.SetField(TiffTag.YRESOLUTION, parameters.ResolutionOverride > 0 ? parameters.ResolutionOverride : resolution);
 
-                        tiff.WriteField(TiffTag.PHOTOMETRIC, TiffPhotometric.YCBCR);
-                        tiff.WriteField(TiffTag.PLANARCONFIG, CopyState.CONTIG);
+                        tiff.SetField(TiffTag.PHOTOMETRIC, TiffPhotometric.YCBCR);
+                        tiff.SetField(TiffTag.PLANARCONFIG, CopyState.CONTIG);
 
-                        tiff.WriteField(TiffTag.COMPRESSION, TiffCompressionScheme.JPEG);
-                        tiff.WriteField(TiffTag.JPEGCOLORMODE, TiffJpegColorMode.RGB);
-                        tiff.WriteField(TiffTag.JPEGTABLESMODE, TiffJpegTablesMode.None);
-                        tiff.WriteField(TiffTag.JPEGQUALITY, parameters.JPEGQuality);
+                        tiff.SetField(TiffTag.COMPRESSION, TiffCompressionScheme.JPEG);
+                        tiff.SetField(TiffTag.JPEGCOLORMODE, TiffJpegColorMode.RGB);
+                        tiff.SetField(TiffTag.JPEGTABLESMODE, TiffJpegTablesMode.NONE);
+                        tiff.SetField(TiffTag.JPEGQUALITY, parameters.JPEGQuality);
 
-                        tiff.WriteField(TiffTag.SUBFILETYPE, TiffFileType.PAGE);
-                        tiff.WriteField(TiffTag.PAGENUMBER, outPageNumber, count);
+                        tiff.SetField(TiffTag.SUBFILETYPE, TiffFileType.PAGE);
+                        tiff.SetField(TiffTag.PAGENUMBER, outPageNumber, count);
 
                         FlipRBChannels(imageData, image.Width, image.Height);
 
@@ -601,57 +607,64 @@ internal class PdfImageExporter : RenderableDocument, IPageRenderer, DocumentBas
         }
         else
         {
-            // LZW, RLE, CCITT3, CCITT4 and non-compressed TIFF
-            EncoderParameters encoderParams = null;
-            Encoder saveEncoder = Encoder.SaveFlag;
-            Encoder compressionEncoder = Encoder.Compression;
-            ImageCodecInfo encoder = PageIndexChecker.GetEncoderInfo("image/tiff");
-            long eval = GetTIFFCompression(parameters.TIFFCompression);
-            Image firstImage = null;
+            // LZW, RLE, CCITT3, CCITT4 and non-compressed TIFF, through LibTiff as well (libgdiplus writes no
+            // multi-frame TIFF): CCITT pages in black and white (1 is black), the others in colour
+            Compression compression = GetTIFFCompression(parameters.TIFFCompression);
+            bool bilevel = compression == Compression.CCITTFAX3 || compression == Compression.CCITTFAX4;
+            int count = toPageIndex - fromPageIndex + 1;
 
-            // Save the first page (frame).
-            int frame = fromPageIndex;
-
-            while (frame <= toPageIndex)
+            using (PdfPageSource tiff = PdfPageSource.ClientOpen("tiff", "w", stream, new StreamAdapter()))
             {
-                // Select the image.
-                Bitmap bitmap = (Bitmap)GetImage(frame, resolution, setWidth, setHeight, parameters);
-                if (parameters.ResolutionOverride > 0)
-                    bitmap.SetResolution(parameters.ResolutionOverride, parameters.ResolutionOverride);
-
-                try
+                for (int frame = fromPageIndex; frame <= toPageIndex; frame++)
                 {
-                    // Save the image.
-                    encoderParams = new EncoderParameters(2);
-                    encoderParams.Param[1] = new EncoderParameter(compressionEncoder, eval);
-                    if (frame == fromPageIndex)
+                    using (Bitmap image = (Bitmap)GetImage(frame, resolution, setWidth, setHeight, parameters))
                     {
-                        firstImage = bitmap;
-                        encoderParams.Param[0] = new EncoderParameter(saveEncoder, (long)EncoderValue.MultiFrame);
-                        firstImage.Save(stream, encoder, encoderParams);
-                    }
-                    else
-                    {
-                        encoderParams.Param[0] = new EncoderParameter(saveEncoder, (long)EncoderValue.FrameDimensionPage);
-                        firstImage.SaveAdd(bitmap, encoderParams);
+                        byte[] imageData = memoryBitmap(image, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                        float dpi = parameters.ResolutionOverride > 0 ? parameters.ResolutionOverride : image.HorizontalResolution;
+
+                        tiff.SetField(TiffTag.IMAGEWIDTH, image.Width);
+                        tiff.SetField(TiffTag.IMAGELENGTH, image.Height);
+                        tiff.SetField(TiffTag.ROWSPERSTRIP, image.Height);
+                        tiff.SetField(TiffTag.XRESOLUTION, dpi);
+                        tiff.SetField(TiffTag.YRESOLUTION, dpi);
+                        tiff.SetField(TiffTag.PLANARCONFIG, CopyState.CONTIG);
+                        tiff.SetField(TiffTag.COMPRESSION, compression);
+                        tiff.SetField(TiffTag.SUBFILETYPE, TiffFileType.PAGE);
+                        tiff.SetField(TiffTag.PAGENUMBER, frame - fromPageIndex, count);
+
+                        int rowLength = imageData.Length / image.Height;
+                        if (bilevel)
+                        {
+                            int packedRow = (image.Width + 7) / 8;
+                            byte[] bits = new byte[packedRow * image.Height];
+                            for (int y = 0; y < image.Height; y++)
+                                for (int x = 0; x < image.Width; x++)
+                                {
+                                    int at = y * rowLength + x * 3;
+                                    if (imageData[at] * 114 + imageData[at + 1] * 587 + imageData[at + 2] * 299 < 128000)
+                                        bits[y * packedRow + x / 8] |= (byte)(0x80 >> (x % 8));
+                                }
+                            tiff.SetField(TiffTag.SAMPLESPERPIXEL, 1);
+                            tiff.SetField(TiffTag.BITSPERSAMPLE, 1);
+                            tiff.SetField(TiffTag.PHOTOMETRIC, TiffPhotometric.MINISWHITE);
+                            tiff.WriteEncodedStrip(0, bits, bits.Length);
+                        }
+                        else
+                        {
+                            tiff.SetField(TiffTag.SAMPLESPERPIXEL, 3);
+                            tiff.SetField(TiffTag.BITSPERSAMPLE, 8);
+                            tiff.SetField(TiffTag.PHOTOMETRIC, TiffPhotometric.RGB);
+                            FlipRBChannels(imageData, image.Width, image.Height);
+                            RotateRGBImage(imageData, image.Width, image.Height);
+                            tiff.WriteEncodedStrip(0, imageData, image.Height * image.Width * 3);
+                        }
+                        tiff.WriteDirectory();
                     }
                 }
-                finally
-                {
-                    if (frame != fromPageIndex && bitmap != null)
-                        bitmap.Dispose();
-                }
 
-                // Update to the next frame.
-                frame++;
+                tiff.Flush();
+                stream.Flush();
             }
-
-            encoderParams = new EncoderParameters(1);
-            encoderParams.Param[0] = new EncoderParameter(saveEncoder, (long)EncoderValue.Flush);
-            firstImage.SaveAdd(encoderParams);
-
-            stream.Flush();
-            firstImage.Dispose();
         }
     }
 
@@ -707,22 +720,22 @@ internal class PdfImageExporter : RenderableDocument, IPageRenderer, DocumentBas
 
     #region Helper Method - Get TIFF Compression mode
 
-    private long GetTIFFCompression(Bytescout.PDFRenderer.TIFFCompression compressionMode)
+    private Compression GetTIFFCompression(Bytescout.PDFRenderer.TIFFCompression compressionMode)
     {
         switch (compressionMode)
         {
             case Bytescout.PDFRenderer.TIFFCompression.None:
-                return 6;
+                return Compression.NONE;
             case Bytescout.PDFRenderer.TIFFCompression.LZW:
-                return 2;
+                return Compression.LZW;
             case Bytescout.PDFRenderer.TIFFCompression.CCITT3:
-                return 3;
+                return Compression.CCITTFAX3;
             case Bytescout.PDFRenderer.TIFFCompression.CCITT4:
-                return 4;
+                return Compression.CCITTFAX4;
             case Bytescout.PDFRenderer.TIFFCompression.RLE:
-                return 5;
+                return Compression.PACKBITS;
             default:
-                return 2;
+                return Compression.LZW;
         }
     }
     #endregion

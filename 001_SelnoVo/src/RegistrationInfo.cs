@@ -34,6 +34,10 @@ internal class RegistrationInfo
 
     internal bool SpreadsheetAllowed => Licensed;
 
+    internal bool IsEnabled => Licensed;
+
+    internal bool IsAllowed => Licensed;
+
     internal bool RequiresValidation => !Licensed;
 
     internal bool RequiresActivation => !Licensed;
@@ -47,6 +51,14 @@ internal class RegistrationInfo
     internal bool RestrictionEnabled => !Licensed;
 
     internal bool OcrRestricted => !Licensed;
+
+    // The renderer's evaluation state (a reader's EvaluationMode): an evaluation copy in its trial (the start's
+    // expiry check lets it run), whose features are those of its licence.
+    internal bool EvaluationMode => !Licensed;
+
+    internal bool IsExpired => false;
+
+    internal System.Collections.Generic.List<string> SupportedFeatures => new System.Collections.Generic.List<string> { GetLicenseInfo().LicenseType };
 
     internal LicenseInfo GetLicenseInfo()
     {

@@ -10,6 +10,7 @@ using System.Text;
 using RectangleF = System.Drawing.RectangleF;
 
 using Bytescout.PDFRenderer;
+using RotateFlipType = Bytescout.PDFRenderer.RotateFlipType;
 
 internal abstract class RenderableDocument : DocumentBase, IDisposable, IDocument
 {
@@ -41,15 +42,15 @@ internal abstract class RenderableDocument : DocumentBase, IDisposable, IDocumen
     [Browsable(false)]
     public string UserPassword
     {
-        get { return Security.bupk; }
-        set { Security.bupk = value; }
+        get { return Security.Name; }
+        set { Security.Name = value; }
     }
 
     [Browsable(false)]
     public string OwnerPassword
     {
-        get { return Security.bupl; }
-        set { Security.bupl = value; }
+        get { return Security.Key; }
+        set { Security.Key = value; }
     }
     /// <summary>
     /// PDF document password.
@@ -71,7 +72,7 @@ internal abstract class RenderableDocument : DocumentBase, IDisposable, IDocumen
     [Browsable(false)]
     public DocumentInfo Info
     {
-        get { return Security.aqde(); }
+        get { return Security.GetLicenseInfo(); }
     }
 
     private string fontNames;
@@ -131,8 +132,8 @@ internal abstract class RenderableDocument : DocumentBase, IDisposable, IDocumen
     {
         if (reader != null)
         {
-            reader.nxi = null;
-            reader.nxk = null;
+            reader.ProgressCallback = null;
+            reader.ParsingErrorCallback = null;
             reader.Dispose();
             reader = null;
         }
@@ -155,7 +156,7 @@ internal abstract class RenderableDocument : DocumentBase, IDisposable, IDocumen
             FileStream fileStream = File.OpenRead(path);
             sourceStream = fileStream;
             LoadStream(fileStream);
-            reader.bqul = path;
+            reader.SourceFileName = path;
         }
         catch (Exception ex)
         {
@@ -184,11 +185,11 @@ internal abstract class RenderableDocument : DocumentBase, IDisposable, IDocumen
             }
             reader = new Document
             {
-                nxi = OnReaderProgress,
-                nxk = OnReaderPassword
+                ProgressCallback = OnReaderProgress,
+                ParsingErrorCallback = OnReaderPassword
             };
-            reader.nzw(stream, false);
-            if (reader.bqvw)
+            reader.Open(stream, false);
+            if (reader.IsEncrypted)
             {
                 PdfDocument3 decrypted = null;
                 try
@@ -226,10 +227,10 @@ internal abstract class RenderableDocument : DocumentBase, IDisposable, IDocumen
                 CloseDocument();
                 reader = new Document
                 {
-                    nxi = OnReaderProgress
+                    ProgressCallback = OnReaderProgress
                 };
-                reader.nzw(stream2, false);
-                reader.ocf(bquk);
+                reader.Open(stream2, false);
+                reader.SetFileName(bquk);
             }
             OnProgress(ProcessStage.None, 100.0, ref flag);
         }
@@ -257,7 +258,7 @@ internal abstract class RenderableDocument : DocumentBase, IDisposable, IDocumen
         {
             throw new DocumentException(StringDecoder.Lookup("", 61395));
         }
-        return reader.bqvo.Count;
+        return reader.PageEntries.Count;
     }
 
 
@@ -274,11 +275,11 @@ internal abstract class RenderableDocument : DocumentBase, IDisposable, IDocumen
         {
             throw new DocumentException(StringDecoder.Lookup("", 58044));
         }
-        if (!PageIndexChecker.aqic(reader.bqvo, pageIndex))
+        if (!PageIndexChecker.IsSameOrInBounds(reader.PageEntries.Count, pageIndex))
         {
             throw new ArgumentOutOfRangeException(StringDecoder.Lookup("", 61019), StringDecoder.Lookup("", 59788));
         }
-        ImageWriter writer = ImageWriter.rpv(pageIndex, reader, ImageUtils.ImageType.png);
+        ImageWriter writer = ImageWriter.Create(pageIndex, reader, ImageUtils.ImageType.png);
         try
         {
             RectangleF size = writer.qyj(option);
@@ -355,7 +356,7 @@ internal abstract class RenderableDocument : DocumentBase, IDisposable, IDocumen
 
     #region Internal
 
-    internal void ApplyClip(LayoutEngine layout, RectangleF bounds)
+    internal void ApplyClip(ImageWriter layout, RectangleF bounds)
     {
         if (bounds != Rectangle.Empty)
         {
@@ -442,7 +443,7 @@ internal abstract class RenderableDocument : DocumentBase, IDisposable, IDocumen
         {
             options.Add("VectorSmoothingMode", (OptionValue)style.VectorSmoothingMode.ToString());
         }
-        if (style.ImageInterpolationMode != ImageInterpolationMode.Default)
+        if (style.ImageInterpolationMode != GraphicsTransformationQuality.Default)
         {
             options.Add("ImageInterpolationMode", (OptionValue)style.ImageInterpolationMode.ToString());
         }
@@ -518,15 +519,15 @@ internal abstract class RenderableDocument : DocumentBase, IDisposable, IDocumen
         {
             using (JsonTextWriter textJsonWriter = new JsonTextWriter(stringWriter))
             {
-                textJsonWriter.brox = indented ? FieldFormat.Indented : FieldFormat.None;
-                textJsonWriter.brpd = CultureInfo.InvariantCulture;
+                textJsonWriter.Formatting = indented ? FieldFormat.Indented : FieldFormat.None;
+                textJsonWriter.Culture = CultureInfo.InvariantCulture;
                 if (singleQuotes)
                 {
-                    textJsonWriter.brnw = '\'';
+                    textJsonWriter.QuoteChar = '\'';
                 }
 
                 JsonSerializer serializer = new JsonSerializer();
-                serializer.uha(textJsonWriter, styleJSON);
+                serializer.Serialize(textJsonWriter, styleJSON);
                 return sb.ToString();
             }
         }

@@ -1,7 +1,15 @@
 using System;
 using System.IO;
 
-internal class StreamAdapter {
+// LibTiff's stream (BitMiracle.LibTiff.Classic.TiffStream) under the code's names: the TIFF readers and
+// writers hand it to PdfPageSource (LibTiff's Tiff).
+internal class StreamAdapter : BitMiracle.LibTiff.Classic.TiffStream {
+    public override int Read(object clientData, byte[] buffer, int offset, int count) => ReadFromStream(clientData, buffer, offset, count);
+    public override void Write(object clientData, byte[] buffer, int offset, int count) => WriteToStream(clientData, buffer, offset, count);
+    public override long Seek(object clientData, long offset, SeekOrigin origin) => SeekStream(clientData, offset, origin);
+    public override void Close(object clientData) => CloseStream(clientData);
+    public override long Size(object clientData) => GetStreamLength(clientData);
+
     public virtual int ReadFromStream(object source, byte[] buffer, int offset, int count) {
         Stream stream;
         if ((stream = source as Stream) == null)

@@ -166,6 +166,7 @@ internal partial class Document : IDisposable
 
     public void Dispose()
     {
+        CloseRaster();
         Pdf?.Dispose();
         Pdf = null;
         PageEntries.Clear();

@@ -1,5 +1,5 @@
 // Stand-in for the PDF SDK writer's page collection (PdfDocument3.bzkq). Adding a page of another
-// document imports it through PDFsharp.
+// document imports it through PDFsharp; a new page (PdfPage(width, height)) is taken in blank, with its drawing.
 internal sealed class PageCollection
 {
     private readonly PdfDocument3 owner;
@@ -21,6 +21,22 @@ internal sealed class PageCollection
 
     internal void Add(PdfPage page)
     {
-        owner.Pdf.AddPage(page.Owner == owner ? page.Page : page.Owner.ImportPage(page.Index));
+        if (page.Owner == null)
+            page.Attach(owner, Count);
+        else
+            owner.Pdf.AddPage(page.Owner == owner ? page.Page : page.Owner.ImportPage(page.Index));
+    }
+
+    internal void Insert(int index, PdfPage page)
+    {
+        if (page.Owner == null)
+            page.Attach(owner, index);
+        else
+            owner.Pdf.InsertPage(index, page.Owner == owner ? page.Page : page.Owner.ImportPage(page.Index));
+    }
+
+    internal void RemoveAt(int index)
+    {
+        owner.Pdf.Pages.RemoveAt(index);
     }
 }

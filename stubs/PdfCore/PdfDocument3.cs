@@ -10,7 +10,10 @@ using PdfSharp.Pdf.IO;
 
 internal class PdfDocument3 : IDisposable
 {
-    private readonly string password;
+    private string password;
+
+    // the canvases drawn on, with the pages they draw on, drawn when the document is saved
+    private readonly System.Collections.Generic.List<System.Tuple<Canvas, PdfSharp.Pdf.PdfPage>> drawings = new System.Collections.Generic.List<System.Tuple<Canvas, PdfSharp.Pdf.PdfPage>>();
 
     // The document as PDFsharp reads it for page import (PDFsharp imports pages only from such a copy).
     private PdfDocument importSource;
@@ -86,6 +89,30 @@ internal class PdfDocument3 : IDisposable
 
     internal bool bzlm { get; set; }
 
+    // the SDK family's names for the pages and the document information
+    internal PageCollection Pages => bzkq;
+
+    internal PdfDocumentInfo Info => bzko;
+
+    /// <summary>Opens a PDF into this (new) document.</summary>
+    internal void Load(Stream stream, string password)
+    {
+        this.password = password ?? "";
+        Pdf.Dispose();
+        Pdf = Open(ReadAll(stream), PdfDocumentOpenMode.Modify);
+        Init();
+    }
+
+    internal void Save(Stream stream)
+    {
+        bfei(stream);
+    }
+
+    internal void Draw(Canvas canvas, PdfSharp.Pdf.PdfPage page)
+    {
+        drawings.Add(System.Tuple.Create(canvas, page));
+    }
+
     internal PageMode bzla
     {
         get { return Pdf.PageMode == PdfPageMode.UseOutlines ? PageMode.cayz : PageMode.UseNone; }
@@ -127,6 +154,8 @@ internal class PdfDocument3 : IDisposable
 
     internal void bfei(Stream stream)
     {
+        foreach (var drawing in drawings)
+            drawing.Item1.Flush(drawing.Item2);
         if (bzlm)
             SharedResources.StoreOnce(Pdf);
         Pdf.Save(stream, false);

@@ -1,5 +1,5 @@
 // Stand-in for small types of the PDF SDK (outside code) that 001's layout stage names: a document's source
-// mode, the colour/quality setting of its renderer, the blend modes of its graphics state and its parsing error.
+// mode, the colour/quality setting and image resampling of its renderer, the blend modes of its graphics state and its parsing error.
 using System;
 
 /// <summary>Where a document's pages come from.</summary>
@@ -15,6 +15,12 @@ internal enum ColorSpace
 {
     Rgb,
     HighQuality
+}
+
+/// <summary>How a renderer resamples images.</summary>
+internal enum ResamplingMode
+{
+    Default
 }
 
 internal class PdfSyntaxException : Exception

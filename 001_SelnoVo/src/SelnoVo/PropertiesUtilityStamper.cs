@@ -5,9 +5,9 @@ using System.Windows.Forms;
 
 namespace SelnoVo
 {
-	public class PropertiesUtilityStamper : UserControl
+	internal class PropertiesUtilityStamper : UserControl, IExportPanel
 	{
-		private readonly MainForm _mainForm;
+		private readonly global::MainForm _mainForm;
 		private string _password;
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Button btnStartAction;
@@ -32,7 +32,7 @@ namespace SelnoVo
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.CheckBox chkMakeStampImageTransparent;
 
-		public PropertiesUtilityStamper(MainForm mainForm)
+		public PropertiesUtilityStamper(global::MainForm mainForm)
 		{
 			this._mainForm = mainForm;
 
@@ -56,24 +56,24 @@ namespace SelnoVo
 
 			if (!String.IsNullOrEmpty(UtilityParams.StampImageFile))
 			{
-				_mainForm.MakeStampImageTransparent = UtilityParams.StampImageTransparent;
-				_mainForm.ShowStamp(UtilityParams.StampImageFile, UtilityParams.StampRectangle);
+				_mainForm.MakeImageBackgroundTransparent = UtilityParams.StampImageTransparent;
+				_mainForm.LoadImage(UtilityParams.StampImageFile, UtilityParams.StampRectangle);
 
 				if (UtilityParams.StampRectangle.IsEmpty)
 				{
-					UtilityParams.StampRectangle = _mainForm.StampRectangle;
+					UtilityParams.StampRectangle = _mainForm.ImageBounds;
 				}
 			}
 
-			_mainForm.SelectionChanged += delegate(object sender, EventArgs e)
+			_mainForm.SelectionChanged += delegate
 			{
 				if (string.IsNullOrEmpty(UtilityParams.StampImageFile))
 				{
 					return;
 				}
-				if (!_mainForm.StampRectangle.IsEmpty)
+				if (!_mainForm.ImageBounds.IsEmpty)
 				{
-					UtilityParams.StampRectangle = _mainForm.StampRectangle;
+					UtilityParams.StampRectangle = _mainForm.ImageBounds;
 				}
 			};
 		}
@@ -101,13 +101,13 @@ namespace SelnoVo
 
 			if (!string.IsNullOrEmpty(UtilityParams.StampImageFile))
 			{
-				_mainForm.MakeStampImageTransparent = UtilityParams.StampImageTransparent;
+				_mainForm.MakeImageBackgroundTransparent = UtilityParams.StampImageTransparent;
 			
-				_mainForm.ShowStamp(UtilityParams.StampImageFile, UtilityParams.StampRectangle);
+				_mainForm.LoadImage(UtilityParams.StampImageFile, UtilityParams.StampRectangle);
 
 				if (UtilityParams.StampRectangle.IsEmpty)
 				{
-					UtilityParams.StampRectangle = _mainForm.StampRectangle;
+					UtilityParams.StampRectangle = _mainForm.ImageBounds;
 				}
 			}
 		}
@@ -119,7 +119,7 @@ namespace SelnoVo
 			ofd.Title = ("Select PDF file");
 			ofd.Filter = "Supported Image files (*.png, *.jpg, *.jpeg, *.gif, *.bmp)|*.png; *.jpg; *.jpeg; *.gif; *.bmp; *.jfif";
 
-			ofd.InitialDirectory = AppSettings.Current.LastSaveFolder;
+			ofd.InitialDirectory = AppStartup.MainConfig.LastSaveFolder;
 
 			ofd.CheckFileExists = true;
 			ofd.CheckPathExists = true;
@@ -131,12 +131,12 @@ namespace SelnoVo
 				txtStampImageFilePath.Text = ofd.FileName;
 				UtilityParams.StampImageFile = ofd.FileName;
 
-				_mainForm.MakeStampImageTransparent = UtilityParams.StampImageTransparent;
-				_mainForm.ShowStamp(UtilityParams.StampImageFile, Rectangle.Empty);
+				_mainForm.MakeImageBackgroundTransparent = UtilityParams.StampImageTransparent;
+				_mainForm.LoadImage(UtilityParams.StampImageFile, Rectangle.Empty);
 
 				if (UtilityParams.StampRectangle.IsEmpty)
 				{
-					UtilityParams.StampRectangle = _mainForm.StampRectangle;
+					UtilityParams.StampRectangle = _mainForm.ImageBounds;
 				}
 
 				pnlStartAction.BackColor = _mainForm.IsDocumentLoaded && !String.IsNullOrEmpty(UtilityParams.StampImageFile) ? Color.LimeGreen : Color.Red;
@@ -147,8 +147,8 @@ namespace SelnoVo
 		{
 			var isChecked = chkMakeStampImageTransparent.Checked;
 			UtilityParams.StampImageTransparent = isChecked;
-			_mainForm.MakeStampImageTransparent = UtilityParams.StampImageTransparent;
-			_mainForm.InvalidatePdfViewerControl();
+			_mainForm.MakeImageBackgroundTransparent = UtilityParams.StampImageTransparent;
+			_mainForm.RefreshViewer();
 		}
 
 		private void optAllPages_Click(object _, EventArgs as_)
@@ -187,7 +187,7 @@ namespace SelnoVo
 		{
 			if (string.IsNullOrEmpty(_password))
 			{
-				_password = InputBox.Show("Please enter a user password of the PDF. (CANCEL if no user password)", "Password protected file");
+				_password = TextInputDialog.Show("Password protected file", "Please enter a user password of the PDF. (CANCEL if no user password)");
 			}
 			userPassword = _password;
 		}
@@ -200,7 +200,7 @@ namespace SelnoVo
 			{
 				if (MessageBox.Show(("You haven't opened any PDF files. Do you want to open a file?"), AccessibleDescription, MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
-					_mainForm.tsbOpen_ButtonClick(this, System.EventArgs.Empty);
+					_mainForm.OnOpenClick(this, System.EventArgs.Empty);
 				}
 				return;
 			}
@@ -219,22 +219,22 @@ namespace SelnoVo
 			sfd.Title = ("Save output file as");
 			sfd.Filter = "PDF Files (*.pdf)|*.pdf";
 			sfd.DefaultExt = "pdf";
-			sfd.FileName = Path.GetFileNameWithoutExtension(_mainForm.PDFFile) + "_stamped.pdf";
+			sfd.FileName = Path.GetFileNameWithoutExtension(_mainForm.DocumentPath) + "_stamped.pdf";
 
-			sfd.InitialDirectory = AppSettings.Current.LastSaveFolder;
+			sfd.InitialDirectory = AppStartup.MainConfig.LastSaveFolder;
 
 			if (sfd.ShowDialog() == DialogResult.OK)
 			{
-				AppSettings.Current.LastSaveFolder = Path.GetDirectoryName(sfd.FileName);
+				AppStartup.MainConfig.LastSaveFolder = Path.GetDirectoryName(sfd.FileName);
 
 				_mainForm.Cursor = Cursors.WaitCursor;
 
 				try
 				{
-					using (var stamper = new Bytescout.PDFExtractor.Stamper("demo", "demo"))
+					using (var stamper = new MultiPageImageWriter("demo", "demo"))
 					{
-						stamper.PasswordRequired += GetUserPassword;
-						stamper.MakeStampImageTransparent = UtilityParams.StampImageTransparent;
+						stamper.PasswordRequested += GetUserPassword;
+						stamper.TransparentBackground = UtilityParams.StampImageTransparent;
 
 						try
 						{
@@ -242,11 +242,11 @@ namespace SelnoVo
 
 							if (UtilityParams.StampCurrentPageOnly)
 							{
-								stamper.Stamp(_mainForm.PDFFile, sfd.FileName, UtilityParams.StampImageFile, selectionInPoints, _mainForm.CurrentPageIndex, _mainForm.CurrentPageIndex);
+								stamper.PlaceImages(_mainForm.DocumentPath, sfd.FileName, UtilityParams.StampImageFile, selectionInPoints, _mainForm.CurrentPageIndex, _mainForm.CurrentPageIndex);
 							}
 							else
 							{
-								stamper.Stamp(_mainForm.PDFFile, sfd.FileName, UtilityParams.StampImageFile, selectionInPoints, UtilityParams.StampFirstPage, UtilityParams.StampLastPage);
+								stamper.PlaceImages(_mainForm.DocumentPath, sfd.FileName, UtilityParams.StampImageFile, selectionInPoints, UtilityParams.StampFirstPage, UtilityParams.StampLastPage);
 							}
 
 							if (saveAs)
@@ -264,25 +264,25 @@ namespace SelnoVo
 								txtStampImageFilePath.Text = "";
 								UtilityParams.StampImageFile = "";
 
-								_mainForm.HideStamp();
-								_mainForm.OpenFile(sfd.FileName);
+								_mainForm.ClearImage();
+								_mainForm.OpenDocument(sfd.FileName);
 							}
 							else
 							{
-								if (AppSettings.Current.OpenOutputFile)
+								if (AppStartup.MainConfig.OpenOutputFile)
 								{
 									System.Diagnostics.Process.Start(sfd.FileName);
 								}
 
-								if (AppSettings.Current.OpenOutputFolder)
+								if (AppStartup.MainConfig.OpenOutputFolder)
 								{
-									System.Diagnostics.Process.Start(AppSettings.Current.LastSaveFolder);
+									System.Diagnostics.Process.Start(AppStartup.MainConfig.LastSaveFolder);
 								}
 							}
 						}
 						finally
 						{
-							stamper.PasswordRequired -= GetUserPassword;
+							stamper.PasswordRequested -= GetUserPassword;
 
 							_password = null;
 						}

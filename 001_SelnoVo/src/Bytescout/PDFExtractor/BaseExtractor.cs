@@ -570,6 +570,41 @@ namespace Bytescout.PDFExtractor
 		}
 		private System.IO.Stream _fileStream;
 
+		/// <summary>
+		/// The document's pages as the extractor reads them: the layout's pages; a kind of extractor makes its own.
+		/// </summary>
+		internal virtual DisposableList<LayoutEngine> Pages
+		{
+			get { return this.Document == null ? null : new DisposableList<LayoutEngine>(PageData.CreatePages(this.Document)); }
+		}
+
+		/// <summary>
+		/// Readies the loaded document for a conversion (the root family's name for ProcessDeferredProfiles, which
+		/// comes with the page half, BaseExtractor.2.cs): the enabled deferred profiles whose keywords all match
+		/// the first page's words are applied.
+		/// </summary>
+		internal void PrepareDocument()
+		{
+			string pageText = null;
+			foreach (Profile profile in this._profileManager.LoadedProfiles)
+			{
+				if (profile.IsDeferred && profile.IsEnabled)
+				{
+					if (pageText == null)
+						pageText = string.Join(" ", System.Linq.Enumerable.Select(this.Document.GetPdfPage(0).GetWords(), word => word.Text));
+					if (profile.Keywords.TrueForAll(keyword => Regex.IsMatch(pageText, keyword)))
+						this._profileManager.ApplyProfile(profile);
+				}
+			}
+		}
+
+		/// <summary>
+		/// How the extractor keeps the pages it reads, and whether it logs its work (the panels set them).
+		/// </summary>
+		public ExtractionMode ExtractionMode { get; set; } = ExtractionMode.Default;
+
+		public bool DebugMode { get; set; }
+
 		#endregion
 
 		internal RegistrationInfo RegInfo { get; } = new RegistrationInfo();
