@@ -38,6 +38,7 @@ namespace Tests
             form.Dispose();
             AppStartup.WhiteLabel = null;
             RegistrationInfo.Licensed = false;
+            ExportSettings.Resolution = 300;
             if (Directory.Exists(PdfTestFiles.Folder))
                 Directory.Delete(PdfTestFiles.Folder, true);
         }
