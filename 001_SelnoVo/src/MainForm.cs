@@ -584,10 +584,12 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 			this.StatusProgressBar.Visible = false;
 			this.CancelButton.Visible = false;
 			this.StopRequested = false;
+			this.KeepShownDocument();
 		}
 		catch (Exception ex)
 		{
 			MessageBox.Show(ex.Message, Application.ProductName);
+			this.KeepShownDocument();
 		}
 		finally
 		{
@@ -595,6 +597,14 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 			this.pdfViewer.Cursor = Cursors.Default;
 			this.mainToolStrip.Enabled = true;
 		}
+	}
+
+	// after a failed open the viewer still shows the document it showed before
+	private void KeepShownDocument()
+	{
+		this.DocumentPath = this.pdfViewer.InputFile;
+		this.DocumentPassword = this.pdfViewer.DocumentPassword;
+		this.UpdateTitle(Path.GetFileName(this.DocumentPath));
 	}
 
 	private void OnPrintClick(object a, EventArgs b)

@@ -8,16 +8,42 @@ internal static class ProcessMatcher
 {
     internal static int FindProcessId()
     {
-        Process current = Process.GetCurrentProcess();
         string program = Path.GetFileName(Environment.GetCommandLineArgs()[0]);
-        foreach (Process process in Process.GetProcesses())
+        Process[] processes = Process.GetProcesses();
+        using (Process current = Process.GetCurrentProcess())
         {
-            if (process.Id != current.Id && (process.ProcessName == current.ProcessName || RunsProgram(process.Id, program)))
+            try
             {
-                return process.Id;
+                foreach (Process process in processes)
+                {
+                    if (process.Id != current.Id && (HasName(process, current.ProcessName) || RunsProgram(process.Id, program)))
+                    {
+                        return process.Id;
+                    }
+                }
+            }
+            finally
+            {
+                foreach (Process process in processes)
+                {
+                    process.Dispose();
+                }
             }
         }
         return 0;
+    }
+
+    // a process that ended during the scan has no name any more
+    private static bool HasName(Process process, string name)
+    {
+        try
+        {
+            return process.ProcessName == name;
+        }
+        catch (Exception e) when (e is InvalidOperationException || e is System.ComponentModel.Win32Exception)
+        {
+            return false;
+        }
     }
 
     // Under a runtime host (mono) another copy's process is named after the host; its command line names

@@ -1,18 +1,16 @@
 // Stands in for the PDF renderer SDK's PdfImageExporter (outside code: its PDF core can't be had here), with
 // the members 001's main window calls to print: open a PDF file, count its pages, render a page as an image
-// at a resolution. Pages are rendered through Docnet.Core (PDFium).
+// at a resolution. Pages are rendered by the viewer stand-in's document (stubs/PdfViewer: PDFium, through the
+// library Docnet.Core loads).
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Runtime.InteropServices;
-using Docnet.Core;
-using Docnet.Core.Models;
-using Docnet.Core.Readers;
+using Bytescout.PDFViewer;
 
 public class PdfImageExporter : IDisposable
 {
-    private byte[] data;
+    private PdfDocument document;
 
     /// <summary>Creates a renderer registered to the given name and key.</summary>
     public PdfImageExporter(string registrationName, string registrationKey)
@@ -30,59 +28,47 @@ public class PdfImageExporter : IDisposable
 
     public void OpenFile(string fileName)
     {
-        this.data = File.ReadAllBytes(fileName);
-        using (DocLib.Instance.GetDocReader(this.data, this.DocumentPassword, new PageDimensions(1.0)))
-        {
-        }
+        this.Dispose();
+        this.document = PdfDocument.Open(File.ReadAllBytes(fileName), this.DocumentPassword, percent => true);
     }
 
     public int GetPageCount()
     {
-        using (IDocReader reader = this.OpenReader(1.0))
-        {
-            return reader.GetPageCount();
-        }
+        return this.Document.PageCount;
     }
 
     /// <summary>Renders the page at the given resolution (dots per inch) on a white background.</summary>
     public Image RenderImage(int pageIndex, float resolution)
     {
-        using (IDocReader reader = this.OpenReader(resolution / 72.0))
-        using (IPageReader page = reader.GetPageReader(pageIndex))
+        using (Bitmap bitmap = this.Document.Render(pageIndex, resolution / 72.0))
         {
-            int width = page.GetPageWidth(), height = page.GetPageHeight();
-            byte[] bgra = page.GetImage(RenderFlags.RenderAnnotations);
-            using (Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb))
+            int width = bitmap.Width, height = bitmap.Height;
+            Bitmap result = new Bitmap(width, height, PixelFormat.Format24bppRgb);
+            result.SetResolution(resolution, resolution);
+            using (Graphics g = Graphics.FromImage(result))
             {
-                BitmapData bits = bitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
-                for (int y = 0; y < height; y++)
-                {
-                    Marshal.Copy(bgra, y * width * 4, bits.Scan0 + y * bits.Stride, width * 4);
-                }
-                bitmap.UnlockBits(bits);
-                Bitmap result = new Bitmap(width, height, PixelFormat.Format24bppRgb);
-                result.SetResolution(resolution, resolution);
-                using (Graphics g = Graphics.FromImage(result))
-                {
-                    g.Clear(Color.White);
-                    g.DrawImage(bitmap, 0, 0, width, height);
-                }
-                return result;
+                g.Clear(Color.White);
+                g.DrawImage(bitmap, 0, 0, width, height);
             }
+            return result;
         }
     }
 
-    private IDocReader OpenReader(double scale)
+    private PdfDocument Document
     {
-        if (this.data == null)
+        get
         {
-            throw new InvalidOperationException("No document is open.");
+            if (this.document == null)
+            {
+                throw new InvalidOperationException("No document is open.");
+            }
+            return this.document;
         }
-        return DocLib.Instance.GetDocReader(this.data, this.DocumentPassword, new PageDimensions(scale));
     }
 
     public void Dispose()
     {
-        this.data = null;
+        this.document?.Dispose();
+        this.document = null;
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the PDF viewer control of the outside viewer SDK (PDFViewerControl), which 001's main
-// window hosts. It shows one page at a time, rendered through Docnet.Core (PDFium, see PdfDocument.cs),
+// window hosts. It shows one page at a time, rendered through PDFium (see PdfDocument.cs),
 // pages, zooms and rotates, keeps selection rectangles (drawn, moved and resized by mouse drags), asks
 // for a password through PasswordRequired and raises the events 001 listens to. It checks no
 // registration key: the RegistrationName/RegistrationKey given to it are only kept.
@@ -435,21 +435,31 @@ namespace Bytescout.PDFViewer
 			SelectionChanged?.Invoke(this, change, index);
 		}
 
+		/// <summary>An open that fails leaves the document shown (and its password) as they were.</summary>
 		void Open(string fileName)
 		{
-			CloseDocument();
-			inputFile = fileName;
+			string password = documentPassword;
+			PdfDocument opened = null;
 			try
 			{
 				if (!string.IsNullOrEmpty(fileName))
 				{
-					document = Load(File.ReadAllBytes(fileName));
+					opened = Load(File.ReadAllBytes(fileName));
 				}
 			}
-			finally
+			catch
 			{
-				UpdateView(true);
-				DocumentChanged?.Invoke(this, EventArgs.Empty);
+				documentPassword = password;
+				throw;
+			}
+			CloseDocument();
+			inputFile = fileName;
+			document = opened;
+			UpdateView(true);
+			DocumentChanged?.Invoke(this, EventArgs.Empty);
+			if (document != null)
+			{
+				Focus();
 			}
 		}
 
@@ -457,32 +467,45 @@ namespace Bytescout.PDFViewer
 		PdfDocument Load(byte[] data)
 		{
 			bool cancel = false;
+			double done = 0;
 			ProgressChanged?.Invoke(this, OngoingOperation.Opening, 0, ref cancel);
-			while (!cancel)
+			try
 			{
-				string tried = documentPassword;
-				try
+				while (!cancel)
 				{
-					PdfDocument opened = PdfDocument.Open(data, tried, percent =>
+					string tried = documentPassword;
+					try
 					{
-						ProgressChanged?.Invoke(this, OngoingOperation.Opening, percent, ref cancel);
-						return !cancel;
-					});
-					if (opened != null)
+						PdfDocument opened = PdfDocument.Open(data, tried, percent =>
+						{
+							done = percent;
+							ProgressChanged?.Invoke(this, OngoingOperation.Opening, percent, ref cancel);
+							return !cancel;
+						});
+						if (opened != null)
+						{
+							return opened;
+						}
+					}
+					catch (PasswordNeededException)
 					{
-						return opened;
+						PasswordRequired?.Invoke(this, EventArgs.Empty);
+						if (string.IsNullOrEmpty(documentPassword) || documentPassword == tried)
+						{
+							throw new PDFViewerException("The document is protected by a password.");
+						}
 					}
 				}
-				catch (PasswordNeededException)
+				throw new PDFViewerCancellationException();
+			}
+			finally
+			{
+				// the last event (100 %) ends the operation, also when the open fails or is not a PDF's
+				if (done < 100)
 				{
-					PasswordRequired?.Invoke(this, EventArgs.Empty);
-					if (string.IsNullOrEmpty(documentPassword) || documentPassword == tried)
-					{
-						throw new PDFViewerException("The document is protected by a password.");
-					}
+					ProgressChanged?.Invoke(this, OngoingOperation.Opening, 100, ref cancel);
 				}
 			}
-			throw new PDFViewerCancellationException();
 		}
 
 		void CloseDocument()

@@ -1,6 +1,8 @@
 // Part of the stand-in for the outside PDF viewer control SDK: the document the control shows.
-// PDF pages are rendered through Docnet.Core (PDFium); page sizes and page objects are read through
-// PDFium's own calls (PdfiumNative), which Docnet does not expose. An image file is shown as its pages.
+// Docnet.Core (PDFium) checks the file and its password. Pages are rendered, and their sizes and objects
+// read, through PDFium's own calls (PdfiumNative) on the library Docnet loads: Docnet's own rendering of
+// annotations hands PDFium form-fill settings that the garbage collector may move, and PDFium reads them
+// when the document is closed. An image file is shown as its pages.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -10,7 +12,6 @@ using System.Runtime.InteropServices;
 using Docnet.Core;
 using Docnet.Core.Exceptions;
 using Docnet.Core.Models;
-using Docnet.Core.Readers;
 
 namespace Bytescout.PDFViewer
 {
@@ -37,10 +38,6 @@ namespace Bytescout.PDFViewer
 	{
 		const uint PasswordError = 4;
 
-		readonly byte[] data;
-
-		readonly string password;
-
 		readonly SizeF[] pageSizes;
 
 		readonly Image image;
@@ -49,18 +46,25 @@ namespace Bytescout.PDFViewer
 
 		IntPtr nativeDocument;
 
-		IDocReader reader;
+		// PDFium's form-fill environment (it draws form fields) and the settings it reads while it lives
+		IntPtr formInfo;
 
-		double readerScale;
+		IntPtr form;
 
-		PdfDocument(byte[] data, string password, SizeF[] pageSizes, Image image, IntPtr nativeBuffer, IntPtr nativeDocument)
+		PdfDocument(SizeF[] pageSizes, Image image, IntPtr nativeBuffer, IntPtr nativeDocument)
 		{
-			this.data = data;
-			this.password = password;
 			this.pageSizes = pageSizes;
 			this.image = image;
 			this.nativeBuffer = nativeBuffer;
 			this.nativeDocument = nativeDocument;
+			if (nativeDocument != IntPtr.Zero)
+			{
+				// version 1, no callbacks
+				formInfo = Marshal.AllocHGlobal(64 * IntPtr.Size);
+				Marshal.Copy(new byte[64 * IntPtr.Size], 0, formInfo, 64 * IntPtr.Size);
+				Marshal.WriteInt32(formInfo, 1);
+				form = PdfiumNative.FPDFDOC_InitFormFillEnvironment(nativeDocument, formInfo);
+			}
 		}
 
 		public int PageCount => pageSizes.Length;
@@ -102,7 +106,7 @@ namespace Bytescout.PDFViewer
 				throw new PDFViewerException("Unable to open the document.");
 			}
 			SizeF[] sizes = new SizeF[PdfiumNative.FPDF_GetPageCount(document)];
-			PdfDocument result = new PdfDocument(data, password, sizes, null, buffer, document);
+			PdfDocument result = new PdfDocument(sizes, null, buffer, document);
 			for (int i = 0; i < sizes.Length; i++)
 			{
 				PdfiumNative.FPDF_GetPageSizeByIndex(document, i, out double width, out double height);
@@ -125,16 +129,17 @@ namespace Bytescout.PDFViewer
 				picture.SelectActiveFrame(FrameDimension.Page, i);
 				sizes[i] = new SizeF(picture.Width * 72f / picture.HorizontalResolution, picture.Height * 72f / picture.VerticalResolution);
 			}
-			return new PdfDocument(null, null, sizes, picture, IntPtr.Zero, IntPtr.Zero);
+			return new PdfDocument(sizes, picture, IntPtr.Zero, IntPtr.Zero);
 		}
 
-		/// <summary>Renders the page, unrotated, at the given pixels per point.</summary>
+		/// <summary>Renders the page, unrotated, at the given pixels per point, with its annotations and form fields.</summary>
 		public Bitmap Render(int pageIndex, double pixelsPerPoint)
 		{
+			SizeF size = pageSizes[pageIndex];
+			int width = Math.Max(1, (int)Math.Round(size.Width * pixelsPerPoint)), height = Math.Max(1, (int)Math.Round(size.Height * pixelsPerPoint));
+			Bitmap picture = new Bitmap(width, height, PixelFormat.Format32bppArgb);
 			if (image != null)
 			{
-				SizeF size = pageSizes[pageIndex];
-				Bitmap picture = new Bitmap(Math.Max(1, (int)Math.Round(size.Width * pixelsPerPoint)), Math.Max(1, (int)Math.Round(size.Height * pixelsPerPoint)));
 				image.SelectActiveFrame(FrameDimension.Page, pageIndex);
 				using (Graphics g = Graphics.FromImage(picture))
 				{
@@ -143,25 +148,24 @@ namespace Bytescout.PDFViewer
 				}
 				return picture;
 			}
-			if (reader == null || readerScale != pixelsPerPoint)
+			IntPtr page = PdfiumNative.FPDF_LoadPage(nativeDocument, pageIndex);
+			if (page == IntPtr.Zero)
 			{
-				reader?.Dispose();
-				reader = DocLib.Instance.GetDocReader(data, password, new PageDimensions(pixelsPerPoint));
-				readerScale = pixelsPerPoint;
+				picture.Dispose();
+				throw new PDFViewerException("Unable to read page " + (pageIndex + 1) + ".");
 			}
-			using (IPageReader page = reader.GetPageReader(pageIndex))
-			{
-				int width = page.GetPageWidth(), height = page.GetPageHeight();
-				byte[] bgra = page.GetImage(RenderFlags.RenderAnnotations);
-				Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb);
-				BitmapData bits = bitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
-				for (int y = 0; y < height; y++)
-				{
-					Marshal.Copy(bgra, y * width * 4, bits.Scan0 + y * bits.Stride, width * 4);
-				}
-				bitmap.UnlockBits(bits);
-				return bitmap;
-			}
+			BitmapData bits = picture.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
+			// PDFium draws straight into the picture's pixels (BGRA)
+			IntPtr target = PdfiumNative.FPDFBitmap_CreateEx(width, height, PdfiumNative.FPDFBitmap_BGRA, bits.Scan0, bits.Stride);
+			PdfiumNative.FPDFBitmap_FillRect(target, 0, 0, width, height, 0xFFFFFFFF);
+			PdfiumNative.FORM_OnAfterLoadPage(page, form);
+			PdfiumNative.FPDF_RenderPageBitmap(target, page, 0, 0, width, height, 0, PdfiumNative.FPDF_ANNOT);
+			PdfiumNative.FPDF_FFLDraw(form, target, page, 0, 0, width, height, 0, PdfiumNative.FPDF_ANNOT);
+			PdfiumNative.FORM_OnBeforeClosePage(page, form);
+			PdfiumNative.FPDFBitmap_Destroy(target);
+			picture.UnlockBits(bits);
+			PdfiumNative.FPDF_ClosePage(page);
+			return picture;
 		}
 
 		/// <summary>The page's text, image and vector objects, bounds in points (top-left origin).</summary>
@@ -208,9 +212,17 @@ namespace Bytescout.PDFViewer
 
 		public void Dispose()
 		{
-			reader?.Dispose();
-			reader = null;
 			image?.Dispose();
+			if (form != IntPtr.Zero)
+			{
+				PdfiumNative.FPDFDOC_ExitFormFillEnvironment(form);
+				form = IntPtr.Zero;
+			}
+			if (formInfo != IntPtr.Zero)
+			{
+				Marshal.FreeHGlobal(formInfo);
+				formInfo = IntPtr.Zero;
+			}
 			if (nativeDocument != IntPtr.Zero)
 			{
 				PdfiumNative.FPDF_CloseDocument(nativeDocument);
@@ -231,6 +243,10 @@ namespace Bytescout.PDFViewer
 
 		public const int FPDF_PAGEOBJ_IMAGE = 3;
 
+		public const int FPDF_ANNOT = 1;
+
+		public const int FPDFBitmap_BGRA = 4;
+
 		[DllImport("pdfium")]
 		public static extern IntPtr FPDF_LoadMemDocument(IntPtr data, int size, string password);
 
@@ -248,6 +264,33 @@ namespace Bytescout.PDFViewer
 
 		[DllImport("pdfium")]
 		public static extern void FPDF_ClosePage(IntPtr page);
+
+		[DllImport("pdfium")]
+		public static extern IntPtr FPDFDOC_InitFormFillEnvironment(IntPtr document, IntPtr formInfo);
+
+		[DllImport("pdfium")]
+		public static extern void FPDFDOC_ExitFormFillEnvironment(IntPtr form);
+
+		[DllImport("pdfium")]
+		public static extern void FORM_OnAfterLoadPage(IntPtr page, IntPtr form);
+
+		[DllImport("pdfium")]
+		public static extern void FORM_OnBeforeClosePage(IntPtr page, IntPtr form);
+
+		[DllImport("pdfium")]
+		public static extern IntPtr FPDFBitmap_CreateEx(int width, int height, int format, IntPtr buffer, int stride);
+
+		[DllImport("pdfium")]
+		public static extern void FPDFBitmap_FillRect(IntPtr bitmap, int left, int top, int width, int height, uint color);
+
+		[DllImport("pdfium")]
+		public static extern void FPDFBitmap_Destroy(IntPtr bitmap);
+
+		[DllImport("pdfium")]
+		public static extern void FPDF_RenderPageBitmap(IntPtr bitmap, IntPtr page, int left, int top, int width, int height, int rotate, int flags);
+
+		[DllImport("pdfium")]
+		public static extern void FPDF_FFLDraw(IntPtr form, IntPtr bitmap, IntPtr page, int left, int top, int width, int height, int rotate, int flags);
 
 		[DllImport("pdfium")]
 		public static extern int FPDFPage_CountObjects(IntPtr page);
