@@ -16,17 +16,17 @@ internal class ResourceArchive : ExtractorBase
 	{
 	}
 
-	public override void Load(Stream docStream)
+	public override void LoadDocumentFromStream(Stream docStream)
 	{
-		base.Load(docStream);
-		imageCount = extractor.Images.Count;
+		base.LoadDocumentFromStream(docStream);
+		imageCount = Document.Images.Count;
 	}
 
 	public int EntryCount
 	{
 		get
 		{
-			if (extractor == null)
+			if (Document == null)
 			{
 				throw new ExtractionException("Document not loaded.");
 			}
@@ -36,7 +36,7 @@ internal class ResourceArchive : ExtractorBase
 
 	public string GetEntryName(int index)
 	{
-		if (extractor == null)
+		if (Document == null)
 		{
 			throw new ExtractionException("Document not loaded.");
 		}
@@ -44,12 +44,12 @@ internal class ResourceArchive : ExtractorBase
 		{
 			throw new ExtractionException("Specified image is out of range");
 		}
-		return extractor.Images[index].Format;
+		return Document.Images[index].Format;
 	}
 
     public int GetEntryLength(int index)
     {
-        if (extractor == null)
+        if (Document == null)
         {
             throw new ExtractionException("Document not loaded.");
         }
@@ -58,22 +58,22 @@ internal class ResourceArchive : ExtractorBase
 
             throw new ExtractionException("Specified image is out of range");
         }
-        return extractor.Images[index].Length;
+        return Document.Images[index].Length;
     }
     public EntryInfo GetEntryInfo(int index)
 	{
-		if (ConfigFlags.IsRegistered && !ConfigFlags.IsKeyValid)
+		if (RegInfo.IsRegistered && !RegInfo.IsKeyValid)
 		{
 			throw new ExtractionException(StringDecoder.Lookup("", 60140));
 		}
-		if (extractor == null)
+		if (Document == null)
 		{
 			throw new ExtractionException("Document not loaded.");
 		}
 
         if (index >= 0 && index <= imageCount - 1)
 		{
-			EntryRecord imageProps = extractor.Images[index];
+			EntryRecord imageProps = Document.Images[index];
 			return new EntryInfo
 			{
 				Name = imageProps.Name,
@@ -105,11 +105,11 @@ internal class ResourceArchive : ExtractorBase
 
     public bool SaveEntryToFile(int index, string fileName)
 	{
-		if (ConfigFlags.IsRegistered && !ConfigFlags.IsKeyValid)
+		if (RegInfo.IsRegistered && !RegInfo.IsKeyValid)
 		{
 			throw new ExtractionException(StringDecoder.Lookup("", 63296));
 		}
-		if (extractor == null)
+		if (Document == null)
 		{
 			throw new ExtractionException("Document not loaded.");
 		}
@@ -117,9 +117,9 @@ internal class ResourceArchive : ExtractorBase
 		{
 			throw new IndexOutOfRangeException("Specified image index is invalid.");
 		}
-        if (ConfigFlags.IsRegistered)
+        if (RegInfo.IsRegistered)
 		{
-			extractor.Images[index].Save(fileName);
+			Document.Images[index].Save(fileName);
 		}
 		else
 		{
@@ -148,11 +148,11 @@ internal class ResourceArchive : ExtractorBase
 	[System.Runtime.InteropServices.ComVisible(false)]
 	public bool WriteEntryToStream(int index, Stream s)
 	{
-		if (ConfigFlags.IsRegistered && !ConfigFlags.IsKeyValid)
+		if (RegInfo.IsRegistered && !RegInfo.IsKeyValid)
 		{
 			throw new ExtractionException(StringDecoder.Lookup("", 57575));
 		}
-		if (extractor == null)
+		if (Document == null)
 		{
 			throw new ExtractionException("Document not loaded.");
 		}
@@ -160,9 +160,9 @@ internal class ResourceArchive : ExtractorBase
 		{
 			throw new IndexOutOfRangeException("Specified image index is invalid.");
 		}
-		if (ConfigFlags.IsRegistered)
+		if (RegInfo.IsRegistered)
 		{
-			extractor.Images[index].Save(s);
+			Document.Images[index].Save(s);
 		}
 		else
 		{
@@ -181,7 +181,7 @@ internal class ResourceArchive : ExtractorBase
 	{
 		using MemoryStream memoryStream = new MemoryStream();
 		WriteEntry(index, memoryStream);
-		return ByteConverter.BinaryToString(memoryStream.ToArray());
+		return ByteConverter.aqjb(memoryStream.ToArray());
 	}
 
 

@@ -86,6 +86,15 @@ internal class PdfDocument3 : IDisposable
 
     internal bool bzlm { get; set; }
 
+    // The SDK family's names for the pages, the security and the save to a stream.
+    internal PageCollection Pages => bzkq;
+
+    internal PdfSecurity Security => bzkp;
+
+    internal PdfSecurity Encryption => bzkp;
+
+    internal void Save(Stream stream) => bfei(stream);
+
     internal PageMode bzla
     {
         get { return Pdf.PageMode == PdfPageMode.UseOutlines ? PageMode.cayz : PageMode.UseNone; }

@@ -15,4 +15,11 @@ internal class PdfPage
     {
         get { return Owner.Pdf.Pages[Index]; }
     }
+
+    // The page's /Rotate entry (PDFsharp's Rotate, in degrees).
+    internal PageRotation Rotation
+    {
+        get { return (PageRotation)((Page.Rotate % 360 + 360) % 360 / 90); }
+        set { Page.Rotate = (int)value * 90; }
+    }
 }

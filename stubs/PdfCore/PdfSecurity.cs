@@ -14,6 +14,23 @@ internal sealed class PdfSecurity
         return permissions;
     }
 
+    // The SDK family's names: GetPermissions is bjpt, Level and EncryptionMode are capd; Remove saves the
+    // document without encryption (as the writer always does).
+    internal int GetPermissions() => bjpt();
+
+    internal EncryptionLevel Level
+    {
+        get { return capd; }
+        set { capd = value; }
+    }
+
+    internal EncryptionLevel EncryptionMode => capd;
+
+    internal void Remove()
+    {
+        capd = EncryptionLevel.None;
+    }
+
     // Reads the /Encrypt dictionary of the file (the password has already been found right).
     internal static PdfSecurity Read(byte[] data, string password)
     {

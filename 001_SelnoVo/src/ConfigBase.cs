@@ -1,0 +1,5 @@
+// Written from its subclass (CacheConfig): the base of the settings records. Nothing calls through it, so
+// it declares no member.
+internal abstract class ConfigBase
+{
+}

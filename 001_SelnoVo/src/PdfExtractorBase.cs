@@ -1,0 +1,5 @@
+// Written from its subclass (PdfPageRotator): the base of the page tools. Nothing calls through it, so it
+// declares no member.
+internal abstract class PdfExtractorBase
+{
+}

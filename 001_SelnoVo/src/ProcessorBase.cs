@@ -1,0 +1,5 @@
+// Written from its subclass (PdfDecryptor): the base of the document processors. Nothing calls through it,
+// so it declares no member.
+internal abstract class ProcessorBase
+{
+}
