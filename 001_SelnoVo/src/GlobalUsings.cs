@@ -20,3 +20,8 @@ global using InternalDocument = Document;
 global using DocumentDecryptor = PdfDocument3;
 global using WrongPasswordException = EncryptedStreamException;
 global using DocumentOptions = IExportPanel;
+
+// The SDK family's names for the spreadsheet writer (shared 001-MAP 3: XLSXWorkbook is ChannelWriter).
+global using XLSXWorkbook = ChannelWriter;
+global using XLSXWorksheet = Worksheet;
+global using IXLSXRangeCell = Cell;

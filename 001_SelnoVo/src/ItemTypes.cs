@@ -18,6 +18,56 @@ internal class Style2 { }
 internal class StyleEntry { }
 internal class ValueSet { }
 
+// Held by SortableList, DasList, ChildList, ElementStack, DcwList, DcxList, DoiLookup and DsrLookup.
+internal class dbx { }
+internal class Style { }
+internal class Record2 { }
+internal enum RecordType2 { }
+internal class CellArea3D { }
+internal class DrawingRecord { }
+internal class DrawingGroupRecord { }
+
+/// <summary>An entry of ElementStack, which compares its type (bdyf).</summary>
+internal class ebe
+{
+    internal RecordType2 bdyf;
+}
+
+/// <summary>A range of cells that ByteRangeList and WordRangeList read the first row (bwoe) and column (bwog) of.</summary>
+internal class CellArea
+{
+    internal int bwoe;
+    internal int bwog;
+}
+
+/// <summary>What ByteRangeList adds for a range: a row and its first and last column.</summary>
+internal class dcu : dct
+{
+    internal readonly uint Row;
+    internal readonly int FirstColumn, LastColumn;
+
+    internal dcu(uint row, int firstColumn, int lastColumn)
+    {
+        Row = row;
+        FirstColumn = firstColumn;
+        LastColumn = lastColumn;
+    }
+}
+
+/// <summary>What WordRangeList adds for a range: a column and its first and last row.</summary>
+internal class dcv : dct
+{
+    internal readonly uint Column;
+    internal readonly int FirstRow, LastRow;
+
+    internal dcv(uint column, int firstRow, int lastRow)
+    {
+        Column = column;
+        FirstRow = firstRow;
+        LastRow = lastRow;
+    }
+}
+
 /// <summary>Held by CmuList, which finds an item by its Name.</summary>
 internal class Field
 {

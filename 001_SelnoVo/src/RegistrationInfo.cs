@@ -34,6 +34,13 @@ internal class RegistrationInfo
 
     internal bool SpreadsheetAllowed => Licensed;
 
+    // the spreadsheet writer's names (ChannelWriter's Checks)
+    internal bool IsValid => Licensed;
+
+    internal bool IsEnabled => Licensed;
+
+    internal bool IsAvailable => Licensed;
+
     internal bool RequiresValidation => !Licensed;
 
     internal bool RequiresActivation => !Licensed;
