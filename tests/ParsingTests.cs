@@ -1,3 +1,4 @@
+extern alias DocumentParsingAssembly;
 using System;
 using System.Drawing;
 using System.IO;
@@ -89,7 +90,7 @@ namespace Tests
         [Fact]
         public void ExportsRulesAsJson()
         {
-            var rules = new RuleCollection();
+            var rules = new DocumentParsingAssembly::RuleCollection();
             rules.Add("a", "b");
             rules.Add("x+", "y", true, RegexOptions.IgnoreCase);
             var document = new JObject();

@@ -84,7 +84,7 @@ namespace Tests
         public void EachPageKeepsItsOwnSelection()
         {
             form.OpenDocument(PdfTestFiles.Plain(2));
-            form.SelectedObjectType = typeof(MultiSelectionEditor);
+            form.SelectedObjectType = typeof(ExportPanel);
             var area = new RectangleF(10, 10, 50, 40);
             form.SelectionInPoints = new[] { area };
 

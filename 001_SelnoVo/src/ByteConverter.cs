@@ -1,6 +1,11 @@
-// Written from its callers (PdfMerger, BaseExtractor): the conversions between COM variants and bytes
-// (aqja: a variant holding bytes to a byte array; aqjb: a byte array to a variant).
+// Written from its callers (PdfMerger, BaseExtractor, TableExtractorBase, TextExtractor, RegionTableExtractor):
+// the conversions between COM variants and bytes (aqja: a variant holding bytes to a byte array; aqjb: a byte
+// array to a variant), and the checks and parsing of page indices and ranges the extractors share.
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
 
 internal static class ByteConverter
 {
@@ -23,5 +28,49 @@ internal static class ByteConverter
     internal static object aqjb(byte[] bytes)
     {
         return bytes;
+    }
+
+    internal static bool IsValidIndex(this ICollection items, int index)
+    {
+        return index >= 0 && index < items.Count;
+    }
+
+    internal static bool BelongsTo(int count, int index)
+    {
+        return index >= 0 && index < count;
+    }
+
+    /// <summary>Zero-based page indices of a range string such as "1,3,5-7" (one-based pages; "5-" runs to the
+    /// last page).</summary>
+    internal static IList<int> ParsePageRange(string ranges, int pageCount)
+    {
+        List<int> pages = new List<int>();
+        foreach (string part in (ranges ?? "").Split(','))
+        {
+            string range = part.Trim();
+            if (range.Length == 0)
+                continue;
+            int dash = range.IndexOf('-');
+            int first = int.Parse(dash < 0 ? range : range.Substring(0, dash).Trim());
+            int last = dash < 0 ? first : range.Substring(dash + 1).Trim().Length == 0 ? pageCount : int.Parse(range.Substring(dash + 1).Trim());
+            if (first < 1 || last > pageCount || first > last)
+                throw new ArgumentOutOfRangeException("ranges", range);
+            for (int page = first; page <= last; page++)
+                pages.Add(page - 1);
+        }
+        return pages;
+    }
+
+    /// <summary>The text with its Unicode spaces as ' ' and its Unicode hyphens and dashes as '-' (the extractors'
+    /// NormalizeText).</summary>
+    internal static string NormalizeText(string text)
+    {
+        StringBuilder result = new StringBuilder(text.Length);
+        foreach (char c in text)
+        {
+            UnicodeCategory category = char.GetUnicodeCategory(c);
+            result.Append(category == UnicodeCategory.SpaceSeparator ? ' ' : category == UnicodeCategory.DashPunctuation ? '-' : c);
+        }
+        return result.ToString();
     }
 }

@@ -8,6 +8,8 @@ internal class CellEntry
 {
 	internal LayoutItem pwk;
 	internal LayoutBox pwl;
+	// the form field the cell stands for; a cell of plain text has one with no name
+	internal FormField Field = new FormField();
 
 	public CellEntry(LayoutItem item, LayoutBox box)
 	{

@@ -97,11 +97,11 @@ internal sealed class ExportControl : UserControl, IExportPanel, System.Windows.
 
             foreach (RectangleF area in _main.SelectionInPoints)
             {
-                doc.AddWatermark(_main.CurrentPageIndex, area);
+                doc.MarkContentInArea(_main.CurrentPageIndex, area);
             }
 
             //save PDF file
-            doc.SaveToFile(saveFileDialog.FileName);
+            doc.Save(saveFileDialog.FileName);
             _main.SetStatusText(string.Format("Saving successful after {0:##0.0} seconds", sw.Elapsed.TotalSeconds));
 
 

@@ -65,9 +65,9 @@ internal sealed class ExportPanel : System.Windows.Forms.UserControl, IExportPan
                 edit.OpenFile(mainForm.DocumentPath);
                 foreach (System.Drawing.RectangleF r in mainForm.SelectionInPoints)
                 {
-                    edit.ExtractArea(mainForm.CurrentPageIndex, r);
+                    edit.MarkForRemoval(mainForm.CurrentPageIndex, r);
                 }
-                edit.SaveToFile(saveFileDialog.FileName);
+                edit.Save(saveFileDialog.FileName);
                 mainForm.SetStatusText(string.Format(StringDecoder.Lookup(DC.SR0, 63036), stopwatch.Elapsed.TotalSeconds));
                 if (System.Windows.Forms.MessageBox.Show(StringDecoder.Lookup(DC.SR0, 62340), StringDecoder.Lookup(DC.SR0, 59117), System.Windows.Forms.MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
                 {

@@ -6,4 +6,8 @@ internal class ExtractionException : Exception
     internal ExtractionException(string message) : base(message)
     {
     }
+
+    internal ExtractionException(string message, Exception innerException) : base(message, innerException)
+    {
+    }
 }

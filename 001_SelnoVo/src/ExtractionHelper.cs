@@ -11,20 +11,20 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
 
     public string Title
     {
-        get { return engine.busi; }
-        set { engine.busi = value; }
+        get { return engine.RegistrationName; }
+        set { engine.RegistrationName = value; }
     }
 
     public string Subject
     {
-        get { return engine.busj; }
-        set { engine.busj = value; }
+        get { return engine.RegistrationKey; }
+        set { engine.RegistrationKey = value; }
     }
 
     public event EventHandler Changed
     {
-        add { engine.busy += value; }
-        remove { engine.busy -= value; }
+        add { engine.PasswordRequired += value; }
+        remove { engine.PasswordRequired -= value; }
     }
 
     public string Password
@@ -33,46 +33,46 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
         set { engine.Password = value; }
     }
 
-    public event ExtractorBase.PasswordPromptHandler Progress
+    public event ExtractorBase.ParsingErrorEventHandler Progress
     {
-        add { engine.busx += value; }
-        remove { engine.busx -= value; }
+        add { engine.ParsingError += value; }
+        remove { engine.ParsingError -= value; }
     }
 
     public string Creator
     {
-        get { return engine.busk; }
+        get { return engine.Version; }
     }
 
     public DocumentInfo2 Metadata
     {
-        get { return engine.busf.asko(); }
+        get { return engine.RegInfo.GetLicenseInfo(); }
     }
 
-    ExtractionMode ExtractorHost.arbi()
+    ExtractionMode ExtractorHost.GetExtractionMode()
     {
-        return this.engine.busn;
+        return this.engine.PageDataCaching;
     }
 
-    void ExtractorHost.arbj(ExtractionMode value)
+    void ExtractorHost.SetExtractionMode(ExtractionMode value)
     {
-        this.engine.busn = value;
+        this.engine.PageDataCaching = value;
     }
 
     public OutlineCollection Outline
     {
-        get { return engine.busr; }
+        get { return engine.ComHelpers; }
     }
 
     public bool IsCompressed
     {
-        get { return engine.bust; }
-        set { engine.bust = value; }
+        get { return engine.CheckPermissions; }
+        set { engine.CheckPermissions = value; }
     }
 
     public bool IsOpen
     {
-        get { return engine.busp; }
+        get { return engine.IsDocumentLoaded; }
     }
 
     public ExtractionHelper()
@@ -84,7 +84,7 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
 
     public ExtractionHelper(string registrationName, string registrationKey)
     {
-        engine = new ExtractorEngine(registrationName, registrationKey) { busn = default(ExtractionMode) };
+        engine = new ExtractorEngine(registrationName, registrationKey) { PageDataCaching = default(ExtractionMode) };
     }
 
     public void Dispose()
@@ -94,69 +94,69 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
 
     public void Reset()
     {
-        engine.arbp();
+        engine.Reset();
     }
 
     public void LoadFromPath(string path)
     {
-        engine.arbq(path);
+        engine.LoadDocumentFromFile(path);
     }
 
     public void LoadFromStream(Stream stream)
     {
-        engine.aqze(stream);
+        engine.LoadDocumentFromStream(stream);
     }
 
     public void SetOption(object value)
     {
-        engine.arbr(value);
+        engine.LoadDocumentFromVariant(value);
     }
 
     public int GetPageCount()
     {
-        return engine.arbs();
+        return engine.GetPageCount();
     }
 
     public int GetPageRotation(int pageIndex)
     {
-        return engine.arbt(pageIndex);
+        return engine.GetPageRotationAngle(pageIndex);
     }
 
     [ComVisible(false)]
     public RectangleF GetPageRectangle(int pageIndex)
     {
-        return engine.arbu(pageIndex);
+        return engine.GetPageRectangle(pageIndex);
     }
 
     [ComVisible(false)]
     public RectangleF GetPageRectangle(int pageIndex, bool flag)
     {
-        return engine.arbu(pageIndex, flag);
+        return engine.GetPageRectangle(pageIndex, flag);
     }
 
     public float GetLeftMargin(int pageIndex)
     {
-        return engine.arbv(pageIndex);
+        return engine.GetPageRect_Left(pageIndex);
     }
 
     public float GetTopMargin(int pageIndex)
     {
-        return engine.arbw(pageIndex);
+        return engine.GetPageRect_Top(pageIndex);
     }
 
     public float GetRightMargin(int pageIndex)
     {
-        return engine.arbx(pageIndex);
+        return engine.GetPageRect_Width(pageIndex);
     }
 
     public float GetBottomMargin(int pageIndex)
     {
-        return engine.arby(pageIndex);
+        return engine.GetPageRect_Height(pageIndex);
     }
 
     public bool HasText()
     {
-        return engine.arcb();
+        return engine.IsEncrypted();
     }
 
     [ComVisible(false)]
@@ -172,24 +172,24 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
 
     internal static RectangleF BuildExtractionArea(ExtractorEngine extractor, int pageIndex, PointF point)
     {
-        extractor.bvoy = true;
-        extractor.bvpb = default(ExtractionMode2);
+        extractor.AreaSearch = true;
+        extractor.SearchMode = default(ExtractionMode2);
         extractor.ExtractionAreaUsageMode = default(ExtractionAreaUsageMode);
-        extractor.arcj();
-        extractor.arci(new RectangleF(point, new SizeF(1f, 1f)));
-        if (!extractor.aset(pageIndex, "", false))
+        extractor.ResetExtractionArea();
+        extractor.SetExtractionArea(new RectangleF(point, new SizeF(1f, 1f)));
+        if (!extractor.FindObjects(pageIndex, "", false))
         {
             return RectangleF.Empty;
         }
 
-        if (extractor.bvox.bvfr.Count <= 0)
+        if (extractor.LastFoundArea.bvfr.Count <= 0)
         {
             return RectangleF.Empty;
         }
 
         RectangleF rectangleF;
         rectangleF = default(RectangleF);
-        foreach (ContentRange range in ((ObjectCollection)extractor.bvox.bvfr[0]).bvoj)
+        foreach (ContentRange range in ((ObjectCollection)extractor.LastFoundArea.bvfr[0]).bvoj)
         {
             rectangleF = RectangleF.Union(rectangleF, range.brdh.bqzl);
         }
@@ -242,17 +242,17 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
             throw new ExtractionException("Database file is closed");
         }
 
-        engine.bvoy = false;
-        engine.bvpb = default(ExtractionMode2);
+        engine.AreaSearch = false;
+        engine.SearchMode = default(ExtractionMode2);
         engine.ExtractionAreaUsageMode = ExtractionAreaUsageMode.UseAllIntersectingObjects;
-        engine.arcj();
-        PdfDocument3 document = new PdfDocument3(engine.bush);
-        bool flag = engine.aset(pageIndex, text, caseSensitive);
+        engine.ResetExtractionArea();
+        PdfDocument3 document = new PdfDocument3(engine.DocumentStream);
+        bool flag = engine.FindObjects(pageIndex, text, caseSensitive);
         if (flag)
         {
             ExtractionHelper.DrawTextItems(document, new ExtractionArea[]
             {
-                this.engine.bvox
+                this.engine.LastFoundArea
             });
         }
 
@@ -269,19 +269,19 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
             throw new ExtractionException("Database file is closed");
         }
 
-        engine.bvoy = false;
-        engine.bvpb = default(ExtractionMode2);
+        engine.AreaSearch = false;
+        engine.SearchMode = default(ExtractionMode2);
         engine.ExtractionAreaUsageMode = ExtractionAreaUsageMode.UseAllIntersectingObjects;
-        engine.arcj();
+        engine.ResetExtractionArea();
         bool result = false;
-        PdfDocument3 document = new PdfDocument3(engine.bush);
+        PdfDocument3 document = new PdfDocument3(engine.DocumentStream);
         foreach (string text in texts)
         {
-            if (engine.aset(pageIndex, text, caseSensitive))
+            if (engine.FindObjects(pageIndex, text, caseSensitive))
             {
                 ExtractionHelper.DrawTextItems(document, new ExtractionArea[]
                 {
-                    this.engine.bvox
+                    this.engine.LastFoundArea
                 });
                 result = true;
             }
@@ -356,18 +356,18 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
             throw new ExtractionException("Database file is closed");
         }
 
-        engine.bvoy = true;
-        engine.bvpb = default(ExtractionMode2);
+        engine.AreaSearch = true;
+        engine.SearchMode = default(ExtractionMode2);
         engine.ExtractionAreaUsageMode = ExtractionAreaUsageMode.UseAllIntersectingObjects;
-        engine.arcj();
-        engine.arci(area);
+        engine.ResetExtractionArea();
+        engine.SetExtractionArea(area);
         bool result = false;
-        PdfDocument3 document = new PdfDocument3(engine.bush);
-        if (engine.aset(pageIndex, "", false) && engine.bvox.bvfr.Count > 0)
+        PdfDocument3 document = new PdfDocument3(engine.DocumentStream);
+        if (engine.FindObjects(pageIndex, "", false) && engine.LastFoundArea.bvfr.Count > 0)
         {
             ExtractionHelper.DrawTextItems(document, new ExtractionArea[]
             {
-                this.engine.bvox
+                this.engine.LastFoundArea
             });
             result = true;
         }
@@ -385,8 +385,8 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
             throw new ExtractionException("Database file is closed");
         }
 
-        engine.bvoy = true;
-        engine.bvpb = default(ExtractionMode2);
+        engine.AreaSearch = true;
+        engine.SearchMode = default(ExtractionMode2);
         engine.ExtractionAreaUsageMode = ExtractionAreaUsageMode.UseAllIntersectingObjects;
         bool result = false;
         if (areas == null)
@@ -394,16 +394,16 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
             return false;
         }
 
-        PdfDocument3 document = new PdfDocument3(engine.bush);
+        PdfDocument3 document = new PdfDocument3(engine.DocumentStream);
         foreach (RectangleF current in areas)
         {
-            engine.arcj();
-            engine.arci(current);
-            if (engine.aset(pageIndex, "", false) && engine.bvox.bvfr.Count > 0)
+            engine.ResetExtractionArea();
+            engine.SetExtractionArea(current);
+            if (engine.FindObjects(pageIndex, "", false) && engine.LastFoundArea.bvfr.Count > 0)
             {
                 ExtractionHelper.DrawTextItems(document, new ExtractionArea[]
                 {
-                    this.engine.bvox
+                    this.engine.LastFoundArea
                 });
                 result = true;
             }
@@ -470,18 +470,18 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
             throw new ExtractionException("Database file is closed");
         }
 
-        engine.bvoy = true;
-        engine.bvpb = default(ExtractionMode2);
+        engine.AreaSearch = true;
+        engine.SearchMode = default(ExtractionMode2);
         engine.ExtractionAreaUsageMode = ExtractionAreaUsageMode.UseAllIntersectingObjects;
-        engine.arcj();
-        engine.arci(new RectangleF(point, new SizeF(1f, 1f)));
+        engine.ResetExtractionArea();
+        engine.SetExtractionArea(new RectangleF(point, new SizeF(1f, 1f)));
         bool result = false;
-        PdfDocument3 document = new PdfDocument3(engine.bush);
-        if (engine.aset(pageIndex, "", false) && engine.bvox.bvfr.Count > 0)
+        PdfDocument3 document = new PdfDocument3(engine.DocumentStream);
+        if (engine.FindObjects(pageIndex, "", false) && engine.LastFoundArea.bvfr.Count > 0)
         {
             ExtractionHelper.DrawTextItems(document, new ExtractionArea[]
             {
-                this.engine.bvox
+                this.engine.LastFoundArea
             });
             result = true;
         }
@@ -499,8 +499,8 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
             throw new ExtractionException("Database file is closed");
         }
 
-        engine.bvoy = true;
-        engine.bvpb = default(ExtractionMode2);
+        engine.AreaSearch = true;
+        engine.SearchMode = default(ExtractionMode2);
         engine.ExtractionAreaUsageMode = ExtractionAreaUsageMode.UseAllIntersectingObjects;
         bool result = false;
         if (points == null)
@@ -508,16 +508,16 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
             return false;
         }
 
-        PdfDocument3 document = new PdfDocument3(engine.bush);
+        PdfDocument3 document = new PdfDocument3(engine.DocumentStream);
         foreach (PointF current in points)
         {
-            engine.arcj();
-            engine.arci(new RectangleF(current, new SizeF(1f, 1f)));
-            if (engine.aset(pageIndex, "", false) && engine.bvox.bvfr.Count > 0)
+            engine.ResetExtractionArea();
+            engine.SetExtractionArea(new RectangleF(current, new SizeF(1f, 1f)));
+            if (engine.FindObjects(pageIndex, "", false) && engine.LastFoundArea.bvfr.Count > 0)
             {
                 ExtractionHelper.DrawTextItems(document, new ExtractionArea[]
                 {
-                    this.engine.bvox
+                    this.engine.LastFoundArea
                 });
                 result = true;
             }
@@ -573,7 +573,7 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
             throw new ExtractionException("Database file is closed");
         }
 
-        PdfDocument3 document = new PdfDocument3(engine.bush);
+        PdfDocument3 document = new PdfDocument3(engine.DocumentStream);
         if (area != null)
         {
             if (area.bvfr.Count > 0)
@@ -597,7 +597,7 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
             throw new ExtractionException("Database file is closed");
         }
 
-        PdfDocument3 document = new PdfDocument3(this.engine.bush);
+        PdfDocument3 document = new PdfDocument3(this.engine.DocumentStream);
         if (areas != null)
         {
             ExtractionHelper.DrawTextItems(document, areas);
@@ -613,7 +613,7 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
         {
             foreach (ObjectReference current in area.bvfr)
             {
-                string text = ((ObjectCollection)current).bvok;
+                string text = ((ObjectCollection)current).Text;
                 foreach (ContentRange current2 in ((ObjectCollection)current).bvoj)
                 {
                     ContentObject contentObject = document.bzln.bfib(current2.brde);
@@ -641,7 +641,7 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
                             DrawOptions options = new DrawOptions();
                             ColorPaint paint = new ColorPaint();
                             PdfFont font = new PdfFont(current.bvfe, (float)current.bvff, current.bvfc, current.bvfd, false, false);
-                            document.bzkq[num].calt.bgzo(text, font, paint, fontSize, (float)current.bvew + 1f, options);
+                            document.bzkq[num].Canvas.bgzo(text, font, paint, fontSize, (float)current.bvew + 1f, options);
                         }
                         catch (Exception)
                         {
@@ -682,10 +682,10 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
         }
 
         engine.ExtractionAreaUsageMode = default(ExtractionAreaUsageMode);
-        engine.arcj();
-        engine.arci(area);
-        PdfDocument3 document = new PdfDocument3(engine.bush);
-        RedactionResult redactionResult = this.engine.arcx(pageIndex);
+        engine.ResetExtractionArea();
+        engine.SetExtractionArea(area);
+        PdfDocument3 document = new PdfDocument3(engine.DocumentStream);
+        RedactionResult redactionResult = this.engine.RedactArea(pageIndex);
         ExtractionHelper.ApplyRedaction(document, redactionResult);
         document.bfei(output);
         document.Dispose();
@@ -737,8 +737,8 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
     [ComVisible(false)]
     public void RemoveBlockAtPoint(int pageIndex, PointF point, Stream output)
     {
-        PdfDocument3 document = new PdfDocument3(this.engine.bush);
-        LayoutEngine layout = this.engine.busg[pageIndex];
+        PdfDocument3 document = new PdfDocument3(this.engine.DocumentStream);
+        LayoutEngine layout = this.engine.Pages[pageIndex];
         List<LayoutItem> items = layout.qzd(true, true, false, null);
         PointF pointF = new PointF((float)(point.X + layout.OriginX), (float)(layout.brgv - point.Y + layout.OriginY));
         foreach (LayoutItem current in items)
@@ -784,8 +784,8 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
     [ComVisible(false)]
     public void RemoveBlocksInArea(int pageIndex, RectangleF area, Stream output)
     {
-        PdfDocument3 document = new PdfDocument3(this.engine.bush);
-        LayoutEngine layout = this.engine.busg[pageIndex];
+        PdfDocument3 document = new PdfDocument3(this.engine.DocumentStream);
+        LayoutEngine layout = this.engine.Pages[pageIndex];
         List<LayoutItem> items = layout.qzd(true, true, false, null);
         RectangleF rectangleF = new RectangleF((float)(area.X + layout.OriginX), (float)(layout.brgv - area.Y - area.Height + layout.OriginY), area.Width, area.Height);
         foreach (LayoutItem current in items)
@@ -814,8 +814,8 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
 
     internal void RedactTextMatching(string text, string outputPath)
     {
-        PdfDocument3 document = new PdfDocument3(this.engine.bush);
-        using (List<LayoutItem>.Enumerator enumerator = this.engine.busg[0].qzd(true, true, false).GetEnumerator())
+        PdfDocument3 document = new PdfDocument3(this.engine.DocumentStream);
+        using (List<LayoutItem>.Enumerator enumerator = this.engine.Pages[0].qzd(true, true, false).GetEnumerator())
         {
             while (enumerator.MoveNext())
             {

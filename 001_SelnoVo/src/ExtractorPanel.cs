@@ -27,7 +27,7 @@ sealed class ExtractorPanel: UserControl, IExportPanel, IContainerHost {
         cbFindPluralWords.Checked = ExportSettings.ReplacePluralWords;
         nMinimalAccuracy.Value = ExportSettings.ReplaceMinimalAccuracy;
 
-        cbMode.Format += delegate(object sender, ListControlConvertEventArgs e) { e.Value = PathValidator.FormatEnumName(e.ListItem.ToString()); };
+        cbMode.Format += delegate(object sender, ListControlConvertEventArgs e) { e.Value = PathValidator.Humanize(e.ListItem.ToString()); };
 
         foreach(var value in Enum.GetValues(typeof(OCRMode))) {
             cbMode.Items.Add(value);
@@ -172,10 +172,10 @@ sealed class ExtractorPanel: UserControl, IExportPanel, IContainerHost {
 
             extractor.Password = mainForm.DocumentPassword;
             if(isDefaultOperation)
-                extractor.ShowPrompts = false;
+                extractor.InteractiveMode = false;
 
             try {
-                extractor.LoadDocument(mainForm.DocumentPath);
+                extractor.LoadDocumentFromFile(mainForm.DocumentPath);
             } catch(EncryptedDocumentException) {
                 MessageBox.Show("Cannot open file.", AccessibleDescription);
                 return;
@@ -201,19 +201,19 @@ sealed class ExtractorPanel: UserControl, IExportPanel, IContainerHost {
             extractor.OCRDetectPageRotation = ExportSettings.OcrDetectPageRotation;
             extractor.UseOcrDataFolder = true;
             var dllDirectory = Path.GetDirectoryName(Application.ExecutablePath);
-            extractor.OcrDataFolder = Path.Combine(dllDirectory, "tessdata");
+            extractor.TessdataPath = Path.Combine(dllDirectory, "tessdata");
             extractor.OCRImagePreprocessingFilters.Clear();
             extractor.OCRImagePreprocessingFilters.AddRange(ExportSettings.OcrImageFilters);
 
-            extractor.FindSimilarText = ExportSettings.ReplaceSimilarText;
+            extractor.FuzzySearch = ExportSettings.ReplaceSimilarText;
             extractor.FindPluralWords = ExportSettings.ReplacePluralWords;
-            extractor.MinimalAccuracy = ExportSettings.ReplaceMinimalAccuracy;
+            extractor.FuzzySearchPermissibleErrors = ExportSettings.ReplaceMinimalAccuracy;
 
             if(isCacheResult) {
-                extractor.SizeTolerance = ExportSettings.ReplaceSizeTolerance;
-                isDone = extractor.FindText(pageIndex, ExportSettings.ReplaceText, ExportSettings.ReplaceCaseSensitive);
+                extractor.SearchMode = ExportSettings.ReplaceSizeTolerance;
+                isDone = extractor.Find(pageIndex, ExportSettings.ReplaceText, ExportSettings.ReplaceCaseSensitive);
             } else
-                isDone = extractor.FindNextText();
+                isDone = extractor.FindNext();
 
             // search rest of the pages
             while(!isDone) {
@@ -221,7 +221,7 @@ sealed class ExtractorPanel: UserControl, IExportPanel, IContainerHost {
                 if(pageIndex >= mainForm.PageCount)
                     break;
 
-                isDone = extractor.FindText(pageIndex, ExportSettings.ReplaceText, ExportSettings.ReplaceCaseSensitive);
+                isDone = extractor.Find(pageIndex, ExportSettings.ReplaceText, ExportSettings.ReplaceCaseSensitive);
             }
 
         } finally {
@@ -306,7 +306,7 @@ sealed class ExtractorPanel: UserControl, IExportPanel, IContainerHost {
         return mainForm.IsDocumentLoaded; // return false if file is not loaded
     }
 
-    public void ApplySelection(List<ImageFilter> textInfo) {
+    public void fqx(List<ImageFilter> textInfo) {
         mainForm.PreviewPreprocessedImage(textInfo, ExportSettings.OcrMode, ExportSettings.OcrResolution);
     }
 

@@ -148,6 +148,7 @@ internal partial class LayoutEngine
 	internal LayoutEngine(int pageNumber, Document document)
 	{
 		Context = document;
+		PageId = PageIndex = pageNumber;
 		content = new PageContent(document, pageNumber);
 		brgu = content.Width;
 		brgv = content.Height;
@@ -187,7 +188,7 @@ internal partial class LayoutEngine
 		if (inArea)
 		{
 			RectangleF area = RectangleF.FromLTRB((float)(OriginX + ContentLeft), (float)(OriginY + BottomMargin), (float)(OriginX + ContentWidth), (float)(OriginY + ContentHeight));
-			items.RemoveAll(item => !area.IntersectsWith(item.GetBounds()));
+			items.RemoveAll(item => AnalysisMode == AreaUsageMode.Inside ? !area.Contains(item.GetBounds()) : !area.IntersectsWith(item.GetBounds()));
 		}
 		if (filter != null)
 			items.RemoveAll(item => !filter(item));
@@ -219,6 +220,8 @@ internal partial class LayoutEngine
 		item.pzg.AddRange(item.pzf);
 		item.pys = run.Order;
 		item.brdq = Math.Abs(sin) > 0.7;
+		if (run.Span != null)
+			item.brdi = new List<ContentRange> { new ContentRange(run.Span, rad(item, false)) };
 		return item;
 	}
 
@@ -237,19 +240,24 @@ internal partial class LayoutEngine
 			item.PaintMode |= shape.EvenOdd ? ImageUtils.PaintFlags.EvenOddFill : ImageUtils.PaintFlags.Fill;
 		if (shape.Stroked)
 			item.PaintMode |= ImageUtils.PaintFlags.Stroke;
+		if (shape.Span != null)
+			item.brdi = new List<ContentRange> { new ContentRange(shape.Span, null) };
 		return item;
 	}
 
 	private LayoutItem ImageItem(ImageShape image)
 	{
 		RectangleF bounds = image.Bounds;
-		return new LayoutItem
+		LayoutItem item = new LayoutItem
 		{
 			brdv = true,
 			brdx = content.Images.IndexOf(image),
 			pys = image.Order,
 			bree = new Matrix3x2(bounds.Width, 0d, 0d, bounds.Height, bounds.X, bounds.Y)
 		};
+		if (image.Span != null)
+			item.brdi = new List<ContentRange> { new ContentRange(image.Span, rad(item, false)) };
+		return item;
 	}
 
 	/// <summary>An item's box in layout space; trimmed leaves out a text run's leading and trailing spaces.</summary>

@@ -30,6 +30,8 @@ internal class LayoutItem : IComparable<LayoutItem>
 	internal bool brdv;
 	internal bool brdw;
 	internal int brdx = -1;
+	// where the item stands in the page's content (null when the reader does not know)
+	internal List<ContentRange> brdi;
 	internal bool bref;
 	// vertical text
 	internal bool brdq;

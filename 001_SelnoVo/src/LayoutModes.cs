@@ -55,5 +55,9 @@ internal enum Alignment
 internal enum FieldKind
 {
     Text,
-    Container
+    Container,
+    CheckBox,
+    RadioButton,
+    ComboBox,
+    ListBox
 }

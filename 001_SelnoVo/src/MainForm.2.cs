@@ -238,9 +238,9 @@ internal sealed partial class MainForm : Form
         
         e.Items.Insert(1, new ToolStripSeparator());
 
-        if ( SelectedObjectType == typeof(MultiSelectionEditor) ||
-             SelectedObjectType == typeof(ImageObject) ||
-             SelectedObjectType == typeof(GraphicSelectionEditor) )
+        if ( SelectedObjectType == typeof(ExportPanel) ||
+             SelectedObjectType == typeof(ExportControl) ||
+             SelectedObjectType == typeof(ObjectSelectionEditor) )
         {
             e.Items.Insert( 0, new ToolStripMenuItem( StringDecoder.Lookup( "", 58972 ), image: null, onClick: RemoveActiveSelection ) { Enabled = pdfViewer.ActiveSelectionIndex != -1 } );
         }
@@ -302,9 +302,9 @@ internal sealed partial class MainForm : Form
 
     internal void RestorePageSelection(int pageIndex)
     {
-        if (SelectedObjectType == typeof(MultiSelectionEditor) ||
-            SelectedObjectType == typeof(ImageObject) ||
-            SelectedObjectType == typeof(GraphicSelectionEditor))
+        if (SelectedObjectType == typeof(ExportPanel) ||
+            SelectedObjectType == typeof(ExportControl) ||
+            SelectedObjectType == typeof(ObjectSelectionEditor))
         {
             if (PageSelections.ContainsKey(CurrentPageIndex))
             {
@@ -331,9 +331,9 @@ internal sealed partial class MainForm : Form
             }
         }
         
-        if ( SelectedObjectType == typeof(MultiSelectionEditor) ||
-             SelectedObjectType == typeof(ImageObject) ||
-             SelectedObjectType == typeof(GraphicSelectionEditor))
+        if ( SelectedObjectType == typeof(ExportPanel) ||
+             SelectedObjectType == typeof(ExportControl) ||
+             SelectedObjectType == typeof(ObjectSelectionEditor))
         {
             if ( selectionChange != SelectionChange.Cleared)
             {

@@ -240,13 +240,13 @@ sealed partial class MainForm
                 extractor.LoadDocumentFromFile(DocumentPath);
                 extractor.OCRMode = ocrMode;
                 extractor.OCRResolution = resolution;
-                extractor.OCRLanguageDataFolder = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath) ?? "", "ocrdata_best");
+                extractor.TessdataPath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath) ?? "", "ocrdata_best");
                 extractor.OCRImagePreprocessingFilters.AddRange(filters);
                 if (SelectionInPoints.Length > 0)
                 {
                     extractor.SetExtractionArea(SelectionInPoints[0]);
                 }
-                System.Drawing.Bitmap image = extractor.GetPreprocessedPageImage(CurrentPageIndex);
+                System.Drawing.Bitmap image = extractor.RenderWatermarkedPage(CurrentPageIndex);
                 using (ImagePreviewForm preview = new ImagePreviewForm(false))
                 {
                     preview.PreviewImage = image;

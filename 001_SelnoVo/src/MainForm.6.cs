@@ -53,9 +53,12 @@ internal sealed partial class MainForm : Form
     {
         switch (node.ImageIndex)
         {
+            case 2: return new ExtractionSettingsControl(this);
+            case 4: return new ExtractorPanel(this);
             case 7: return new PdfInfoView(this);
             case 8: return new FileListControl(this);
             case 13: return new XfaExportPanel(this);
+            case 16: return new PageEditor(this);
         }
         return null;
     }

@@ -84,7 +84,7 @@ internal sealed partial class ObjectSelectionEditor : UserControl, IExportPanel
 
             foreach (RectangleF area in this.mainForm.SelectionInPoints)
             {
-                extractor.AddRegion(this.mainForm.CurrentPageIndex, area);
+                extractor.MarkObjectsInArea(this.mainForm.CurrentPageIndex, area);
             }
 
             extractor.Save(saveDialog.FileName);

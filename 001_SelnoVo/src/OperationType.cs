@@ -1,5 +1,8 @@
-// Written from its callers (BaseExtractor.ProgressChanged): the operation a progress report is about.
+// Written from its callers (BaseExtractor.ProgressChanged, TextExtractor, XmlReportExporter): the operation a
+// progress report is about.
 internal enum OperationType
 {
-    LoadingDocument
+    LoadingDocument,
+    TextExtraction,
+    Processing
 }

@@ -162,22 +162,22 @@ internal sealed class PageEditor : UserControl,
           buttonOK.Enabled = false;
           using (XmlReportExporter exporter = new XmlReportExporter(AppStartup.PrimaryLabel, AppStartup.SecondaryLabel))
           {
-            exporter.PasswordRequired += new ExtractorBase.PasswordPromptHandler(OnPasswordRequired);
+            exporter.ParsingError += new ExtractorBase.ParsingErrorEventHandler(OnPasswordRequired);
             if (shftown)
-              exporter.CheckRestrictions = false;
+              exporter.CheckPermissions = false;
             exporter.LoadDocumentFromFile(mainForm.DocumentPath);
             if (mainForm.SelectionInPoints.Length != 0)
               exporter.SetExtractionArea(mainForm.SelectionInPoints[0]);
 
             if (ExportSettings.SplitCurrentPage)
             {
-              exporter.SavePagesToFile(mainForm.CurrentPageIndex, mainForm.CurrentPageIndex, dialog.FileName);
-              mainForm.PageGuides = exporter.PageGuides;
+              exporter.SaveXmlToFile(mainForm.CurrentPageIndex, mainForm.CurrentPageIndex, dialog.FileName);
+              mainForm.PageGuides = exporter.CustomColumnsValues;
               mainForm.RefreshViewer();
             }
             else
             {
-              exporter.SavePagesToFile((int)numericTo.Value - 1, (int)numericFrom.Value - 1, dialog.FileName);
+              exporter.SaveXmlToFile((int)numericTo.Value - 1, (int)numericFrom.Value - 1, dialog.FileName);
             }
             
             mainForm.SetStatusText(string.Format(StringDecoder.Lookup("true", 0x0000F08D), stopwatch.Elapsed.TotalSeconds));

@@ -1,7 +1,9 @@
 // Written from its caller (MainForm.OpenDocument): ita tells whether a file is a PDF document (its content
-// starts with the PDF header), as opposed to an image that the viewer opens too.
+// starts with the PDF header), as opposed to an image that the viewer opens too; Humanize (ExtractionSettingsControl,
+// ExtractorPanel) writes a name such as "ContentGroupsAndBorders" as words: "Content Groups And Borders".
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 
 internal static class PathValidator
 {
@@ -20,5 +22,10 @@ internal static class PathValidator
         {
             return false;
         }
+    }
+
+    internal static string Humanize(string name)
+    {
+        return Regex.Replace(name, "(?<=[a-z0-9])(?=[A-Z])|(?<=[A-Z])(?=[A-Z][a-z])", " ");
     }
 }

@@ -10,28 +10,28 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 
 	public string Title {
 		get {
-			return engine.Title;
+			return engine.RegistrationName;
 		}
 		set {
-			engine.Title = value;
+			engine.RegistrationName = value;
 		}
 	}
 
 	public string Subject {
 		get {
-			return engine.Subject;
+			return engine.RegistrationKey;
 		}
 		set {
-			engine.Subject = value;
+			engine.RegistrationKey = value;
 		}
 	}
 
 	public event EventHandler Progress {
 		add {
-			engine.ProgressChanged += value;
+			engine.PasswordRequired += value;
 		}
 		remove {
-			engine.ProgressChanged -= value;
+			engine.PasswordRequired -= value;
 		}
 	}
 
@@ -44,28 +44,28 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 		}
 	}
 
-	public event ExtractorBase.PasswordPromptHandler ErrorOccurred {
+	public event ExtractorBase.ParsingErrorEventHandler ErrorOccurred {
 		add {
-			engine.PasswordRequired += value;
+			engine.ParsingError += value;
 		}
 		remove {
-			engine.PasswordRequired -= value;
+			engine.ParsingError -= value;
 		}
 	}
 
-	public string Creator => engine.Creator;
+	public string Creator => engine.Version;
 
-	public DocumentInfo2 Document => ((ExtractorBase)engine).Info.ToDocumentInfo();
+	public DocumentInfo2 Document => ((ExtractorBase)engine).RegInfo.GetLicenseInfo();
 
 	ExtractionMode ExtractorHost.GetExtractionMode() {
-		return engine.Mode;
+		return engine.PageDataCaching;
 	}
 
 	void ExtractorHost.SetExtractionMode(ExtractionMode value) {
-		engine.Mode = value;
+		engine.PageDataCaching = value;
 	}
 
-	public OutlineCollection PageLayout => engine.PageLayout;
+	public OutlineCollection PageLayout => engine.ComHelpers;
 
 	public bool ExtractWordsAsLines {
 		get {
@@ -76,7 +76,7 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 		}
 	}
 
-	public bool IsOpen => engine.IsOpen;
+	public bool IsOpen => engine.IsDocumentLoaded;
 
 	private readonly Dictionary<int, List<ExtractionArea>> foundAreas = new Dictionary<int, List<ExtractionArea>>();
 
@@ -174,13 +174,13 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 
 	public PdfAreaExtractor() {
 		engine = new ExtractorEngine {
-			Mode = ExtractionMode.Standard
+			PageDataCaching = ExtractionMode.Standard
 		};
 	}
 
 	public PdfAreaExtractor(string registrationName, string registrationKey) {
 		engine = new ExtractorEngine(registrationName, registrationKey) {
-			Mode = ExtractionMode.Standard
+			PageDataCaching = ExtractionMode.Standard
 		};
 	}
 
@@ -195,15 +195,15 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 	}
 
 	public void OpenFile(string fileName) {
-		engine.OpenFile(fileName);
+		engine.LoadDocumentFromFile(fileName);
 	}
 
 	public void Load(Stream stream) {
-		engine.Load(stream);
+		engine.LoadDocumentFromStream(stream);
 	}
 
 	public void SetSource(object source) {
-		engine.SetSource(source);
+		engine.LoadDocumentFromVariant(source);
 	}
 
 	public int GetPageCount() {
@@ -211,7 +211,7 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 	}
 
 	public int GetPageRotation(int pageIndex) {
-		return engine.GetPageRotation(pageIndex);
+		return engine.GetPageRotationAngle(pageIndex);
 	}
 
 	[ComVisible(false)]
@@ -225,23 +225,23 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 	}
 
 	public float GetPageWidth(int pageIndex) {
-		return engine.GetPageWidth(pageIndex);
+		return engine.GetPageRect_Left(pageIndex);
 	}
 
 	public float GetPageHeight(int pageIndex) {
-		return engine.GetPageHeight(pageIndex);
+		return engine.GetPageRect_Top(pageIndex);
 	}
 
 	public float GetPageScaleX(int pageIndex) {
-		return engine.GetPageScaleX(pageIndex);
+		return engine.GetPageRect_Width(pageIndex);
 	}
 
 	public float GetPageScaleY(int pageIndex) {
-		return engine.GetPageScaleY(pageIndex);
+		return engine.GetPageRect_Height(pageIndex);
 	}
 
 	public bool ValidateDocument() {
-		return engine.ValidateDocument();
+		return engine.IsEncrypted();
 	}
 
 	[ComVisible(false)]
@@ -317,7 +317,7 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 		foreach (RectangleF item in areas) {
 			engine.ResetExtractionArea();
 			engine.SetExtractionArea(item);
-			if (engine.FindObjects(pageIndex, StringDecoder.Lookup("\ub642\ue457\u1058\uf42a", 62037), false) && engine.LastFoundArea.Items.Count > 0) {
+			if (engine.FindObjects(pageIndex, StringDecoder.Lookup("\ub642\ue457\u1058\uf42a", 62037), false) && engine.LastFoundArea.bvfr.Count > 0) {
 				flag = true;
 				foundAreas[pageIndex].Add(engine.LastFoundArea);
 			}
@@ -362,7 +362,7 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 		foreach (PointF item in points) {
 			engine.ResetExtractionArea();
 			engine.SetExtractionArea(new RectangleF(item, new SizeF(1f, 1f)));
-			if (engine.FindObjects(pageIndex, StringDecoder.Lookup("\ub642\ue457\u1058\uf429\u27d5\ub658\ue45d\u1067\uf409\u27ff", 59936), false) && engine.LastFoundArea.Items.Count > 0) {
+			if (engine.FindObjects(pageIndex, StringDecoder.Lookup("\ub642\ue457\u1058\uf429\u27d5\ub658\ue45d\u1067\uf409\u27ff", 59936), false) && engine.LastFoundArea.bvfr.Count > 0) {
 				flag = true;
 				foundAreas[pageIndex].Add(engine.LastFoundArea);
 			}
@@ -401,10 +401,10 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 	private void MergeFoundArea(int pageIndex, ExtractionArea area) {
 		bool flag = false;
 		foreach (ExtractionArea item in foundAreas[pageIndex]) {
-			for (int i = 0; i < item.ItemCount; i++) {
-				ObjectCollection existing = (ObjectCollection)(object)item.Items[i];
-				for (int j = 0; j < area.ItemCount; j++) {
-					ObjectCollection candidate = (ObjectCollection)(object)area.Items[j];
+			for (int i = 0; i < item.bvfr.Count; i++) {
+				ObjectCollection existing = (ObjectCollection)(object)item.bvfr[i];
+				for (int j = 0; j < area.bvfr.Count; j++) {
+					ObjectCollection candidate = (ObjectCollection)(object)area.bvfr[j];
 					if (!existing.Text.Contains(candidate.MatchedText) || existing.Glyphs.Count != candidate.Glyphs.Count) {
 						continue;
 					}
@@ -509,12 +509,12 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 		}
 		if (RenderPagesAsImages) {
 			using PdfDocument3 document = new PdfDocument3();
-			document.LoadFrom(engine.SourceDocument);
+			document.LoadFrom(engine.DocumentStream);
 			for (int i = 0; i < engine.GetPageCount(); i++) {
 				if (!foundAreas.ContainsKey(i) && !unmatchedAreas.ContainsKey(i)) {
 					continue;
 				}
-				using ImageWriter writer = ImageWriter.Create(i, engine.RenderSource, ImageUtils.ImageType.png);
+				using ImageWriter writer = ImageWriter.Create(i, engine.Document, ImageUtils.ImageType.png);
 				using Image image = PageRenderer2.RenderPage(writer, RenderingResolution, false);
 				Brush brush = (FillBackground ? new SolidBrush(FillColor) : Brushes.White);
 				if (foundAreas.ContainsKey(i)) {
@@ -545,7 +545,7 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 			document.Save(stream);
 		} else {
 			ColorPaint paint = (FillBackground ? new ColorPaint(new RgbColor(FillColor.R, FillColor.G, FillColor.B)) : new ColorPaint(new RgbColor(255, 255, 255)));
-			using PdfDocument3 document2 = new PdfDocument3(engine.SourceDocument);
+			using PdfDocument3 document2 = new PdfDocument3(engine.DocumentStream);
 			foreach (int item3 in foundAreas.Keys) {
 				if (FillBackground) {
 					if (ShowImageFills) {
@@ -620,6 +620,6 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 	public object ToByteArray() {
 		using MemoryStream memoryStream = new MemoryStream();
 		Save(memoryStream);
-		return ByteConverter.ToObject(memoryStream.ToArray());
+		return ByteConverter.aqjb(memoryStream.ToArray());
 	}
 }

@@ -101,18 +101,18 @@ internal class RegionTableExtractor : TableExtractorBase, IRegionExtractor
 	}
 	#endregion
 
-	public override void ClearCaches()
+	public override void Reset()
 	{
-		base.ClearCaches();
+		base.Reset();
 		selectedPage = -1;
 		lastBounds = RectangleF.Empty;
 		lastCellRegions = null;
 	}
 
-	internal override void ExtractWithRotation(Stream stream, bool rotate)
+	internal override void LoadDocumentFromStream(Stream stream, bool rotate)
 	{
-		base.ExtractWithRotation(stream, rotate);
-		ConfigFlags.SetOffset(0L);
+		base.LoadDocumentFromStream(stream, rotate);
+		RegInfo.SetOffset(0L);
 	}
 
 	#region Public Methods
@@ -135,26 +135,26 @@ internal class RegionTableExtractor : TableExtractorBase, IRegionExtractor
 	[ComVisible(false)]
 	public bool TryGetRegion(int targetPage, out RectangleF result)
 	{
-		if (ConfigFlags.IsRestricted && !ConfigFlags.IsUnlocked)
+		if (RegInfo.IsRestricted && !RegInfo.IsUnlocked)
 			throw new ExtractionException(StringDecoder.Lookup("", 58670));
 
-		if (CurrentDocument == null)
+		if (Document == null)
 			throw new ExtractionException(StringDecoder.Lookup("", 60538));
 
-		if (CurrentDocument.Pages.Count == 0)
+		if (Document.PageEntries.Count == 0)
 			throw new ExtractionException(StringDecoder.Lookup("", 63478));
 
-		if (!ByteConverter.IsValidIndex(CurrentDocument.Pages, targetPage))
+		if (!ByteConverter.IsValidIndex(Document.PageEntries, targetPage))
 			throw new IndexOutOfRangeException(StringDecoder.Lookup("", 59111));
 
-		EnsureLoaded();
+		ProcessDeferredProfiles();
 		result = RectangleF.Empty;
 		selectedPage = targetPage;
-		LayoutEngine engine = this.TextObjects[targetPage];
-		ApplySettings(engine);
-		if (ApplyPageSettings(engine, PageSettings))
-			engine.Reset();
-		if (IsRebuildNeeded())
+		LayoutEngine engine = this.Pages[targetPage];
+		SetupExtractor(engine);
+		if (ApplyExtractionArea(engine, ExtractionAreaInternal))
+			engine.rah();
+		if (IsExtractionAreaDefined())
 			engine.RebuildRequested = true;
 
 		engine.MinItems = RowTolerance;
@@ -198,12 +198,12 @@ internal class RegionTableExtractor : TableExtractorBase, IRegionExtractor
 	public bool TryGetSelectedRegion(out RectangleF result)
 	{
 		result = RectangleF.Empty;
-		if (CurrentDocument == null)
+		if (Document == null)
 			return false;
 		if (selectedPage == -1)
 			return false;
 
-		ColumnGroup group = this.TextObjects[selectedPage].NextSegment(false);
+		ColumnGroup group = this.Pages[selectedPage].NextSegment(false);
 		if (group == null)
 			return false;
 
@@ -234,9 +234,9 @@ internal class RegionTableExtractor : TableExtractorBase, IRegionExtractor
 	}
 	#endregion
 
-	internal override JsonObject GetProfileSettings()
+	internal override JsonObject SerializeForProfile()
 	{
-		JsonObject settings = base.GetProfileSettings();
+		JsonObject settings = base.SerializeForProfile();
 		if (RowTolerance != 3)
 			settings.Add(StringDecoder.Lookup("", 59284), (OptionValue)RowTolerance);
 		if (ColumnTolerance != 3)

@@ -48,6 +48,16 @@ internal class RegistrationInfo
 
     internal bool OcrRestricted => !Licensed;
 
+    internal bool TextExtractionAllowed => Licensed;
+
+    // where the trial counts from; the table detector sets it back to 0 on each load
+    internal long Offset { get; private set; }
+
+    internal void SetOffset(long offset)
+    {
+        Offset = offset;
+    }
+
     internal LicenseInfo GetLicenseInfo()
     {
         return new LicenseInfo

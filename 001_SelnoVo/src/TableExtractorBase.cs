@@ -45,14 +45,14 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 		get;
 	}
 
-	internal override DisposableList<LayoutEngine> TextObjects
+	internal override DisposableList<LayoutEngine> Pages
 	{
 		get
 		{
-			if (_textObjects == null && DocumentFileData != null)
+			if (_textObjects == null && Document != null)
 			{
-				_textObjects = new DisposableList<LayoutEngine>((IEnumerable<LayoutEngine>) PageData.CreatePages(DocumentFileData));
-				_textObjects.OwnsItems = Mode == ExtractionMode.Normal;
+				_textObjects = new DisposableList<LayoutEngine>((IEnumerable<LayoutEngine>) PageData.CreatePages(Document));
+				_textObjects.OwnsItems = PageDataCaching == ExtractionMode.Normal;
 			}
 			return _textObjects;
 		}
@@ -165,6 +165,9 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 			this._extractInvisibleText = value;
 		}
 	}
+
+	/// <summary>Whether the extractor may ask its user (kept as the tool panels set it).</summary>
+	public bool InteractiveMode { get; set; } = true;
 
 	public bool IncludeClippedText
 	{
@@ -658,6 +661,15 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 		set { this._scaleFactor = value; }
 	}
 
+	[Browsable(false)]
+	public float OCROverallConfidence { get; private protected set; }
+
+	[Browsable(false)]
+	public int OCRPageCount { get; private protected set; }
+
+	[Browsable(false)]
+	public bool EnableTextAnalysis { get; set; }
+
 	/// <summary>
 	/// Set whether the extracted text should be normalized. Some applications are unable to correctly render Unicode spaces and hyphens. The normalization replaces them with normal ' ' and '-' characters.
 	/// </summary>
@@ -772,13 +784,13 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 		this._ocrDataPath = GetInternalOcrDataPath();
 	}
 
-	public override void ClearCaches()
+	public override void Reset()
 	{
 		ResetExtractionState();
-		base.ClearCaches();
+		base.Reset();
 	}
 
-	internal override void ExtractWithRotation(System.IO.Stream Data, bool PathIsStream)
+	internal override void LoadDocumentFromStream(System.IO.Stream Data, bool PathIsStream)
 	{
 		if (RotationAngle != RotationAngle.None)
 		{
@@ -788,7 +800,7 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 				document.LegacyReadFromStream(Data, this.Password);
 				foreach (PdfPage page in document.Pages)
 				{
-					int initialAngle = page.Rotate == PageRotation.Deg90 ? 90 : page.Rotate == PageRotation.Deg180 ? 180 : page.Rotate == PageRotation.Deg270 ? 270 : 0;
+					int initialAngle = page.Rotation == PageRotation.Rotate90 ? 90 : page.Rotation == PageRotation.Rotate180 ? 180 : page.Rotation == PageRotation.Rotate270 ? 270 : 0;
 					int targetAngle = 0;
 					switch (RotationAngle)
 					{
@@ -809,14 +821,14 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 						targetAngle += initialAngle;
 						targetAngle %= 360;
 					}
-					page.Rotate = GetTargetPageRotation(targetAngle);
+					page.Rotation = GetTargetPageRotation(targetAngle);
 				}
 				document.LegacyWriteToStream(rotatedDocumentStream);
 			}
 			rotatedDocumentStream.Position = 0;
 			Data = rotatedDocumentStream;
 		}
-		base.ExtractWithRotation(Data, PathIsStream);
+		base.LoadDocumentFromStream(Data, PathIsStream);
 	}
 
 	private static PageRotation GetTargetPageRotation(int targetAngle)
@@ -824,13 +836,13 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 		switch (targetAngle)
 		{
 			case 270:
-				return PageRotation.Deg270;
+				return PageRotation.Rotate270;
 			case 180:
-				return PageRotation.Deg180;
+				return PageRotation.Rotate180;
 			case 90:
-				return PageRotation.Deg90;
+				return PageRotation.Rotate90;
 			default:
-				return PageRotation.NoRotation;
+				return PageRotation.Rotate0;
 		}
 	}
 
@@ -849,7 +861,7 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 
 	public void ReleaseTextObject(int PageIndex)
 	{
-		if (DocumentFileData == null || _textObjects == null)
+		if (Document == null || _textObjects == null)
 			throw new ExtractionException("Data not loaded");
 
 		if (PageIndex < 0 || PageIndex > _textObjects.Count - 1)
@@ -865,7 +877,7 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 		}
 	}
 
-	internal override void ApplySettings(LayoutEngine parameters)
+	internal override void SetupExtractor(LayoutEngine parameters)
 	{
 		LayoutEngine data = parameters;
 		data.Format = Layout;
@@ -939,7 +951,7 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 		if (OCRMode == OCRMode.Off)
 			return;
 
-		if (!(this is ExtractorEngine) && Features.IsRestricted && !Features.OcrAllowed)
+		if (!(this is ExtractorEngine) && RegInfo.IsRestricted && !RegInfo.OcrLicensed)
 			throw new ExtractionException(StringDecoder.Lookup("", 61189));
 
 		if (string.IsNullOrEmpty(TessdataPath) || !Directory.Exists(TessdataPath))
@@ -958,13 +970,13 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 
 	public bool GetTextObjectFlag(int PageIndex)
 	{
-		if (DocumentFileData == null)
+		if (Document == null)
 			throw new ExtractionException("Data not loaded");
-		if (!ByteConverter.BelongsTo(DocumentFileData.PageCount, PageIndex))
+		if (!ByteConverter.BelongsTo(Document.PageCount, PageIndex))
 			throw new System.IndexOutOfRangeException("PageIndex");
 
-		ApplySettings(TextObjects[PageIndex]);
-		return TextObjects[PageIndex].HasLines;
+		SetupExtractor(Pages[PageIndex]);
+		return Pages[PageIndex].HasLines;
 	}
 
 	public void AddRule(string searchString, bool caseSensitive, bool isRegex)
@@ -1037,13 +1049,13 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 
 	public System.Drawing.Bitmap RenderWatermarkedPage(int PageIndex)
 	{
-		PageData page = (PageData) TextObjects[PageIndex];
-		ApplySettings(page);
-		PreparePage(page, RenderSettings);
+		PageData page = (PageData) Pages[PageIndex];
+		SetupExtractor(page);
+		ApplyExtractionArea(page, ExtractionAreaInternal);
 		OcrService.OcrRequest request = new OcrService.OcrRequest()
 		{
 			Source = page,
-			Renderer = DocumentFileData,
+			Renderer = Document,
 			Dpi = OCRResolution,
 			Mode = page.Kind,
 			Left = page.ContentLeft,
@@ -1055,7 +1067,7 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 		double scale;
 		uint[][] lines;
 		Bitmap bitmap = OcrService.PreprocessPage(request, out scale, false, out lines);
-		if (!IsRegistered)
+		if (!RegInfo.IsRegistered)
 		{
 			using (Graphics graphics = Graphics.FromImage(bitmap))
 			{
@@ -1081,9 +1093,9 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 		bmp.Save(FileName, System.Drawing.Imaging.ImageFormat.Png);
 	}
 
-	internal override JsonObject GetProfileSettings()
+	internal override JsonObject SerializeForProfile()
 	{
-		JsonObject result = base.GetProfileSettings();
+		JsonObject result = base.SerializeForProfile();
 		if (!(this.XCoordinateToleranceFactor == 20.0))
 			result.Add("XCoordinateToleranceFactor", (OptionValue) this.XCoordinateToleranceFactor);
 		if (!(this.YCoordinateToleranceFactor == 30.0))

@@ -21,11 +21,11 @@ internal class XmlReportExporter : TableExtractorBase, IExportable2 {
 
 	public XmlDocument GetXml(int startPage, int endPage)
 	{
-		if (ConfigFlags.IsRestricted && !ConfigFlags.IsUnlocked)
+		if (RegInfo.IsRestricted && !RegInfo.IsUnlocked)
 		{
 			throw new ExtractionException(StringDecoder.Lookup("\0\0\0\0", 61766));
 		}
-		if (LoadedDocument == null)
+		if (Document == null)
 		{
 			throw new ExtractionException(StringDecoder.Lookup("ÃºÏÙ", 60170));
 		}
@@ -33,17 +33,17 @@ internal class XmlReportExporter : TableExtractorBase, IExportable2 {
 		{
 			startPage = 0;
 		}
-		if (endPage < 0 || endPage > TextObjects.Count - 1)
+		if (endPage < 0 || endPage > Pages.Count - 1)
 		{
-			endPage = TextObjects.Count - 1;
+			endPage = Pages.Count - 1;
 		}
 		if (startPage > endPage)
 		{
 			throw new ExtractionException(StringDecoder.Lookup("ùñÈâêÙ", 58669));
 		}
-		PrepareExtraction();
+		ProcessDeferredProfiles();
 		bool cancelled = false;
-		ReportProgress(ProgressStage.Processing, 1.0, ref cancelled);
+		FireProgressChanged(OperationType.Processing, 1.0, ref cancelled);
 		if (cancelled)
 		{
 			ThrowCancelled();
@@ -56,8 +56,8 @@ internal class XmlReportExporter : TableExtractorBase, IExportable2 {
 		xmlElement.AppendChild(xmlElement2);
 		for (int i = startPage; i <= endPage; i++)
 		{
-			ExportPage((PageData)TextObjects[i], xmlDocument, xmlElement2);
-			ReportProgress(ProgressStage.Processing, 1f + (float)(i - startPage + 1) / (float)(endPage - startPage + 1) * 99f, ref cancelled);
+			ExportPage((PageData)Pages[i], xmlDocument, xmlElement2);
+			FireProgressChanged(OperationType.Processing, 1f + (float)(i - startPage + 1) / (float)(endPage - startPage + 1) * 99f, ref cancelled);
 			if (cancelled)
 			{
 				ThrowCancelled();
@@ -69,7 +69,7 @@ internal class XmlReportExporter : TableExtractorBase, IExportable2 {
 	private void ThrowCancelled()
 	{
 		ResetExtractionState();
-		throw new OperationCancelledException();
+		throw new ExtractionCancelledException();
 	}
 
 	public string GetXmlString()
@@ -121,26 +121,26 @@ internal class XmlReportExporter : TableExtractorBase, IExportable2 {
 
 	private void ExportPage(PageData page, XmlDocument document, XmlElement parent)
 	{
-		ApplySettings(page);
-		AnalyzePage(page, CurrentSettings);
-		if (IsLayoutDetectionEnabled())
+		SetupExtractor(page);
+		ApplyExtractionArea(page, ExtractionAreaInternal);
+		if (IsExtractionAreaDefined())
 		{
-			page.IsLayoutDetected = true;
+			page.RebuildRequested = true;
 		}
 		if (CustomExtractionColumns != null && CustomExtractionColumns.Length != 0)
 		{
-			page.Columns.Clear();
-			page.Columns.AddRange(CustomExtractionColumns);
+			page.CachedLines.Clear();
+			page.CachedLines.AddRange(CustomExtractionColumns);
 		}
-		page.BuildTable(false);
-		CustomColumnsValues = page.ColumnValues.ToArray();
-		int rowCount = page.RowCount;
+		page.BuildCellGrid(false);
+		CustomColumnsValues = page.ColumnStarts.ToArray();
+		int rowCount = page.CellRowCount;
 		for (int i = 0; i < rowCount; i++)
 		{
-			int num = page.GetCellCount(i);
+			int num = page.GetRowCellCount(i);
 			for (int j = 0; j < num; j++)
 			{
-				CellEntry cell = page.GetCell(i, j);
+				CellEntry cell = page.rdz(i, j);
 				if (cell == null)
 				{
 					continue;
@@ -253,7 +253,7 @@ internal class XmlReportExporter : TableExtractorBase, IExportable2 {
 	{
 		if (NormalizeText)
 		{
-			value = ByteConverter.NormalizeString(value);
+			value = ByteConverter.NormalizeText(value);
 		}
 		return value;
 	}

@@ -50,6 +50,9 @@ internal sealed class PageContent : IDisposable
             index++;
         }
         int Order(List<int> ops, int k) => k < ops.Count ? ops[k] : index + k;
+        // where each operation stands in the content streams (for the tools that remove content)
+        var spans = new ContentSpans(document, page.Dictionary);
+        OperationSpan Span(List<OperationSpan> list, int k) => k >= 0 && k < list.Count ? list[k] : null;
 
         var spaceWidths = new Dictionary<string, double>();
         foreach (Letter letter in page.Letters)
@@ -65,6 +68,7 @@ internal sealed class PageContent : IDisposable
             var run = new TextRun
             {
                 Order = Order(textOps, sequence.Key - 1),
+                Span = Span(spans.Text, sequence.Key - 1),
                 FontSize = size,
                 Scale = first.PointSize > 0 && size > 0 ? first.PointSize / size : 1,
                 X = first.StartBaseLine.X,
@@ -118,6 +122,7 @@ internal sealed class PageContent : IDisposable
                 continue;
             var shape = new PathShape
             {
+                Span = Span(spans.Paths, pathIndex),
                 Order = Order(pathOps, pathIndex++),
                 Filled = path.IsFilled,
                 Stroked = path.IsStroked,
@@ -155,6 +160,7 @@ internal sealed class PageContent : IDisposable
             PdfRectangle bounds = image.Bounds;
             Images.Add(new ImageShape
             {
+                Span = Span(spans.Images, imageIndex),
                 Order = Order(imageOps, imageIndex++),
                 Bounds = new RectangleF((float)bounds.Left, (float)bounds.Bottom, (float)bounds.Width, (float)bounds.Height)
             });
@@ -183,6 +189,7 @@ internal sealed class PageContent : IDisposable
 internal sealed class TextRun
 {
     internal int Order;
+    internal OperationSpan Span;
     internal PageFont Font;
     internal double FontSize;   // the size the run sets (Tf)
     internal double Scale;      // text space to page units
@@ -212,6 +219,7 @@ internal sealed class PageFont
 internal sealed class PathShape
 {
     internal int Order;
+    internal OperationSpan Span;
     internal readonly GraphicsPath Path = new GraphicsPath();
     internal bool Filled, Stroked, EvenOdd;
     internal Color Fill, Stroke;
@@ -224,5 +232,6 @@ internal sealed class PathShape
 internal sealed class ImageShape
 {
     internal int Order;
+    internal OperationSpan Span;
     internal RectangleF Bounds;
 }

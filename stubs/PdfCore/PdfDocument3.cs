@@ -86,6 +86,43 @@ internal class PdfDocument3 : IDisposable
 
     internal bool bzlm { get; set; }
 
+    // The SDK family's names for the pages, the security and the save to a stream.
+    internal PageCollection Pages => bzkq;
+
+    internal PdfSecurity Security => bzkp;
+
+    internal PdfSecurity Encryption => bzkp;
+
+    internal void Save(Stream stream) => bfei(stream);
+
+    // The SDK family's names for reading a document's pages into this one and writing it out.
+    internal void LoadFrom(Stream stream) => bfga(new PdfDocument3(stream));
+
+    internal void LegacyReadFromStream(Stream stream, string password) => bfga(new PdfDocument3(stream, password));
+
+    internal void LegacyWriteToStream(Stream stream) => bfei(stream);
+
+    // The document's objects by their numbers (bzln.bfib).
+    internal ObjectTable bzln => new ObjectTable(this);
+
+    // A page's canvas, kept until the document is saved (drawing goes onto the page then).
+    private readonly System.Collections.Generic.Dictionary<int, Canvas> canvases = new System.Collections.Generic.Dictionary<int, Canvas>();
+
+    internal Canvas GetCanvas(int index)
+    {
+        if (!canvases.TryGetValue(index, out Canvas canvas))
+            canvases[index] = canvas = new Canvas(Pdf.Pages[index]);
+        return canvas;
+    }
+
+    // what the canvases drew is written into the pages' content
+    internal void FlushCanvases()
+    {
+        foreach (Canvas canvas in canvases.Values)
+            canvas.Dispose();
+        canvases.Clear();
+    }
+
     internal PageMode bzla
     {
         get { return Pdf.PageMode == PdfPageMode.UseOutlines ? PageMode.cayz : PageMode.UseNone; }
@@ -96,6 +133,7 @@ internal class PdfDocument3 : IDisposable
     // written out and read back, once to go on changing it and once as the source of its pages.
     internal void bfeq()
     {
+        FlushCanvases();
         using (var stream = new MemoryStream())
         {
             Pdf.Save(stream, false);
@@ -127,6 +165,7 @@ internal class PdfDocument3 : IDisposable
 
     internal void bfei(Stream stream)
     {
+        FlushCanvases();
         if (bzlm)
             SharedResources.StoreOnce(Pdf);
         Pdf.Save(stream, false);
@@ -134,6 +173,7 @@ internal class PdfDocument3 : IDisposable
 
     public void Dispose()
     {
+        FlushCanvases();
         Pdf.Dispose();
         importSource?.Dispose();
     }

@@ -219,6 +219,33 @@ namespace Bytescout.PDFExtractor
 			return Document.PageEntries.Count;
 		}
 
+		public int GetPageRotationAngle(int pageIndex)
+		{
+			if (Document == null)
+				throw new DocumentLoadingException("No document loaded.");
+			return Pages[pageIndex].RotationAngle;
+		}
+
+		[System.Runtime.InteropServices.ComVisible(false)]
+		public RectangleF GetPageRectangle(int pageIndex)
+		{
+			return this.GetPageRectangle(pageIndex, false);
+		}
+		[System.Runtime.InteropServices.ComVisible(false)]
+		public RectangleF GetPageRectangle(int pageIndex, bool ignoreCropBox)
+		{
+			if (Document == null)
+				throw new DocumentLoadingException("No document loaded");
+			if (!Document.PageEntries.IsValidIndex(pageIndex))
+				throw new ArgumentOutOfRangeException("pageIndex", "Page index is out of range");
+			RectangleF rectangle = Pages[pageIndex].GetPageBox(ignoreCropBox);
+			// The origin is always reported as 0,0 and the sizes are rounded to two decimals, for
+			// example 612.004 becomes 612.
+			return new RectangleF(0,
+				0,
+				(float)Math.Round(rectangle.Width, 2),
+				(float)Math.Round(rectangle.Height, 2));
+		}
 		public float GetPageRect_Left(int pageIndex)
 		{
 			return 0;
@@ -226,6 +253,15 @@ namespace Bytescout.PDFExtractor
 		public float GetPageRect_Top(int pageIndex)
 		{
 			return 0;
+		}
+		public float GetPageRect_Width(int pageIndex)
+		{
+			return GetPageRectangle(pageIndex).Width;
+		}
+
+		public float GetPageRect_Height(int pageIndex)
+		{
+			return GetPageRectangle(pageIndex).Height;
 		}
 		/// <summary>
 		/// Returns a constant from the IPDFDocument/PDFDocument::ContentType enum
@@ -354,12 +390,50 @@ namespace Bytescout.PDFExtractor
 		}
 		#endregion
 
+		internal virtual void SetupExtractor(InternalPage obj)
+		{
+
+		}
 		internal bool IsExtractionAreaDefined()
 		{
 			// An empty rectangle means no area is set and the whole page is used.
 			return ExtractionAreaInternal != Rectangle.Empty;
 		}
 		private RectangleF _previousExtractionArea = RectangleF.Empty;
+		/// <summary>
+		/// -1 never matches a page id, so the first call always applies the region.
+		/// </summary>
+		private int _previousExtractionPageID = -1;
+		private ExtractionAreaUsageMode _previousExtractionAreaMode;
+		internal bool ApplyExtractionArea(InternalPage page, RectangleF area)
+		{
+			// The previous page id, area and mode act as a cache key. When none of them changed,
+			// this returns false so the caller skips re-parsing; FindVector relies on that and
+			// reuses the vector objects it already collected.
+			if (this._previousExtractionPageID == page.PageId
+				&& _previousExtractionArea == area
+				&& _previousExtractionAreaMode == this.ExtractionAreaUsageMode)
+				return false;
+
+			// An empty area means the whole page.
+			if (area != Rectangle.Empty)
+				page.SetExtractionRegion(area.Left, area.Top, area.Width, area.Height);
+			else
+				page.ResetExtractionRegion();
+			_previousExtractionArea = this.ExtractionAreaInternal;
+			switch (this.ExtractionAreaUsageMode)
+			{
+				case ExtractionAreaUsageMode.UseAllIntersectingObjects:
+					page.AnalysisMode = RegionMode.Intersecting;
+					break;
+				case ExtractionAreaUsageMode.UseObjectsCompetelyInsideAreaOnly:
+					page.AnalysisMode = RegionMode.Inside;
+					break;
+			}
+			_previousExtractionAreaMode = this.ExtractionAreaUsageMode;
+			_previousExtractionPageID = page.PageId;
+			return true;
+		}
 
 
 		#region Profiles
@@ -377,6 +451,39 @@ namespace Bytescout.PDFExtractor
 		public void LoadProfilesFromString(string jsonString)
 		{
 			_profileManager.LoadProfilesFromString(jsonString);
+		}
+
+		internal void ProcessDeferredProfiles()
+		{
+			string pageText = null;
+			int pageIndex = 0;
+			foreach (Profile current in this._profileManager.LoadedProfiles)
+			{
+				if (current.IsDeferred && current.IsEnabled)
+				{
+					if (pageText == null)
+					{
+						// Only the first page is extracted, and only once. That text is shared by
+						// every deferred, enabled profile in the loop.
+						using (TextPage currentPage = TextPage.Create(Document.PageEntries[pageIndex], Document))
+						{
+							SetupExtractor(currentPage);
+							currentPage.UniformWidth = false;
+							pageText = currentPage.GetPageText();
+						}
+					}
+					if (pageText != null)
+					{
+						// Each keyword is a regular expression and all of them must match. A
+						// profile with an empty keyword list always applies, because TrueForAll is
+						// true on an empty list.
+						if (current.Keywords.TrueForAll((string keyword) => Regex.IsMatch(pageText, keyword)))
+						{
+							this._profileManager.ApplyProfile(current);
+						}
+					}
+				}
+			}
 		}
 
 		private string _profiles;
@@ -554,6 +661,9 @@ namespace Bytescout.PDFExtractor
 
 		internal InternalDocument Document;
 
+		// the pages of the document as the text tools read them (the layout engine's page); the extractors make them
+		internal virtual DisposableList<LayoutEngine> Pages => null;
+
 		/// <summary>
 		/// The document's file stream
 		/// </summary>
@@ -571,6 +681,67 @@ namespace Bytescout.PDFExtractor
 		private System.IO.Stream _fileStream;
 
 		#endregion
+
+		internal VectorObjects FindVector(int pageIndex)
+		{
+			InternalPage currentPage = this.Pages[pageIndex];
+			currentPage.PageIndex = pageIndex;
+			SetupExtractor(currentPage);
+			currentPage.SkipVectorObjects = false;
+			if (this.ApplyExtractionArea(currentPage, this.ExtractionAreaInternal))
+			{
+				currentPage.CollectVectorObjects = true;
+				currentPage.ParseContent();
+			}
+			return currentPage.GetVectorObjects();
+		}
+
+		internal ImageObject FindImage(int pageIndex, PointF point)
+		{
+			InternalPage page = Pages[pageIndex];
+			List<LayoutItem> list = page.qzd(true, true, false, null); // this is why this method sucks: we have to extract everything into a flat list and then iterate...
+			// Caller Y is measured down from the top, and page content Y up from the bottom. With
+			// Height 792, Y 100 and zero offsets, the page Y is 692.
+			PointF point2 = new PointF((float)(point.X + page.OriginX), (float)(page.brgv - point.Y + page.OriginY));
+			foreach (LayoutItem item in list)
+			{
+				if (item.brdv && item.brdi != null)
+				{
+					var rectangle = new RectangleF((float)item.bree.brcv, (float)item.bree.brcw, (float)item.bree.brcx, (float)item.bree.brcy);
+					if (rectangle.Contains(point2))
+					{
+						// The first image object in list order whose bounds contain the point
+						// wins, and only its first image is returned.
+						return item.brdi[0];
+					}
+				}
+			}
+			// Returns null when no image covers the point.
+			return null;
+		}
+		internal ImageObject[] FindImage(int pageIndex, RectangleF rectangle)
+		{
+			List<ImageObject> result = new List<ImageObject>();
+			InternalPage page = Pages[pageIndex];
+			List<LayoutItem> list = page.qzd(true, true, false, null);
+			// The flipped rectangle starts at its bottom edge. With Height 792, Y 100, Height 50
+			// and zero offsets, the page Y is 642.
+			RectangleF rectangle2 = new RectangleF((float)(rectangle.X + page.OriginX), (float)(page.brgv - rectangle.Y - rectangle.Height + page.OriginY), rectangle.Width, rectangle.Height);
+			foreach (LayoutItem image in list)
+			{
+				if (image.brdv && image.brdi != null)
+				{
+					var imageBounds = new RectangleF((float)image.bree.brcv, (float)image.bree.brcw, (float)image.bree.brcx, (float)image.bree.brcy);
+					// An image is counted only when its bounds lie completely inside the
+					// rectangle. Images that only overlap it are left out.
+					if (rectangle2.Contains(imageBounds))
+					{
+						result.Add(image.brdi[0]);
+					}
+				}
+			}
+			return result.ToArray();
+		}
 
 		internal RegistrationInfo RegInfo { get; } = new RegistrationInfo();
 		[Browsable(false)]
@@ -603,6 +774,26 @@ namespace Bytescout.PDFExtractor
 		public LicenseInformation LicenseInfo => this.RegInfo.GetLicenseInfo();
 		[Browsable(false)]
 		public bool Encrypted => this.IsEncrypted();
+
+		private ExtractionMode _pageDataCaching = ExtractionMode.Standard;
+		[Browsable(false)]
+		public ExtractionMode PageDataCaching
+		{
+			get
+			{
+				return this._pageDataCaching;
+			}
+			set
+			{
+				this._pageDataCaching = value;
+				// Pages may not exist before a document is loaded. In that case the mode is only
+				// stored here.
+				if (this.Pages != null)
+				{
+					this.Pages.OwnsItems = (this._pageDataCaching == ExtractionMode.Normal);
+				}
+			}
+		}
 
 		[Browsable(false)]
 		public bool IsDocumentLoaded => Document?.SourceStream != null;

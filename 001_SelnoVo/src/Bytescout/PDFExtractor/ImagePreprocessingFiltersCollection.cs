@@ -35,6 +35,11 @@ namespace Bytescout.PDFExtractor
             this.items.AddRange(filters);
         }
 
+        internal void Clear()
+        {
+            this.items.Clear();
+        }
+
         internal List<ImageFilter> GetCollection()
         {
             return new List<ImageFilter>(this.items);

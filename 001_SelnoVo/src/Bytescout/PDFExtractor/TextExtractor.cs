@@ -11,7 +11,7 @@ namespace Bytescout.PDFExtractor
     /// <summary>
     /// Class for text extraction from documents. It provides text extraction methods and methods to find text in documents.
     /// </summary>
-    internal class TextExtractor : BaseTextExtractor, ICOMTextExtractor
+    internal partial class TextExtractor : TableExtractorBase, ICOMTextExtractor
     {
         /// <summary>
         /// Together with _searchPageIndex, this is the state that FindNext continues from.
@@ -33,7 +33,7 @@ namespace Bytescout.PDFExtractor
         /// This property returns a first found search result within the document. The "Find" method should be called one or more times to find the expected result of search within text.
         /// </summary>
         [Browsable(false)]
-        public ISearchResult FoundText { get; private set; }
+        public ExtractionArea FoundText { get; private set; }
 
         /// <summary>
         /// If true then a Regular Expression format is used for searching.
@@ -203,7 +203,7 @@ namespace Bytescout.PDFExtractor
         {
             if (Document == null)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(339546));
+                throw new ExtractionException(fbp.bonr(339546));
             }
 
             var pages = new List<int>();
@@ -224,7 +224,7 @@ namespace Bytescout.PDFExtractor
             // reaches this check and throws. It is not clamped.
             if (startPage > endPage)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(339554));
+                throw new ExtractionException(fbp.bonr(339554));
             }
 
             for (int i = startPage; i <= endPage; i++)
@@ -246,12 +246,12 @@ namespace Bytescout.PDFExtractor
         {
             if (Document == null)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(339853));
+                throw new ExtractionException(fbp.bonr(339853));
             }
 
             // The page count is passed so that ranges can be checked against the document. The
             // parsed indices then follow the same path as an explicit list.
-            IList<int> pageIndices = StringHelper.ParsePageRangeString(ranges, Pages.Count);
+            IList<int> pageIndices = ByteConverter.ParsePageRange(ranges, Pages.Count);
             return GetText(pageIndices);
         }
 
@@ -267,12 +267,12 @@ namespace Bytescout.PDFExtractor
             // here even when no document is loaded.
             if (RegInfo.IsRestricted && !RegInfo.TextExtractionAllowed)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(339861));
+                throw new ExtractionException(fbp.bonr(339861));
             }
 
             if (Document == null)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(339739));
+                throw new ExtractionException(fbp.bonr(339739));
             }
 
             // Only null is rejected. An empty list passes and yields an empty string.
@@ -315,13 +315,13 @@ namespace Bytescout.PDFExtractor
 
                         // The handler is attached for this page only and is removed after the page
                         // is done.
-                        page.ProcessingProgressChanged = (double progress, ref bool interrupt) =>
+                        page.CancelRequested = (double progress, ref bool interrupt) =>
                         {
                             // Progress across all pages is each finished page's share plus the
                             // current page's fraction. With 4 pages, idx 2 and the page at 50%,
                             // this gives 200/4 + 50/4 = 62.5.
                             double globalProgress = (float) (x * 100) / (float) totalPages + progress / totalPages;
-                            FireProgressChanged(eProgressStage.TextExtraction, globalProgress, ref interrupt);
+                            FireProgressChanged(OperationType.TextExtraction, globalProgress, ref interrupt);
                             if (interrupt)
                             {
                                 // InterruptProcessing throws. The catch below turns that into
@@ -335,7 +335,7 @@ namespace Bytescout.PDFExtractor
                         // Extraction boundaries are set only when an extraction area applies to
                         // this page.
                         if (ApplyExtractionArea(page, ExtractionAreaInternal))
-                            page.SetupExtractionBoundaries();
+                            page.rah();
 
                         // Column-by-column mode turns off table processing and original order. The
                         // other branch turns table processing on and leaves OriginalOrder
@@ -354,8 +354,8 @@ namespace Bytescout.PDFExtractor
                         // least one column is given.
                         if (CustomExtractionColumns != null && CustomExtractionColumns.Length > 0)
                         {
-                            page.ExtractionColumns.Clear();
-                            page.ExtractionColumns.AddRange(CustomExtractionColumns);
+                            page.CachedLines.Clear();
+                            page.CachedLines.AddRange(CustomExtractionColumns);
                         }
 
                         string pageText = page.GetPageText();
@@ -363,7 +363,7 @@ namespace Bytescout.PDFExtractor
                         // Text is normalized per page, before the separator is added, so
                         // PageSeparator is never normalized.
                         if (NormalizeText)
-                            pageText = StringHelper.NormalizeText(pageText);
+                            pageText = ByteConverter.NormalizeText(pageText);
 
                         overallOCRConfidence += page.OCRConfidence;
                         pagesWithOCRTextCount += page.OCRConfidence > 0 ? 1 : 0;
@@ -380,11 +380,11 @@ namespace Bytescout.PDFExtractor
 
                         // This is overwritten on each page, so after the loop it holds the last
                         // page's columns.
-                        ExtractionColumns = page.SavedColumns.ToArray();
+                        CustomColumnsValues = page.ColumnStarts.ToArray();
 
                         // The handler is detached so the page does not keep reporting to this
                         // extractor after the loop.
-                        page.ProcessingProgressChanged = null;
+                        page.CancelRequested = null;
                     }
 
                     OCRPageCount = pagesWithOCRTextCount;
@@ -397,7 +397,7 @@ namespace Bytescout.PDFExtractor
 
                     // The final 100% report gives listeners one last chance to cancel before text
                     // analysis runs.
-                    FireProgressChanged(eProgressStage.TextExtraction, 100, ref interrupted);
+                    FireProgressChanged(OperationType.TextExtraction, 100, ref interrupted);
 
                     if (interrupted)
                     {
@@ -409,22 +409,22 @@ namespace Bytescout.PDFExtractor
                     // Repair mode needs the analysis verdict, so analysis runs even when
                     // EnableTextAnalysis is false.
                     if (EnableTextAnalysis || repairFontsMode)
-                        this.PerformTextAnalysis(text);
+                        this.AnalyzeTextQuality(text);
 
                     // The text is extracted again only if all three hold: repair mode is still
                     // pending, junk symbols were detected and the fonts can be repaired. Otherwise
                     // the first result is returned.
-                    if (repairFontsMode && TextAnalysisResults.AddsJunkSymbols == eAnalysisVerdict.Yes && TextAnalysisResults.CanRepairFonts)
+                    if (repairFontsMode && PageScanInfo.IsVisible && !PageScanInfo.IsEnabled)
                     {
                         this.OCRMode = OCRMode.TextFromImagesAndVectorsAndRepairedFonts;
                         repairFontsMode = false;
                         // The pages cache the results of the first parse. If the cache is not
                         // cleared, the second pass returns the same garbled text even though the
                         // OCR mode has changed.
-                        Pages.ClearPagesCache(); // need to clear page data to allow re-parse
+                        _textObjects.DisposeAll(); // need to clear page data to allow re-parse
                         // The cached text pages are dropped together with the page cache so that
                         // nothing from the first pass is reused.
-                        _cachedTextPages = null;
+                        _textObjects = null;
                         continue;
                     }
 
@@ -433,9 +433,9 @@ namespace Bytescout.PDFExtractor
                     this.OCRMode = savedOcrMode;
                     return text;
                 }
-                catch (ProcessingInterruptedException)
+                catch (CancelException)
                 {
-                    throw new CanceledOperationException();
+                    throw new ExtractionCancelledException();
                 }
             }
         }
@@ -447,9 +447,9 @@ namespace Bytescout.PDFExtractor
         private void InterruptProcessing()
         {
             ResetLocals();
-            ResetBaseExtractionData();
+            ResetExtractionState();
 
-            throw new ProcessingInterruptedException();
+            throw new CancelException();
         }
 
         /// <summary>
@@ -498,7 +498,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(339779), ex);
+                throw new ExtractionException(fbp.bonr(339779), ex);
             }
         }
 
@@ -535,7 +535,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(339832), ex);
+                throw new ExtractionException(fbp.bonr(339832), ex);
             }
         }
 
@@ -570,7 +570,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338065), ex);
+                throw new ExtractionException(fbp.bonr(338065), ex);
             }
         }
 
@@ -604,7 +604,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338102), ex);
+                throw new ExtractionException(fbp.bonr(338102), ex);
             }
         }
 
@@ -629,7 +629,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338159), ex);
+                throw new ExtractionException(fbp.bonr(338159), ex);
             }
         }
 
@@ -651,7 +651,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(337932), ex);
+                throw new ExtractionException(fbp.bonr(337932), ex);
             }
         }
 
@@ -675,7 +675,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(337965), ex);
+                throw new ExtractionException(fbp.bonr(337965), ex);
             }
         }
 
@@ -699,7 +699,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(337994), ex);
+                throw new ExtractionException(fbp.bonr(337994), ex);
             }
         }
 
@@ -722,7 +722,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338027), ex);
+                throw new ExtractionException(fbp.bonr(338027), ex);
             }
         }
 
@@ -745,7 +745,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338312), ex);
+                throw new ExtractionException(fbp.bonr(338312), ex);
             }
         }
 
@@ -767,7 +767,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338345), ex);
+                throw new ExtractionException(fbp.bonr(338345), ex);
             }
         }
 
@@ -790,7 +790,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338358), ex);
+                throw new ExtractionException(fbp.bonr(338358), ex);
             }
         }
 
@@ -826,7 +826,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338391), ex);
+                throw new ExtractionException(fbp.bonr(338391), ex);
             }
         }
 
@@ -849,7 +849,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338188), ex);
+                throw new ExtractionException(fbp.bonr(338188), ex);
             }
         }
 
@@ -873,7 +873,7 @@ namespace Bytescout.PDFExtractor
             }
             catch (System.Exception ex)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338221), ex);
+                throw new ExtractionException(fbp.bonr(338221), ex);
             }
         }
 
@@ -894,16 +894,16 @@ namespace Bytescout.PDFExtractor
 
             if (Document == null)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338250));
+                throw new ExtractionException(fbp.bonr(338250));
             }
 
-            if (Document.Pages.Count == 0)
+            if (Document.PageEntries.Count == 0)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338258));
+                throw new ExtractionException(fbp.bonr(338258));
             }
 
             // This applies to every page index, including -1. Only FindAll accepts -1.
-            if (!StringHelper.IsValidIndex(Document.Pages, pageIndex))
+            if (!ByteConverter.IsValidIndex(Document.PageEntries, pageIndex))
             {
                 throw new IndexOutOfRangeException(fbp.bonr(338302));
             }
@@ -937,7 +937,7 @@ namespace Bytescout.PDFExtractor
             {
                 // Hidden-row correction is requested only together with an extraction area.
                 page.CorrectIgnoringHiddenRows = true;
-                page.SetupExtractionBoundaries();
+                page.rah();
             }
 
             if (ExtractColumnByColumn)
@@ -952,15 +952,15 @@ namespace Bytescout.PDFExtractor
 
             if (CustomExtractionColumns != null && CustomExtractionColumns.Length > 0)
             {
-                page.ExtractionColumns.Clear();
-                page.ExtractionColumns.AddRange(CustomExtractionColumns);
+                page.CachedLines.Clear();
+                page.CachedLines.AddRange(CustomExtractionColumns);
             }
 
             // RegexSearch decides whether the string is a pattern or literal text.
             PDFSearchResult searchResult = page.FindString(_searchString, false, RegexSearch);
 
             // The columns the page used for this search become visible through ExtractionColumns.
-            ExtractionColumns = page.SavedColumns.ToArray();
+            CustomColumnsValues = page.ColumnStarts.ToArray();
 
             if (searchResult != null)
             {                
@@ -986,15 +986,15 @@ namespace Bytescout.PDFExtractor
 
             if (Document == null)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338562));
+                throw new ExtractionException(fbp.bonr(338562));
             }
 
-            if (Document.Pages.Count == 0)
+            if (Document.PageEntries.Count == 0)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338602));
+                throw new ExtractionException(fbp.bonr(338602));
             }
 
-            if (!StringHelper.IsValidIndex(Document.Pages, pageIndex))
+            if (!ByteConverter.IsValidIndex(Document.PageEntries, pageIndex))
             {
                 throw new IndexOutOfRangeException(fbp.bonr(338614));
             }
@@ -1020,7 +1020,7 @@ namespace Bytescout.PDFExtractor
             if (ApplyExtractionArea(page, ExtractionAreaInternal))
             {
                 page.CorrectIgnoringHiddenRows = true;
-                page.SetupExtractionBoundaries();
+                page.rah();
             }
 
             if (ExtractColumnByColumn)
@@ -1035,14 +1035,14 @@ namespace Bytescout.PDFExtractor
 
             if (CustomExtractionColumns != null && CustomExtractionColumns.Length > 0)
             {
-                page.ExtractionColumns.Clear();
-                page.ExtractionColumns.AddRange(CustomExtractionColumns);
+                page.CachedLines.Clear();
+                page.CachedLines.AddRange(CustomExtractionColumns);
             }
 
             // This overload always searches by regular expression, whatever RegexSearch is set to.
             PDFSearchResult searchResult = page.FindString(_searchString, false, true);
             
-            ExtractionColumns = page.SavedColumns.ToArray();
+            CustomColumnsValues = page.ColumnStarts.ToArray();
 
             if (searchResult != null)
             {
@@ -1089,7 +1089,7 @@ namespace Bytescout.PDFExtractor
             if (ApplyExtractionArea(page, ExtractionAreaInternal))
             {
                 page.CorrectIgnoringHiddenRows = true;
-                page.SetupExtractionBoundaries();
+                page.rah();
             }
 
             if (ExtractColumnByColumn)
@@ -1118,19 +1118,19 @@ namespace Bytescout.PDFExtractor
         /// Copies the page-level search result into the public FoundText type. Regions are numbered
         /// from 0 in the order the page returned them.
         /// </summary>
-        private FoundText CopyCoreSearchResultToExtractor(int pageIndex, PDFSearchResult foundResult)
+        private ExtractionArea CopyCoreSearchResultToExtractor(int pageIndex, PDFSearchResult foundResult)
         {
-            FoundText extractorResult = new FoundText(
+            ExtractionArea extractorResult = new ExtractionArea(
                 foundResult.searchBaseLine, foundResult.searchLeftMargin, foundResult.searchRightMargin, foundResult.searchTopLine, foundResult.searchBottomLine, pageIndex);
 
             int searchIndex = 0;
             foreach (PDFSearchRegion r in foundResult._regions)
             {
-                FoundTextRegionInfo extractorRegion = new FoundTextRegionInfo(
+                ObjectReference extractorRegion = new ObjectReference(
                     searchIndex++, r.page, r.position, r.length, r.searchLeftMargin, r.searchRightMargin,
                     r.left, r.right, r.top, r.bottom, r.shiftLeft, r.shiftRight, r.shiftBottom, r.shiftTop, r.rtl, r.angle, r.fontSize);
 
-                extractorResult.Regions.Add(extractorRegion);
+                extractorResult.bvfr.Add(extractorRegion);
             }
 
             return extractorResult;
@@ -1143,17 +1143,17 @@ namespace Bytescout.PDFExtractor
         /// <param name="text">Text to search for.</param>
         /// <param name="caseSensitive">If true - search for the text consideting specific cases, if false - case-insensitive search.</param>
         /// <returns>An array of search results or null.</returns>
-        public ISearchResult[] FindAll(int pageIndex, string text, bool caseSensitive)
+        public ExtractionArea[] FindAll(int pageIndex, string text, bool caseSensitive)
         {
             FoundText = null;
 
             if (Document == null)
             {
-                throw new BytescoutPDFExtractorException(fbp.bonr(338650));
+                throw new ExtractionException(fbp.bonr(338650));
             }
 
             // -1 means the whole document. Any other index must be valid.
-            if (pageIndex != -1 && !StringHelper.IsValidIndex(Document.Pages, pageIndex))
+            if (pageIndex != -1 && !ByteConverter.IsValidIndex(Document.PageEntries, pageIndex))
             {
                 throw new IndexOutOfRangeException(fbp.bonr(338658));
             }
@@ -1163,9 +1163,9 @@ namespace Bytescout.PDFExtractor
             int start = pageIndex == -1 ? 0 : pageIndex;
             // If -1 is passed for an empty document, end is -1, so the loop is skipped and an
             // empty array is returned.
-            int end = pageIndex == -1 ? Document.Pages.Count - 1 : pageIndex;
+            int end = pageIndex == -1 ? Document.PageEntries.Count - 1 : pageIndex;
 
-            System.Collections.Generic.List<ISearchResult> allResults = new System.Collections.Generic.List<ISearchResult>();
+            System.Collections.Generic.List<ExtractionArea> allResults = new System.Collections.Generic.List<ExtractionArea>();
 
             for (int pageNum = start; pageNum <= end; pageNum++)
             {
@@ -1189,7 +1189,7 @@ namespace Bytescout.PDFExtractor
                 if (ApplyExtractionArea(page, ExtractionAreaInternal))
                 {
                     page.CorrectIgnoringHiddenRows = true;
-                    page.SetupExtractionBoundaries();
+                    page.rah();
                 }
 
                 if (ExtractColumnByColumn)
@@ -1204,12 +1204,12 @@ namespace Bytescout.PDFExtractor
 
                 if (CustomExtractionColumns != null && CustomExtractionColumns.Length > 0)
                 {
-                    page.ExtractionColumns.Clear();
-                    page.ExtractionColumns.AddRange(CustomExtractionColumns);
+                    page.CachedLines.Clear();
+                    page.CachedLines.AddRange(CustomExtractionColumns);
                 }
 
                 // Unlike Find, the columns are read before the search runs.
-                ExtractionColumns = page.SavedColumns.ToArray();
+                CustomColumnsValues = page.ColumnStarts.ToArray();
 
                 PDFSearchResult searchResult = page.FindString(_searchString, false, RegexSearch);
                 
@@ -1240,7 +1240,7 @@ namespace Bytescout.PDFExtractor
         {
             // The JSON is built from the same results as FindAll, so FoundText is updated in the
             // same way.
-            return JsonHelper.SerializeJSONString(FindAll(pageIndex, text, caseSensitive), eFormattingOption.Minified);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(FindAll(pageIndex, text, caseSensitive), Newtonsoft.Json.Formatting.None);
         }
 
         private void AddDemoNags(ref string pageText)
@@ -1266,7 +1266,7 @@ namespace Bytescout.PDFExtractor
             pageText = sb.ToString();
         }
 
-        internal override NamedValuesList SerializeForProfile()
+        internal override JsonObject SerializeForProfile()
         {
             var list = base.SerializeForProfile();
 

@@ -1,0 +1,7 @@
+// Written from its callers (ExtractionSettingsControl, AutoTableExtractor.DetectTables): the tables found on a page,
+// top to bottom.
+using System.Collections.Generic;
+
+internal class AutoDetectionResult : List<DetectedTable>
+{
+}

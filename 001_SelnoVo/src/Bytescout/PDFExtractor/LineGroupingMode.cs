@@ -1,0 +1,9 @@
+// Written from its callers (TableExtractorBase): how lines are grouped; cast to the layout's LayoutMode2.
+namespace Bytescout.PDFExtractor
+{
+    internal enum LineGroupingMode
+    {
+        None,
+        GroupByRows
+    }
+}

@@ -1,0 +1,9 @@
+// Written from its callers (TableExtractorBase): how OCR results are cached; cast to the layout's Alignment.
+namespace Bytescout.PDFExtractor
+{
+    internal enum OCRCacheMode
+    {
+        Off,
+        WholePage
+    }
+}

@@ -1,0 +1,7 @@
+// Written from its callers (BaseExtractor.PageDataCaching, TableExtractorBase.TextObjects, PdfAreaExtractor): how an
+// extractor keeps the pages it has read. Standard keeps every page; Normal disposes of a page when another is read.
+internal enum ExtractionMode
+{
+    Standard,
+    Normal
+}

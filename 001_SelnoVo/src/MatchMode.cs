@@ -1,0 +1,7 @@
+// Written from its callers (TableExtractorBase.AddRule): whether a StyledTextFilter's text must equal an item's
+// text or only occur in it.
+internal enum MatchMode
+{
+    Exact,
+    Partial
+}

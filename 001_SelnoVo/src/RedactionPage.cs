@@ -1,0 +1,9 @@
+// Written from its callers (ExtractionHelper.ApplyRedaction, TextExtractor.RedactArea): the content ranges a
+// redaction removes from one page (rhx).
+using System.Collections.Generic;
+
+internal class RedactionPage
+{
+    internal int PageIndex;
+    internal List<ContentRange> rhx = new List<ContentRange>();
+}

@@ -1,0 +1,8 @@
+// Written from its callers (ExtractionHelper.ApplyRedaction, PdfAreaExtractor.MarkObjectsInArea,
+// TextExtractor.RedactArea): the content a redaction removes, page by page (rhb).
+using System.Collections.Generic;
+
+internal class RedactionResult
+{
+    internal List<RedactionPage> rhb = new List<RedactionPage>();
+}

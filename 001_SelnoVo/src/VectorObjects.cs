@@ -1,0 +1,10 @@
+// Written from its callers (BaseExtractor.FindVector, LayoutEngine.GetVectorObjects): the painted paths of a page
+// that reach into its extraction area.
+using System.Collections.Generic;
+
+internal class VectorObjects : List<LayoutItem>
+{
+    internal VectorObjects(IEnumerable<LayoutItem> paths) : base(paths)
+    {
+    }
+}

@@ -1,0 +1,62 @@
+// Stand-in for the PDF SDK writer's page canvas (PdfPage.Canvas): draws onto a page through PDFsharp's
+// XGraphics, in points from the page's top-left corner. What is drawn goes into the page's content when the
+// document is saved (PdfDocument3.FlushCanvases). bgzo draws text with its baseline's left end at (x, y).
+using System;
+using System.Drawing;
+using System.IO;
+using PdfSharp.Drawing;
+
+internal sealed class Canvas : IDisposable
+{
+    private readonly XGraphics graphics;
+    private readonly System.Collections.Generic.Stack<XGraphicsState> states = new System.Collections.Generic.Stack<XGraphicsState>();
+
+    internal Canvas(PdfSharp.Pdf.PdfPage page)
+    {
+        FontResolver.Install();
+        graphics = XGraphics.FromPdfPage(page, XGraphicsPdfPageOptions.Append);
+    }
+
+    internal void SaveState()
+    {
+        states.Push(graphics.Save());
+    }
+
+    internal void RestoreState()
+    {
+        if (states.Count > 0)
+            graphics.Restore(states.Pop());
+    }
+
+    internal void Rotate(float degrees)
+    {
+        graphics.RotateTransform(degrees);
+    }
+
+    internal void Translate(float x, float y)
+    {
+        graphics.TranslateTransform(x, y);
+    }
+
+    internal void FillRectangle(ColorPaint paint, RectangleF rectangle)
+    {
+        graphics.DrawRectangle(new XSolidBrush(paint.Color), rectangle.X, rectangle.Y, rectangle.Width, rectangle.Height);
+    }
+
+    internal void DrawImage(EncodedImage image, float x, float y, float width, float height)
+    {
+        using (MemoryStream stream = new MemoryStream(image.Data))
+        using (XImage picture = XImage.FromStream(stream))
+            graphics.DrawImage(picture, x, y, width, height);
+    }
+
+    internal void bgzo(string text, PdfFont font, ColorPaint paint, float x, float y, DrawOptions options)
+    {
+        graphics.DrawString(text, font.Font, new XSolidBrush(paint.Color), x, y, XStringFormats.BaseLineLeft);
+    }
+
+    public void Dispose()
+    {
+        graphics.Dispose();
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the PDF SDK writer's solid colour paint (black unless a colour is given).
+using PdfSharp.Drawing;
+
+internal sealed class ColorPaint
+{
+    internal ColorPaint() : this(new RgbColor(0, 0, 0))
+    {
+    }
+
+    internal ColorPaint(RgbColor color)
+    {
+        Color = XColor.FromArgb(color.R, color.G, color.B);
+    }
+
+    internal XColor Color { get; }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the PDF SDK writer's text drawing options; the callers draw with the defaults (left-aligned, one
+// line), which is how Canvas.bgzo draws.
+internal sealed class DrawOptions
+{
+}
