@@ -175,6 +175,21 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void TheTreeOpensTheTextTools()
+        {
+            var tree = new System.Windows.Forms.TreeNode { ImageIndex = 2 };
+            form.OpenDocument(TablePdf());
+            using (var panel = form.CreateToolPanel(tree))
+                Assert.IsType<ExtractionSettingsControl>(panel);
+            tree.ImageIndex = 4;
+            using (var panel = form.CreateToolPanel(tree))
+                Assert.IsType<ExtractorPanel>(panel);
+            tree.ImageIndex = 16;
+            using (var panel = form.CreateToolPanel(tree))
+                Assert.IsType<PageEditor>(panel);
+        }
+
         // the selection editors: their engine calls as each panel makes them, the output read back with PdfPig
         private static string Edit(string source, Action<PdfAreaExtractor> mark)
         {
@@ -205,6 +220,17 @@ namespace Tests
                 Assert.Contains("Age", Words_(page));
                 Assert.Contains("Alice", Words_(page));
                 Assert.Equal(8, page.Paths.Count);
+            }
+            // with Shift (ExtractWordsAsLines off) only the glyphs in the area go: the rest of the word is drawn again
+            using (var pdf = PigDocument.Open(Edit(source, editor =>
+            {
+                editor.ExtractWordsAsLines = false;
+                editor.MarkForRemoval(0, new RectangleF(52, 124, 10, 12));
+            })))
+            {
+                var words = Words_(pdf.GetPage(1));
+                Assert.DoesNotContain("Alice", words);
+                Assert.Contains("ice", words);
             }
             // ExportControl: the paths and images inside the area go, the text stays
             using (var pdf = PigDocument.Open(Edit(source, editor => editor.MarkContentInArea(0, new RectangleF(40, 90, 320, 80)))))

@@ -22,7 +22,8 @@ namespace Bytescout.PDFExtractor
         /// <summary>Whether progress is reported (ProgressChanged).</summary>
         public bool ReportProgress { get; set; } = true;
 
-        /// <summary>Whether page images are taken into the page preview (MainForm's OCR preview).</summary>
+        /// <summary>Whether the page preview takes the page's images (MainForm's OCR preview sets it; the OCR
+        /// issue's preview reads it).</summary>
         public bool ExtractImages { get; set; }
 
         /// <summary>Whether the OCR data folder is the one set in TessdataPath; off, the folder beside the program.</summary>
