@@ -185,10 +185,10 @@ internal class DocumentComparer : DiffEngineBase
         {
             using (ExtractorEngine newContent = new ExtractorEngine(LeftName, RightName))
             {
-                oldContent.bust = IgnoreWhitespace;
-                newContent.bust = IgnoreWhitespace;
-                oldContent.arbq(oldFile);
-                newContent.arbq(newFile);
+                oldContent.TrimSpaces = IgnoreWhitespace;
+                newContent.TrimSpaces = IgnoreWhitespace;
+                oldContent.LoadDocumentFromFile(oldFile);
+                newContent.LoadDocumentFromFile(newFile);
                 return CompareDocumentsInRange(oldContent, newContent, firstPage, lastPage);
             }
         }
@@ -233,10 +233,10 @@ internal class DocumentComparer : DiffEngineBase
         {
             using (ExtractorEngine newContent = new ExtractorEngine(LeftName, RightName))
             {
-                oldContent.bust = IgnoreWhitespace;
-                newContent.bust = IgnoreWhitespace;
-                oldContent.aqze(oldStream);
-                newContent.aqze(newStream);
+                oldContent.TrimSpaces = IgnoreWhitespace;
+                newContent.TrimSpaces = IgnoreWhitespace;
+                oldContent.LoadDocumentFromStream(oldStream);
+                newContent.LoadDocumentFromStream(newStream);
                 return CompareDocumentsInRange(oldContent, newContent, firstPage, lastPage);
             }
         }
@@ -332,7 +332,7 @@ internal class DocumentComparer : DiffEngineBase
     /// <returns></returns>
     private string GetContentByPage(ExtractorBase extractor, int pageNumber) {
         if (extractor is ExtractorEngine) {
-            return ((ExtractorEngine)extractor).aseo(pageNumber);
+            return ((ExtractorEngine)extractor).GetTextFromPage(pageNumber);
         } else if (extractor is CsvTextExtractor) {
             return ((CsvTextExtractor)extractor).ExtractCsvPage(pageNumber);
         } else if (extractor is XmlExtractor) {

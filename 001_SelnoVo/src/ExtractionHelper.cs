@@ -66,8 +66,8 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
 
     public bool IsCompressed
     {
-        get { return engine.CheckPermissions; }
-        set { engine.CheckPermissions = value; }
+        get { return engine.TrimSpaces; }
+        set { engine.TrimSpaces = value; }
     }
 
     public bool IsOpen
