@@ -353,7 +353,7 @@ internal sealed class ExtractionOptionsPanel: UserControl, IExportPanel, Element
 
       extractor.ProgressChanged += OnFileProcessing;
       extractor.ParsingError += OnJobWarning;
-      extractor.ExtractionMode = ExtractionMode.Default;
+      extractor.PageDataCaching = ExtractionMode.Default;
 
       extractor.RenderingResolution = 150;
       extractor.JPEGQuality = 80;

@@ -34,3 +34,17 @@ global using UtilityParams = ExportSettings;
 global using PdfPageSource = BitMiracle.LibTiff.Classic.Tiff;
 global using CopyState = BitMiracle.LibTiff.Classic.PlanarConfig;
 global using CopyFlag = BitMiracle.LibTiff.Classic.FillOrder;
+
+// The SDK family's names for the spreadsheet writer (shared 001-MAP 3: XLSXWorkbook is ChannelWriter).
+global using XLSXWorkbook = ChannelWriter;
+global using XLSXWorksheet = Worksheet;
+global using IXLSXRangeCell = Cell;
+global using ExtractorEngine = Bytescout.PDFExtractor.TextExtractor;
+global using InternalPage = LayoutEngine;
+global using PDFPage = LayoutEngine;
+global using TextPage = PageData;
+global using PDFTextPage = PageData;
+global using RegionMode = AreaUsageMode;
+global using PDFWordMatchingMode = Bytescout.PDFExtractor.EWordMatchingMode;
+global using ImageObject = ContentRange;
+global using OutlineCollection = Bytescout.Internal.ComHelper;

@@ -56,5 +56,9 @@ internal enum Alignment
 internal enum FieldKind
 {
     Text,
-    Container
+    Container,
+    CheckBox,
+    RadioButton,
+    ComboBox,
+    ListBox
 }

@@ -54,12 +54,15 @@ internal sealed partial class MainForm : Form
     {
         switch (node.ImageIndex)
         {
+            case 2: return new ExtractionSettingsControl(this);
             case 3: return new ExtractionOptionsPanel(this);
+            case 4: return new ExtractorPanel(this);
             case 6: return node.Index == 0 ? new PdfExportOptionsControl(this) : (UserControl)new ExportPanel2(this);
             case 7: return new PdfInfoView(this);
             case 8: return new FileListControl(this);
             case 11: return new ExportPanel3(this);
             case 13: return new XfaExportPanel(this);
+            case 16: return new PageEditor(this);
             case 20: return new SelnoVo.PropertiesUtilityStamper(this);
         }
         return null;

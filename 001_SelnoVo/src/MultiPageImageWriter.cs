@@ -590,21 +590,21 @@ internal class MultiPageImageWriter : WriterBase, System.IDisposable
         {
             PdfPage page = document.Pages[k];
 
-            page.Canvas.Save();
-            PageRotation pageOrient = page.Orientation;
+            page.Canvas.SaveState();
+            PageRotation pageOrient = page.Rotation;
             switch (pageOrient)
             {
             case PageRotation.Rotate90:
-                page.Canvas.SetRotate(-90.0f);
-                page.Canvas.SetTranslate(-page.MediaSize.Height, 0.0f);
+                page.Canvas.Rotate(-90.0f);
+                page.Canvas.Translate(-page.Size.Height, 0.0f);
                 break;
             case PageRotation.Rotate180:
-                page.Canvas.SetRotate(180.0f);
-                page.Canvas.SetTranslate(-page.MediaSize.Width, -page.MediaSize.Height);
+                page.Canvas.Rotate(180.0f);
+                page.Canvas.Translate(-page.Size.Width, -page.Size.Height);
                 break;
             case PageRotation.Rotate270:
-                page.Canvas.SetRotate(-270.0f);
-                page.Canvas.SetTranslate(0.0f, -page.MediaSize.Width);
+                page.Canvas.Rotate(-270.0f);
+                page.Canvas.Translate(0.0f, -page.Size.Width);
                 break;
             }
 
@@ -638,7 +638,7 @@ internal class MultiPageImageWriter : WriterBase, System.IDisposable
                 }
             }
 
-            page.Canvas.Restore();
+            page.Canvas.RestoreState();
 
             k++;
         }

@@ -167,7 +167,7 @@ internal class PageRenderer2 : ExtractorBase, IExportable
       if(RegInfo.RestrictionEnabled&&!RegInfo.FeatureEnabled)throw new ExtractionException(StringDecoder.Lookup("NVl",62761));
       if(Document==null)throw new ExtractionException(StringDecoder.Lookup("NVl",60883));
       if(stream==null||!stream.CanWrite)throw new ArgumentException(StringDecoder.Lookup("NVl",62842),StringDecoder.Lookup("NVl",63490));
-      PrepareDocument();
+      ProcessDeferredProfiles();
       int pageCount=GetPageCount();
       
       string[] ranges;
@@ -217,7 +217,7 @@ if(parts.Length==2)
       
       PdfDocument3 document=new PdfDocument3();
       
-      if(KeepSkippedPages)document.Load(DocumentStream,Password);
+      if(KeepSkippedPages)document.LegacyReadFromStream(DocumentStream,Password);
       else{document.Info.Title=Document.Pdf.Information.Title;document.Info.Author=Document.Pdf.Information.Author;document.Info.Creator=Document.Pdf.Information.Creator;document.Info.Subject=Document.Pdf.Information.Subject;document.Info.Keywords=Document.Pdf.Information.Keywords;document.Info.CreationDate=DateTime.Now;document.Info.Producer=StringDecoder.Lookup("NVl",59315);}
       
       for(int t=0;t<pageCount;t++)

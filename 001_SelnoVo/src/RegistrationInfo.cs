@@ -34,7 +34,12 @@ internal class RegistrationInfo
 
     internal bool SpreadsheetAllowed => Licensed;
 
+    // the spreadsheet writer's names (ChannelWriter's Checks)
+    internal bool IsValid => Licensed;
+
     internal bool IsEnabled => Licensed;
+
+    internal bool IsAvailable => Licensed;
 
     internal bool IsAllowed => Licensed;
 
@@ -59,6 +64,16 @@ internal class RegistrationInfo
     internal bool IsExpired => false;
 
     internal System.Collections.Generic.List<string> SupportedFeatures => new System.Collections.Generic.List<string> { GetLicenseInfo().LicenseType };
+
+    internal bool TextExtractionAllowed => Licensed;
+
+    // where the trial counts from; the table detector sets it back to 0 on each load
+    internal long Offset { get; private set; }
+
+    internal void SetOffset(long offset)
+    {
+        Offset = offset;
+    }
 
     internal LicenseInfo GetLicenseInfo()
     {

@@ -1,61 +1,70 @@
-// Stand-in for the PDF SDK writer's page canvas (PdfPage.Canvas): what is drawn on a page (images, with the
-// state saved and restored, rotated and moved), in points from the page's top-left corner. The drawing is
-// kept and handed to PDFsharp's XGraphics when the page's document is saved (or the page is added to one).
+// Stand-in for the PDF SDK writer's page canvas (PdfPage.Canvas): draws onto a page through PDFsharp's
+// XGraphics, in points from the page's top-left corner. What is drawn goes into the page's content when the
+// document is saved (PdfDocument3.FlushCanvases). bgzo draws text with its baseline's left end at (x, y).
 using System;
-using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using PdfSharp.Drawing;
 
-internal sealed class Canvas
+internal sealed class Canvas : IDisposable
 {
-    private readonly List<Action<XGraphics>> operations = new List<Action<XGraphics>>();
+    private readonly XGraphics graphics;
+    private readonly System.Collections.Generic.Stack<XGraphicsState> states = new System.Collections.Generic.Stack<XGraphicsState>();
 
-    internal void Save()
+    internal Canvas(PdfSharp.Pdf.PdfPage page)
     {
-        operations.Add(graphics => graphics.Save());
+        FontResolver.Install();
+        graphics = XGraphics.FromPdfPage(page, XGraphicsPdfPageOptions.Append);
     }
 
-    internal void Restore()
+    internal void SaveState()
     {
-        operations.Add(graphics => graphics.Restore());
+        states.Push(graphics.Save());
     }
 
-    internal void SetRotate(float angle)
+    internal void RestoreState()
     {
-        operations.Add(graphics => graphics.RotateTransform(angle));
+        if (states.Count > 0)
+            graphics.Restore(states.Pop());
     }
 
-    internal void SetTranslate(float x, float y)
+    internal void Rotate(float degrees)
     {
-        operations.Add(graphics => graphics.TranslateTransform(x, y));
+        graphics.RotateTransform(degrees);
     }
 
-    /// <summary>Draws the image at its own size (its resolution's points).</summary>
+    internal void Translate(float x, float y)
+    {
+        graphics.TranslateTransform(x, y);
+    }
+
+    internal void FillRectangle(ColorPaint paint, RectangleF rectangle)
+    {
+        graphics.DrawRectangle(new XSolidBrush(paint.Color), rectangle.X, rectangle.Y, rectangle.Width, rectangle.Height);
+    }
+
+    // the image at its own size (the points of its resolution)
     internal void DrawImage(EncodedImage image, float x, float y)
     {
-        operations.Add(graphics =>
-        {
-            using (XImage picture = image.ToXImage())
-                graphics.DrawImage(picture, x, y);
-        });
+        using (MemoryStream stream = new MemoryStream(image.Data))
+        using (XImage picture = XImage.FromStream(stream))
+            graphics.DrawImage(picture, x, y);
     }
 
     internal void DrawImage(EncodedImage image, float x, float y, float width, float height)
     {
-        operations.Add(graphics =>
-        {
-            using (XImage picture = image.ToXImage())
-                graphics.DrawImage(picture, x, y, width, height);
-        });
+        using (MemoryStream stream = new MemoryStream(image.Data))
+        using (XImage picture = XImage.FromStream(stream))
+            graphics.DrawImage(picture, x, y, width, height);
     }
 
-    /// <summary>Draws what was drawn so far onto the PDFsharp page.</summary>
-    internal void Flush(PdfSharp.Pdf.PdfPage page)
+    internal void bgzo(string text, PdfFont font, ColorPaint paint, float x, float y, DrawOptions options)
     {
-        if (operations.Count == 0)
-            return;
-        using (XGraphics graphics = XGraphics.FromPdfPage(page, XGraphicsPdfPageOptions.Append))
-            foreach (var operation in operations)
-                operation(graphics);
-        operations.Clear();
+        graphics.DrawString(text, font.Font, new XSolidBrush(paint.Color), x, y, XStringFormats.BaseLineLeft);
+    }
+
+    public void Dispose()
+    {
+        graphics.Dispose();
     }
 }

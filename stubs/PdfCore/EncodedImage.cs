@@ -1,39 +1,34 @@
-// Stand-in for the PDF SDK writer's image (EncodedImage): a picture encoded for a page, as PNG (lossless, with
-// its transparency) or as JPEG at a quality; PDFsharp reads it back when it is drawn.
+// Stand-in for the PDF SDK writer's image: a picture encoded for a PDF page, as PNG (lossless) or JPEG of a
+// quality (0 to 100).
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using PdfSharp.Drawing;
 
 internal sealed class EncodedImage
 {
-    private readonly byte[] data;
-
     internal EncodedImage(Image image) : this(image, ImageCompression.Flate, 100)
     {
     }
 
     internal EncodedImage(Image image, ImageCompression compression, int quality)
     {
-        using (var stream = new MemoryStream())
+        using (MemoryStream stream = new MemoryStream())
         {
             if (compression == ImageCompression.Jpeg)
             {
-                var parameters = new EncoderParameters(1);
+                ImageCodecInfo codec = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid);
+                EncoderParameters parameters = new EncoderParameters(1);
                 parameters.Param[0] = new EncoderParameter(Encoder.Quality, (long)quality);
-                image.Save(stream, ImageCodecInfo.GetImageEncoders().First(codec => codec.MimeType == "image/jpeg"), parameters);
+                image.Save(stream, codec, parameters);
             }
             else
             {
                 image.Save(stream, ImageFormat.Png);
             }
-            data = stream.ToArray();
+            Data = stream.ToArray();
         }
     }
 
-    internal XImage ToXImage()
-    {
-        return XImage.FromStream(new MemoryStream(data));
-    }
+    internal byte[] Data { get; }
 }

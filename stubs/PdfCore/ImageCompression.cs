@@ -1,4 +1,4 @@
-// Stand-in for the PDF SDK writer's image compressions (EncodedImage): lossless or JPEG.
+// Stand-in for the PDF SDK writer's image compression.
 internal enum ImageCompression
 {
     Flate,

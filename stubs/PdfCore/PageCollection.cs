@@ -1,6 +1,6 @@
-// Stand-in for the PDF SDK writer's page collection (PdfDocument3.bzkq). Adding a page of another
-// document imports it through PDFsharp; a new page (PdfPage(width, height)) is taken in blank, with its drawing.
-internal sealed class PageCollection
+// Stand-in for the PDF SDK writer's page collection (PdfDocument3.bzkq). Adding or inserting a page of another
+// document imports it through PDFsharp.
+internal sealed class PageCollection : System.Collections.Generic.IEnumerable<PdfPage>
 {
     private readonly PdfDocument3 owner;
 
@@ -21,22 +21,29 @@ internal sealed class PageCollection
 
     internal void Add(PdfPage page)
     {
-        if (page.Owner == null)
-            page.Attach(owner, Count);
-        else
-            owner.Pdf.AddPage(page.Owner == owner ? page.Page : page.Owner.ImportPage(page.Index));
+        owner.Pdf.AddPage(page.Owner == owner ? page.Page : page.Owner.ImportPage(page.Index));
     }
 
     internal void Insert(int index, PdfPage page)
     {
-        if (page.Owner == null)
-            page.Attach(owner, index);
-        else
-            owner.Pdf.InsertPage(index, page.Owner == owner ? page.Page : page.Owner.ImportPage(page.Index));
+        owner.FlushCanvases();
+        owner.Pdf.Pages.Insert(index, page.Owner == owner ? page.Page : page.Owner.ImportPage(page.Index));
     }
 
     internal void RemoveAt(int index)
     {
+        owner.FlushCanvases();
         owner.Pdf.Pages.RemoveAt(index);
+    }
+
+    public System.Collections.Generic.IEnumerator<PdfPage> GetEnumerator()
+    {
+        for (int i = 0; i < Count; i++)
+            yield return this[i];
+    }
+
+    System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+    {
+        return GetEnumerator();
     }
 }

@@ -10,10 +10,7 @@ using PdfSharp.Pdf.IO;
 
 internal class PdfDocument3 : IDisposable
 {
-    private string password;
-
-    // the canvases drawn on, with the pages they draw on, drawn when the document is saved
-    private readonly System.Collections.Generic.List<System.Tuple<Canvas, PdfSharp.Pdf.PdfPage>> drawings = new System.Collections.Generic.List<System.Tuple<Canvas, PdfSharp.Pdf.PdfPage>>();
+    private readonly string password;
 
     // The document as PDFsharp reads it for page import (PDFsharp imports pages only from such a copy).
     private PdfDocument importSource;
@@ -89,28 +86,43 @@ internal class PdfDocument3 : IDisposable
 
     internal bool bzlm { get; set; }
 
-    // the SDK family's names for the pages and the document information
+    // The SDK family's names for the pages, the security and the save to a stream.
     internal PageCollection Pages => bzkq;
+
+    internal PdfSecurity Security => bzkp;
+
+    internal PdfSecurity Encryption => bzkp;
+
+    internal void Save(Stream stream) => bfei(stream);
 
     internal PdfDocumentInfo Info => bzko;
 
-    /// <summary>Opens a PDF into this (new) document.</summary>
-    internal void Load(Stream stream, string password)
+    // The SDK family's names for reading a document's pages into this one and writing it out.
+    internal void LoadFrom(Stream stream) => bfga(new PdfDocument3(stream));
+
+    internal void LegacyReadFromStream(Stream stream, string password) => bfga(new PdfDocument3(stream, password));
+
+    internal void LegacyWriteToStream(Stream stream) => bfei(stream);
+
+    // The document's objects by their numbers (bzln.bfib).
+    internal ObjectTable bzln => new ObjectTable(this);
+
+    // A page's canvas, kept until the document is saved (drawing goes onto the page then).
+    private readonly System.Collections.Generic.Dictionary<int, Canvas> canvases = new System.Collections.Generic.Dictionary<int, Canvas>();
+
+    internal Canvas GetCanvas(int index)
     {
-        this.password = password ?? "";
-        Pdf.Dispose();
-        Pdf = Open(ReadAll(stream), PdfDocumentOpenMode.Modify);
-        Init();
+        if (!canvases.TryGetValue(index, out Canvas canvas))
+            canvases[index] = canvas = new Canvas(Pdf.Pages[index]);
+        return canvas;
     }
 
-    internal void Save(Stream stream)
+    // what the canvases drew is written into the pages' content
+    internal void FlushCanvases()
     {
-        bfei(stream);
-    }
-
-    internal void Draw(Canvas canvas, PdfSharp.Pdf.PdfPage page)
-    {
-        drawings.Add(System.Tuple.Create(canvas, page));
+        foreach (Canvas canvas in canvases.Values)
+            canvas.Dispose();
+        canvases.Clear();
     }
 
     internal PageMode bzla
@@ -123,6 +135,7 @@ internal class PdfDocument3 : IDisposable
     // written out and read back, once to go on changing it and once as the source of its pages.
     internal void bfeq()
     {
+        FlushCanvases();
         using (var stream = new MemoryStream())
         {
             Pdf.Save(stream, false);
@@ -154,8 +167,7 @@ internal class PdfDocument3 : IDisposable
 
     internal void bfei(Stream stream)
     {
-        foreach (var drawing in drawings)
-            drawing.Item1.Flush(drawing.Item2);
+        FlushCanvases();
         if (bzlm)
             SharedResources.StoreOnce(Pdf);
         Pdf.Save(stream, false);
@@ -163,6 +175,7 @@ internal class PdfDocument3 : IDisposable
 
     public void Dispose()
     {
+        FlushCanvases();
         Pdf.Dispose();
         importSource?.Dispose();
     }

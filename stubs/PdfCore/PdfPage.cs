@@ -1,63 +1,43 @@
-// Stand-in for the PDF SDK writer's page: a page of a PdfDocument3, by its index, or a new page of a size that
-// is not yet in a document (PageCollection.Add takes it in). Its canvas is drawn when the document is saved.
-using System.Drawing;
-
+// Stand-in for the PDF SDK writer's page: a page of a PdfDocument3, by its index.
 internal class PdfPage
 {
-    private readonly SizeF size;
-    private Canvas canvas;
-
     internal PdfPage(PdfDocument3 owner, int index)
     {
         Owner = owner;
         Index = index;
     }
 
-    internal PdfPage(float width, float height)
+    // A new blank page of a size (points), held by a document of its own until it is added to another.
+    internal PdfPage(float width, float height) : this(new PdfDocument3(), 0)
     {
-        size = new SizeF(width, height);
+        Owner.Pdf.AddPage(new PdfSharp.Pdf.PdfPage { Width = PdfSharp.Drawing.XUnit.FromPoint(width), Height = PdfSharp.Drawing.XUnit.FromPoint(height) });
     }
 
-    internal PdfDocument3 Owner { get; private set; }
+    internal PdfDocument3 Owner { get; }
 
-    internal int Index { get; private set; }
+    internal int Index { get; }
 
     internal PdfSharp.Pdf.PdfPage Page
     {
         get { return Owner.Pdf.Pages[Index]; }
     }
 
+    // The page's /Rotate entry (PDFsharp's Rotate, in degrees).
+    internal PageRotation Rotation
+    {
+        get { return (PageRotation)((Page.Rotate % 360 + 360) % 360 / 90); }
+        set { Page.Rotate = (int)value * 90; }
+    }
+
+    // What is drawn on the page (its canvas is kept by the document until it is saved).
     internal Canvas Canvas
     {
-        get
-        {
-            if (canvas == null)
-            {
-                canvas = new Canvas();
-                Owner?.Draw(canvas, Page);
-            }
-            return canvas;
-        }
+        get { return Owner.GetCanvas(Index); }
     }
 
-    internal PageRotation Orientation
+    // The page's size in points, as it stands (not turned).
+    internal System.Drawing.SizeF Size
     {
-        get { return Owner == null ? PageRotation.None : (PageRotation)((Page.Rotate % 360 + 360) % 360 / 90); }
-    }
-
-    internal SizeF MediaSize
-    {
-        get { return Owner == null ? size : new SizeF((float)Page.MediaBox.Width, (float)Page.MediaBox.Height); }
-    }
-
-    // A new page taken into a document at the index: a blank page of its size that gets its drawing.
-    internal void Attach(PdfDocument3 owner, int index)
-    {
-        var page = new PdfSharp.Pdf.PdfPage { Width = PdfSharp.Drawing.XUnit.FromPoint(size.Width), Height = PdfSharp.Drawing.XUnit.FromPoint(size.Height) };
-        owner.Pdf.Pages.Insert(index, page);
-        Owner = owner;
-        Index = index;
-        if (canvas != null)
-            owner.Draw(canvas, Page);
+        get { return new System.Drawing.SizeF((float)Page.Width.Point, (float)Page.Height.Point); }
     }
 }

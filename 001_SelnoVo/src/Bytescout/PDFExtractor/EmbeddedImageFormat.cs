@@ -1,10 +1,10 @@
-// Written from its callers (PageRenderer2, ExtractionOptionsPanel): the format that pages and images are
-// written in (the panel's list: two entries, JPEG having a quality).
+// Written from its callers (PdfAreaExtractor, PageRenderer2, ExtractionOptionsPanel): how page images are stored
+// in a PDF, and the format images are extracted in (the order of the other version's list: JPEG, PNG).
 namespace Bytescout.PDFExtractor
 {
     internal enum EmbeddedImageFormat
     {
-        PNG,
-        JPEG
+        JPEG,
+        PNG
     }
 }
