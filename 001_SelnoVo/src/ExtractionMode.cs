@@ -1,7 +1,9 @@
-// Written from its callers (BaseExtractor.PageDataCaching, TableExtractorBase.TextObjects, PdfAreaExtractor): how an
-// extractor keeps the pages it has read. Standard keeps every page; Normal disposes of a page when another is read.
+// Written from its callers (BaseExtractor.PageDataCaching, TableExtractorBase.TextObjects, PdfAreaExtractor,
+// ExtractionOptionsPanel): how an
+// extractor keeps the pages it has read. Standard (the default) keeps every page; Normal disposes of a page when another is read.
 internal enum ExtractionMode
 {
     Standard,
-    Normal
+    Normal,
+    Default = Standard
 }

@@ -85,14 +85,14 @@ internal class MultiPageImageWriter : WriterBase, System.IDisposable
     }
 
     public string LicenseName {
-      get { return this.settings.RegistrationName; }
-      set { this.settings.RegistrationName = value; }
+      get { return this.settings.Name; }
+      set { this.settings.Name = value; }
     }
 
 
     public string LicenseKey {
-      get { return this.settings.RegistrationKey; }
-      set { this.settings.RegistrationKey = value; }
+      get { return this.settings.Key; }
+      set { this.settings.Key = value; }
     }
 
 
@@ -103,7 +103,7 @@ internal class MultiPageImageWriter : WriterBase, System.IDisposable
 
 
     public DocumentInfo2 Status {
-      get { return this.settings.GetStatus(); }
+      get { return this.settings.GetLicenseInfo(); }
     }
 
     public bool IsEnabled
@@ -525,7 +525,7 @@ internal class MultiPageImageWriter : WriterBase, System.IDisposable
 
     private void PlaceImagesCore(System.IO.Stream source, System.IO.Stream dest, System.Drawing.Image[] sourceImages, PointF[] locations, RectangleF[] suppRectangles, int first, int last)
     {
-        if (this.settings.IsRestricted && !this.settings.IsFeatureAllowed)
+        if (this.settings.IsRestricted && !this.settings.FeatureEnabled)
         {
             throw new ExtractionException(StringDecoder.Lookup("¦¦¦¦¥¦¨¦£ ¦¥¦¨£¢¦£¤¦¦¥¤¨¨¥¦¦¦¨£§¦¦£££¥¦¦¨¦¨£¨¥¤¦¦£ §¨§¦¦¦££¦¦¦¦¦¦¦¦§¨¦£¦¦¦¦¨¥£¨¦¦§ ¨§¦¦§¨§¦§§¦¥¤£¦¥¥¦§¦¦¦¨ ¦¤¤¦¡§£¨¨¨-!'(%$-&²´µÏÉÆ|||", 62806));
         }
@@ -590,21 +590,21 @@ internal class MultiPageImageWriter : WriterBase, System.IDisposable
         {
             PdfPage page = document.Pages[k];
 
-            page.Canvas.Save();
-            PageRotation pageOrient = page.Orientation;
+            page.Canvas.SaveState();
+            PageRotation pageOrient = page.Rotation;
             switch (pageOrient)
             {
             case PageRotation.Rotate90:
-                page.Canvas.SetRotate(-90.0f);
-                page.Canvas.SetTranslate(-page.MediaSize.Height, 0.0f);
+                page.Canvas.Rotate(-90.0f);
+                page.Canvas.Translate(-page.Size.Height, 0.0f);
                 break;
             case PageRotation.Rotate180:
-                page.Canvas.SetRotate(180.0f);
-                page.Canvas.SetTranslate(-page.MediaSize.Width, -page.MediaSize.Height);
+                page.Canvas.Rotate(180.0f);
+                page.Canvas.Translate(-page.Size.Width, -page.Size.Height);
                 break;
             case PageRotation.Rotate270:
-                page.Canvas.SetRotate(-270.0f);
-                page.Canvas.SetTranslate(0.0f, -page.MediaSize.Width);
+                page.Canvas.Rotate(-270.0f);
+                page.Canvas.Translate(0.0f, -page.Size.Width);
                 break;
             }
 
@@ -638,7 +638,7 @@ internal class MultiPageImageWriter : WriterBase, System.IDisposable
                 }
             }
 
-            page.Canvas.Restore();
+            page.Canvas.RestoreState();
 
             k++;
         }

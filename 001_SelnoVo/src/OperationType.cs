@@ -1,5 +1,5 @@
-// Written from its callers (BaseExtractor.ProgressChanged, TextExtractor, XmlReportExporter): the operation a
-// progress report is about.
+// Written from its callers (BaseExtractor.ProgressChanged, TextExtractor, XmlReportExporter; the root family
+// calls it ProgressStage): the operation a progress report is about.
 internal enum OperationType
 {
     LoadingDocument,

@@ -41,6 +41,8 @@ internal class RegistrationInfo
 
     internal bool IsAvailable => Licensed;
 
+    internal bool IsAllowed => Licensed;
+
     internal bool RequiresValidation => !Licensed;
 
     internal bool RequiresActivation => !Licensed;
@@ -54,6 +56,14 @@ internal class RegistrationInfo
     internal bool RestrictionEnabled => !Licensed;
 
     internal bool OcrRestricted => !Licensed;
+
+    // The renderer's evaluation state (a reader's EvaluationMode): an evaluation copy in its trial (the start's
+    // expiry check lets it run), whose features are those of its licence.
+    internal bool EvaluationMode => !Licensed;
+
+    internal bool IsExpired => false;
+
+    internal System.Collections.Generic.List<string> SupportedFeatures => new System.Collections.Generic.List<string> { GetLicenseInfo().LicenseType };
 
     internal bool TextExtractionAllowed => Licensed;
 

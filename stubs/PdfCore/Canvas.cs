@@ -43,6 +43,14 @@ internal sealed class Canvas : IDisposable
         graphics.DrawRectangle(new XSolidBrush(paint.Color), rectangle.X, rectangle.Y, rectangle.Width, rectangle.Height);
     }
 
+    // the image at its own size (the points of its resolution)
+    internal void DrawImage(EncodedImage image, float x, float y)
+    {
+        using (MemoryStream stream = new MemoryStream(image.Data))
+        using (XImage picture = XImage.FromStream(stream))
+            graphics.DrawImage(picture, x, y);
+    }
+
     internal void DrawImage(EncodedImage image, float x, float y, float width, float height)
     {
         using (MemoryStream stream = new MemoryStream(image.Data))

@@ -95,6 +95,8 @@ internal class PdfDocument3 : IDisposable
 
     internal void Save(Stream stream) => bfei(stream);
 
+    internal PdfDocumentInfo Info => bzko;
+
     // The SDK family's names for reading a document's pages into this one and writing it out.
     internal void LoadFrom(Stream stream) => bfga(new PdfDocument3(stream));
 

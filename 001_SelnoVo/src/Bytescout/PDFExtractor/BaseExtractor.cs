@@ -680,6 +680,11 @@ namespace Bytescout.PDFExtractor
 		}
 		private System.IO.Stream _fileStream;
 
+		/// <summary>
+		/// Whether the extractor logs its work (the images panel sets it).
+		/// </summary>
+		public bool DebugMode { get; set; }
+
 		#endregion
 
 		internal VectorObjects FindVector(int pageIndex)
