@@ -84,10 +84,7 @@ internal sealed partial class MainForm : Form
         {
             this.MainWindow = new ToolWindow();
         }
-        foreach (Control old in this.MainWindow.Controls.Cast<Control>().ToArray())
-        {
-            old.Dispose();
-        }
+        this.MainWindow.Controls.Clear();
         panel.Dock = DockStyle.Fill;
         this.MainWindow.Controls.Add(panel);
         this.MainWindow.MinimumSize = Size.Empty;
