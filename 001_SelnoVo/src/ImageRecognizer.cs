@@ -61,6 +61,9 @@ internal class ImageRecognizer : IPageRenderer, System.IDisposable
                     string filePath = System.IO.Path.Combine(libraryFolder, fileName);
                     using (System.IO.Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name + StringDecoder.Lookup("", 61747) + platformFolder + StringDecoder.Lookup("", 61747) + fileName))
                     {
+                        // no library of its own in the resources: the system's is loaded
+                        if (stream == null)
+                            continue;
                         byte[] data = new byte[(int)stream.Length];
                         stream.Read(data, 0, data.Length);
                         try

@@ -83,15 +83,16 @@ internal static partial class OcrService
 				{
 					renderer = new PageRenderer3(request.DataPath, request.UseLstm);
 				}
-				renderer.WhiteList = request.WhiteList;
-				renderer.BlackList = request.BlackList;
-				renderer.KeepLayout = request.KeepLayout;
+				// The engines name the white list, black list and layout flag ConfigFile, VariablesFile and Enabled.
+				renderer.ConfigFile = request.WhiteList;
+				renderer.VariablesFile = request.BlackList;
+				renderer.Enabled = request.KeepLayout;
 				bool detectOrientation = request.DetectOrientation;
 				if (detectOrientation)
 				{
 					Orientation2 orientation;
 					float orientationConfidence;
-					renderer.DetectPageOrientation(bitmap, request.DataPath, request.Language, out orientation, out orientationConfidence);
+					renderer.DetectOrientation(bitmap, request.DataPath, request.Language, out orientation, out orientationConfidence);
 					// A rotation is applied only when the orientation confidence is at least 5.
 					// Lower scores leave the page as rendered.
 					bool needsRotation = orientation != Orientation2.None && orientationConfidence >= 5f;
@@ -137,7 +138,7 @@ internal static partial class OcrService
 						{
 							pageSegMode = Tesseract.PageSegMode.Auto;
 						}
-						items = ((ImageRecognizer)renderer).RecognizeSegmented(bitmap, request.Language, pageSegMode, Tesseract.PageIteratorLevel.Word);
+						items = ((ImageRecognizer)renderer).RecognizeWords(bitmap, request.Language, pageSegMode, Tesseract.PageIteratorLevel.Word);
 					}
 					else
 					{
@@ -152,7 +153,7 @@ internal static partial class OcrService
 						{
 							pageSegMode2 = Tesseract4.PageSegMode.Auto;
 						}
-						items = ((PageRenderer3)renderer).RecognizeSegmented(bitmap, request.Language, pageSegMode2, Tesseract4.PageIteratorLevel.Word);
+						items = ((PageRenderer3)renderer).RecognizeWords(bitmap, request.Language, pageSegMode2, Tesseract4.PageIteratorLevel.Word);
 					}
 				}
 				else

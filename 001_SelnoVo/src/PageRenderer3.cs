@@ -98,6 +98,9 @@ internal class PageRenderer3 : IPageRenderer, System.IDisposable
         string filePath = System.IO.Path.Combine(folder, fileName);
         using (System.IO.Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name + StringDecoder.Lookup("ìïäïåÜÏÖÝßØì", 59829) + resourceFolder + StringDecoder.Lookup("ìïäïåÜÏÖÝßØì", 59829) + fileName))
         {
+            // no library of its own in the resources: the system's is loaded
+            if (stream == null)
+                return;
             byte[] data = new byte[(int)stream.Length];
             stream.Read(data, 0, data.Length);
             try
