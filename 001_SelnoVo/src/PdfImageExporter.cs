@@ -14,7 +14,7 @@ using Bytescout.PDFRenderer;
 /// <summary>
 /// PDF Renderer Class
 /// </summary>
-internal class PdfImageExporter : RenderableDocument, IPageRenderer, DocumentBase, System.IDisposable
+internal class PdfImageExporter : RenderableDocument, DocumentBase, System.IDisposable
 {
     /// <summary>
     /// Creates a new instance of the <see cref="PdfImageExporter"/> class without any PDF document.

@@ -12,4 +12,28 @@ internal sealed class PdfFont
     }
 
     internal XFont Font { get; }
+
+    // a standard font (Bytescout.PDF.StandardFonts) or a plain face: the OCR text layer's
+    internal PdfFont(Bytescout.PDF.StandardFonts font, float size) : this(font.ToString(), size, false, false, false, false)
+    {
+    }
+
+    internal PdfFont(string name, float size) : this(name, size, false, false, false, false)
+    {
+    }
+
+    /// <summary>The text's width in points at the font's size.</summary>
+    internal float GetTextWidth(string text)
+    {
+        using (XGraphics measure = XGraphics.CreateMeasureContext(new XSize(1, 1), XGraphicsUnit.Point, XPageDirection.Downwards))
+            return (float)measure.MeasureString(text, Font).Width;
+    }
+}
+
+namespace Bytescout.PDF
+{
+    internal enum StandardFonts
+    {
+        Helvetica
+    }
 }
