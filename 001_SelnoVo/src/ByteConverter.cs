@@ -73,4 +73,26 @@ internal static class ByteConverter
         }
         return result.ToString();
     }
+    /// <summary>Written from its callers (PageTableExtractor, SensitiveDataDetector, SpreadsheetExtractor): the text
+    /// helpers the extractors share: a random source, and the fonts the cells of one page are written in, which
+    /// ResetCache lets go of when the next page begins.</summary>
+    internal static class TextHelper
+    {
+        internal static readonly Dictionary<string, System.Drawing.Font> Fonts = new Dictionary<string, System.Drawing.Font>();
+
+        internal static Random CreateRandom()
+        {
+            return new Random();
+        }
+
+        internal static void ResetCache()
+        {
+            lock (Fonts)
+            {
+                foreach (System.Drawing.Font font in Fonts.Values)
+                    font.Dispose();
+                Fonts.Clear();
+            }
+        }
+    }
 }

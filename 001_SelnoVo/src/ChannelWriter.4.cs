@@ -164,26 +164,54 @@ internal partial class ChannelWriter
     public void avpu(string path, FileFormat format, string delimiter)
     {
         using (FileStream stream = File.OpenRead(path))
-        {
-            if (format == FileFormat.Auto)
-            {
-                byte[] head = new byte[4];
-                int read = stream.Read(head, 0, head.Length);
-                stream.Position = 0;
-                if (read == 4 && head[0] == 0xD0 && head[1] == 0xCF && head[2] == 0x11 && head[3] == 0xE0)
-                    format = FileFormat.XLS;
-                else
-                    format = read >= 2 && head[0] == 'P' && head[1] == 'K' ? FileFormat.XLSX : FileFormat.CSV;
-            }
-            if (format == FileFormat.CSV)
-            {
-                Backend = new Workbook();
-                Backend.Sheets.Add(Path.GetFileNameWithoutExtension(path)).Attach(stream, delimiter);
-            }
-            else
-                avpv(stream);
-        }
+            avpu(stream, format, delimiter, Path.GetFileNameWithoutExtension(path));
         Backend.Name = path;
+    }
+
+    /// <summary>Reads the stream as avpu reads a file; delimited text makes a sheet of the given name.</summary>
+    public void avpu(Stream stream, FileFormat format, string delimiter, string sheetName = "")
+    {
+        if (format == FileFormat.Auto)
+        {
+            long start = stream.Position;
+            byte[] head = new byte[4];
+            int read = stream.Read(head, 0, head.Length);
+            stream.Position = start;
+            if (read == 4 && head[0] == 0xD0 && head[1] == 0xCF && head[2] == 0x11 && head[3] == 0xE0)
+                format = FileFormat.XLS;
+            else
+                format = read >= 2 && head[0] == 'P' && head[1] == 'K' ? FileFormat.XLSX : FileFormat.CSV;
+        }
+        if (format == FileFormat.CSV)
+        {
+            Backend = new Workbook();
+            Backend.Sheets.Add(sheetName).Attach(stream, delimiter);
+        }
+        else
+            avpv(stream);
+    }
+
+    /// <summary>Reads a workbook or delimited text from the start of the stream (PdfExtractor's pattern files).</summary>
+    public void Load(Stream stream)
+    {
+        stream.Position = 0;
+        avpu(stream, FileFormat.Auto, ",");
+    }
+
+    public Worksheet GetWorksheet(int index)
+    {
+        return Worksheets[index];
+    }
+
+    /// <summary>A new workbook whose first sheet holds the table's rows (ClassifierTestTool's rules), each value as text.</summary>
+    public void SetDataTable(DataTable table)
+    {
+        Backend = new Workbook();
+        Worksheet sheet = Backend.Sheets.Add(table.TableName);
+        for (int row = 0; row < table.Rows.Count; row++)
+            for (int column = 0; column < table.Columns.Count; column++)
+                if (!(table.Rows[row][column] is DBNull))
+                    sheet[row, column].TextCellValue = Convert.ToString(table.Rows[row][column]);
     }
 
     /// <summary>The first sheet as a table of text, one column for each of the sheet's columns.</summary>

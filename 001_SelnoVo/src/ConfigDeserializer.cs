@@ -1,4 +1,5 @@
-// Newtonsoft.Json's JsonConvert under the name the code calls it by (Deserialize, tuy: serialize).
+// Newtonsoft.Json's JsonConvert under the name the code calls it by (Deserialize and tvq: deserialize, tuy and tvd:
+// serialize; tvq and tvd with the serializer's settings).
 using Newtonsoft.Json;
 
 internal static class ConfigDeserializer
@@ -11,5 +12,15 @@ internal static class ConfigDeserializer
     internal static string tuy(object value, Formatting formatting)
     {
         return JsonConvert.SerializeObject(value, formatting);
+    }
+
+    internal static T tvq<T>(string value, JsonSerializerSettings settings)
+    {
+        return JsonConvert.DeserializeObject<T>(value, settings);
+    }
+
+    internal static string tvd(object value, Formatting formatting, JsonSerializerSettings settings)
+    {
+        return JsonConvert.SerializeObject(value, formatting, settings);
     }
 }

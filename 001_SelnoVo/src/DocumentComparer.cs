@@ -10,6 +10,9 @@ using System.Windows.Forms;
 using DiffPlex;
 using DiffPlex.DiffBuilder;
 using DiffPlex.DiffBuilder.Model;
+using DiffConfig = DiffPlex.Differ;
+using SideBySideDiff = DiffPlex.DiffBuilder.Model.SideBySideDiffModel;
+using InlineDiff = DiffPlex.DiffBuilder.Model.DiffPaneModel;
 
 /*
  * Main Comparison Class
@@ -28,14 +31,14 @@ internal class DocumentComparer : DiffEngineBase
 
     public string LeftName
     {
-        get { return Options.bvhg; }
-        set { Options.bvhg = value; }
+        get { return Options.Name; }
+        set { Options.Name = value; }
     }
 
     public string RightName
     {
-        get { return Options.bvhh; }
-        set { Options.bvhh = value; }
+        get { return Options.Key; }
+        set { Options.Key = value; }
     }
 
     /// <summary>
@@ -166,7 +169,7 @@ internal class DocumentComparer : DiffEngineBase
     /// <returns>difference percentage (at most 100)</returns>
     public decimal ComparePathsInRange(string oldFile, string newFile, int firstPage, int lastPage) 
     {
-        if (Options.bvhj && !Options.bvhl) {
+        if (Options.IsRestricted && !Options.IsUnlocked) {
             throw new ExtractionException("");
         }
         if (string.IsNullOrEmpty(oldFile)) {
@@ -217,7 +220,7 @@ internal class DocumentComparer : DiffEngineBase
     [System.Runtime.InteropServices.ComVisible(false)]
     public decimal CompareStreamsInRange(System.IO.Stream oldStream, System.IO.Stream newStream, int firstPage, int lastPage) 
     {
-        if (Options.bvhj && !Options.bvhl) {
+        if (Options.IsRestricted && !Options.IsUnlocked) {
             throw new ExtractionException("");
         }
         if (oldStream == null) {
@@ -264,7 +267,7 @@ internal class DocumentComparer : DiffEngineBase
     /// <returns>difference percentage (at most 100)</returns>
     public decimal CompareDocumentsInRange(TableExtractorBase oldObject, TableExtractorBase newObject, int firstPage, int lastPage) 
     {
-        if (Options.bvhj && !Options.bvhl) {
+        if (Options.IsRestricted && !Options.IsUnlocked) {
             throw new ExtractionException("");
         }
         if (oldObject == null) {
@@ -285,20 +288,20 @@ internal class DocumentComparer : DiffEngineBase
             throw new ExtractionException("" + newObjectType.Name);
         }
         if (lastPage < 0) {
-            lastPage = oldObject.arbs() - 1;
+            lastPage = oldObject.GetPageCount() - 1;
         }
         if (lastPage < firstPage) {
             throw new ArgumentException("");
         }
         Reset();
         if (string.IsNullOrEmpty(LeftFileName)) {
-            LeftFileName = oldObject.arae.bquk;
+            LeftFileName = oldObject.Document.bquk;
         }
         if (string.IsNullOrEmpty(LeftFileName)) {
             LeftFileName = "Unavailable";
         }
         if (string.IsNullOrEmpty(RightFileName)) {
-            RightFileName = newObject.arae.bquk;
+            RightFileName = newObject.Document.bquk;
         }
         if (string.IsNullOrEmpty(RightFileName)) {
             RightFileName = "Unavailable";
@@ -340,7 +343,7 @@ internal class DocumentComparer : DiffEngineBase
         } else if (extractor is ListDocument) {
             return ((ListDocument)extractor).arvp(pageNumber);
         } else if (extractor is XmlReportExporter) {
-            return ((XmlReportExporter)extractor).asfg(pageNumber, pageNumber);
+            return ((XmlReportExporter)extractor).GetXmlString(pageNumber, pageNumber);
         }
         throw new ExtractionException("" + extractor.GetType().Name);
     }
@@ -358,20 +361,20 @@ internal class DocumentComparer : DiffEngineBase
     /// <returns>difference percentage of the page</returns>
     private decimal Compare(string strOld, string strNew, out SideBySideDiff diffBase, out InlineDiff diffSxs, out int oldCharDifference, out int newCharDifference, out int modCharDifference) {
         var differ = new SideBySideDiffBuilder(new DiffConfig());
-        diffBase = differ.amts(strOld, strNew);
+        diffBase = differ.BuildDiffModel(strOld, strNew);
         var inlineBuilder = new InlineDiffBuilder(new DiffConfig());
-        diffSxs = inlineBuilder.amtp(strOld, strNew);
-        int count = diffBase.btzr.btzn.Count(item => item.Type == ChangeType.Deleted)
-            + diffBase.btzs.btzn.Count(item => item.Type == ChangeType.Deleted);
+        diffSxs = inlineBuilder.BuildDiffModel(strOld, strNew);
+        int count = diffBase.OldText.Lines.Count(item => item.Type == ChangeType.Deleted)
+            + diffBase.NewText.Lines.Count(item => item.Type == ChangeType.Deleted);
         oldCharDifference = count;
-        newCharDifference = diffBase.btzr.btzn.Count(item => item.Type == ChangeType.Inserted)
-            + diffBase.btzs.btzn.Count(item => item.Type == ChangeType.Inserted);
-        modCharDifference = diffBase.btzr.btzn.Count(item => item.Type == ChangeType.Modified)
-            + diffBase.btzs.btzn.Count(item => item.Type == ChangeType.Modified);
-        if (diffBase.btzr.btzn.Count == 0) {
+        newCharDifference = diffBase.OldText.Lines.Count(item => item.Type == ChangeType.Inserted)
+            + diffBase.NewText.Lines.Count(item => item.Type == ChangeType.Inserted);
+        modCharDifference = diffBase.OldText.Lines.Count(item => item.Type == ChangeType.Modified)
+            + diffBase.NewText.Lines.Count(item => item.Type == ChangeType.Modified);
+        if (diffBase.OldText.Lines.Count == 0) {
             return 100;
         }
-        return ((decimal)oldCharDifference + newCharDifference + modCharDifference) * 100 / diffBase.btzr.btzn.Count;
+        return ((decimal)oldCharDifference + newCharDifference + modCharDifference) * 100 / diffBase.OldText.Lines.Count;
     }
 
 
@@ -394,8 +397,8 @@ internal class DocumentComparer : DiffEngineBase
 
         foreach (var item in sideBySideDiffs) {
             var pageNumber = item.Key;
-            var oldDiffComp = PrepareContent(item.Value.btzr.btzn);
-            var newDiffComp = PrepareContent(item.Value.btzs.btzn);
+            var oldDiffComp = PrepareContent(item.Value.OldText.Lines);
+            var newDiffComp = PrepareContent(item.Value.NewText.Lines);
             sb.AppendLine("<div class=\"LineText\">");
             sb.AppendLine("<div class=\"diffHeader\">");
             sb.AppendLine("<strong>" + HttpUtility.HtmlEncode(LeftFileName) + ": Page " + (pageNumber + 1) +"</strong>");
@@ -427,7 +430,7 @@ internal class DocumentComparer : DiffEngineBase
     private string PrepareContent(List<DiffPiece> dataList) {
         string strOldContent = "";
         foreach (var line in dataList) {
-            var lineNumber = (line.btzo.HasValue) ? line.btzo.ToString() : "#";
+            var lineNumber = (line.Position.HasValue) ? line.Position.ToString() : "#";
             var changeType = line.Type.ToString() + ": ";
             var diff = PrepareLine(line);
             strOldContent += "<div class=\"lineNumber\">" + lineNumber + "</div><div class=\"diffType\">" + changeType + "</div><div class=\"diff\">" + diff + "</div>";
@@ -442,7 +445,7 @@ internal class DocumentComparer : DiffEngineBase
     /// <returns></returns>
     private string PrepareLine(DiffPiece item) {
         string strOldContent = "";
-        if (string.IsNullOrEmpty(item.btzp)) {
+        if (string.IsNullOrEmpty(item.Text)) {
             return strOldContent;
         }
         var spaceText = " ";
@@ -452,15 +455,15 @@ internal class DocumentComparer : DiffEngineBase
             case ChangeType.Inserted:
             case ChangeType.Unchanged:
                 {
-                    strOldContent += HttpUtility.HtmlEncode(item.btzp).Replace(" ", spaceText)
+                    strOldContent += HttpUtility.HtmlEncode(item.Text).Replace(" ", spaceText)
                         .Replace("", spanText);
                     break;
                 }
             case ChangeType.Modified:
-                foreach (var character in item.btzq) {
+                foreach (var character in item.SubPieces) {
                     //Imaginary sub pieces are not shown
                     if (character.Type != ChangeType.Imaginary) {
-                        strOldContent += "<span class='" + character.Type.ToString() + "Char'>" + HttpUtility.HtmlEncode(character.btzp).Replace(" ", spaceText) + "</span>";
+                        strOldContent += "<span class='" + character.Type.ToString() + "Char'>" + HttpUtility.HtmlEncode(character.Text).Replace(" ", spaceText) + "</span>";
                     }
                 }
                 break;
@@ -500,7 +503,7 @@ internal class DocumentComparer : DiffEngineBase
     private string GeneratePerLineDifferenceReport() {
         var sb = new StringBuilder();
         foreach (var item in inlineDiffs) {
-            foreach (var change in item.Value.btzn) {
+            foreach (var change in item.Value.Lines) {
                 switch (change.Type) {
                     case ChangeType.Inserted: {
                             sb.Append("+ ");
@@ -516,7 +519,7 @@ internal class DocumentComparer : DiffEngineBase
                             break;
                         }
                 }
-                sb.AppendLine(change.btzp);
+                sb.AppendLine(change.Text);
             }
             sb.AppendLine();
         }
@@ -580,31 +583,31 @@ internal class DocumentComparer : DiffEngineBase
         {
             var pageNumber = item.Key;
             var diffComparison = item.Value;
-            List<DiffPiece> dataList = diffComparison.btzn;
+            List<DiffPiece> dataList = diffComparison.Lines;
             foreach (var change in dataList) {
-                int? lineInPage = change.btzo;
+                int? lineInPage = change.Position;
                 switch (change.Type) {
                     case ChangeType.Unchanged: {
                         if ((renderingType & LineKinds.Unchanged) > 0) {
-                            backList.Add(new DiffOutputLine(pageNumber, (lineInPage == null) ? -1 : lineInPage.Value, change.btzp, LineKinds.Unchanged));
+                            backList.Add(new DiffOutputLine(pageNumber, (lineInPage == null) ? -1 : lineInPage.Value, change.Text, LineKinds.Unchanged));
                         }
                         break;
                     }
                     case ChangeType.Deleted: {
                             if ((renderingType & LineKinds.Deleted) > 0) {
-                                backList.Add(new DiffOutputLine(pageNumber, (lineInPage == null) ? -1 : lineInPage.Value, change.btzp, LineKinds.Deleted));
+                                backList.Add(new DiffOutputLine(pageNumber, (lineInPage == null) ? -1 : lineInPage.Value, change.Text, LineKinds.Deleted));
                             }
                             break;
                         }
                     case ChangeType.Inserted: {
                             if ((renderingType & LineKinds.Inserted) > 0) {
-                                backList.Add(new DiffOutputLine(pageNumber, (lineInPage == null) ? -1 : lineInPage.Value, change.btzp, LineKinds.Inserted));
+                                backList.Add(new DiffOutputLine(pageNumber, (lineInPage == null) ? -1 : lineInPage.Value, change.Text, LineKinds.Inserted));
                             }
                             break;
                         }
                     case ChangeType.Modified: {
                         if ((renderingType & LineKinds.Modified) > 0) {
-                            backList.Add(new DiffOutputLine(pageNumber, (lineInPage == null) ? -1 : lineInPage.Value, change.btzp, LineKinds.Modified));
+                            backList.Add(new DiffOutputLine(pageNumber, (lineInPage == null) ? -1 : lineInPage.Value, change.Text, LineKinds.Modified));
                         }
                         break;
                     }

@@ -1,4 +1,14 @@
-// Written from its implementers (TableExtractorBase, PdfExtractor): an extractor with OCR settings. Nothing calls through it, so it declares no member.
+// Written from its implementers (TableExtractorBase, PdfExtractor, SensitiveDataDetector): an extractor with OCR
+// settings; the wrappers implement the members they keep themselves explicitly.
+using Bytescout.PDFExtractor;
+
 internal interface IOcrExtractor
 {
+    OCRCacheMode OCRCacheMode { get; set; }
+
+    bool OCRDetectLines { get; set; }
+
+    float OcrScale { get; }
+
+    int OcrIndex { get; }
 }

@@ -38,10 +38,10 @@ internal class PageTableExtractor : TableExtractorBase, ITableExtractor
 	{ }
 	#endregion
 
-	internal override void ExtractWithRotation(Stream stream, bool rotate)
+	internal override void LoadDocumentFromStream(Stream stream, bool rotate)
 	{
-		base.ExtractWithRotation(stream, rotate);
-		ConfigFlags.SetOffset(0L);
+		base.LoadDocumentFromStream(stream, rotate);
+		RegInfo.SetOffset(0L);
 	}
 
 	#region Public Methods
@@ -53,17 +53,17 @@ internal class PageTableExtractor : TableExtractorBase, ITableExtractor
 	/// </param>
 	public void ExtractTable(int targetPage)
 	{
-		if (ConfigFlags.IsRestricted && !ConfigFlags.IsUnlocked)
+		if (RegInfo.IsRestricted && !RegInfo.IsUnlocked)
 			throw new ExtractionException(StringDecoder.Lookup("", 59329));
 
-		if (CurrentDocument == null)
+		if (Document == null)
 			throw new ExtractionException(StringDecoder.Lookup("", 58897));
 
-		EnsureLoaded();
-		PageData page = (PageData)this.TextObjects[targetPage];
-		ApplySettings(page);
-		ApplyPageSettings(page, PageSettings);
-		if (IsRebuildNeeded())
+		ProcessDeferredProfiles();
+		PageData page = (PageData)this.Pages[targetPage];
+		SetupExtractor(page);
+		ApplyExtractionArea(page, ExtractionAreaInternal);
+		if (IsExtractionAreaDefined())
 			page.RebuildRequested = true;
 
 		if (CustomExtractionColumns != null && CustomExtractionColumns.Length != 0)
@@ -73,8 +73,8 @@ internal class PageTableExtractor : TableExtractorBase, ITableExtractor
 		}
 
 		page.BuildCellGrid(false);
-		this.OcrScale = page.ScaleFactor;
-		this.OcrIndex = page.ScaleFactor > 0f ? 1 : 0;
+		this.OcrScale = page.OCRConfidence;
+		this.OcrIndex = page.OCRConfidence > 0f ? 1 : 0;
 		this.CustomColumnsValues = page.ColumnStarts.ToArray();
 	}
 
@@ -83,10 +83,10 @@ internal class PageTableExtractor : TableExtractorBase, ITableExtractor
 	/// </summary>
 	public int GetRowCount(int targetPage)
 	{
-		if (CurrentDocument == null)
+		if (Document == null)
 			throw new ExtractionException(StringDecoder.Lookup("", 59486));
 
-		return this.TextObjects[targetPage].CellRowCount;
+		return this.Pages[targetPage].CellRowCount;
 	}
 
 	/// <summary>
@@ -94,10 +94,10 @@ internal class PageTableExtractor : TableExtractorBase, ITableExtractor
 	/// </summary>
 	public int GetCellCount(int targetPage, int row)
 	{
-		if (CurrentDocument == null)
+		if (Document == null)
 			throw new ExtractionException(StringDecoder.Lookup("", 62982));
 
-		return this.TextObjects[targetPage].GetRowCellCount(row);
+		return this.Pages[targetPage].GetRowCellCount(row);
 	}
 
 	/// <summary>
@@ -105,11 +105,11 @@ internal class PageTableExtractor : TableExtractorBase, ITableExtractor
 	/// </summary>
 	public string GetCellText(int targetPage, int row, int cell)
 	{
-		if (CurrentDocument == null)
+		if (Document == null)
 			throw new ExtractionException(StringDecoder.Lookup("", 60371));
 
-		CellEntry entry = this.TextObjects[targetPage].GetCellEntry(row, cell);
-		string text = this.TextObjects[targetPage].GetEntryText(entry);
+		CellEntry entry = this.Pages[targetPage].rdz(row, cell);
+		string text = this.Pages[targetPage].GetCellText(entry);
 		if (text == null)
 			text = "";
 		return text;

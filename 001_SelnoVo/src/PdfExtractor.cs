@@ -52,11 +52,11 @@ internal class PdfExtractor : ExtractorHost, IDisposable, IOcrExtractor
         patterns = new Dictionary<string, List<PatternRule>>();
         engine = new ExtractorEngine
         {
-            UserPassword = userPassword ?? "",
-            OwnerPassword = ownerPassword ?? "",
-            ExtractionMode = ExtractionMode.None,
-            ForceOcr = false,
-            CompatibilityMode = true
+            RegistrationName = userPassword ?? "",
+            RegistrationKey = ownerPassword ?? "",
+            PageDataCaching = ExtractionMode.Standard,
+            TrimSpaces = false,
+            ExtractWordsAsLines = true
         };
 
         OCRMode = OCRMode.Auto;
@@ -69,23 +69,23 @@ internal class PdfExtractor : ExtractorHost, IDisposable, IOcrExtractor
     /// <summary>
     ///     Gets or sets the user password.
     /// </summary>
-    public string UserPassword { get { return engine.UserPassword; } set { engine.UserPassword = value ?? ""; } }
+    public string UserPassword { get { return engine.RegistrationName; } set { engine.RegistrationName = value ?? ""; } }
 
     /// <summary>
     ///     Gets or sets the owner password.
     /// </summary>
-    public string OwnerPassword { get { return engine.OwnerPassword; } set { engine.OwnerPassword = value ?? ""; } }
+    public string OwnerPassword { get { return engine.RegistrationKey; } set { engine.RegistrationKey = value ?? ""; } }
 
 
     public event EventHandler StatusChanged
     {
-        add { engine.StatusChanged += value; }
-        remove { engine.StatusChanged -= value; }
+        add { engine.PasswordRequired += value; }
+        remove { engine.PasswordRequired -= value; }
     }
-    public event ExtractorBase.PasswordPromptHandler PageExtracted
+    public event ExtractorBase.ParsingErrorEventHandler PageExtracted
     {
-        add { engine.PageExtracted += value; }
-        remove { engine.PageExtracted -= value; }
+        add { engine.ParsingError += value; }
+        remove { engine.ParsingError -= value; }
     }
 
     /// <summary>
@@ -96,33 +96,37 @@ internal class PdfExtractor : ExtractorHost, IDisposable, IOcrExtractor
     /// <summary>
     /// Gets the document title.
     /// </summary>
-    public string DocumentTitle { get { return engine.DocumentTitle; } }
+    public string DocumentTitle { get { return engine.Version; } }
     /// <summary>
     /// 	Gets the document information.
     /// </summary>
-    public DocumentInfo2 DocumentInfo { get { return ((ExtractorBase)engine).Settings.GetDocumentInfo(); } }
+    public DocumentInfo2 DocumentInfo { get { return ((ExtractorBase)engine).RegInfo.GetLicenseInfo(); } }
 
-    ExtractionMode ExtractorHost.ExtractionMode
+    ExtractionMode ExtractorHost.GetExtractionMode()
     {
-        get { return engine.ExtractionMode; }
-        set { engine.ExtractionMode = value; }
+        return engine.PageDataCaching;
     }
 
-    OutlineCollection ExtractorHost.Outlines
+    void ExtractorHost.SetExtractionMode(ExtractionMode value)
     {
-        get { return engine.Outlines; }
+        engine.PageDataCaching = value;
+    }
+
+    public OutlineCollection Outlines
+    {
+        get { return engine.ComHelpers; }
     }
 
     /// <summary>
     /// Gets or sets a flag that forces OCR.
     /// </summary>
     /// <remarks> Default value is <strong>false</strong>. </remarks>
-    public bool ForceOcr { get { return engine.ForceOcr; } set { engine.ForceOcr = value; } }
+    public bool ForceOcr { get { return engine.TrimSpaces; } set { engine.TrimSpaces = value; } }
 
     /// <summary>
     /// Gets a flag indicating whether the document has a text layer.
     /// </summary>
-    public bool HasTextLayer { get { return engine.HasTextLayer; } }
+    public bool HasTextLayer { get { return engine.IsDocumentLoaded; } }
 
     /// <summary>
     /// Gets or sets OCR Mode of the component that indicates in what cases to perform OCR (optical character recognition).
@@ -135,7 +139,7 @@ internal class PdfExtractor : ExtractorHost, IDisposable, IOcrExtractor
     /// <summary>
     /// Gets or sets the cache folder.
     /// </summary>
-    public string CacheFolder { get { return engine.CacheFolder; } set { engine.CacheFolder = value; } }
+    public string CacheFolder { get { return engine.TessdataPath; } set { engine.TessdataPath = value; } }
 
     /// <summary>
     /// Gets or sets the languange of recognized text. Can be one-language string e.g. "English" or
@@ -164,14 +168,19 @@ internal class PdfExtractor : ExtractorHost, IDisposable, IOcrExtractor
     /// </summary>
     public bool OCRDetectLines { get { return engine.OCRDetectLines; } set { engine.OCRDetectLines = value; } }
 
+    /// <summary>
+    /// Gets or sets a flag letting OCR use all processor cores.
+    /// </summary>
+    public bool OCRMaximizeCPUUtilization { get { return engine.OcrFlag; } set { engine.OcrFlag = value; } }
+
     bool IOcrExtractor.OCRDetectLines { get { return ocrDetectLines; } set { ocrDetectLines = value; } }
 
-    float IOcrExtractor.OCRScale
+    float IOcrExtractor.OcrScale
     {
         get { return ocrScale; }
     }
 
-    int IOcrExtractor.OCRThreshold
+    int IOcrExtractor.OcrIndex
     {
         get { return ocrThreshold; }
     }
@@ -184,11 +193,11 @@ internal class PdfExtractor : ExtractorHost, IDisposable, IOcrExtractor
     /// <summary>
     /// Gets or sets the preprocessing rules.
     /// </summary>
-    public RuleCollection Preprocessing { get { return engine.Preprocessing; } set { engine.Preprocessing = value; } }
+    public RuleCollection Preprocessing { get { return engine.OcrRegionCollection; } set { engine.OcrRegionCollection = value; } }
 
     public bool IsPageProcessed(int passID)
     {
-        return engine.IsPageProcessed(passID);
+        return engine.GetTextObjectFlag(passID);
     }
 
     /// <summary>
@@ -230,7 +239,7 @@ internal class PdfExtractor : ExtractorHost, IDisposable, IOcrExtractor
     /// <param name="filepath">The path to PDF file.</param>
     public void LoadFromFile(string filepath)
     {
-        engine.LoadFromFile(filepath);
+        engine.LoadDocumentFromFile(filepath);
     }
 
     /// <summary>
@@ -239,7 +248,7 @@ internal class PdfExtractor : ExtractorHost, IDisposable, IOcrExtractor
     /// <param name="inputStream">Stream with PDF document.</param>
     public void LoadFromStream(Stream inputStream)
     {
-        engine.LoadFromStream(inputStream);
+        engine.LoadDocumentFromStream(inputStream);
     }
 
     /// <summary>
@@ -247,7 +256,7 @@ internal class PdfExtractor : ExtractorHost, IDisposable, IOcrExtractor
     /// </summary>
     public void LoadObject(object threadSignal)
     {
-        engine.LoadObject(threadSignal);
+        engine.LoadDocumentFromVariant(threadSignal);
     }
 
     /// <summary>
@@ -259,44 +268,44 @@ internal class PdfExtractor : ExtractorHost, IDisposable, IOcrExtractor
         return engine.GetPageCount();
     }
 
-    int ExtractorHost.GetPageRotation(int pageNumber)
+    public int GetPageRotation(int pageNumber)
     {
-        return engine.GetPageRotation(pageNumber);
+        return engine.GetPageRotationAngle(pageNumber);
     }
 
-    RectangleF ExtractorHost.GetPageRect(int pageNumber)
+    public RectangleF GetPageRect(int pageNumber)
     {
-        return engine.GetPageRect(pageNumber);
+        return engine.GetPageRectangle(pageNumber);
     }
 
-    RectangleF ExtractorHost.GetPageRect(int pageNumber, bool rotated)
+    public RectangleF GetPageRect(int pageNumber, bool rotated)
     {
-        return engine.GetPageRect(pageNumber, rotated);
+        return engine.GetPageRectangle(pageNumber, rotated);
     }
 
-    float ExtractorHost.GetPageLeft(int pageNumber)
+    public float GetPageLeft(int pageNumber)
     {
-        return engine.GetPageLeft(pageNumber);
+        return engine.GetPageRect_Left(pageNumber);
     }
 
-    float ExtractorHost.GetPageTop(int pageNumber)
+    public float GetPageTop(int pageNumber)
     {
-        return engine.GetPageTop(pageNumber);
+        return engine.GetPageRect_Top(pageNumber);
     }
 
-    float ExtractorHost.GetPageWidth(int pageNumber)
+    public float GetPageWidth(int pageNumber)
     {
-        return engine.GetPageWidth(pageNumber);
+        return engine.GetPageRect_Width(pageNumber);
     }
 
-    float ExtractorHost.GetPageHeight(int pageNumber)
+    public float GetPageHeight(int pageNumber)
     {
-        return engine.GetPageHeight(pageNumber);
+        return engine.GetPageRect_Height(pageNumber);
     }
 
     public bool IsValid()
     {
-        return engine.IsValid();
+        return engine.IsEncrypted();
     }
 
     #region Patterns
@@ -350,12 +359,12 @@ internal class PdfExtractor : ExtractorHost, IDisposable, IOcrExtractor
 
             if (string.Compare(strType, "any", StringComparison.OrdinalIgnoreCase) == 0)
             {
-                matchType = MatchType.And;
+                matchType = MatchType.Or;
                 offset = 2;
             }
             else if (string.Compare(strType, "all", StringComparison.OrdinalIgnoreCase) == 0)
             {
-                matchType = MatchType.Or;
+                matchType = MatchType.And;
                 offset = 2;
             }
 
@@ -377,14 +386,14 @@ internal class PdfExtractor : ExtractorHost, IDisposable, IOcrExtractor
 
     public string[] MatchFile(string filepath)
     {
-        engine.LoadFromFile(filepath);
+        engine.LoadDocumentFromFile(filepath);
 
         return FindMatches(engine);
     }
 
     public string[] MatchStream(Stream inputStream)
     {
-        engine.LoadFromStream(inputStream);
+        engine.LoadDocumentFromStream(inputStream);
 
         return FindMatches(engine);
     }

@@ -15,6 +15,8 @@ using System.Web;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Bytescout.PDFExtractor;
+using JsonSettings = Newtonsoft.Json.JsonSerializerSettings;
+using JsonConverterList = System.Collections.Generic.List<Newtonsoft.Json.JsonConverter>;
 
 internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor, IDocumentSource
 {
@@ -32,11 +34,11 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
     {
         get
         {
-            return this.engine.busi;
+            return this.engine.RegistrationName;
         }
         set
         {
-            this.engine.busi = (value ?? "");
+            this.engine.RegistrationName = (value ?? "");
         }
     }
 
@@ -44,11 +46,11 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
     {
         get
         {
-            return this.engine.busj;
+            return this.engine.RegistrationKey;
         }
         set
         {
-            this.engine.busj = (value ?? "");
+            this.engine.RegistrationKey = (value ?? "");
         }
     }
 
@@ -56,23 +58,23 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
     {
         add
         {
-            this.engine.busy += value;
+            this.engine.PasswordRequired += value;
         }
         remove
         {
-            this.engine.busy -= value;
+            this.engine.PasswordRequired -= value;
         }
     }
 
-    public event ExtractorBase.PasswordPromptHandler ErrorOccurred
+    public event ExtractorBase.ParsingErrorEventHandler ErrorOccurred
     {
         add
         {
-            this.engine.busx += value;
+            this.engine.ParsingError += value;
         }
         remove
         {
-            this.engine.busx -= value;
+            this.engine.ParsingError -= value;
         }
     }
 
@@ -92,7 +94,7 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
     {
         get
         {
-            return this.engine.busk;
+            return this.engine.Version;
         }
     }
 
@@ -100,28 +102,28 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
     {
         get
         {
-            return ((ExtractorBase)this.engine).busf.asko();
+            return ((ExtractorBase)this.engine).RegInfo.GetLicenseInfo();
         }
     }
 
-    ExtractionMode ExtractorHost.arbi() => this.engine.busn;
+    ExtractionMode ExtractorHost.GetExtractionMode() => this.engine.PageDataCaching;
 
-    void ExtractorHost.arbj(ExtractionMode value)
+    void ExtractorHost.SetExtractionMode(ExtractionMode value)
     {
-        this.engine.busn = value;
+        this.engine.PageDataCaching = value;
     }
 
-    OutlineCollection ExtractorHost.arbz() => this.engine.busr;
+    public OutlineCollection Outlines => this.engine.ComHelpers;
 
     public bool IsEnabled
     {
         get
         {
-            return this.engine.bust;
+            return this.engine.TrimSpaces;
         }
         set
         {
-            this.engine.bust = value;
+            this.engine.TrimSpaces = value;
         }
     }
 
@@ -129,7 +131,7 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
     {
         get
         {
-            return this.engine.busp;
+            return this.engine.IsDocumentLoaded;
         }
     }
 
@@ -161,11 +163,11 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
     {
         get
         {
-            return this.engine.butj;
+            return this.engine.TessdataPath;
         }
         set
         {
-            this.engine.butj = value;
+            this.engine.TessdataPath = value;
         }
     }
 
@@ -221,11 +223,11 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
     {
         get
         {
-            return this.engine.butk;
+            return this.engine.OCRDetectLines;
         }
         set
         {
-            this.engine.butk = value;
+            this.engine.OCRDetectLines = value;
         }
     }
 
@@ -241,9 +243,9 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
         }
     }
 
-    float IOcrExtractor.argi() => this.ocrFloatOption;
+    float IOcrExtractor.OcrScale => this.ocrFloatOption;
 
-    int IOcrExtractor.argk() => this.ocrIntOption;
+    int IOcrExtractor.OcrIndex => this.ocrIntOption;
 
     public ImagePreprocessingFiltersCollection OCRImagePreprocessingFilters
     {
@@ -257,17 +259,17 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
     {
         get
         {
-            return this.engine.butn;
+            return this.engine.OcrRegionCollection;
         }
         set
         {
-            this.engine.butn = value;
+            this.engine.OcrRegionCollection = value;
         }
     }
 
     public bool HasPage(int page)
     {
-        return this.engine.argz(page);
+        return this.engine.GetTextObjectFlag(page);
     }
 
     public string OCRWhiteList
@@ -320,12 +322,12 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
     {
         this.engine = new ExtractorEngine
         {
-            busi = (fileName ?? ""),
-            busj = (dataFolder ?? ""),
-            busn = ExtractionMode.Auto,
-            bvoy = true,
-            bust = false,
-            arab = true
+            RegistrationName = (fileName ?? ""),
+            RegistrationKey = (dataFolder ?? ""),
+            PageDataCaching = ExtractionMode.Standard,
+            RegexSearch = true,
+            TrimSpaces = false,
+            ExtractWordsAsLines = true
         };
         this.OCRMode = OCRMode.Auto;
         this.LoadConfig();
@@ -338,67 +340,67 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
 
     public void Reset()
     {
-        this.engine.arbp();
+        this.engine.Reset();
     }
 
     public void Load(string fileName)
     {
-        this.engine.arbq(fileName);
+        this.engine.LoadDocumentFromFile(fileName);
     }
 
     public void SetSource(object source)
     {
-        this.engine.arbr(source);
+        this.engine.LoadDocumentFromVariant(source);
     }
 
     public int GetPageCount()
     {
-        return this.engine.arbs();
+        return this.engine.GetPageCount();
     }
 
-    int ExtractorHost.arbt(int a)
+    public int GetPageRotation(int a)
     {
-        return this.engine.arbt(a);
+        return this.engine.GetPageRotationAngle(a);
     }
 
-    RectangleF ExtractorHost.arbu(int a)
+    public RectangleF GetPageRect(int a)
     {
-        return this.engine.arbu(a);
+        return this.engine.GetPageRectangle(a);
     }
 
-    RectangleF ExtractorHost.arbu(int a, bool b)
+    public RectangleF GetPageRect(int a, bool b)
     {
-        return this.engine.arbu(a, b);
+        return this.engine.GetPageRectangle(a, b);
     }
 
-    float ExtractorHost.arbv(int a)
+    public float GetPageLeft(int a)
     {
-        return this.engine.arbv(a);
+        return this.engine.GetPageRect_Left(a);
     }
 
-    float ExtractorHost.arbw(int a)
+    public float GetPageTop(int a)
     {
-        return this.engine.arbw(a);
+        return this.engine.GetPageRect_Top(a);
     }
 
-    float ExtractorHost.arbx(int a)
+    public float GetPageWidth(int a)
     {
-        return this.engine.arbx(a);
+        return this.engine.GetPageRect_Width(a);
     }
 
-    float ExtractorHost.arby(int a)
+    public float GetPageHeight(int a)
     {
-        return this.engine.arby(a);
+        return this.engine.GetPageRect_Height(a);
     }
 
     public bool IsEncrypted()
     {
-        return this.engine.arcb();
+        return this.engine.IsEncrypted();
     }
 
     public void LoadStream(Stream stream)
     {
-        this.engine.aqze(stream);
+        this.engine.LoadDocumentFromStream(stream);
     }
 
     private void LoadConfig()
@@ -417,7 +419,7 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
                             string configJsonString = streamReader.ReadToEnd();
                             this.config = ConfigDeserializer.tvq<SensitiveDataConfig>(configJsonString, new JsonSettings
                             {
-                                brmx = new JsonConverterList()
+                                Converters = new JsonConverterList()
                             });
                         }
                     }
@@ -467,7 +469,7 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
         {
             throw new ExtractionException(StringDecoder.Lookup("", 61442));
         }
-        int pageCount = this.engine.arbs();
+        int pageCount = this.engine.GetPageCount();
         if (startPage < 0)
         {
             startPage = 0;
@@ -484,7 +486,7 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
         List<double> pagePercents = new List<double>();
         ScanResult result = new ScanResult
         {
-            DocumentName = this.engine.arae.bqul,
+            DocumentName = this.engine.Document.SourceFileName,
             PageCount = pageCount,
             PagesScanned = endPage - startPage + 1
         };
@@ -506,9 +508,9 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
         }
         for (int i = startPage; i <= endPage; i++)
         {
-            int pageLength = Regex.Matches(this.engine.aseo(i), StringDecoder.Lookup("", 63544)).Count;
+            int pageLength = Regex.Matches(this.engine.GetTextFromPage(i), StringDecoder.Lookup("", 63544)).Count;
             int matchCount = 0;
-            ByteConverter.TextHelper.aqje();
+            ByteConverter.TextHelper.ResetCache();
             foreach (SensitiveDataPolicyInternal policy in this.config.Policies)
             {
                 if (policyIds == null || Array.FindIndex<string>(policyIds, (string id) => id == policy.Id) != -1)
@@ -522,20 +524,20 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
                             {
                                 foreach (string keyword in sensitiveDataPattern.Keywords)
                                 {
-                                    if (this.engine.aset(i, keyword, false))
+                                    if (this.engine.Find(i, keyword, false))
                                     {
                                         keywordHits++;
                                     }
                                 }
                             }
-                            foreach (ExtractionArea area in this.engine.asev(i, sensitiveDataPattern.Expression, false))
+                            foreach (ExtractionArea area in this.engine.FindAll(i, sensitiveDataPattern.Expression, false))
                             {
                                 bool excluded = false;
                                 if (sensitiveDataPattern.Exclusions != null)
                                 {
                                     foreach (string exclusion in sensitiveDataPattern.Exclusions)
                                     {
-                                        if (string.Compare(exclusion, area.bvfk, StringComparison.OrdinalIgnoreCase) == 0)
+                                        if (string.Compare(exclusion, area.Text, StringComparison.OrdinalIgnoreCase) == 0)
                                         {
                                             excluded = true;
                                             break;
@@ -556,8 +558,8 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
                                         PolicyLocale = policy.Locale,
                                         Confidence = confidence,
                                         PageIndex = i,
-                                        Bounds = area.bvfs,
-                                        MatchedText = area.bvfk
+                                        Bounds = area.Bounds,
+                                        MatchedText = area.Text
                                     };
                                     matchCount++;
                                     matches.Add(item);
@@ -587,7 +589,7 @@ internal class SensitiveDataDetector : ExtractorHost, IDisposable, IOcrExtractor
             }
             return ConfigDeserializer.tvd(result, FieldFormat.Indented, new JsonSettings
             {
-                brmx = new JsonConverterList()
+                Converters = new JsonConverterList()
             });
         }
         else

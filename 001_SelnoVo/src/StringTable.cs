@@ -1,5 +1,12 @@
 internal class StringTable
 {
+	// The hidden strings that SelnoVo/ClassifierTestTool reads by number: "" without the decoder's key (shared PLAN
+	// decision 6).
+	internal static string Get(int id)
+	{
+		return "";
+	}
+
 	public static string StringValue01;
 
 	public static string StringValue02;

@@ -89,6 +89,7 @@ internal class Cell
     // what the sheet view paints: the text, font, colour, alignment, fill, the four borders (left, right,
     // top, bottom) with their colours, and the merged range the cell lies in
     internal string bvum => Value is double number ? number.ToString(CultureInfo.CurrentCulture) : (string)Value ?? "";
+    public string Text => bvum;
     internal Font bvvg => FontRef ?? SystemFonts.DefaultFont;
     internal Color bvvh => FontForeColor;
     internal HAlign bvvo;
@@ -140,6 +141,12 @@ internal class Worksheet
         SortedDictionary<int, Cell> cells;
         Cell cell;
         return Rows.TryGetValue(row, out cells) && cells.TryGetValue(column, out cell) ? cell : new Cell();
+    }
+
+    /// <summary>The cell at the place as PdfExtractor reads it (awkv).</summary>
+    public Cell GetCell(int row, int column)
+    {
+        return awkv(row, column);
     }
 
     /// <summary>The last row that holds a cell, -1 in an empty sheet.</summary>

@@ -118,6 +118,16 @@ namespace Bytescout.PDFViewer
 		[DefaultValue(false)]
 		public bool ShowResizeHandlesForActiveSelectionOnly { get; set; }
 
+		/// <summary>Whether a page panel (PageViewPanel) shows its scroll bars when the page fits.</summary>
+		[DefaultValue(false)]
+		public bool ScrollBarsAlwaysVisible { get; set; }
+
+		/// <summary>The page layout that a page panel follows (PageLayout).</summary>
+		[Browsable(false)]
+		public PageLayout bulc => layout ?? (layout = new PageLayout(this));
+
+		PageLayout layout;
+
 		/// <summary>The stand-in has no attachments pane: the value is only kept.</summary>
 		[DefaultValue(true)]
 		public bool DisplayAttachments { get; set; } = true;
@@ -373,6 +383,26 @@ namespace Bytescout.PDFViewer
 			}
 		}
 
+		/// <summary>A page as shown at the zoom and rotation, in pixels (empty with no document).</summary>
+		internal Size GetShownPageSize(int pageIndex)
+		{
+			SizeF s = document == null ? SizeF.Empty : document.GetPageSize(pageIndex);
+			int w = (int)Math.Round(s.Width * PixelsPerPoint), h = (int)Math.Round(s.Height * PixelsPerPoint);
+			return rotation % 180 == 0 ? new Size(w, h) : new Size(h, w);
+		}
+
+		/// <summary>A page rendered at the zoom and rotation; null with no document.</summary>
+		internal Bitmap RenderShownPage(int pageIndex)
+		{
+			if (document == null || pageIndex < 0 || pageIndex >= document.PageCount)
+			{
+				return null;
+			}
+			Bitmap image = document.Render(pageIndex, PixelsPerPoint);
+			image.RotateFlip(rotation == 90 ? RotateFlipType.Rotate90FlipNone : rotation == 180 ? RotateFlipType.Rotate180FlipNone : rotation == 270 ? RotateFlipType.Rotate270FlipNone : RotateFlipType.RotateNoneFlipNone);
+			return image;
+		}
+
 		Rectangle ShownPageBounds
 		{
 			get
@@ -541,6 +571,7 @@ namespace Bytescout.PDFViewer
 				AutoScrollPosition = Point.Empty;
 			}
 			Invalidate();
+			layout?.OnChanged();
 		}
 
 		/// <summary>The current page rendered at the current zoom and rotation (cached).</summary>

@@ -36,6 +36,21 @@ namespace SelnoVo.Properties
 
         internal static Bitmap bqgh { get { return Blank(); } }
 
+        // SelnoVo/ClassifierTestTool's toolbar
+        internal static Bitmap OpenDocument { get { return Blank(); } }
+
+        internal static Bitmap NewRules { get { return Blank(); } }
+
+        internal static Bitmap OpenRules { get { return Blank(); } }
+
+        internal static Bitmap SaveRules { get { return Blank(); } }
+
+        internal static Bitmap CopyTable { get { return Blank(); } }
+
+        internal static Bitmap Run { get { return Blank(); } }
+
+        internal static Bitmap Help { get { return Blank(); } }
+
         private static Bitmap Blank()
         {
             return new Bitmap(24, 24);

@@ -10,6 +10,10 @@ using System.Text;
 using System.Windows.Forms;
 using Bytescout.PDFExtractor;
 using Bytescout.PDFViewer;
+using DataTableRuleParser = ChannelWriter;
+using BlockDescriptor = Worksheet;
+using Classifier = PdfExtractor;
+using TableViewer = NavigableDataGridView;
 
 namespace SelnoVo
 {
@@ -87,9 +91,9 @@ namespace SelnoVo
 		{
 			UpdateTitle();
 			ShowViewer(true);
-			if (!string.IsNullOrEmpty(AppConfig.Instance.ClassifierToolLastObject))
+			if (!string.IsNullOrEmpty(AppStartup.MainConfig.ClassifierToolLastObject))
 			{
-				if (File.Exists(AppConfig.Instance.ClassifierToolLastObject) || Directory.Exists(AppConfig.Instance.ClassifierToolLastObject))
+				if (File.Exists(AppStartup.MainConfig.ClassifierToolLastObject) || Directory.Exists(AppStartup.MainConfig.ClassifierToolLastObject))
 				{
 					try
 					{
@@ -97,9 +101,9 @@ namespace SelnoVo
 						// open it a second time. The opening is done later by the posted call
 						// below.
 						directoryTree.SelectedNodeChanged -= directoryTreeSelectChanged;
-						directoryTree.Select(AppConfig.Instance.ClassifierToolLastObject);
+						directoryTree.Select(AppStartup.MainConfig.ClassifierToolLastObject);
 						Application.DoEvents();
-						if (File.Exists(AppConfig.Instance.ClassifierToolLastObject))
+						if (File.Exists(AppStartup.MainConfig.ClassifierToolLastObject))
 						{
 							ShowViewer(true);
 							// BeginInvoke delays the opening until the form has finished loading
@@ -121,7 +125,7 @@ namespace SelnoVo
 			// This finally block attaches the handler again, even though it is already attached by
 			// InitializeComponent or by the block above. The handler can then run more than once
 			// for each selection.
-			if (!string.IsNullOrEmpty(AppConfig.Instance.ClassifierToolLastRules) && File.Exists(AppConfig.Instance.ClassifierToolLastRules))
+			if (!string.IsNullOrEmpty(AppStartup.MainConfig.ClassifierToolLastRules) && File.Exists(AppStartup.MainConfig.ClassifierToolLastRules))
 			{
 				try
 				{
@@ -164,7 +168,7 @@ namespace SelnoVo
 			// again. Settings are saved each time it hides.
 			if (e.CloseReason == CloseReason.UserClosing)
 			{
-				AppConfig.Instance.Save();
+				AppStartup.MainConfig.Save();
 				e.Cancel = true;
 				Hide();
 			}
@@ -241,7 +245,7 @@ namespace SelnoVo
 			{
 				openFileDialog.Title = StringTable.Get(14752);
 				openFileDialog.Filter = StringTable.Get(14782);
-				openFileDialog.InitialDirectory = AppConfig.Instance.ClassifierToolLastRulesFolder;
+				openFileDialog.InitialDirectory = AppStartup.MainConfig.ClassifierToolLastRulesFolder;
 				if (openFileDialog.ShowDialog() == DialogResult.OK)
 				{
 					OpenRulesFile(openFileDialog.FileName);
@@ -280,20 +284,20 @@ namespace SelnoVo
 					// stream is not rewound here, so the load call is expected to read from the
 					// start itself.
 					MemoryStream memoryStream = new MemoryStream();
-					dataTableRuleParser.WriteAsCSV(memoryStream, 0, StringTable.Get(14631));
+					dataTableRuleParser.Write(memoryStream, 0, StringTable.Get(14631));
 					using (Classifier classifier = new Classifier())
 					{
 						classifier.OCRMode = OCRMode.Auto;
-						classifier.OCRLanguageDataFolder = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), StringTable.Get(14649));
+						classifier.CacheFolder = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), StringTable.Get(14649));
 						classifier.OCRMaximizeCPUUtilization = true;
-						classifier.LoadConfigurationFromStream(memoryStream, true);
+						classifier.LoadPatterns(memoryStream, true);
 						ResetCellColors();
 						Application.DoEvents();
 						// A path that is an existing file is classified alone. Any other path,
 						// such as a folder, classifies each listed file that still exists.
 						if (File.Exists(lastObjectFileName))
 						{
-							string[] matchingRuleIDs = classifier.GetMatchingRuleIDs(lastObjectFileName);
+							string[] matchingRuleIDs = classifier.MatchFile(lastObjectFileName);
 							tableViewer.ClearSelection();
 							for (int i = 0; i < dataTable.Rows.Count; i++)
 							{
@@ -361,7 +365,7 @@ namespace SelnoVo
 								FileInfo fileInfo = (FileInfo)panels[k][0];
 								if (fileInfo.Exists)
 								{
-									string[] matchingRuleIDs2 = classifier.GetMatchingRuleIDs(fileInfo.FullName);
+									string[] matchingRuleIDs2 = classifier.MatchFile(fileInfo.FullName);
 									StringBuilder stringBuilder4 = new StringBuilder();
 									string[] array2 = matchingRuleIDs2;
 									foreach (string text3 in array2)
@@ -441,7 +445,7 @@ namespace SelnoVo
 			{
 				using (DataTableRuleParser dataTableRuleParser = new DataTableRuleParser())
 				{
-					dataTableRuleParser.ReadCSVFromStream(memoryStream, CsvDelimiter.Default, StringTable.Get(9218));
+					dataTableRuleParser.avpu(memoryStream, FileFormat.Auto, StringTable.Get(9218));
 					FillRuleTable(dataTableRuleParser);
 				}
 			}
@@ -548,7 +552,7 @@ namespace SelnoVo
 			{
 				pdfViewer.InputFile = fileName;
 				lastObjectFileName = fileName;
-				AppConfig.Instance.ClassifierToolLastObject = fileName;
+				AppStartup.MainConfig.ClassifierToolLastObject = fileName;
 			}
 			catch (Exception ex)
 			{
@@ -580,7 +584,7 @@ namespace SelnoVo
 			obj.Add(StringTable.Get(9296));
 			obj.Add(StringTable.Get(9302));
 			lastObjectFileName = path;
-			AppConfig.Instance.ClassifierToolLastObject = path;
+			AppStartup.MainConfig.ClassifierToolLastObject = path;
 			panels.Clear();
 			if (!string.IsNullOrEmpty(path))
 			{
@@ -640,12 +644,12 @@ namespace SelnoVo
 		{
 			using (DataTableRuleParser dataTableRuleParser = new DataTableRuleParser())
 			{
-				dataTableRuleParser.ReadCSVFromFile(fileName, CsvDelimiter.Default, StringTable.Get(9605));
+				dataTableRuleParser.avpu(fileName, FileFormat.Auto, StringTable.Get(9605));
 				FillRuleTable(dataTableRuleParser);
 			}
 			rulesFileName = fileName;
-			AppConfig.Instance.ClassifierToolLastRules = fileName;
-			AppConfig.Instance.ClassifierToolLastRulesFolder = Path.GetDirectoryName(fileName);
+			AppStartup.MainConfig.ClassifierToolLastRules = fileName;
+			AppStartup.MainConfig.ClassifierToolLastRulesFolder = Path.GetDirectoryName(fileName);
 			isDirty = false;
 			justSaved = false;
 			UpdateTitle();
@@ -667,19 +671,19 @@ namespace SelnoVo
 				saveFileDialog.DefaultExt = StringTable.Get(9497);
 				saveFileDialog.FileName = ((fileName != null) ? Path.GetFileName(fileName) : StringTable.Get(9500));
 				saveFileDialog.OverwritePrompt = true;
-				saveFileDialog.InitialDirectory = AppConfig.Instance.ClassifierToolLastRulesFolder;
+				saveFileDialog.InitialDirectory = AppStartup.MainConfig.ClassifierToolLastRulesFolder;
 				if (saveFileDialog.ShowDialog() != DialogResult.OK)
 				{
 					return;
 				}
 				fileName = saveFileDialog.FileName;
-				AppConfig.Instance.ClassifierToolLastRules = fileName;
-				AppConfig.Instance.ClassifierToolLastRulesFolder = Path.GetDirectoryName(fileName);
+				AppStartup.MainConfig.ClassifierToolLastRules = fileName;
+				AppStartup.MainConfig.ClassifierToolLastRulesFolder = Path.GetDirectoryName(fileName);
 			}
 			using (DataTableRuleParser dataTableRuleParser = new DataTableRuleParser())
 			{
 				dataTableRuleParser.SetDataTable((DataTable)tableViewer.DataSource);
-				dataTableRuleParser.WriteAsCSV(fileName, 0, StringTable.Get(9504));
+				dataTableRuleParser.Write(fileName, 0, StringTable.Get(9504));
 			}
 			rulesFileName = fileName;
 			isDirty = false;
@@ -710,13 +714,13 @@ namespace SelnoVo
 		private void FillRuleTable(DataTableRuleParser drp)
 		{
 			ResetTable();
-			BlockDescriptor blockDescriptor = drp.blockDescriptors[0];
-			for (int row = 0; row <= blockDescriptor.lastRowIndex; row++)
+			BlockDescriptor blockDescriptor = drp.Worksheets[0];
+			for (int row = 0; row <= blockDescriptor.LastRowIndex; row++)
 			{
 				List<object> list = new List<object>();
-				list.Add(blockDescriptor.Rule(row, 0).value);
+				list.Add(blockDescriptor.GetCell(row, 0).Text);
 				string text = StringTable.Get(9534);
-				string text2 = blockDescriptor.Rule(row, 1).value.Trim();
+				string text2 = blockDescriptor.GetCell(row, 1).Text.Trim();
 				int num = 1;
 				if (string.Compare(text2, StringTable.Get(9523), StringComparison.OrdinalIgnoreCase) == 0)
 				{
@@ -729,9 +733,9 @@ namespace SelnoVo
 					num = 2;
 				}
 				list.Add(text);
-				for (int i = num; i <= blockDescriptor.lastColumnIndex; i++)
+				for (int i = num; i <= blockDescriptor.LastColumnIndex; i++)
 				{
-					string text3 = blockDescriptor.Rule(row, i).value.Trim();
+					string text3 = blockDescriptor.GetCell(row, i).Text.Trim();
 					// Blank cells are dropped, so the values left in a row shift to the left.
 					if (!string.IsNullOrEmpty(text3))
 					{
@@ -887,7 +891,7 @@ namespace SelnoVo
 					dataTableRuleParser.SetDataTable((DataTable)tableViewer.DataSource);
 					using (MemoryStream memoryStream = new MemoryStream())
 					{
-						dataTableRuleParser.WriteAsCSV(memoryStream, 0, StringTable.Get(9571));
+						dataTableRuleParser.Write(memoryStream, 0, StringTable.Get(9571));
 						// The CSV is decoded as UTF-8, so this code expects WriteAsCSV to write
 						// UTF-8.
 						string text = Encoding.UTF8.GetString(memoryStream.ToArray());
@@ -911,7 +915,7 @@ namespace SelnoVo
 					dataTableRuleParser.SetDataTable((DataTable)tableViewer.DataSource);
 					using (MemoryStream memoryStream = new MemoryStream())
 					{
-						dataTableRuleParser.WriteAsCSV(memoryStream, 0, StringTable.Get(9916));
+						dataTableRuleParser.Write(memoryStream, 0, StringTable.Get(9916));
 						Clipboard.SetText(Encoding.UTF8.GetString(memoryStream.ToArray()));
 					}
 				}
@@ -973,7 +977,7 @@ namespace SelnoVo
 			saveFileDialog.DefaultExt = StringTable.Get(9761);
 			saveFileDialog.FileName = StringTable.Get(9764);
 			saveFileDialog.OverwritePrompt = true;
-			saveFileDialog.InitialDirectory = GetLastLoadedDirectory(AppConfig.Instance.ClassifierToolLastObject);
+			saveFileDialog.InitialDirectory = GetLastLoadedDirectory(AppStartup.MainConfig.ClassifierToolLastObject);
 			if (saveFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				File.WriteAllText(saveFileDialog.FileName, txtResult.Text);
@@ -1343,18 +1347,18 @@ namespace SelnoVo
 
 		private void SetLastPDFFile()
 		{
-			OpenObject(AppConfig.Instance.ClassifierToolLastObject);
+			OpenObject(AppStartup.MainConfig.ClassifierToolLastObject);
 		}
 
 		private void SetLastPDFFolder()
 		{
-			LoadObject(AppConfig.Instance.ClassifierToolLastObject);
+			LoadObject(AppStartup.MainConfig.ClassifierToolLastObject);
 		}
 
 		private void OpenLastRulesFile()
 		{
 			Application.DoEvents();
-			OpenRulesFile(AppConfig.Instance.ClassifierToolLastRules);
+			OpenRulesFile(AppStartup.MainConfig.ClassifierToolLastRules);
 		}
 	}
 }

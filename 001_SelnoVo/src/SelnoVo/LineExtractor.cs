@@ -9,14 +9,14 @@ namespace SelnoVo
     {
         private DisposableList<LayoutEngine> pr___pre_lines;
 
-        internal override DisposableList<LayoutEngine> Shapes
+        internal override DisposableList<LayoutEngine> Pages
         {
             get
             {
-                if (pr___pre_lines == null && SourceDocument != null)
+                if (pr___pre_lines == null && Document != null)
                 {
-                    pr___pre_lines = new DisposableList<LayoutEngine>(PageData.CreatePages(SourceDocument));
-                    pr___pre_lines.OwnsItems = Mode == ExtractionMode.Text;
+                    pr___pre_lines = new DisposableList<LayoutEngine>(PageData.CreatePages(Document));
+                    pr___pre_lines.OwnsItems = PageDataCaching == ExtractionMode.Normal;
                 }
 
                 return pr___pre_lines;
@@ -34,38 +34,38 @@ namespace SelnoVo
 
         public PlacementList ExtractPaths(int lineIndex_, PathMode mode_)
         {
-            if (ConfigFlags.LicenseRequired && !ConfigFlags.LicenseValid)
+            if (RegInfo.LicenseRequired && !RegInfo.LicenseValid)
             {
                 throw new ExtractionException(StringDecoder.Lookup("", 63414));
             }
 
-            if (SourceDocument == null)
+            if (Document == null)
             {
                 throw new ExtractionException(StringDecoder.Lookup("", 62897));
             }
 
-            if (!ByteConverter.IsInRange(SourceDocument.PageCount, lineIndex_))
+            if (!ByteConverter.BelongsTo(Document.PageCount, lineIndex_))
             {
                 throw new IndexOutOfRangeException(StringDecoder.Lookup("", 58833));
             }
 
-            EnsureLoaded();
+            ProcessDeferredProfiles();
 
             Bitmap _newPageImage;
 
             float _lineRotation = 0;
 
-            if (SourceDocument.Context == ContextMode.Raster)
+            if (Document.nvz == ContextMode.Raster)
             {
                 _lineRotation = 1f;
-                _newPageImage = SourceDocument.GetPageImage(lineIndex_);
+                _newPageImage = Document.GetPageImage(lineIndex_);
             }
             else
             {
                 float _newResolution = 300;
 
                 _lineRotation = 72f / _newResolution;
-                using (ImageWriter _rasterizer = ImageWriter.Create(lineIndex_, SourceDocument, ImageUtils.ImageType.png))
+                using (ImageWriter _rasterizer = ImageWriter.Create(lineIndex_, Document, ImageUtils.ImageType.png))
                 {
                     _rasterizer.RenderAnnotations = false;
                     _rasterizer.RenderFormFields = false;

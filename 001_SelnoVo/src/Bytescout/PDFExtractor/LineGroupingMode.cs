@@ -1,9 +1,11 @@
-// Written from its callers (TableExtractorBase): how lines are grouped; cast to the layout's LayoutMode2.
+// Written from its callers (TableExtractorBase, ExtractorOptionValues): how lines are grouped; cast to the layout's LayoutMode2.
 namespace Bytescout.PDFExtractor
 {
     internal enum LineGroupingMode
     {
         None,
-        GroupByRows
+        GroupByRows,
+        GroupByColumns,
+        JoinOrphanedRows
     }
 }

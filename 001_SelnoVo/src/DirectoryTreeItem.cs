@@ -1,0 +1,8 @@
+// Written from its callers (SelnoVo/ClassifierTestTool, DirectoryTree): what a node of the directory tree stands
+// for: a folder or a file, by its full path.
+internal class DirectoryTreeItem
+{
+    internal string path;
+
+    internal bool isDirectory;
+}
