@@ -58,6 +58,26 @@ internal static class ExportSettings
 
     internal static List<ImageFilter> OcrImageFilters = new List<ImageFilter>();
 
+    // make searchable (SelnoVo.OcrSettingsControl): the maker's OCR settings as a profile, and the current page
+    // (OcrAllPages, the name of its first radio button) or the range from OcrStartPage to OcrEndPage (zero-based)
+    internal static string OcrSettingsDescription;
+
+    internal static bool OcrAllPages = true;
+
+    internal static int OcrStartPage;
+
+    internal static int OcrEndPage;
+
+    // the OCR settings analyser (OcrPanel): its last result and log, and the result as the filters that its menu
+    // hands on (as JSON, or as the filters)
+    internal static ImageFilterSettings ScanResult;
+
+    internal static string[] ScanLog;
+
+    internal static string RubbishFilter, OrderNumberFilter, InterchangeNumberFilter, MarketNumberFilter, InvalidFilter, SuspectFilter;
+
+    internal static List<ImageFilter> AllFindings;
+
     // raster image (PdfExportOptionsControl): the renderer's options as JSON, the page choice, resolution and format
     internal static string SettingsXml;
 

@@ -47,4 +47,12 @@ internal class FontInfo
 			return FontFamily.GenericSerif.Name;
 		return FontFamily.GenericSansSerif.Name;
 	}
+
+	// a font known by its name only (the words that OCR recognizes): an em high from the baseline, a quarter em space
+	internal FontInfo(string name)
+	{
+		Name = name;
+		brfk = 1000d;
+		brff = 250d;
+	}
 }

@@ -45,17 +45,21 @@ namespace Bytescout.PDFExtractor
 
 namespace PDFCore.Converter
 {
-    // A filter's argument; rkg gives a copy.
+    // A filter's argument; rkg gives a copy. Brightness: the amount the brightness filter adds to each channel.
     internal class FilterParams
     {
+        internal int Brightness;
+
         internal FilterParams rkg()
         {
             return (FilterParams)this.MemberwiseClone();
         }
     }
 
+    // the median filter's window, Size pixels square
     internal class MedianParams : FilterParams
     {
+        internal int Size = 3;
     }
 
     internal class GammaParams : FilterParams
@@ -86,6 +90,9 @@ namespace PDFCore.Converter
         }
 
         internal double brid;
+
+        // how the scaled image is resampled
+        internal System.Drawing.Drawing2D.InterpolationMode Mode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
     }
 
     internal class FitParams : FilterParams
@@ -96,5 +103,7 @@ namespace PDFCore.Converter
         }
 
         internal int brif;
+
+        internal System.Drawing.Drawing2D.InterpolationMode Mode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
     }
 }

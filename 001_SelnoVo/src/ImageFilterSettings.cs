@@ -112,15 +112,15 @@ internal class ImageFilterSettings
         using (System.IO.StringWriter writer = new System.IO.StringWriter())
         using(JsonTextWriter jsonWriter = new JsonTextWriter(writer))
         {
-            jsonWriter.Format = format ? FieldFormat.Indented : FieldFormat.None;
+            jsonWriter.Formatting = format ? FieldFormat.Indented : FieldFormat.None;
             jsonWriter.Culture = System.Globalization.CultureInfo.InvariantCulture;
             if (singleQuotes)
             {
-                jsonWriter.QuotationCharacter = '\'';
+                jsonWriter.QuoteChar = '\'';
             }
 
             JsonSerializer serializer = new JsonSerializer();
-            serializer.SerializeJson(jsonWriter, json);
+            serializer.Serialize(jsonWriter, json);
             return writer.ToString();
         }
     }

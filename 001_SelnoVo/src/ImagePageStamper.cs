@@ -61,7 +61,7 @@ internal class ImagePageStamper : PageStamper, System.IDisposable
         m_pdf = new PdfDocument3();
     }
 
-    public void AddPage(int pageIndex, List<OcrWord> words, int rotation)
+    public void DrawOverlays(int pageIndex, List<OcrWord> words, int rotation)
     {
         float hDpi = m_pdfImage.HorizontalResolution;
         float vDpi = m_pdfImage.VerticalResolution;

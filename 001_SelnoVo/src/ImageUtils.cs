@@ -41,6 +41,43 @@ internal static class ImageUtils
 		bitmap = null;
 	}
 
+	/// <summary>The index of the first right-to-left letter (Hebrew, Arabic, Syriac, Thaana, N'Ko and their presentation
+	/// forms) at or after start, with the length of the run of such letters (runLength); -1 when there is none.</summary>
+	internal static int DetectRightToLeft(ref char[] chars, int start, out int runLength)
+	{
+		runLength = 0;
+		for (int i = Math.Max(0, start); i < chars.Length; i++)
+		{
+			if (!IsRightToLeft(chars[i]))
+				continue;
+			while (i + runLength < chars.Length && IsRightToLeft(chars[i + runLength]))
+				runLength++;
+			return i;
+		}
+		return -1;
+	}
+
+	private static bool IsRightToLeft(char c)
+	{
+		return (c >= '\u0590' && c <= '\u07FF') || (c >= '\uFB1D' && c <= '\uFDFF') || (c >= '\uFE70' && c <= '\uFEFF');
+	}
+
+	/// <summary>Image.RotateFlip for a page image. libgdiplus (Mono) crashes the process turning 24-bit and 32-bit RGB
+	/// bitmaps, so any other than 32-bit ARGB is copied into one first.</summary>
+	internal static void RotateFlip(ref Bitmap bitmap, RotateFlipType type)
+	{
+		if (bitmap.PixelFormat != System.Drawing.Imaging.PixelFormat.Format32bppArgb)
+		{
+			Bitmap copy = new Bitmap(bitmap.Width, bitmap.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+			copy.SetResolution(bitmap.HorizontalResolution, bitmap.VerticalResolution);
+			using (Graphics graphics = Graphics.FromImage(copy))
+				graphics.DrawImage(bitmap, 0, 0, bitmap.Width, bitmap.Height);
+			bitmap.Dispose();
+			bitmap = copy;
+		}
+		bitmap.RotateFlip(type);
+	}
+
 	internal static bool TryParseIndex(string text, out int index)
 	{
 		return int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out index);

@@ -169,21 +169,25 @@ internal partial class LayoutEngine
 		Segments = null;
 	}
 
-	/// <summary>The page's items in drawing order: text runs (withText), paths and images (withGraphics); with
-	/// inArea only those that reach into the content area, and those the filter keeps.</summary>
+	/// <summary>The page's items in drawing order: text runs and the words OCR recognizes (withText), paths and
+	/// images (withGraphics); with inArea only those that reach into the content area, and those the filter keeps.</summary>
 	internal List<LayoutItem> qzd(bool withText, bool withGraphics, bool inArea, Predicate<LayoutItem> filter = null)
 	{
 		List<LayoutItem> items = new List<LayoutItem>();
 		if (content != null)
 		{
-			if (withText)
+			if (withText && !qrg)
 				items.AddRange(content.Runs.Select(TextItem));
 			if (withGraphics)
 			{
-				items.AddRange(content.Paths.Select(PathItem));
-				items.AddRange(content.Images.Select(ImageItem));
+				if (!qrd)
+					items.AddRange(content.Paths.Select(PathItem));
+				if (!qre)
+					items.AddRange(content.Images.Select(ImageItem));
 			}
 		}
+		if (withText)
+			items.AddRange(RecognizedItems());
 		items.Sort((a, b) => a.pys.CompareTo(b.pys));
 		if (inArea)
 		{

@@ -3,7 +3,7 @@
 // advance (pzg) and the adjustment to the next glyph (pzh, negative for a gap), all in text space, placed in PDF
 // space by bree; font (brea), text state (brdy), graphics state (brdz). An image (brdv; brdx its index; bree maps
 // the unit square onto it) or a path (brdv and brdw; its geometry in brdz.TextPaths, PDF space). pys is its
-// place in the page's drawing order.
+// place in the page's drawing order. A recognized word is an item too (the 9-argument constructor).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -44,6 +44,38 @@ internal class LayoutItem : IComparable<LayoutItem>
 	internal string SoftMask;
 	internal ShadingDefinition Shading;
 	internal ImageUtils.PaintFlags PaintMode;
+	// a recognized word's: the OCR confidence (0 to 100) and the codes of its text
+	internal float Confidence;
+	internal List<byte> Codes;
+
+	internal LayoutItem()
+	{
+	}
+
+	/// <summary>A recognized word (OcrService): its box from bottomLeft to topRight (PDF space; the matrices' X and
+	/// Y), its text with the widths (text space, spanning the box) and advances of its glyphs, text state, colours,
+	/// font and the codes of its text.</summary>
+	internal LayoutItem(Matrix3x2 bottomLeft, Matrix3x2 topRight, string text, TextState state, GraphicState colors, FontInfo font, List<double> widths, List<double> advances, List<byte> codes)
+	{
+		bree = new Matrix3x2(1d, 0d, 0d, 1d, bottomLeft.X, bottomLeft.Y);
+		bred = bree.pst();
+		brdk = text;
+		brdl = text.Length;
+		brdy = state;
+		brdz = colors;
+		brea = font;
+		pzf = new List<double>(widths);
+		pzg = new List<double>(advances);
+		pzh = pzf.Select(width => 0d).ToList();
+		brdy.qdo = text.Count(c => c == ' ');
+		Codes = codes;
+	}
+
+	/// <summary>Sets the font size so that the item's box is height tall.</summary>
+	internal void AdjustHeight(double height)
+	{
+		brdy.qdl = height / (brea.brfk * brea.qip[1, 1]);
+	}
 
 	/// <summary>A text run of spaces only.</summary>
 	internal bool brdp => !brdv && brdk.Trim().Length == 0;

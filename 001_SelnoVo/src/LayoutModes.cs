@@ -42,7 +42,21 @@ internal enum ImageMode
     StrictRows,
     StrictCells,
     StrictGrid,
-    Default
+    Default,
+    // the OCR service's page kinds (how a page is drawn for OCR) and the OCR tools' modes
+    Comics,
+    Photo,
+    Illustration,
+    Manga,
+    Graph,
+    Painting,
+    Scan,
+    SmartPhoto,
+    Poster,
+    Grayscale,
+    Ocr,
+    Searchable,
+    Combine
 }
 
 /// <summary>How cached OCR results are matched against the page area.</summary>
@@ -60,5 +74,7 @@ internal enum FieldKind
     CheckBox,
     RadioButton,
     ComboBox,
-    ListBox
+    ListBox,
+    // a recognized word, which is not drawn
+    Invisible
 }

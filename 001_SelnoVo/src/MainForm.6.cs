@@ -54,6 +54,8 @@ internal sealed partial class MainForm : Form
     {
         switch (node.ImageIndex)
         {
+            case 18: return new SelnoVo.OcrSettingsControl(this);
+            case 19: return new SelnoVo.PropertiesMakeUnsearchable(this);
             case 2: return new ExtractionSettingsControl(this);
             case 3: return new ExtractionOptionsPanel(this);
             case 4: return new ExtractorPanel(this);

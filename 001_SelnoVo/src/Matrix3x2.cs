@@ -26,6 +26,11 @@ internal class Matrix3x2
 
 	internal double brcv => m[2, 0];
 
+	// the origin, as the OCR service sets it on a point
+	internal double X { get { return m[2, 0]; } set { m[2, 0] = value; } }
+
+	internal double Y { get { return m[2, 1]; } set { m[2, 1] = value; } }
+
 	internal double brcw => m[2, 1];
 
 	internal double brcx => m[0, 0];

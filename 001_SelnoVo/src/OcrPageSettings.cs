@@ -24,9 +24,9 @@ internal class OcrPageSettings : ExtractorBase, IOcrSettings
 	{
 		get
 		{
-			if (pages == null && SourceDocument != null)
+			if (pages == null && Document != null)
 			{
-				pages = new DisposableList<LayoutEngine>(PageData.CreatePages(SourceDocument));
+				pages = new DisposableList<LayoutEngine>(PageData.CreatePages(Document));
 			}
 			return pages;
 		}
@@ -103,6 +103,9 @@ internal class OcrPageSettings : ExtractorBase, IOcrSettings
 
 	public event ProgressHandler Progress;
 
+	/// <summary>Whether the analyser may ask its user (kept as the OCR panel sets it).</summary>
+	public bool PromptForPassword { get; set; } = true;
+
 	public OcrPageSettings()
 	{
 		Initialize();
@@ -119,7 +122,7 @@ internal class OcrPageSettings : ExtractorBase, IOcrSettings
 	private void Initialize()
 	{
 		dataFolder = GetDefaultDataFolder();
-		Mode = ExtractionMode.Default;
+		PageDataCaching = ExtractionMode.Default;
 	}
 
 	private string GetDefaultDataFolder()
@@ -127,10 +130,10 @@ internal class OcrPageSettings : ExtractorBase, IOcrSettings
 		return Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), StringDecoder.Lookup("zn8D+AaEUxb3nworD2nkXeemeCnudgH8iK0FDn/RnjN9", 57520));
 	}
 
-	public override void Dispose2()
+	public override void Reset()
 	{
 		DisposePages();
-		base.Dispose2();
+		base.Reset();
 	}
 
 	private void DisposePages()
@@ -145,12 +148,12 @@ internal class OcrPageSettings : ExtractorBase, IOcrSettings
 		pages = null;
 	}
 
-	internal override void ApplySettings(LayoutEngine engine)
+	internal override void SetupExtractor(LayoutEngine engine)
 	{
-		engine.ProcessImages = true;
-		engine.ProcessText = true;
-		engine.ProcessVectors = true;
-		engine.PreserveTextLayer = false;
+		engine.qre = true;
+		engine.qrg = true;
+		engine.qrd = true;
+		engine.qrf = false;
 		engine.Kind = ImageMode.Ocr;
 		engine.fontFamily = DataFolder;
 		engine.fontStyle = OCRLanguage;
@@ -162,7 +165,7 @@ internal class OcrPageSettings : ExtractorBase, IOcrSettings
 
 	private void ValidateOcrData()
 	{
-		if (ConfigFlags.OcrRestricted && !ConfigFlags.OcrLicensed)
+		if (RegInfo.OcrRestricted && !RegInfo.OcrLicensed)
 		{
 			throw new ExtractionException(StringDecoder.Lookup("zn8D+AaEUxb3nworD2nkXeGMWU1U5Bf+mIfL7gbwNiFkBWEcOZPrAeOTU/8=", 60497));
 		}
@@ -192,13 +195,13 @@ internal class OcrPageSettings : ExtractorBase, IOcrSettings
 	private Bitmap RenderPage(IPageRenderer renderer, int pageIndex)
 	{
 		PageData page = (PageData)Pages[pageIndex];
-		ApplySettings(page);
-		ApplyCommonSettings(page, CommonSettings);
+		SetupExtractor(page);
+		ApplyExtractionArea(page, ExtractionAreaInternal);
 		OcrService.OcrRequest request = new OcrService.OcrRequest
 		{
 			Source = page,
 			PageNumber = pageIndex,
-			Renderer = SourceDocument,
+			Renderer = Document,
 			Left = page.ContentLeft,
 			Top = page.BottomMargin,
 			Right = page.ContentWidth,
@@ -216,15 +219,15 @@ internal class OcrPageSettings : ExtractorBase, IOcrSettings
 				{
 				case Orientation2.Rotated90:
 					request.Rotation = 90;
-					bitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+					ImageUtils.RotateFlip(ref bitmap, RotateFlipType.Rotate270FlipNone);
 					break;
 				case Orientation2.Rotated180:
 					request.Rotation = 180;
-					bitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
+					ImageUtils.RotateFlip(ref bitmap, RotateFlipType.Rotate180FlipNone);
 					break;
 				case Orientation2.Rotated270:
 					request.Rotation = 270;
-					bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
+					ImageUtils.RotateFlip(ref bitmap, RotateFlipType.Rotate90FlipNone);
 					break;
 				}
 			}
@@ -310,7 +313,7 @@ internal class OcrPageSettings : ExtractorBase, IOcrSettings
 
 	public ImageFilterSettings DetectBestSettings(int pageIndex)
 	{
-		if (SourceDocument == null)
+		if (Document == null)
 		{
 			throw new ExtractionException(StringDecoder.Lookup("zn8D+AaEUxb3nworD2nkXemyWXkAfkyZv4DarVutdKuUR7l7VkG2dDYv3Q==", 63242));
 		}
@@ -318,11 +321,11 @@ internal class OcrPageSettings : ExtractorBase, IOcrSettings
 		{
 			throw new ExtractionException(StringDecoder.Lookup("zn8D+AaEUxb3nworD2nkXeekWVKIJTya8+eVG2c2DJJ0", 62327));
 		}
-		if (pageIndex > GetLastPageIndex())
+		if (pageIndex > GetPageCount() - 1)
 		{
 			throw new ExtractionException(StringDecoder.Lookup("zn8D+AaEUxb3nworD2nkXeeuhkSw8IkmaB1ADqanRSN8", 62327));
 		}
-		PrepareDocument();
+		ProcessDeferredProfiles();
 		IPageRenderer renderer = null;
 		Bitmap bitmap = null;
 		bool deskew = false;
@@ -637,9 +640,9 @@ internal class OcrPageSettings : ExtractorBase, IOcrSettings
 		}
 	}
 
-	internal override JsonObject BuildParameters()
+	internal override JsonObject SerializeForProfile()
 	{
-		JsonObject result = base.BuildParameters();
+		JsonObject result = base.SerializeForProfile();
 		if (OCRLanguage != StringDecoder.Lookup("zn8D+AaEUxb3nworD2nkXf6XN4IAi/KxEjDqSzavWEYC", 57841))
 		{
 			result.Add(StringDecoder.Lookup("zn8D+AaEUxb3nworD2nkXev9oCKaIY0jzoNpkFWDbaeg", 61938), OCRLanguage);

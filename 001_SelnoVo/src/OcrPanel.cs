@@ -20,7 +20,7 @@ internal sealed class OcrPanel : UserControl, IExportPanel, IContainerControl
 
 		InitializeComponent();
 
-		languagePicker.SelectedLanguage = ExportSettings.OcrLanguage;
+		languagePicker.Language = ExportSettings.OcrLanguage;
 
 		resolutionComboBox.Text = ExportSettings.OcrResolution.ToString( System.Globalization.CultureInfo.InvariantCulture );
 
@@ -50,7 +50,7 @@ internal sealed class OcrPanel : UserControl, IExportPanel, IContainerControl
 
 	private void OnLanguageChanged(object sender, EventArgs e)
 	{
-		ExportSettings.OcrLanguage = languagePicker.SelectedLanguage;
+		ExportSettings.OcrLanguage = languagePicker.Language;
 	}
 
 	private void OnResolutionSelected(object sender, EventArgs e)
@@ -110,11 +110,11 @@ internal sealed class OcrPanel : UserControl, IExportPanel, IContainerControl
 			try
 			{
 				doc.Progress += this.OnProgress;
-				doc.PasswordRequested += this.OnPasswordRequested;
+				doc.ParsingError += this.OnPasswordRequested;
 
 				ApplyPassword(doc);
 
-				doc.LoadDocument(mainForm.DocumentPath);
+				doc.LoadDocumentFromFile(mainForm.DocumentPath);
 
 				ApplyOcrSettings(doc);
 
@@ -132,7 +132,7 @@ internal sealed class OcrPanel : UserControl, IExportPanel, IContainerControl
 			finally
 			{
 				doc.Progress -= this.OnProgress;
-				doc.PasswordRequested -= this.OnPasswordRequested;
+				doc.ParsingError -= this.OnPasswordRequested;
 
 				mainForm.Cursor = Cursors.Default;
 				closeButton.Text = "&Close";
@@ -240,7 +240,7 @@ internal sealed class OcrPanel : UserControl, IExportPanel, IContainerControl
 
 		var menu = new System.Windows.Forms.ContextMenuStrip();
 
-		menu.Items.Add("Copy to clipboard").Click += (s, args) => Clipboard.SetText( ExportSettings.ScanResult.ToText(null,true,false,true) ); 
+		menu.Items.Add("Copy to clipboard").Click += (s, args) => Clipboard.SetText( ExportSettings.ScanResult.Serialize(null,true,false,true) ); 
 		menu.Items.Add("Select all rubbish findings").Click += new EventHandler(SelectRubbishFindings);
 		menu.Items.Add("Select all order numbers").Click += new EventHandler(SelectOrderNumbers);
 		menu.Items.Add("Select all interchange numbers").Click += new EventHandler(SelectInterchangeNumbers);
@@ -349,7 +349,7 @@ internal sealed class OcrPanel : UserControl, IExportPanel, IContainerControl
 		this.languagePicker.TabIndex = 0;
 		this.toolTip.SetToolTip(this.languagePicker, "OCR is required only when the target PDF document contains text as scanned page " +
     "images.");
-		this.languagePicker.SelectedLanguageChanged += new System.EventHandler(this.OnLanguageChanged);
+		this.languagePicker.LanguageChanged += new System.EventHandler(this.OnLanguageChanged);
 		// 
 		// uc
 		// 
@@ -478,7 +478,7 @@ internal sealed class OcrPanel : UserControl, IExportPanel, IContainerControl
 		var ntn = mainForm.FindNodes("Cost centers ",true);
 		if(ntn.Length > 0)
 		{
-			ExportSettings.RubbishFilter = ExportSettings.ScanResult.ToText(null,true,false,true);
+			ExportSettings.RubbishFilter = ExportSettings.ScanResult.Serialize(null,true,false,true);
 			mainForm.SelectNode(ntn[0]);
 		}
 	}
@@ -488,7 +488,7 @@ internal sealed class OcrPanel : UserControl, IExportPanel, IContainerControl
 		var ntn = this.mainForm.FindNodes("First cost center ",true);
 		if(ntn.Length > 0)
 		{
-			ExportSettings.OrderNumberFilter = ExportSettings.ScanResult.ToText(null,true,false,true);
+			ExportSettings.OrderNumberFilter = ExportSettings.ScanResult.Serialize(null,true,false,true);
 			this.mainForm.SelectNode(ntn[0]);
 		}
 	}
@@ -498,7 +498,7 @@ internal sealed class OcrPanel : UserControl, IExportPanel, IContainerControl
 		var ntn = this.mainForm.FindNodes("Second cost center ",true);
 		if(ntn.Length > 0)
 		{
-			ExportSettings.InterchangeNumberFilter = ExportSettings.ScanResult.ToText(null,true,false,true);
+			ExportSettings.InterchangeNumberFilter = ExportSettings.ScanResult.Serialize(null,true,false,true);
 			this.mainForm.SelectNode(ntn[0]);
 		}
 	}
@@ -508,7 +508,7 @@ internal sealed class OcrPanel : UserControl, IExportPanel, IContainerControl
 		var ntn = mainForm.FindNodes("Third cost center ",true);
 		if(ntn.Length > 0)
 		{
-			ExportSettings.MarketNumberFilter = ExportSettings.ScanResult.ToText(null,true,false,true);
+			ExportSettings.MarketNumberFilter = ExportSettings.ScanResult.Serialize(null,true,false,true);
 			this.mainForm.SelectNode(ntn[0]);
 		}
 	}
@@ -518,7 +518,7 @@ internal sealed class OcrPanel : UserControl, IExportPanel, IContainerControl
 		var ntn = mainForm.FindNodes("Not matching ",true);
 		if(ntn.Length > 0)
 		{
-			ExportSettings.InvalidFilter = ExportSettings.ScanResult.ToText(null,true,false,true);
+			ExportSettings.InvalidFilter = ExportSettings.ScanResult.Serialize(null,true,false,true);
 			this.mainForm.SelectNode(ntn[0]);
 		}
 	}
@@ -528,7 +528,7 @@ internal sealed class OcrPanel : UserControl, IExportPanel, IContainerControl
 		var ntn = this.mainForm.FindNodes("All ",true);
 		if(ntn.Length > 0)
 		{
-			ExportSettings.AllFindings = ExportSettings.ScanResult.GetFindings().GetCollection();
+			ExportSettings.AllFindings = ExportSettings.ScanResult.BuildFilters().GetCollection();
 			this.mainForm.SelectNode(ntn[0]);
 		}
 	}
@@ -538,7 +538,7 @@ internal sealed class OcrPanel : UserControl, IExportPanel, IContainerControl
 		var ntn = this.mainForm.FindNodes("Possible ",true);
 		if(ntn.Length > 0)
 		{
-			ExportSettings.SuspectFilter = ExportSettings.ScanResult.ToText(null,true,false,true);
+			ExportSettings.SuspectFilter = ExportSettings.ScanResult.Serialize(null,true,false,true);
 			this.mainForm.SelectNode(ntn[0]);
 		}
 	}

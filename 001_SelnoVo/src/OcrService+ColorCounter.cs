@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Text.RegularExpressions;
 using PDFCore.Converter;
+using Bytescout.PDFExtractor;
 
 internal static partial class OcrService
 {
@@ -148,7 +149,7 @@ internal static partial class OcrService
     /// </summary>
     internal static Bitmap PreprocessPage(OcrService.OcrRequest request, out double pageHeight, bool collectColors, out uint[][] pixels)
     {
-        ContextMode sourceMode = request.Renderer.SourceMode;
+        ContextMode sourceMode = request.Renderer.nvz;
         if (sourceMode == ContextMode.Image)
         {
             Bitmap bitmap = request.Renderer.GetPageImage(request.PageNumber);
@@ -174,7 +175,7 @@ internal static partial class OcrService
             {
                 if (filter.Type == ImageProcessingFilterType.Brightness)
                 {
-                    ImageFilters.AdjustBrightness(ref bitmap, ((FilterParams)filter.Parameters).Brightness);
+                    ImageFilters.AdjustBrightness(ref bitmap, filter.brih.Brightness);
                 }
             }
             if (collectColors)
@@ -233,18 +234,18 @@ internal static partial class OcrService
                         break;
                     case ImageProcessingFilterType.Median:
                         {
-                            int size = ((MedianParams)filter.Parameters).Size;
+                            int size = ((MedianParams)filter.brih).Size;
                             MedianFilter.Apply(ref bitmap, size, size);
                             break;
                         }
                     case ImageProcessingFilterType.Gamma:
                         {
-                            double gamma = ((GammaParams)filter.Parameters).Gamma;
+                            double gamma = ((GammaParams)filter.brih).bria;
                             GammaFilter.Apply(ref bitmap, gamma);
                             break;
                         }
                     case ImageProcessingFilterType.Contrast:
-                        ContrastFilter.Apply(ref bitmap, ((ContrastParams)filter.Parameters).Contrast);
+                        ContrastFilter.Apply(ref bitmap, ((ContrastParams)filter.brih).brib);
                         break;
                     case ImageProcessingFilterType.Grayscale:
                         GrayscaleFilter.Apply(ref bitmap);
@@ -254,30 +255,30 @@ internal static partial class OcrService
                         break;
                     case ImageProcessingFilterType.Scale:
                         {
-                            double scale = ((ScaleParams)filter.Parameters).Scale;
+                            double scale = ((ScaleParams)filter.brih).brid;
                             if (Math.Abs(scale - 1.0) > double.Epsilon)
                             {
-                                ScaleFilter.Apply(ref bitmap, scale, ((ScaleParams)filter.Parameters).Mode);
+                                ScaleFilter.Apply(ref bitmap, scale, ((ScaleParams)filter.brih).Mode);
                             }
                             break;
                         }
                     case ImageProcessingFilterType.Fit:
                         {
-                            FitParams fitParams = (FitParams)filter.Parameters;
-                            if (bitmap.Width > fitParams.MaxSize || bitmap.Height > fitParams.MaxSize)
+                            FitParams fitParams = (FitParams)filter.brih;
+                            if (bitmap.Width > fitParams.brif || bitmap.Height > fitParams.brif)
                             {
                                 double factor;
                                 if (bitmap.Width > bitmap.Height)
                                 {
-                                    factor = (double)fitParams.MaxSize / (double)bitmap.Width;
+                                    factor = (double)fitParams.brif / (double)bitmap.Width;
                                 }
                                 else
                                 {
-                                    factor = (double)fitParams.MaxSize / (double)bitmap.Height;
+                                    factor = (double)fitParams.brif / (double)bitmap.Height;
                                 }
                                 if (Math.Abs(factor - 1.0) > double.Epsilon)
                                 {
-                                    ScaleFilter.Apply(ref bitmap, factor, ((FitParams)filter.Parameters).Mode);
+                                    ScaleFilter.Apply(ref bitmap, factor, ((FitParams)filter.brih).Mode);
                                 }
                             }
                             break;
@@ -379,7 +380,7 @@ internal static partial class OcrService
             {
                 if (filter.Type == ImageProcessingFilterType.Brightness)
                 {
-                    ImageFilters.AdjustBrightness(ref page, ((FilterParams)filter.Parameters).Brightness);
+                    ImageFilters.AdjustBrightness(ref page, filter.brih.Brightness);
                 }
             }
             if (collectColors)
@@ -428,18 +429,18 @@ internal static partial class OcrService
                         break;
                     case ImageProcessingFilterType.Median:
                         {
-                            int size = ((MedianParams)filter.Parameters).Size;
+                            int size = ((MedianParams)filter.brih).Size;
                             MedianFilter.Apply(ref page, size, size);
                             break;
                         }
                     case ImageProcessingFilterType.Gamma:
                         {
-                            double gamma = ((GammaParams)filter.Parameters).Gamma;
+                            double gamma = ((GammaParams)filter.brih).bria;
                             GammaFilter.Apply(ref page, gamma);
                             break;
                         }
                     case ImageProcessingFilterType.Contrast:
-                        ContrastFilter.Apply(ref page, ((ContrastParams)filter.Parameters).Contrast);
+                        ContrastFilter.Apply(ref page, ((ContrastParams)filter.brih).brib);
                         break;
                     case ImageProcessingFilterType.Grayscale:
                         GrayscaleFilter.Apply(ref page);
@@ -449,30 +450,30 @@ internal static partial class OcrService
                         break;
                     case ImageProcessingFilterType.Scale:
                         {
-                            double scale = ((ScaleParams)filter.Parameters).Scale;
+                            double scale = ((ScaleParams)filter.brih).brid;
                             if (Math.Abs(scale - 1.0) > double.Epsilon)
                             {
-                                ScaleFilter.Apply(ref page, scale, ((ScaleParams)filter.Parameters).Mode);
+                                ScaleFilter.Apply(ref page, scale, ((ScaleParams)filter.brih).Mode);
                             }
                             break;
                         }
                     case ImageProcessingFilterType.Fit:
                         {
-                            FitParams fitParams = (FitParams)filter.Parameters;
-                            if (page.Width > fitParams.MaxSize || page.Height > fitParams.MaxSize)
+                            FitParams fitParams = (FitParams)filter.brih;
+                            if (page.Width > fitParams.brif || page.Height > fitParams.brif)
                             {
                                 double factor;
                                 if (page.Width > page.Height)
                                 {
-                                    factor = (double)fitParams.MaxSize / (double)page.Width;
+                                    factor = (double)fitParams.brif / (double)page.Width;
                                 }
                                 else
                                 {
-                                    factor = (double)fitParams.MaxSize / (double)page.Height;
+                                    factor = (double)fitParams.brif / (double)page.Height;
                                 }
                                 if (Math.Abs(factor - 1.0) > double.Epsilon)
                                 {
-                                    ScaleFilter.Apply(ref page, factor, ((FitParams)filter.Parameters).Mode);
+                                    ScaleFilter.Apply(ref page, factor, ((FitParams)filter.brih).Mode);
                                 }
                             }
                             break;
@@ -517,7 +518,7 @@ internal static partial class OcrService
         {
             graphics.DrawImage(bitmap, 0, 0, bitmap.Width, bitmap.Height);
         }
-        ImageUtils.DisposeBitmap(ref bitmap);
+        ImageUtils.DisposeAndClear(ref bitmap);
         bitmap = converted;
     }
 

@@ -106,17 +106,17 @@ internal static partial class OcrService
 						{
 						case Orientation2.Left:
 							request.Rotation = 90;
-							bitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+							ImageUtils.RotateFlip(ref bitmap, RotateFlipType.Rotate270FlipNone);
 							rotationAngle = 270;
 							break;
 						case Orientation2.Right:
 							request.Rotation = 270;
-							bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
+							ImageUtils.RotateFlip(ref bitmap, RotateFlipType.Rotate90FlipNone);
 							rotationAngle = 90;
 							break;
 						case Orientation2.UpsideDown:
 							request.Rotation = 180;
-							bitmap.RotateFlip(RotateFlipType.Rotate180FlipNone);
+							ImageUtils.RotateFlip(ref bitmap, RotateFlipType.Rotate180FlipNone);
 							rotationAngle = 180;
 							break;
 						}
@@ -247,9 +247,9 @@ internal static partial class OcrService
 							topRight.X = request.Left + (double)item.Bounds.Right / (double)bitmap.HorizontalResolution * 72.0;
 							topRight.Y = request.Bottom - (double)item.Bounds.Y / (double)bitmap.VerticalResolution * 72.0;
 							double height = topRight.Y - bottomLeft.Y;
-							TextLayout layout = new TextLayout();
+							TextState layout = new TextState();
 							FontInfo font = new FontInfo("?");
-							layout.FontSize = height;
+							layout.qdl = height;
 							List<double> widths = new List<double>();
 							// The word's width is shared equally among its characters. An empty
 							// text never reaches this point, so there is no division by zero.
@@ -261,17 +261,17 @@ internal static partial class OcrService
 							{
 								widths.Add(charWidth);
 							}
-							ColorPair colors = new ColorPair();
-							colors.Fill = Color.Black;
-							colors.Stroke = Color.Black;
+							GraphicState colors = new GraphicState();
+							colors.prd = Color.Black;
+							colors.pre = Color.Black;
 							LayoutItem layoutItem = new LayoutItem(bottomLeft, topRight, text, layout, colors, font, widths, widths, bytes);
-							layoutItem.RenderKind = FieldKind.Invisible;
+							layoutItem.pyc = FieldKind.Invisible;
 							layoutItem.Confidence = item.Confidence;
 							bool collectColors = request.CollectColors;
 							if (collectColors)
 							{
 								item.Color = OcrService.GetDominantColor(pixels, item.Bounds, rotationAngle);
-								layoutItem.Colors.Fill = item.Color;
+								layoutItem.brdz.prd = item.Color;
 							}
 							layoutItem.AdjustHeight(height);
 							list.Add(layoutItem);

@@ -1,9 +1,13 @@
-// Written from its callers (PdfMerger): a file that is not a PDF document.
+// Written from its callers (PdfMerger, PdfPageRotator): a file that is not a PDF document.
 using System;
 
 internal class PdfParseException : Exception
 {
     internal PdfParseException(string message) : base(message)
+    {
+    }
+
+    internal PdfParseException(string message, Exception inner) : base(message, inner)
     {
     }
 }

@@ -27,8 +27,8 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
     #region Properties
     internal override DisposableList<LayoutEngine> Pages {
         get {
-            if (mypages == null && arae != null)
-                mypages = new DisposableList<LayoutEngine>(PageData.CreatePages(arae));
+            if (mypages == null && Document != null)
+                mypages = new DisposableList<LayoutEngine>(PageData.CreatePages(Document));
             return mypages;
         }
     }
@@ -119,6 +119,13 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
             _keepOriginalRotation = value;
         }
     }
+    /// <summary>Whether a page recognized before keeps its words (else it is recognized again).</summary>
+    [Browsable(false)]
+    public bool UseCachedResults { get; set; } = true;
+
+    /// <summary>Raised before Save overwrites a file; cancel keeps the file and saves nothing.</summary>
+    public event ParsingErrorEventHandler OutputFileExists;
+
     [Browsable(false)]
     public bool SkipPageLayout {
         get {
@@ -163,7 +170,7 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
     }
 
     private void InitDefaultSettings() {
-        busn = default(ExtractionMode);
+        PageDataCaching = default(ExtractionMode);
         _tessdataPath = GetDefaultTessdataPath();
     }
 
@@ -171,9 +178,9 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
 
     #region IDisposable Members
 
-    public override void ReleaseResources() {
+    public override void Reset() {
         DisposePages();
-        base.ReleaseResources();
+        base.Reset();
     }
 
     private void DisposePages() {
@@ -190,7 +197,7 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
     #region IPdfDocument Members
 
     internal void ClearPage(int pageIndex) {
-        if (arae == null || mypages == null)
+        if (Document == null || mypages == null)
             throw new ExtractionException("Add open or create a document first.");
         if (pageIndex < 0 || pageIndex > mypages.Count - 1)
             throw new ExtractionException("Invalid page index.");
@@ -203,7 +210,7 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
         }
     }
 
-    internal override void ApplyOptions(LayoutEngine page) {
+    internal override void SetupExtractor(LayoutEngine page) {
         page.qrg = true;
         page.qrd = true;
         page.qre = true;
@@ -213,25 +220,25 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
         page.fontStyle = OCRLanguage;
         page.scaleFactor = OCRResolution;
         page.keepWithNext = OCRDetectPageRotation;
-        page.qos = SkipPageLayout;
+        page.skipLayout = SkipPageLayout;
         page.CompareShading = true;
-        page.qou = OCRDisableAutoSegmentation;
+        page.OCRDisableAutoSegmentation = OCRDisableAutoSegmentation;
         page.CurrentState = DetectionMode.UseIntersectingObjects;
 
-        page.qpk.Clear();
-        page.qpk.AddRange(OCRImagePreprocessingFilters.GetCollection());
+        page.OcrPageRotationWorkRegions.Clear();
+        page.OcrPageRotationWorkRegions.AddRange(OCRImagePreprocessingFilters.GetCollection());
         if (Annotations.Count > 0) {
             ArrayList rules = new ArrayList();
             foreach (ReplaceRule rule in Annotations) {
                 rules.Add(new ReplacementRule(rule.SearchString, rule.ReplacementString, rule.IsRegex, rule.Options));
             }
-            page.qoo = rules;
+            page.OCRPageRotationWorkRegionsList = rules;
         }
         EnsureOCRSettingsAreCorrect();
     }
 
     private void EnsureOCRSettingsAreCorrect() {
-        if (ConfigFlags.bvhj && !ConfigFlags.bvhl)
+        if (RegInfo.IsRegistered && !RegInfo.OcrLicensed)
             throw new ExtractionException(StringDecoder.Lookup("", 58833));
         if (string.IsNullOrEmpty(OutputFolder) || !System.IO.Directory.Exists(OutputFolder))
             throw new ExtractionException("Tesseract data path not found.");
@@ -254,6 +261,11 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
     }
 
     public void Save(String file, int firstPage, int lastPage) {
+        bool cancel = false;
+        if (File.Exists(file))
+            OutputFileExists?.Invoke(this, file, ref cancel);
+        if (cancel)
+            return;
         try {
             using (FileStream fs = new FileStream(file, FileMode.Create))
                 Save(fs, firstPage, lastPage);
@@ -274,7 +286,7 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
 
     [ComVisible(false)]
     public void Save(Stream stream, int firstPage, int lastPage) {
-        if (arae == null)
+        if (Document == null)
             throw new ExtractionException("No document is loaded.");
         if (firstPage < 0)
             firstPage = 0;
@@ -286,30 +298,30 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
         if (stream == null || !stream.CanWrite)
             throw new ArgumentException("Output stream must be writeable.", "stream");
 
-        arcs();
+        ProcessDeferredProfiles();
 
         if (DiscardExistingDocumentText) {
             // to remove the existing content first, we save the modified document (without text) to temporary stream,
             // create new document (in memory) and work with this new document
             MemoryStream cleanedDocument = new MemoryStream();
-            long initialPosition = bush.Position;
-            bush.Position = 0;
-            ImageUtils.pas(bush, cleanedDocument);
-            bush.Position = initialPosition;
+            long initialPosition = DocumentStream.Position;
+            DocumentStream.Position = 0;
+            DocumentStream.CopyTo(cleanedDocument);
+            DocumentStream.Position = initialPosition;
             MemoryStream temporaryResultStream = new MemoryStream();
-            using (ExtractorEngine cleaner = new ExtractorEngine(busi, busj)) {
+            using (ExtractorEngine cleaner = new ExtractorEngine(RegistrationName, RegistrationKey)) {
                 cleaner.Password = Password;
-                cleaner.aqze(cleanedDocument);
+                cleaner.LoadDocumentFromStream(cleanedDocument);
 
-                cleaner.bvoy = true;
-                cleaner.bvpb = default(ExtractionMode2);
+                cleaner.RegexSearch = true;
+                cleaner.SearchMode = default(ExtractionMode2);
                 cleaner.ExtractionAreaUsageMode = ExtractionAreaUsageMode.UseAllIntersectingObjects;
 
                 using (PdfDocument3 cleanerPageFactory = new PdfDocument3(cleanedDocument)) {
                     for (int i = firstPage; i <= lastPage; i++) {
-                        if (cleaner.aset(i, "", false) && cleaner.bvox.bvfr.Count > 0) {
+                        if (cleaner.Find(i, "", false) && cleaner.FoundText.bvfr.Count > 0) {
                             do {
-                                foreach (ObjectReference area in cleaner.bvox.bvfr) {
+                                foreach (ObjectReference area in cleaner.FoundText.bvfr) {
                                     foreach (ContentRange block in ((ObjectCollection)area).bvoj) {
                                         ContentObject ownerObject = cleanerPageFactory.bzln.bfib(block.brde);
                                         if (ownerObject is StreamObject) {
@@ -322,15 +334,15 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
                                         }
                                     }
                                 }
-                            } while (cleaner.aseu());
+                            } while (cleaner.FindNext());
                         }
                     }
                     cleanerPageFactory.bfei(temporaryResultStream);
                 }
             }
-            ReleaseResources();
+            Reset();
             cleanedDocument.Dispose();
-            aqze(temporaryResultStream);
+            LoadDocumentFromStream(temporaryResultStream);
 
             DiscardExistingDocumentText = false;
             Save(stream, firstPage, lastPage);
@@ -340,7 +352,7 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
         }
 
         float averageQualityOfPagesProcessedInt = 0f;
-        PageStamper writer = (arae.nvz != 0) ? (PageStamper)new ImagePageStamper(bush, stream, LabelingFont, KeepOriginalRotation) : new PdfPageStamper(bush, stream, LabelingFont, KeepOriginalRotation);
+        PageStamper writer = (Document.nvz != 0) ? (PageStamper)new ImagePageStamper(DocumentStream, stream, LabelingFont, KeepOriginalRotation) : new PdfPageStamper(DocumentStream, stream, LabelingFont, KeepOriginalRotation);
         writer.Open();
 
         try {
@@ -349,14 +361,14 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
                 PageData page = (PageData)Pages[i];
                 page.CancelRequested = (double pageProgress, ref bool cancel) => {
                     int pageCount = lastPage - firstPage + 1;
-                    arcu(ProgressStage.Processing, (float)((pageIndex - firstPage) * 100) / (float)pageCount + pageProgress / pageCount, ref cancel);
+                    FireProgressChanged(ProgressStage.Processing, (float)((pageIndex - firstPage) * 100) / (float)pageCount + pageProgress / pageCount, ref cancel);
                     if (cancel)
                         ProcessesCanceled();
                 };
 
                 int wordCount;
                 List<OcrWord> words = RecognizeWords(i, out wordCount);
-                averageQualityOfPagesProcessedInt += page.qop;
+                averageQualityOfPagesProcessedInt += page.OCRConfidence;
                 writer.DrawOverlays(i, words, wordCount);
                 page.CancelRequested = null;
                 page.Dispose();
@@ -364,13 +376,13 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
             Confidence = averageQualityOfPagesProcessedInt / (lastPage - firstPage + 1);
 
             bool cancelled = false;
-            arcu(ProgressStage.Processing, 100d, ref cancelled);
+            FireProgressChanged(ProgressStage.Processing, 100d, ref cancelled);
             if (cancelled)
                 ProcessesCanceled();
         } catch (CancelException) {
             throw new OperationCancelledException();
         } finally {
-            writer.Save(!ConfigFlags.bvhj);
+            writer.Save(!RegInfo.IsRegistered);
         }
     }
 
@@ -400,8 +412,10 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
     public List<OcrWord> RecognizeWords(int pageIndex, out int wordCount) {
         List<OcrWord> textItemCollection = new List<OcrWord>();
         PageData obj = (PageData)Pages[pageIndex];
-        ApplyOptions(obj);
-        arcm(obj, arah);
+        if (!UseCachedResults)
+            obj.pendingItems = null;
+        SetupExtractor(obj);
+        ApplyExtractionArea(obj, ExtractionAreaInternal);
 
         obj.BuildCellGrid(false);
         wordCount = obj.qon;
@@ -410,7 +424,7 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
             int cellCount = obj.GetRowCellCount(i);
             for (int j = 0; j < cellCount; j++) {
                 CellEntry block = obj.rdz(i, j);
-                string text = obj.rap(block, false, false);
+                string text = obj.GetCellText(block);
                 if (!string.IsNullOrEmpty(text)) {
                     float fontSize = obj.rab(block);
                     Color blockColor = obj.rbp(block);
@@ -439,8 +453,8 @@ internal class SearchablePdfMaker : ExtractorBase, IPdfDocument {
     }
 
     #endregion
-    internal override JsonObject GetProfile() {
-        JsonObject profile = base.GetProfile();
+    internal override JsonObject SerializeForProfile() {
+        JsonObject profile = base.SerializeForProfile();
         if (OCRLanguage != StringDecoder.Lookup("", 59871))
             profile.Add("OCRLanguage", OCRLanguage);
         if (OCRResolution != 300f)

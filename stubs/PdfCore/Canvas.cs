@@ -1,6 +1,6 @@
 // Stand-in for the PDF SDK writer's page canvas (PdfPage.Canvas): draws onto a page through PDFsharp's
 // XGraphics, in points from the page's top-left corner. What is drawn goes into the page's content when the
-// document is saved (PdfDocument3.FlushCanvases). bgzo draws text with its baseline's left end at (x, y).
+// document is saved (PdfDocument3.FlushCanvases). bgzo draws text with its baseline's left end at (x, y); DrawText draws the invisible text of the OCR layer.
 using System;
 using System.Drawing;
 using System.IO;
@@ -61,6 +61,18 @@ internal sealed class Canvas : IDisposable
     internal void bgzo(string text, PdfFont font, ColorPaint paint, float x, float y, DrawOptions options)
     {
         graphics.DrawString(text, font.Font, new XSolidBrush(paint.Color), x, y, XStringFormats.BaseLineLeft);
+    }
+
+    // The searchable layer's text: invisible (rendering mode 3), its top-left corner at (x, y), stretched across by
+    // the options' HorizontalScaling (percent).
+    internal void DrawText(string text, PdfFont font, ColorPaint paint, float x, float y, DrawOptions options)
+    {
+        XGraphicsState state = graphics.Save();
+        graphics.TranslateTransform(x, y);
+        graphics.ScaleTransform(options.HorizontalScaling / 100f, 1f);
+        graphics.Internals.ContentStringBuilder.Append("3 Tr\n");
+        graphics.DrawString(text, font.Font, new XSolidBrush(paint.Color), 0, 0, XStringFormats.TopLeft);
+        graphics.Restore(state);
     }
 
     public void Dispose()

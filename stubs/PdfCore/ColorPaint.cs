@@ -1,4 +1,4 @@
-// Stand-in for the PDF SDK writer's solid colour paint (black unless a colour is given).
+// Stand-in for the PDF SDK writer's solid colour paint (black unless a colour or a grey is given).
 using PdfSharp.Drawing;
 
 internal sealed class ColorPaint
@@ -12,5 +12,11 @@ internal sealed class ColorPaint
         Color = XColor.FromArgb(color.R, color.G, color.B);
     }
 
-    internal XColor Color { get; }
+    internal XColor Color { get; private set; }
+
+    // a grey from 0 (black) to 1 (white)
+    internal float Gray
+    {
+        set { Color = XColor.FromGrayScale(value); }
+    }
 }

@@ -30,5 +30,15 @@ internal sealed class EncodedImage
         }
     }
 
+    // an encoded picture as it stands (PNG, JPEG, ...)
+    internal EncodedImage(Stream stream)
+    {
+        using (MemoryStream copy = new MemoryStream())
+        {
+            stream.CopyTo(copy);
+            Data = copy.ToArray();
+        }
+    }
+
     internal byte[] Data { get; }
 }

@@ -6,5 +6,9 @@ internal enum PageRotation
     Rotate0 = 0,
     Rotate90 = 1,
     Rotate180 = 2,
-    Rotate270 = 3
+    Rotate270 = 3,
+    // the searchable layer's names
+    By90 = 1,
+    By180 = 2,
+    By270 = 3
 }

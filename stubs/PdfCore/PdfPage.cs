@@ -35,6 +35,13 @@ internal class PdfPage
         get { return Owner.GetCanvas(Index); }
     }
 
+    // the OCR layer's names for the canvas and the page's size
+    internal Canvas Graphics => Canvas;
+
+    internal float Width => Size.Width;
+
+    internal float Height => Size.Height;
+
     // The page's size in points, as it stands (not turned).
     internal System.Drawing.SizeF Size
     {

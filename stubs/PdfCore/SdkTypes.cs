@@ -20,7 +20,8 @@ internal enum ColorSpace
 /// <summary>How a renderer resamples images.</summary>
 internal enum ResamplingMode
 {
-    Default
+    Default,
+    Averaging
 }
 
 internal class PdfSyntaxException : Exception

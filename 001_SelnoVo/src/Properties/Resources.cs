@@ -20,6 +20,9 @@ namespace SelnoVo.Properties
 
         internal static Bitmap bqgo { get { return Blank(); } }
 
+        // make searchable's remove-results button
+        internal static Bitmap bqgd { get { return Blank(); } }
+
         internal static Bitmap bqgz { get { return Blank(); } }
 
         internal static Bitmap bqgg { get { return Blank(); } }

@@ -100,7 +100,7 @@ namespace SelnoVo
 			SetOcrLanguage(ExportSettings.OcrSettingsDescription);
 			InitializeComponent();
 			filterEditor.PreviewEnabled = mainForm.IsDocumentLoaded;
-			filterEditor.OwnerPanel = this;
+			filterEditor.Host = this;
 			RectangleF[] selection = mainForm.SelectionInPoints;
 			if (selection.Length != 0)
 			{
@@ -142,10 +142,10 @@ namespace SelnoVo
 
 		private void LoadSettingsToControls()
 		{
-			languagePicker.SelectedLanguage = pdfMaker.OCRLanguage;
+			languagePicker.Language = pdfMaker.OCRLanguage;
 			resolutionComboBox.Text = pdfMaker.OCRResolution.ToString(CultureInfo.InvariantCulture);
 			detectRotationCheckBox.Checked = pdfMaker.OCRDetectPageRotation;
-			filterEditor.Filters = pdfMaker.OCRImagePreprocessingFilters.Clone();
+			filterEditor.Filters = new ImagePreprocessingFiltersCollection(pdfMaker.OCRImagePreprocessingFilters);
 			discardTextCheckBox.Checked = pdfMaker.DiscardExistingDocumentText;
 		}
 
@@ -201,7 +201,7 @@ namespace SelnoVo
 
 		private void OnLanguageChanged(object sender, EventArgs e)
 		{
-			pdfMaker.OCRLanguage = languagePicker.SelectedLanguage;
+			pdfMaker.OCRLanguage = languagePicker.Language;
 		}
 
 		private void OnResolutionSelectedIndexChanged(object sender, EventArgs e)
@@ -487,7 +487,7 @@ namespace SelnoVo
 
 		public string BuildOcrDescription(bool includeLanguage, bool includeResolution, bool includeFilters)
 		{
-			return pdfMaker.GetSettingsDescription("OCR", includeLanguage, includeResolution, includeFilters);
+			return pdfMaker.CreateProfile("OCR", includeLanguage, includeResolution, includeFilters);
 		}
 
 		public UserControl GetUserControl()
@@ -500,7 +500,7 @@ namespace SelnoVo
 			return mainForm.IsDocumentLoaded;
 		}
 
-		public void ExtractOcrText(List<ImageFilter> filters)
+		public void fqx(List<ImageFilter> filters)
 		{
 			OCRMode mode = (pdfMaker.DiscardExistingDocumentText ? OCRMode.TextFromImagesAndVectorsAndFonts : OCRMode.TextFromImagesOnly);
 			mainForm.PreviewPreprocessedImage(filters, mode, pdfMaker.OCRResolution);
@@ -519,7 +519,7 @@ namespace SelnoVo
 			maker.Password = mainForm.DocumentPassword;
 			maker.ProgressChanged += OnProgressChanged;
 			maker.OutputFileExists += OnOutputFileExists;
-			maker.ExtractionMode = ExtractionMode.Default;
+			maker.PageDataCaching = ExtractionMode.Default;
 			maker.OutputFolder = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "tessdata");
 			maker.SkipPageLayout = true;
 			return maker;
@@ -529,7 +529,7 @@ namespace SelnoVo
 		{
 			if (!string.IsNullOrEmpty(description))
 			{
-				pdfMaker?.ApplySettingsDescription(description);
+				pdfMaker?.LoadAndApplyProfiles(description);
 			}
 		}
 
@@ -701,7 +701,7 @@ namespace SelnoVo
 			languagePicker.Size = new Size(178, 32);
 			languagePicker.TabIndex = 0;
 			toolTip.SetToolTip(languagePicker, componentResourceManager.GetString("ocrLanguageComboBoxControl.ToolTip"));
-			languagePicker.SelectedLanguageChanged += OnLanguageChanged;
+			languagePicker.LanguageChanged += OnLanguageChanged;
 			executeButton.Dock = DockStyle.Fill;
 			executeButton.Location = new Point(3, 3);
 			executeButton.Margin = new Padding(4, 5, 4, 5);

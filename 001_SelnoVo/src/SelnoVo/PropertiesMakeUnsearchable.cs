@@ -10,12 +10,12 @@ namespace SelnoVo
 
     /// <summary>
     /// Settings panel that renders the open document, either the current page or a page range, into
-    /// an image-only PDF. Every option is written to Settings.Default as soon as it changes, and
+    /// an image-only PDF. Every option is written to the settings (AppStartup.MainConfig) as soon as it changes, and
     /// Open reads the options back from there.
     /// </summary>
-    public class PropertiesMakeUnsearchable : UserControl
+    internal class PropertiesMakeUnsearchable : UserControl
     {
-        private readonly MainForm mainForm;
+        private readonly global::MainForm mainForm;
         private System.ComponentModel.IContainer components;
         private Button btMakePDFUnsearchable;
         private Panel panelBTMakePDFUnsearchable;
@@ -41,22 +41,22 @@ namespace SelnoVo
         private Label label4;
         private NumericUpDown nudImageQuality;
 
-        public PropertiesMakeUnsearchable(MainForm mainForm)
+        public PropertiesMakeUnsearchable(global::MainForm mainForm)
         {
             this.mainForm = mainForm;
             this.InitializeComponent();
 
             // Invariant culture keeps the number free of group separators, so Convert.ToInt32 can
             // parse it back.
-            this.cbImageResolution.Text = Settings.Default.UnsearchablePDFRenderingResolution.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            this.cbImageResolution.Text = AppStartup.MainConfig.UnsearchablePDFRenderingResolution.ToString(System.Globalization.CultureInfo.InvariantCulture);
             // The list index is cast straight to EmbeddedImageFormat, so the item order in
             // cbImageFormat must match the enum order.
-            this.cbImageFormat.SelectedIndex = (int)Settings.Default.UnsearchablePDFImageFormat;
-            this.nudImageQuality.Value = Settings.Default.UnsearchablePDFJPEGQuality;
-            this.nudImageQuality.Enabled = Settings.Default.UnsearchablePDFImageFormat == EmbeddedImageFormat.JPEG;
+            this.cbImageFormat.SelectedIndex = (int)AppStartup.MainConfig.UnsearchablePDFImageFormat;
+            this.nudImageQuality.Value = AppStartup.MainConfig.UnsearchablePDFJPEGQuality;
+            this.nudImageQuality.Enabled = AppStartup.MainConfig.UnsearchablePDFImageFormat == EmbeddedImageFormat.JPEG;
 
-            this.rbCurrentPage.Checked = Settings.Default.UnsearchablePDFCurrenPage;
-            this.rbPageRange.Checked = !Settings.Default.UnsearchablePDFCurrenPage;
+            this.rbCurrentPage.Checked = AppStartup.MainConfig.UnsearchablePDFCurrenPage;
+            this.rbPageRange.Checked = !AppStartup.MainConfig.UnsearchablePDFCurrenPage;
 
             // Maximum is set before Value because NumericUpDown throws if Value is outside
             // Minimum..Maximum. With no document loaded, the range collapses to 1..1.
@@ -97,7 +97,7 @@ namespace SelnoVo
 
         private void comboBox2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Settings.Default.UnsearchablePDFRenderingResolution = System.Convert.ToInt32(
+            AppStartup.MainConfig.UnsearchablePDFRenderingResolution = System.Convert.ToInt32(
                 this.cbImageResolution.Text
             );
         }
@@ -108,7 +108,7 @@ namespace SelnoVo
         /// </summary>
         private void comboBox2_TextChanged(object sender, EventArgs e)
         {
-            Settings.Default.UnsearchablePDFRenderingResolution = System.Convert.ToInt32(
+            AppStartup.MainConfig.UnsearchablePDFRenderingResolution = System.Convert.ToInt32(
                 this.cbImageResolution.Text
             );
         }
@@ -117,8 +117,8 @@ namespace SelnoVo
         {
             // Relies on the same item-to-enum order. Quality can only be edited while the format
             // is JPEG.
-            Settings.Default.UnsearchablePDFImageFormat = (EmbeddedImageFormat)this.cbImageFormat.SelectedIndex;
-            this.nudImageQuality.Enabled = Settings.Default.UnsearchablePDFImageFormat == EmbeddedImageFormat.JPEG;
+            AppStartup.MainConfig.UnsearchablePDFImageFormat = (EmbeddedImageFormat)this.cbImageFormat.SelectedIndex;
+            this.nudImageQuality.Enabled = AppStartup.MainConfig.UnsearchablePDFImageFormat == EmbeddedImageFormat.JPEG;
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace SelnoVo
             this.nudPageFrom.Enabled = false;
             this.nudPageTo.Enabled = false;
 
-            Settings.Default.UnsearchablePDFCurrenPage = true;
+            AppStartup.MainConfig.UnsearchablePDFCurrenPage = true;
         }
 
         private void rbPageRange_Click(object sender, EventArgs e)
@@ -142,20 +142,20 @@ namespace SelnoVo
             this.nudPageFrom.Enabled = true;
             this.nudPageTo.Enabled = true;
 
-            Settings.Default.UnsearchablePDFCurrenPage = false;
+            AppStartup.MainConfig.UnsearchablePDFCurrenPage = false;
         }
 
         private void nudPageFrom_ValueChanged(object sender, EventArgs e)
         {
             // The spinner shows 1-based page numbers but the setting holds a zero-based index. For
             // example, "from 3" is stored as 2.
-            Settings.Default.UnsearchablePDFPageFrom = ((int)this.nudPageFrom.Value) - 1;
+            AppStartup.MainConfig.UnsearchablePDFPageFrom = ((int)this.nudPageFrom.Value) - 1;
         }
 
         private void nudPageTo_ValueChanged(object sender, EventArgs e)
         {
             // Zero-based like the start page, so a range of 3 to 5 is stored as 2 and 4.
-            Settings.Default.UnsearchablePDFPageTo = ((int)this.nudPageTo.Value) - 1;
+            AppStartup.MainConfig.UnsearchablePDFPageTo = ((int)this.nudPageTo.Value) - 1;
         }
 
         private void Open(object sender, EventArgs e)
@@ -166,58 +166,58 @@ namespace SelnoVo
             if (!this.mainForm.IsDocumentLoaded)
             {
                 if (MessageBox.Show(
-                    Strings.language.Strings.AskOpen,
+                    Resources.language.Strings.AskOpen,
                     this.AccessibleDescription,
                     MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     // After opening a document the method returns without converting, so the user
                     // has to click again.
-                    this.mainForm.tsbOpen_ButtonClick(this, EventArgs.Empty);
+                    this.mainForm.OnOpenClick(this, EventArgs.Empty);
                 }
                 return;
             }
             // Stops early if the source file cannot be opened exclusively.
-            if (Functions.FileAccessibleExclusively(this.mainForm.PDFFile) == false)
+            if (Functions.FileAccessibleExclusively(this.mainForm.DocumentPath) == false)
             {
-                MessageBox.Show(Strings.language.Strings.ErrorFileAccess, this.AccessibleDescription);
+                MessageBox.Show(Resources.language.Strings.ErrorFileAccess, this.AccessibleDescription);
                 return;
             }
 
             SaveFileDialog saveFileDialog1 = new SaveFileDialog();
-            saveFileDialog1.Title = Strings.language.Strings.ChooseSavePathUnsearchablePDF;
-            saveFileDialog1.Filter = Strings.language.Strings.PDFFilter;
-            saveFileDialog1.DefaultExt = Strings.language.Strings.PDFExtension;
-            saveFileDialog1.FileName = Path.GetFileNameWithoutExtension(this.mainForm.PDFFile) + Strings.language.Strings.UnsearchablePDFSuffix;
-            saveFileDialog1.InitialDirectory = Settings.Default.LastSaveFolder;
+            saveFileDialog1.Title = Resources.language.Strings.ChooseSavePathUnsearchablePDF;
+            saveFileDialog1.Filter = Resources.language.Strings.PDFFilter;
+            saveFileDialog1.DefaultExt = Resources.language.Strings.PDFExtension;
+            saveFileDialog1.FileName = Path.GetFileNameWithoutExtension(this.mainForm.DocumentPath) + Resources.language.Strings.UnsearchablePDFSuffix;
+            saveFileDialog1.InitialDirectory = AppStartup.MainConfig.LastSaveFolder;
             if (saveFileDialog1.ShowDialog() != DialogResult.OK)
                 return;
             // Stored before conversion, so OpenOutputFolder below opens the folder that was just
             // chosen.
-            Settings.Default.LastSaveFolder = Path.GetDirectoryName(saveFileDialog1.FileName);
+            AppStartup.MainConfig.LastSaveFolder = Path.GetDirectoryName(saveFileDialog1.FileName);
             this.mainForm.Cursor = Cursors.WaitCursor;
             try
             {
-                using (UnsearchablePDFMaker maker = new UnsearchablePDFMaker(Strings.language.Strings.StatusText, Strings.language.Strings.SelnoVo))
+                using (PageRenderer2 maker = new PageRenderer2(AppStartup.PrimaryLabel, AppStartup.SecondaryLabel))
                 {
-                    maker.Password = this.mainForm.Password;
-                    maker.RenderingResolution = Settings.Default.UnsearchablePDFRenderingResolution;
-                    maker.ImageFormat = Settings.Default.UnsearchablePDFImageFormat;
-                    maker.JPEGQuality = Settings.Default.UnsearchablePDFJPEGQuality;
+                    maker.Password = this.mainForm.DocumentPassword;
+                    maker.RenderingResolution = AppStartup.MainConfig.UnsearchablePDFRenderingResolution;
+                    maker.ImageFormat = AppStartup.MainConfig.UnsearchablePDFImageFormat;
+                    maker.JPEGQuality = AppStartup.MainConfig.UnsearchablePDFJPEGQuality;
                     // The password is assigned before the document loads.
-                    maker.LoadDocumentFromFile(this.mainForm.PDFFile);
+                    maker.LoadDocumentFromFile(this.mainForm.DocumentPath);
 
-                    if (Settings.Default.UnsearchablePDFCurrenPage)
+                    if (AppStartup.MainConfig.UnsearchablePDFCurrenPage)
                     {
                         // Current-page mode ignores the stored range and uses the viewer's current
                         // page index.
-                        maker.MakePDFUnsearchable(saveFileDialog1.FileName, this.mainForm.CurrentPageIndex);
+                        maker.Save(saveFileDialog1.FileName, this.mainForm.CurrentPageIndex);
                     }
                     else
                     {
-                        maker.MakePDFUnsearchable(
+                        maker.Save(
                             saveFileDialog1.FileName,
-                            Settings.Default.UnsearchablePDFPageFrom,
-                            Settings.Default.UnsearchablePDFPageTo
+                            AppStartup.MainConfig.UnsearchablePDFPageFrom,
+                            AppStartup.MainConfig.UnsearchablePDFPageTo
                         );
                     }
 
@@ -227,16 +227,16 @@ namespace SelnoVo
                         // with the ini extension appended. It is written only after the conversion
                         // has succeeded.
                         IniFile iniFile = new IniFile();
-                        iniFile.SetKeyValue(Strings.language.Strings.IniFileSection, Strings.language.Strings.IniParamPasswordName, System.Convert.ToString(maker.Password));
-                        iniFile.SetKeyValue(Strings.language.Strings.IniFileSection, Strings.language.Strings.IniParamImageResolutionName, System.Convert.ToString(maker.RenderingResolution));
-                        iniFile.SetKeyValue(Strings.language.Strings.IniFileSection, Strings.language.Strings.IniParamImageFormatName, System.Convert.ToString(maker.ImageFormat));
-                        iniFile.SetKeyValue(Strings.language.Strings.IniFileSection, Strings.language.Strings.IniParamQualityName, System.Convert.ToString(maker.JPEGQuality));
-                        iniFile.Save(saveFileDialog1.FileName + Strings.language.Strings.IniExtension);
+                        iniFile.SetKeyValue(Resources.language.Strings.IniFileSection, Resources.language.Strings.IniParamPasswordName, System.Convert.ToString(maker.Password));
+                        iniFile.SetKeyValue(Resources.language.Strings.IniFileSection, Resources.language.Strings.IniParamImageResolutionName, System.Convert.ToString(maker.RenderingResolution));
+                        iniFile.SetKeyValue(Resources.language.Strings.IniFileSection, Resources.language.Strings.IniParamImageFormatName, System.Convert.ToString(maker.ImageFormat));
+                        iniFile.SetKeyValue(Resources.language.Strings.IniFileSection, Resources.language.Strings.IniParamQualityName, System.Convert.ToString(maker.JPEGQuality));
+                        iniFile.Save(saveFileDialog1.FileName + Resources.language.Strings.IniExtension);
                     }
-                    if (Settings.Default.OpenOutputFile)
+                    if (AppStartup.MainConfig.OpenOutputFile)
                         Process.Start(saveFileDialog1.FileName);
-                    if (Settings.Default.OpenOutputFolder)
-                        Process.Start(Settings.Default.LastSaveFolder);
+                    if (AppStartup.MainConfig.OpenOutputFolder)
+                        Process.Start(AppStartup.MainConfig.LastSaveFolder);
                 }
             }
             catch (Exception ex)
@@ -310,8 +310,8 @@ namespace SelnoVo
             this.btMakePDFUnsearchable.Name = "btMakePDFUnsearchable";
             this.btMakePDFUnsearchable.Size = new System.Drawing.Size(106, 23);
             this.btMakePDFUnsearchable.TabIndex = 0;
-            this.btMakePDFUnsearchable.Text = Strings.language.Strings.MakePDFUnsearchableUnsearchable;
-            this.toolTip.SetToolTip(this.btMakePDFUnsearchable, Strings.language.Strings.ToolTipPropertiesMakePDFUnsearchableButton);
+            this.btMakePDFUnsearchable.Text = Resources.language.Strings.MakePDFUnsearchableUnsearchable;
+            this.toolTip.SetToolTip(this.btMakePDFUnsearchable, Resources.language.Strings.ToolTipPropertiesMakePDFUnsearchableButton);
             this.btMakePDFUnsearchable.UseVisualStyleBackColor = true;
             this.btMakePDFUnsearchable.Click += new System.EventHandler(this.Open);
             // 
@@ -333,8 +333,8 @@ namespace SelnoVo
             this.btClose.Name = "btClose";
             this.btClose.Size = new System.Drawing.Size(75, 23);
             this.btClose.TabIndex = 6;
-            this.btClose.Text = Strings.language.Strings.Close;
-            this.toolTip.SetToolTip(this.btClose, Strings.language.Strings.ToolTipPropertiesMakePDFUnsearchableCloseButton);
+            this.btClose.Text = Resources.language.Strings.Close;
+            this.toolTip.SetToolTip(this.btClose, Resources.language.Strings.ToolTipPropertiesMakePDFUnsearchableCloseButton);
             this.btClose.UseVisualStyleBackColor = true;
             this.btClose.Click += new System.EventHandler(this.Close);
             // 
@@ -345,7 +345,7 @@ namespace SelnoVo
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(16, 13);
             this.label1.TabIndex = 5;
-            this.label1.Text = Strings.language.Strings.LabelTextTo;
+            this.label1.Text = Resources.language.Strings.LabelTextTo;
             // 
             // nudPageTo
             // 
@@ -363,7 +363,7 @@ namespace SelnoVo
             this.nudPageTo.Name = "nudPageTo";
             this.nudPageTo.Size = new System.Drawing.Size(44, 20);
             this.nudPageTo.TabIndex = 4;
-            this.toolTip.SetToolTip(this.nudPageTo, Strings.language.Strings.ToolTipLastPage);
+            this.toolTip.SetToolTip(this.nudPageTo, Resources.language.Strings.ToolTipLastPage);
             this.nudPageTo.Value = new decimal(new int[] {
             1,
             0,
@@ -387,7 +387,7 @@ namespace SelnoVo
             this.nudPageFrom.Name = "nudPageFrom";
             this.nudPageFrom.Size = new System.Drawing.Size(44, 20);
             this.nudPageFrom.TabIndex = 3;
-            this.toolTip.SetToolTip(this.nudPageFrom, Strings.language.Strings.ToolTipFirstPage);
+            this.toolTip.SetToolTip(this.nudPageFrom, Resources.language.Strings.ToolTipFirstPage);
             this.nudPageFrom.Value = new decimal(new int[] {
             1,
             0,
@@ -404,8 +404,8 @@ namespace SelnoVo
             this.rbCurrentPage.Size = new System.Drawing.Size(126, 17);
             this.rbCurrentPage.TabIndex = 2;
             this.rbCurrentPage.TabStop = true;
-            this.rbCurrentPage.Text = Strings.language.Strings.LabelTextCurrentPage;
-            this.toolTip.SetToolTip(this.rbCurrentPage, Strings.language.Strings.ToolTipForLabelCurrentPage);
+            this.rbCurrentPage.Text = Resources.language.Strings.LabelTextCurrentPage;
+            this.toolTip.SetToolTip(this.rbCurrentPage, Resources.language.Strings.ToolTipForLabelCurrentPage);
             this.rbCurrentPage.UseVisualStyleBackColor = true;
             this.rbCurrentPage.Click += new System.EventHandler(this.rbCurrentPage_Click);
             // 
@@ -418,8 +418,8 @@ namespace SelnoVo
             this.rbPageRange.Size = new System.Drawing.Size(143, 17);
             this.rbPageRange.TabIndex = 3;
             this.rbPageRange.TabStop = true;
-            this.rbPageRange.Text = Strings.language.Strings.LabelTextPageRange;
-            this.toolTip.SetToolTip(this.rbPageRange, Strings.language.Strings.ToolTipForLabelPageRange);
+            this.rbPageRange.Text = Resources.language.Strings.LabelTextPageRange;
+            this.toolTip.SetToolTip(this.rbPageRange, Resources.language.Strings.ToolTipForLabelPageRange);
             this.rbPageRange.UseVisualStyleBackColor = true;
             this.rbPageRange.Click += new System.EventHandler(this.rbPageRange_Click);
             // 
@@ -439,7 +439,7 @@ namespace SelnoVo
             this.cbImageResolution.Name = "cbImageResolution";
             this.cbImageResolution.Size = new System.Drawing.Size(90, 21);
             this.cbImageResolution.TabIndex = 0;
-            this.toolTip.SetToolTip(this.cbImageResolution, Strings.language.Strings.ToolTipRenderingResolution);
+            this.toolTip.SetToolTip(this.cbImageResolution, Resources.language.Strings.ToolTipRenderingResolution);
             this.cbImageResolution.SelectedIndexChanged += new System.EventHandler(this.comboBox2_SelectedIndexChanged);
             this.cbImageResolution.TextChanged += new System.EventHandler(this.comboBox2_TextChanged);
             // 
@@ -448,13 +448,13 @@ namespace SelnoVo
             this.cbImageFormat.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbImageFormat.FormattingEnabled = true;
             this.cbImageFormat.Items.AddRange(new object[] {
-            Strings.language.Strings.ToolTipJPG,
-            Strings.language.Strings.ToolTipPNG});
+            Resources.language.Strings.ToolTipJPG,
+            Resources.language.Strings.ToolTipPNG});
             this.cbImageFormat.Location = new System.Drawing.Point(129, 41);
             this.cbImageFormat.Name = "cbImageFormat";
             this.cbImageFormat.Size = new System.Drawing.Size(90, 21);
             this.cbImageFormat.TabIndex = 1;
-            this.toolTip.SetToolTip(this.cbImageFormat, Strings.language.Strings.ToolTipImageFormatTip);
+            this.toolTip.SetToolTip(this.cbImageFormat, Resources.language.Strings.ToolTipImageFormatTip);
             this.cbImageFormat.SelectedIndexChanged += new System.EventHandler(this.cbImageFormat_SelectedIndexChanged);
             // 
             // nudImageQuality
@@ -463,7 +463,7 @@ namespace SelnoVo
             this.nudImageQuality.Name = "nudImageQuality";
             this.nudImageQuality.Size = new System.Drawing.Size(48, 20);
             this.nudImageQuality.TabIndex = 2;
-            this.toolTip.SetToolTip(this.nudImageQuality, Strings.language.Strings.ToolTipJPEGQualityTip);
+            this.toolTip.SetToolTip(this.nudImageQuality, Resources.language.Strings.ToolTipJPEGQualityTip);
             // 
             // ctxClickOnRed
             // 
@@ -481,7 +481,7 @@ namespace SelnoVo
             this.ctxMenuItemClickOnRed.Enabled = false;
             this.ctxMenuItemClickOnRed.Name = "ctxMenuItemClickOnRed";
             this.ctxMenuItemClickOnRed.Size = new System.Drawing.Size(174, 22);
-            this.ctxMenuItemClickOnRed.Text = Strings.language.Strings.ClickOnRedButtonsToUseFollowing;
+            this.ctxMenuItemClickOnRed.Text = Resources.language.Strings.ClickOnRedButtonsToUseFollowing;
             // 
             // ctxSeparator
             // 
@@ -492,19 +492,19 @@ namespace SelnoVo
             // 
             this.ctxOpen.Name = "ctxOpen";
             this.ctxOpen.Size = new System.Drawing.Size(174, 22);
-            this.ctxOpen.Text = Strings.language.Strings.MenuFileOpen;
+            this.ctxOpen.Text = Resources.language.Strings.MenuFileOpen;
             // 
             // ctxExport
             // 
             this.ctxExport.Name = "ctxExport";
             this.ctxExport.Size = new System.Drawing.Size(174, 22);
-            this.ctxExport.Text = Strings.language.Strings.Export;
+            this.ctxExport.Text = Resources.language.Strings.Export;
             // 
             // ctxForms
             // 
             this.ctxForms.Name = "ctxForms";
             this.ctxForms.Size = new System.Drawing.Size(174, 22);
-            this.ctxForms.Text = Strings.language.Strings.Forms;
+            this.ctxForms.Text = Resources.language.Strings.Forms;
             // 
             // labelOpenDoc
             // 
@@ -517,7 +517,7 @@ namespace SelnoVo
             this.labelOpenDoc.Padding = new System.Windows.Forms.Padding(5, 0, 0, 0);
             this.labelOpenDoc.Size = new System.Drawing.Size(419, 23);
             this.labelOpenDoc.TabIndex = 36;
-            this.labelOpenDoc.Text = Strings.language.Strings.PleaseOpenOrCreateASourceDocumentMenuFileCommandsOrTheButto;
+            this.labelOpenDoc.Text = Resources.language.Strings.PleaseOpenOrCreateASourceDocumentMenuFileCommandsOrTheButto;
             this.labelOpenDoc.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // label9
@@ -527,7 +527,7 @@ namespace SelnoVo
             this.label9.Name = "label9";
             this.label9.Size = new System.Drawing.Size(104, 13);
             this.label9.TabIndex = 38;
-            this.label9.Text = Strings.language.Strings.LabelRenderingResolutionImage;
+            this.label9.Text = Resources.language.Strings.LabelRenderingResolutionImage;
             // 
             // label2
             // 
@@ -536,7 +536,7 @@ namespace SelnoVo
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(115, 13);
             this.label2.TabIndex = 40;
-            this.label2.Text = Strings.language.Strings.LabelImageFormat;
+            this.label2.Text = Resources.language.Strings.LabelImageFormat;
             // 
             // label3
             // 
@@ -545,7 +545,7 @@ namespace SelnoVo
             this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(150, 13);
             this.label3.TabIndex = 43;
-            this.label3.Text = Strings.language.Strings.LabelJPEGQuality;
+            this.label3.Text = Resources.language.Strings.LabelJPEGQuality;
             // 
             // label4
             // 
@@ -554,11 +554,11 @@ namespace SelnoVo
             this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(81, 13);
             this.label4.TabIndex = 42;
-            this.label4.Text = Strings.language.Strings.LabelJPEGQuality;
+            this.label4.Text = Resources.language.Strings.LabelJPEGQuality;
             // 
             // PropertiesMakeUnsearchable
             // 
-            this.AccessibleDescription = Strings.language.Strings.SelnoVo;
+            this.AccessibleDescription = Resources.language.Strings.SelnoVo;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.label3);

@@ -25,6 +25,12 @@ internal class ImageWriter : LayoutEngine
         return new ImageWriter(pageIndex, document, type);
     }
 
+    // the writer of a layout page (its page index)
+    internal static ImageWriter Create(LayoutEngine page, Document document, ImageUtils.ImageType type)
+    {
+        return new ImageWriter(page.PageIndex, document, type);
+    }
+
     internal static ImageWriter[] CreatePages(Document document, ImageUtils.ImageType type)
     {
         ImageWriter[] pages = new ImageWriter[document.PageCount];
@@ -58,6 +64,32 @@ internal class ImageWriter : LayoutEngine
     internal double Width => qtw && !area.IsEmpty ? area.Width : shownSize.Width;
 
     internal double Height => qtw && !area.IsEmpty ? area.Height : shownSize.Height;
+
+    // The OCR service's names: the colour spaces, the smoothing of images, lines and text, and the size in points
+    // of what Render draws: the content area (LayoutEngine's, PDF space), or the page as shown when it is whole.
+    internal ColorSpace ObjectsColorSpace { set { FillColorSpace = value; } }
+    internal ColorSpace SurfaceColorSpace { set { StrokeColorSpace = value; } }
+    internal ColorSpace PrintColorSpace { set { ImageColorSpace = value; } }
+    internal bool SmoothImages { set { InterpolationQuality = value ? ColorSpace.HighQuality : ColorSpace.Rgb; } }
+    internal bool SmoothLines { set { SmoothingQuality = value ? ColorSpace.HighQuality : ColorSpace.Rgb; } }
+    internal bool SmoothText { set { TextQuality = value ? ColorSpace.HighQuality : ColorSpace.Rgb; } }
+
+    private bool HasContentArea => ContentLeft != 0d || BottomMargin != 0d || ContentWidth != brgu || ContentHeight != brgv;
+
+    internal double PageWidth => HasContentArea ? ContentWidth - ContentLeft : shownSize.Width;
+
+    internal double PageHeight => HasContentArea ? ContentHeight - BottomMargin : shownSize.Height;
+
+    /// <summary>Draws the content area (or the whole page) as RenderPage does.</summary>
+    internal void Render(ref Graphics graphics, ref Bitmap image)
+    {
+        if (HasContentArea)
+        {
+            qyo(ContentLeft, brgv - ContentHeight, ContentWidth - ContentLeft, ContentHeight - BottomMargin);
+            qtw = true;
+        }
+        RenderPage(ref graphics, ref image);
+    }
 
     /// <summary>Sets the area drawn, in points from the shown page's top-left corner.</summary>
     internal void qyo(double left, double top, double width, double height)
