@@ -41,6 +41,7 @@ namespace Tests
             form.Dispose();
             AppStartup.WhiteLabel = null;
             RegistrationInfo.Licensed = false;
+            ExportSettings.OcrSettingsDescription = null;
             if (Directory.Exists(PdfTestFiles.Folder))
                 Directory.Delete(PdfTestFiles.Folder, true);
         }
@@ -54,10 +55,10 @@ namespace Tests
         }
 
         // A letter page scanned at 150 dpi: the lines in a 28-pixel font from (150, 150), one every 100 pixels, so
-        // "Revenue" stands from (72, 120) in points; the page holds that image only.
-        private static string ScannedPdf()
+        // "Revenue" stands from (72, 120) in points; the page holds that image only (turned as asked).
+        private static string ScannedPdf(RotateFlipType turn = RotateFlipType.RotateNoneFlipNone)
         {
-            using (var scan = new Bitmap(1275, 1650, PixelFormat.Format24bppRgb))
+            using (var scan = new Bitmap(1275, 1650, PixelFormat.Format32bppArgb))
             using (var png = new MemoryStream())
             {
                 scan.SetResolution(150, 150);
@@ -68,6 +69,7 @@ namespace Tests
                     for (int i = 0; i < Lines.Length; i++)
                         graphics.DrawString(Lines[i], font, Brushes.Black, 150, 150 + i * 100);
                 }
+                scan.RotateFlip(turn);
                 scan.Save(png, ImageFormat.Png);
                 png.Position = 0;
                 var document = new PdfDocument();
@@ -153,6 +155,37 @@ namespace Tests
                 using (Bitmap before = Render(scan))
                 using (Bitmap after = Render(output))
                     Assert.InRange(Difference(before, after), 0, 0.5);
+                maker.OCRImagePreprocessingFilters.AddGammaCorrection(1.4);
+            }
+            // the panel keeps its settings (filters included) when its tool window closes, for the next time it opens
+            using (var panel = new OcrSettingsControl(form))
+                Assert.Equal(ImageProcessingFilterType.Gamma, ((SearchablePdfMaker)panel.GetOcrProcessor()).OCRImagePreprocessingFilters.Single().Type);
+        }
+
+        // A page scanned upside down: with rotation detection the page image is turned upright before OCR (libgdiplus
+        // turns only 32-bit ARGB bitmaps, and OCR reads 24-bit ones), the words are placed on the upright page and
+        // the saved page is turned to show it upright.
+        [Fact]
+        public void MakeSearchableTurnsAPageScannedUpsideDown()
+        {
+            form.OpenDocument(ScannedPdf(RotateFlipType.Rotate180FlipNone));
+            using (var panel = new OcrSettingsControl(form))
+            {
+                var maker = (SearchablePdfMaker)panel.GetOcrProcessor();
+                maker.OutputFolder = DataFolder;
+                maker.OCRLanguage = "eng";
+                maker.OCRDetectPageRotation = true;
+                maker.LoadDocumentFromFile(form.DocumentPath);
+                List<OcrWord> words = maker.RecognizeWords(0, out int rotation);
+                Assert.Equal(180, rotation);
+                Assert.Equal(string.Join(" ", Lines), string.Join(" ", words.Select(word => word.Text)));
+                Assert.InRange(words.Single(word => word.Text == "Revenue").Top, 118, 126);
+
+                string output = Path.Combine(PdfTestFiles.Folder, "turned.pdf");
+                maker.Save(output, 0);
+                Assert.Equal(string.Join(" ", Lines).Split(' ').OrderBy(word => word), Words(output).OrderBy(word => word));
+                using (var document = PigDocument.Open(output))
+                    Assert.Equal(180, document.GetPage(1).Rotation.Value);
             }
         }
 

@@ -1,7 +1,7 @@
 // Written from its caller (BaseExtractor): loads settings profiles from JSON, in the form
 // BaseExtractor.CreateProfile writes them ({"Profiles":[{"name":{settings}}]}, or the settings alone), and
 // applies them to the extractor: each setting "PDF.Name" or "Name" sets the extractor's property of that
-// name ("DocumentPassword" sets Password).
+// name ("DocumentPassword" sets Password); the OCR image filters are read back from their texts.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -71,6 +71,14 @@ internal sealed class ProfileManager : IDisposable
                 ?? (name.StartsWith("Document") ? extractor.GetType().GetProperty(name.Substring("Document".Length)) : null);
             if (property == null || !property.CanWrite)
                 throw new ArgumentException("The profile setting " + setting.Name + " is not a setting of this extractor.");
+            // the OCR image filters stand as their texts ("Kind" or "Kind(argument)"), read back into the collection
+            if (property.GetValue(extractor) is ImagePreprocessingFiltersCollection filters)
+            {
+                filters.Clear();
+                foreach (JToken item in setting.Value)
+                    filters.Add(ImagePreprocessingFiltersCollection.Parse((string)item));
+                continue;
+            }
             property.SetValue(extractor, setting.Value.ToObject(property.PropertyType));
         }
     }
