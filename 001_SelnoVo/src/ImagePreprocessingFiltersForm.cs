@@ -458,7 +458,8 @@ internal partial class ImagePreprocessingFiltersForm : Form {
 	private void btnAdd_Click(object sender, EventArgs e) {
 		ContextMenuStrip mnu = new ContextMenuStrip();
 
-		foreach (string filterName in Enum.GetNames(typeof(ImageProcessingFilterType)))
+		// the filters by the names that the menu handler takes (the kinds' own names are not those)
+		foreach (string filterName in filterDescriptions.Keys)
 			mnu.Items.Add(new ToolStripMenuItem(filterName, null, AddFilterMenuItem_Click) {
 				ToolTipText = filterDescriptions[filterName]
 			});
