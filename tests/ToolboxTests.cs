@@ -36,6 +36,8 @@ namespace Tests
         List<string> Run(Action<Form1> onWindow, params string[] args)
         {
             typeof(Program).GetField("gui", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+            // messages left in the queue by earlier tests' windows would end the first box's modal loop unseen
+            Application.DoEvents();
             var boxes = new List<string>();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
