@@ -161,11 +161,11 @@ internal class PrintManager:IDisposable
 			{
 				throw new ArgumentException("First page could not be greater last page.");
 			}
-			if (!PageIndexChecker.PageRangeIsValid(renderManager.reader.PageCount, firstPageIndex))
+			if (!PageIndexChecker.IsSameOrInBounds(renderManager.reader.PageCount, firstPageIndex))
 			{
 				throw new ArgumentOutOfRangeException("firstPageIndex", "Invalid page index");
 			}
-			if (!PageIndexChecker.PageRangeIsValid(renderManager.reader.PageCount, lastPageIndex))
+			if (!PageIndexChecker.IsSameOrInBounds(renderManager.reader.PageCount, lastPageIndex))
 			{
 				throw new ArgumentOutOfRangeException("lastPageIndex", "Invalid page index");
 			}
@@ -249,9 +249,12 @@ internal class PrintManager:IDisposable
 		var renderingOptions = new ImageRenderOptions();
 		var pageIndex = 0;
 		var printableArea = document.DefaultPageSettings.PrintableArea;
+		// Mono leaves the printable area empty: the whole page bounds it there
+		if (printableArea.IsEmpty)
+			printableArea = document.DefaultPageSettings.Bounds;
 		document.PrintPage += (sender, args) =>
 		{
-			if (!PageIndexChecker.PageRangeIsValid(renderManager.reader.PageCount, pageIndices[pageIndex]))
+			if (!PageIndexChecker.IsSameOrInBounds(renderManager.reader.PageCount, pageIndices[pageIndex]))
 			{
 				throw new ArgumentException("Invalid arguments after removing page");
 			}
