@@ -11,8 +11,8 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 {
 	// FIELDS
 
-	private DisposableList2<LayoutEngine>	pPages;
-	private DisposableList2<LayoutEngine>	pPagesAlt;
+	private DisposableList<LayoutEngine>	pPages;
+	private DisposableList<LayoutEngine>	pPagesAlt;
 
 	private string	pOutputFileName		= "";
 
@@ -22,7 +22,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 
 	// PROPERTIES
 
-	internal override DisposableList2<LayoutEngine> Pages
+	internal override DisposableList<LayoutEngine> Pages
 	{
 		get
 		{
@@ -31,7 +31,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 				case HTMLExtractionMode.HTMLWithCSS:
 					if (pPages == null && Document != null)
 					{
-						pPages = new DisposableList2<LayoutEngine>(CssPage.CreatePages(Document, (ImageUtils.ImageType)OutputImageFormat));
+						pPages = new DisposableList<LayoutEngine>(CssPage.CreatePages(Document, (ImageUtils.ImageType)OutputImageFormat));
 						pPages.IsSinglePage = DisplayMode == default(LayoutMode);
 					}
 					return pPages;
@@ -39,7 +39,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 				default:
 					if (pPagesAlt == null && Document != null)
 					{
-						pPagesAlt = new DisposableList2<LayoutEngine>(PageRenderer4.CreatePageRenderers(Document, (ImageUtils.ImageType)OutputImageFormat));
+						pPagesAlt = new DisposableList<LayoutEngine>(PageRenderer4.CreatePageRenderers(Document, (ImageUtils.ImageType)OutputImageFormat));
 						pPagesAlt.IsSinglePage = DisplayMode == default(LayoutMode);
 					}
 					return pPagesAlt;
@@ -226,7 +226,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 
 	// METHODS
 
-	public override void Close()
+	public override void Reset()
 	{
 		if (pPages != null)
 		{
@@ -246,7 +246,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 			pPagesAlt = null;
 		}
 
-		base.Close();
+		base.Reset();
 	}
 
 
@@ -300,7 +300,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	/// Sets the basic settings to the page
 	/// </summary>
 	/// <param name="Page"></param>
-	internal override void OnRender(LayoutEngine Page)
+	internal override void SetupExtractor(LayoutEngine Page)
 	{
 		Page.mergeOverlaps = !ExtractInvisibleText;
 		Page.AdditionalHeightSpacePlaceholderFactor = LineSpacingFactor;
@@ -498,7 +498,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 
 						Page.UseDescendantFonts = false;
 
-						OnRender(Page);
+						SetupExtractor(Page);
 						AssignDescendantFonts(Page);
 
 						string pagestr = Page.WritePageToString(PageRange[numpage]);
@@ -527,7 +527,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 
 						Page.UseDescendantFonts = false;
 
-						OnRender(Page);
+						SetupExtractor(Page);
 						AssignDescendantFonts(Page);
 						string pagestr = Page.RenderPageHtml(PageRange[numpage]);
 						sb2.AppendLine(pagestr);
@@ -811,9 +811,9 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	}
 
 
-	internal override JsonObject BuildParameters()
+	internal override JsonObject SerializeForProfile()
 	{
-		JsonObject res = base.BuildParameters();
+		JsonObject res = base.SerializeForProfile();
 		
 		if (ExtractColumnByColumn) res.Add("ExtractColumnByColumn", ExtractColumnByColumn);
 		if (!ExtractAnnotations) res.Add("ExtractAnnotations", ExtractAnnotations);

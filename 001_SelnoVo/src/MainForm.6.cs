@@ -59,6 +59,7 @@ internal sealed partial class MainForm : Form
             case 8: return new FileListControl(this);
             case 13: return new XfaExportPanel(this);
             case 16: return new PageEditor(this);
+            case 12: return new SelnoVo.PropertiesExtractTextAsTXT(this);
         }
         return null;
     }

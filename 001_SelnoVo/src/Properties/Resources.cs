@@ -36,6 +36,21 @@ namespace SelnoVo.Properties
 
         internal static Bitmap bqgh { get { return Blank(); } }
 
+        // the text panels' button images
+        internal static Bitmap folder_drag_hover { get { return Blank(); } }
+
+        internal static Bitmap FiltersSettings { get { return Blank(); } }
+
+        internal static Bitmap SaveDebugImage { get { return Blank(); } }
+
+        internal static Bitmap OCRSettingsIcon { get { return Blank(); } }
+
+        internal static Bitmap DebugImageIcon { get { return Blank(); } }
+
+        internal static Bitmap ViewJson { get { return Blank(); } }
+
+        internal static Bitmap DebugOCRImage { get { return Blank(); } }
+
         private static Bitmap Blank()
         {
             return new Bitmap(24, 24);

@@ -12,7 +12,7 @@ namespace SelnoVo
     /// Settings stored as string values under a key in HKEY_CURRENT_USER, read on demand and cached
     /// in Options until Save writes them all back.
     /// </summary>
-    class Config
+    partial class Config
     {
         const string
             RegistryKey = @"Software\Bytescout\Bytescout PDF Multitool";

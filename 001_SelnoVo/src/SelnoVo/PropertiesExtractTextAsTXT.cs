@@ -11,7 +11,7 @@ using Bytescout.PDFExtractor;
 
 namespace SelnoVo
 {
-	public class PropertiesExtractTextAsTXT : UserControl
+	internal class PropertiesExtractTextAsTXT : UserControl, IExportPanel
 	{
 		private readonly List<string> m_availableOcrLanguages = OCRLanguages.GetAvailableLanguages();
 		private readonly ToolTip m_toolTip = new ToolTip();
@@ -71,36 +71,36 @@ namespace SelnoVo
 			m_mainForm = mainForm;
 			InitializeComponent();
 
-			cbColumnByColumn.Checked = Settings.Default.ExtractColumnByColumn;
+			cbColumnByColumn.Checked = AppStartup.MainConfig.ExtractColumnByColumn;
 			// The settings value is a float and NumericUpDown needs a decimal; the value must lie
 			// between the control's Minimum and Maximum or the assignment throws.
-			nudSpaceRatioBetweenWords.Value = (decimal) Settings.Default.DetectNewColumnBySpacesRatio;
-			cbPreserveFormatting.Checked = Settings.Default.PreserveFormattingOnTextExtraction;
-			cbTrimSpaces.Checked = Settings.Default.TrimSpaces;
-			cbAutoAlignColumnsToHeader.Checked = Settings.Default.AutoAlignColumnsToHeader;
-			cbUnwrap.Checked = Settings.Default.Unwrap;
-			cbRemoveHyphenation.Checked = Settings.Default.RemoveHyphenation;
+			nudSpaceRatioBetweenWords.Value = (decimal) AppStartup.MainConfig.DetectNewColumnBySpacesRatio;
+			cbPreserveFormatting.Checked = AppStartup.MainConfig.PreserveFormattingOnTextExtraction;
+			cbTrimSpaces.Checked = AppStartup.MainConfig.TrimSpaces;
+			cbAutoAlignColumnsToHeader.Checked = AppStartup.MainConfig.AutoAlignColumnsToHeader;
+			cbUnwrap.Checked = AppStartup.MainConfig.Unwrap;
+			cbRemoveHyphenation.Checked = AppStartup.MainConfig.RemoveHyphenation;
 
 			foreach (ColumnDetectionMode columnDetectionMode in Enum.GetValues(typeof (ColumnDetectionMode)))
 			{
-				cbColumnDetectionMode.Items.Add(mainForm.Translate(columnDetectionMode.ToString()));
+				cbColumnDetectionMode.Items.Add(Localization.Translate(columnDetectionMode.ToString()));
 			}
 			// Items are added in Enum.GetValues order, so SelectedIndex equals the enum's
 			// position; the cast to int and the reverse cast in the handler only agree while the
 			// enum values run 0, 1, 2 and so on without gaps.
-			cbColumnDetectionMode.SelectedIndex = (int) Settings.Default.ColumnDetectionMode;
+			cbColumnDetectionMode.SelectedIndex = (int) AppStartup.MainConfig.ColumnDetectionMode;
 
 			foreach (LineGroupingMode lineGroupingMode in Enum.GetValues(typeof (LineGroupingMode)))
 			{
-				cbLineGroupingMode.Items.Add(mainForm.Translate(lineGroupingMode.ToString()));
+				cbLineGroupingMode.Items.Add(Localization.Translate(lineGroupingMode.ToString()));
 			}
-			cbLineGroupingMode.SelectedIndex = (int) Settings.Default.LineGroupingMode;
+			cbLineGroupingMode.SelectedIndex = (int) AppStartup.MainConfig.LineGroupingMode;
 
 			foreach (OCRMode ocrMode in Enum.GetValues(typeof (OCRMode)))
 			{
-				cbOcrMode.Items.Add(mainForm.Translate(ocrMode.ToString()));
+				cbOcrMode.Items.Add(Localization.Translate(ocrMode.ToString()));
 			}
-			cbOcrMode.SelectedIndex = (int) Settings.Default.OcrMode;
+			cbOcrMode.SelectedIndex = (int) AppStartup.MainConfig.OcrMode;
 
 			foreach (var languageCode in m_availableOcrLanguages)
 			{
@@ -109,17 +109,17 @@ namespace SelnoVo
 			// The list index and the combo box index must match one to one, because the handler
 			// maps SelectedIndex back through m_availableOcrLanguages; the items are added in list
 			// order for that reason.
-			cbOcrLanguage.SelectedIndex = m_availableOcrLanguages.IndexOf(Settings.Default.OcrLanguage);
+			cbOcrLanguage.SelectedIndex = m_availableOcrLanguages.IndexOf(AppStartup.MainConfig.OcrLanguage);
 			// The resolution is written as invariant culture text so that the parse in the text
 			// handlers reads back the same integer, for example 300 becomes "300".
-			cbLineGrouping.Text = Settings.Default.OcrResolution.ToString(CultureInfo.InvariantCulture);
+			cbLineGrouping.Text = AppStartup.MainConfig.OcrResolution.ToString(CultureInfo.InvariantCulture);
 
-			cbDeskew.Checked = Settings.Default.OcrDeskew;
-			cbDilateFilter.Checked = Settings.Default.OcrDilate;
-			cbOcrVertLinesRemover.Checked = Settings.Default.OcrVertLinesRemover;
-			cbOcrHorzLinesRemover.Checked = Settings.Default.OcrHorzLinesRemover;
-			cbOcrMedianFilter.Checked = Settings.Default.OcrMedianFilter;
-			cbGammaCorrection.Checked = Settings.Default.OcrGammaCorrection;
+			cbDeskew.Checked = AppStartup.MainConfig.OcrDeskew;
+			cbDilateFilter.Checked = AppStartup.MainConfig.OcrDilate;
+			cbOcrVertLinesRemover.Checked = AppStartup.MainConfig.OcrVertLinesRemover;
+			cbOcrHorzLinesRemover.Checked = AppStartup.MainConfig.OcrHorzLinesRemover;
+			cbOcrMedianFilter.Checked = AppStartup.MainConfig.OcrMedianFilter;
+			cbGammaCorrection.Checked = AppStartup.MainConfig.OcrGammaCorrection;
 
 			lblSelectedArea.Text = m_mainForm.SelectionInPoints.Length != 0
 				? String.Format("{0}, {1}, {2}, {3}", m_mainForm.SelectionInPoints[0].Left.ToString("0.##",
@@ -129,8 +129,8 @@ namespace SelnoVo
 					m_mainForm.SelectionInPoints[0].Height.ToString("0.##", CultureInfo.InvariantCulture))
 				: "(none)";
 
-			rbCurrentPage.Checked = Settings.Default.ExtractCurrentPageOnly;
-			rbPageRange.Checked = !Settings.Default.ExtractCurrentPageOnly;
+			rbCurrentPage.Checked = AppStartup.MainConfig.ExtractCurrentPageOnly;
+			rbPageRange.Checked = !AppStartup.MainConfig.ExtractCurrentPageOnly;
 			// The maximum is set before the value, because assigning a value above Maximum throws.
 			// With no document the range falls back to 1..1.
 			nudRangeStart.Maximum = (m_mainForm.IsDocumentLoaded ? m_mainForm.PageCount : 1);
@@ -183,56 +183,56 @@ namespace SelnoVo
 
 		private void cbColumnByColumn_CheckedChanged(object sender, EventArgs e)
 		{
-			Settings.Default.ExtractColumnByColumn = cbColumnByColumn.Checked;
+			AppStartup.MainConfig.ExtractColumnByColumn = cbColumnByColumn.Checked;
 		}
 
 		private void nudSpaceRatioBetweenWords_ValueChanged(object sender, EventArgs e)
 		{
 			// With DecimalPlaces = 2 the value is rounded to hundredths before it is stored as a
 			// float, so 1.234 typed in is saved as 1.23.
-			Settings.Default.DetectNewColumnBySpacesRatio = (float) nudSpaceRatioBetweenWords.Value;
+			AppStartup.MainConfig.DetectNewColumnBySpacesRatio = (float) nudSpaceRatioBetweenWords.Value;
 		}
 
 		private void cbPreserveFormatting_CheckedChanged(object sender, EventArgs e)
 		{
-			Settings.Default.PreserveFormattingOnTextExtraction = cbPreserveFormatting.Checked;
+			AppStartup.MainConfig.PreserveFormattingOnTextExtraction = cbPreserveFormatting.Checked;
 		}
 
 		private void cbTrimSpaces_CheckedChanged(object sender, EventArgs e)
 		{
-			Settings.Default.TrimSpaces = cbTrimSpaces.Checked;
+			AppStartup.MainConfig.TrimSpaces = cbTrimSpaces.Checked;
 		}
 
 		private void cbColumnDetectionMode_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			Settings.Default.ColumnDetectionMode = (ColumnDetectionMode) cbColumnDetectionMode.SelectedIndex;
+			AppStartup.MainConfig.ColumnDetectionMode = (ColumnDetectionMode) cbColumnDetectionMode.SelectedIndex;
 		}
 
 		private void cbLineGroupingMode_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			Settings.Default.LineGroupingMode = (LineGroupingMode) cbLineGroupingMode.SelectedIndex;
+			AppStartup.MainConfig.LineGroupingMode = (LineGroupingMode) cbLineGroupingMode.SelectedIndex;
 		}
 
 		private void cbUnwrap_CheckedChanged(object sender, EventArgs e)
 		{
-			Settings.Default.Unwrap = cbUnwrap.Checked;
+			AppStartup.MainConfig.Unwrap = cbUnwrap.Checked;
 		}
 
 		private void cbRemoveHyphenation_CheckedChanged(object sender, EventArgs e)
 		{
-			Settings.Default.RemoveHyphenation = cbRemoveHyphenation.Checked;
+			AppStartup.MainConfig.RemoveHyphenation = cbRemoveHyphenation.Checked;
 		}
 
 		private void cbOcrMode_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			Settings.Default.OcrMode = (OCRMode)cbOcrMode.SelectedIndex;
+			AppStartup.MainConfig.OcrMode = (OCRMode)cbOcrMode.SelectedIndex;
 		}
 
 		private void cbOcrLanguage_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// SelectedIndex is used as a list index, so this handler relies on the combo box items
 			// and m_availableOcrLanguages having the same length and order.
-			Settings.Default.OcrLanguage = m_availableOcrLanguages[cbOcrLanguage.SelectedIndex];
+			AppStartup.MainConfig.OcrLanguage = m_availableOcrLanguages[cbOcrLanguage.SelectedIndex];
 		}
 
 		private void cbLineGrouping_SelectedIndexChanged(object sender, EventArgs e)
@@ -240,7 +240,7 @@ namespace SelnoVo
 			// Convert.ToInt32 throws on text that is not a number; a pick from the list gives one
 			// of the fixed dpi strings, and typed text is handled by the TextChanged handler
 			// through TryParse.
-			Settings.Default.OcrResolution = Convert.ToInt32(cbLineGrouping.Text);
+			AppStartup.MainConfig.OcrResolution = Convert.ToInt32(cbLineGrouping.Text);
 		}
 
 		private void cbLineGrouping_TextChanged(object sender, EventArgs e)
@@ -251,38 +251,38 @@ namespace SelnoVo
 			// string or "30a" changes nothing.
 			if (Int32.TryParse(cbLineGrouping.Text, out resolution))
 			{
-				Settings.Default.OcrResolution = resolution;
+				AppStartup.MainConfig.OcrResolution = resolution;
 			}
 		}
 
 		private void cbDeskew_CheckedChanged(object sender, EventArgs e)
 		{
-			Settings.Default.OcrDeskew = cbDeskew.Checked;
+			AppStartup.MainConfig.OcrDeskew = cbDeskew.Checked;
 		}
 
 		private void cbDilateFilter_CheckedChanged(object sender, EventArgs e)
 		{
-			Settings.Default.OcrDilate = cbDilateFilter.Checked;
+			AppStartup.MainConfig.OcrDilate = cbDilateFilter.Checked;
 		}
 
 		private void cbOcrVertLinesRemover_CheckedChanged(object sender, EventArgs e)
 		{
-			Settings.Default.OcrVertLinesRemover = cbOcrVertLinesRemover.Checked;
+			AppStartup.MainConfig.OcrVertLinesRemover = cbOcrVertLinesRemover.Checked;
 		}
 
 		private void cbOcrHorzLinesRemover_CheckedChanged(object sender, EventArgs e)
 		{
-			Settings.Default.OcrHorzLinesRemover = cbOcrHorzLinesRemover.Checked;
+			AppStartup.MainConfig.OcrHorzLinesRemover = cbOcrHorzLinesRemover.Checked;
 		}
 
 		private void cbOcrMedianFilter_CheckedChanged(object sender, EventArgs e)
 		{
-			Settings.Default.OcrMedianFilter = cbOcrMedianFilter.Checked;
+			AppStartup.MainConfig.OcrMedianFilter = cbOcrMedianFilter.Checked;
 		}
 
 		private void cbGammaCorrection_CheckedChanged(object sender, EventArgs e)
 		{
-			Settings.Default.OcrGammaCorrection = cbGammaCorrection.Checked;
+			AppStartup.MainConfig.OcrGammaCorrection = cbGammaCorrection.Checked;
 		}
 
 		/// <summary>
@@ -300,7 +300,7 @@ namespace SelnoVo
 			nudRangeStart.Enabled = false;
 			nudRangeEnd.Enabled = false;
 
-			Settings.Default.ExtractCurrentPageOnly = true;
+			AppStartup.MainConfig.ExtractCurrentPageOnly = true;
 		}
 	
 		private void rbPageRange_CheckedChanged(object sender, EventArgs e)
@@ -313,7 +313,7 @@ namespace SelnoVo
 			nudRangeStart.Enabled = true;
 			nudRangeEnd.Enabled = true;
 
-			Settings.Default.ExtractCurrentPageOnly = false;
+			AppStartup.MainConfig.ExtractCurrentPageOnly = false;
 		}
 
 		/// <summary>
@@ -331,7 +331,7 @@ namespace SelnoVo
 				var result = MessageBox.Show("No document is currently loaded. Do you want to load it now?", this.AccessibleDescription, MessageBoxButtons.YesNo);
 				if (result == DialogResult.Yes)
 				{
-					m_mainForm.tsbOpen_ButtonClick(this, EventArgs.Empty);
+					m_mainForm.OnOpenClick(this, EventArgs.Empty);
 				}
 				return;
 			}
@@ -351,16 +351,16 @@ namespace SelnoVo
 				Title = "Text extraction from selected area",
 				Filter = @"Text data files (*.txt)|*.txt",
 				DefaultExt = @".txt",
-				FileName = Path.GetFileNameWithoutExtension(m_mainForm.PDFFile) + ".txt",
+				FileName = Path.GetFileNameWithoutExtension(m_mainForm.DocumentPath) + ".txt",
 				// restore last save folder
-				InitialDirectory = Settings.Default.LastSaveFolder,
+				InitialDirectory = AppStartup.MainConfig.LastSaveFolder,
 			};
 			// When the dialog is cancelled nothing is saved, and the last save folder is left as
 			// it was.
 			if (saveFileDialog.ShowDialog() != DialogResult.OK) return;
 
 			// remember save folder
-			Settings.Default.LastSaveFolder = Path.GetDirectoryName(saveFileDialog.FileName);
+			AppStartup.MainConfig.LastSaveFolder = Path.GetDirectoryName(saveFileDialog.FileName);
 			
 			// do actual operation
 
@@ -372,46 +372,46 @@ namespace SelnoVo
 				// must be set again from Settings before the document is loaded.
 				using (var pdfExtractor = new TextExtractor("demo", "demo"))
 				{
-					pdfExtractor.ExtractColumnByColumn = Settings.Default.ExtractColumnByColumn;
-					pdfExtractor.DetectNewColumnBySpacesRatio = Settings.Default.DetectNewColumnBySpacesRatio;
-					pdfExtractor.PreserveFormattingOnTextExtraction = Settings.Default.PreserveFormattingOnTextExtraction;
-					pdfExtractor.TrimSpaces = Settings.Default.TrimSpaces;
-					pdfExtractor.ColumnDetectionMode = Settings.Default.ColumnDetectionMode;
-					pdfExtractor.LineGroupingMode = Settings.Default.LineGroupingMode;
-					pdfExtractor.AutoAlignColumnsToHeader = Settings.Default.AutoAlignColumnsToHeader;
-					pdfExtractor.Unwrap = Settings.Default.Unwrap;
-					pdfExtractor.RemoveHyphenation = Settings.Default.RemoveHyphenation;
-					pdfExtractor.Password = m_mainForm.Password;
-					pdfExtractor.OCRMode = Settings.Default.OcrMode;
-					pdfExtractor.OCRLanguage = Settings.Default.OcrLanguage;
-					pdfExtractor.OCRResolution = Settings.Default.OcrResolution;
+					pdfExtractor.ExtractColumnByColumn = AppStartup.MainConfig.ExtractColumnByColumn;
+					pdfExtractor.DetectNewColumnBySpacesRatio = AppStartup.MainConfig.DetectNewColumnBySpacesRatio;
+					pdfExtractor.PreserveFormattingOnTextExtraction = AppStartup.MainConfig.PreserveFormattingOnTextExtraction;
+					pdfExtractor.TrimSpaces = AppStartup.MainConfig.TrimSpaces;
+					pdfExtractor.ColumnDetectionMode = AppStartup.MainConfig.ColumnDetectionMode;
+					pdfExtractor.LineGroupingMode = AppStartup.MainConfig.LineGroupingMode;
+					pdfExtractor.AutoAlignColumnsToHeader = AppStartup.MainConfig.AutoAlignColumnsToHeader;
+					pdfExtractor.Unwrap = AppStartup.MainConfig.Unwrap;
+					pdfExtractor.RemoveHyphenation = AppStartup.MainConfig.RemoveHyphenation;
+					pdfExtractor.Password = m_mainForm.DocumentPassword;
+					pdfExtractor.OCRMode = AppStartup.MainConfig.OcrMode;
+					pdfExtractor.OCRLanguage = AppStartup.MainConfig.OcrLanguage;
+					pdfExtractor.OCRResolution = AppStartup.MainConfig.OcrResolution;
 
-					if (Settings.Default.OcrDeskew)
+					if (AppStartup.MainConfig.OcrDeskew)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddDeskew();
 					}
 
-					if (Settings.Default.OcrDilate)
+					if (AppStartup.MainConfig.OcrDilate)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddDilate();
 					}
 
-					if (Settings.Default.OcrVertLinesRemover)
+					if (AppStartup.MainConfig.OcrVertLinesRemover)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
 					}
 
-					if (Settings.Default.OcrHorzLinesRemover)
+					if (AppStartup.MainConfig.OcrHorzLinesRemover)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
 					}
 
-					if (Settings.Default.OcrMedianFilter)
+					if (AppStartup.MainConfig.OcrMedianFilter)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddMedian();
 					}
 
-					if (Settings.Default.OcrGammaCorrection)
+					if (AppStartup.MainConfig.OcrGammaCorrection)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddGammaCorrection();
 					}
@@ -424,17 +424,17 @@ namespace SelnoVo
 					}
 					// All options and the extraction area are set before the document is loaded,
 					// so they are in place when extraction runs.
-					pdfExtractor.LoadDocumentFromFile(m_mainForm.PDFFile);
-					if (Settings.Default.ExtractCurrentPageOnly)
+					pdfExtractor.LoadDocumentFromFile(m_mainForm.DocumentPath);
+					if (AppStartup.MainConfig.ExtractCurrentPageOnly)
 					{
 						// single page
 						pdfExtractor.SavePageTextToFile(m_mainForm.CurrentPageIndex, saveFileDialog.FileName);
 
 						// extraction area text sliced by columns 
-						m_mainForm.ExtractionColumns = pdfExtractor.ExtractionColumns;
+						m_mainForm.PageGuides = pdfExtractor.CustomColumnsValues;
 
 						// repaint PDF viewer canvas to show text columns
-						m_mainForm.InvalidatePdfViewerControl();
+						m_mainForm.RefreshViewer();
 					}
 					else
 					{
@@ -464,31 +464,31 @@ namespace SelnoVo
 					// The filter keys are taken from Settings because the extractor's filter list
 					// is only appended to here. The filter named NoiseFilter holds the median
 					// filter setting.
-					iniFile.SetKeyValue("Extraction", "OCRImagePreprocessingFilter_Deskew", Convert.ToString(Settings.Default.OcrDeskew));
-					iniFile.SetKeyValue("Extraction", "OCRImagePreprocessingFilter_DilateFilter", Convert.ToString(Settings.Default.OcrDilate));
-					iniFile.SetKeyValue("Extraction", "OCRImagePreprocessingFilter_VertLinesRemover", Convert.ToString(Settings.Default.OcrVertLinesRemover));
-					iniFile.SetKeyValue("Extraction", "OCRImagePreprocessingFilter_NoiseFilter", Convert.ToString(Settings.Default.OcrMedianFilter));
+					iniFile.SetKeyValue("Extraction", "OCRImagePreprocessingFilter_Deskew", Convert.ToString(AppStartup.MainConfig.OcrDeskew));
+					iniFile.SetKeyValue("Extraction", "OCRImagePreprocessingFilter_DilateFilter", Convert.ToString(AppStartup.MainConfig.OcrDilate));
+					iniFile.SetKeyValue("Extraction", "OCRImagePreprocessingFilter_VertLinesRemover", Convert.ToString(AppStartup.MainConfig.OcrVertLinesRemover));
+					iniFile.SetKeyValue("Extraction", "OCRImagePreprocessingFilter_NoiseFilter", Convert.ToString(AppStartup.MainConfig.OcrMedianFilter));
 					// The settings file is named after the output file plus ".ini", so "a.txt"
 					// gives "a.txt.ini".
 					iniFile.Save(saveFileDialog.FileName + ".ini");
 						}
 
-					if (Settings.Default.OpenOutputFile)
+					if (AppStartup.MainConfig.OpenOutputFile)
 					{
 						// Process.Start opens the file with the program registered for its type.
 						System.Diagnostics.Process.Start(saveFileDialog.FileName);
 					}
-					if (Settings.Default.OpenOutputFolder)
+					if (AppStartup.MainConfig.OpenOutputFolder)
 					{
-						System.Diagnostics.Process.Start(Settings.Default.LastSaveFolder);
+						System.Diagnostics.Process.Start(AppStartup.MainConfig.LastSaveFolder);
 					}
 
 					// show tip with the recommendation for OCR
-					if (Settings.Default.ExtractCurrentPageOnly)
+					if (AppStartup.MainConfig.ExtractCurrentPageOnly)
 					{
 						// The tip is shown only for a single page with OCR off, because the check
 						// is made for one page index.
-						if ((pdfExtractor.OCRMode == OCRMode.Off) && pdfExtractor.IsOCRRecommendedForPage(m_mainForm.CurrentPageIndex))
+						if ((pdfExtractor.OCRMode == OCRMode.Off) && pdfExtractor.GetTextObjectFlag(m_mainForm.CurrentPageIndex))
 						{
 							m_toolTip.Show("To get a better result, try changing OCR Mode to OCR Force or OCR Force Fragmented.", cbOcrMode, cbOcrMode.Location, 6000);
 						}
@@ -518,7 +518,7 @@ namespace SelnoVo
 				var result = MessageBox.Show("No document is currently loaded. Do you want to load it now?", this.AccessibleDescription, MessageBoxButtons.YesNo);
 				if (result == DialogResult.Yes)
 				{
-					m_mainForm.tsbOpen_ButtonClick(this, EventArgs.Empty);
+					m_mainForm.OnOpenClick(this, EventArgs.Empty);
 				}
 				return;
 			}
@@ -531,46 +531,46 @@ namespace SelnoVo
 			{
 				using (var pdfExtractor = new TextExtractor("demo", "demo"))
 				{
-					pdfExtractor.ExtractColumnByColumn = Settings.Default.ExtractColumnByColumn;
-					pdfExtractor.DetectNewColumnBySpacesRatio = Settings.Default.DetectNewColumnBySpacesRatio;
-					pdfExtractor.PreserveFormattingOnTextExtraction = Settings.Default.PreserveFormattingOnTextExtraction;
-					pdfExtractor.TrimSpaces = Settings.Default.TrimSpaces;
-					pdfExtractor.ColumnDetectionMode = Settings.Default.ColumnDetectionMode;
-					pdfExtractor.LineGroupingMode = Settings.Default.LineGroupingMode;
-					pdfExtractor.AutoAlignColumnsToHeader = Settings.Default.AutoAlignColumnsToHeader;
-					pdfExtractor.Unwrap = Settings.Default.Unwrap;
-					pdfExtractor.RemoveHyphenation = Settings.Default.RemoveHyphenation;
-					pdfExtractor.Password = m_mainForm.Password;
-					pdfExtractor.OCRMode = Settings.Default.OcrMode;
-					pdfExtractor.OCRLanguage = Settings.Default.OcrLanguage;
-					pdfExtractor.OCRResolution = Settings.Default.OcrResolution;
+					pdfExtractor.ExtractColumnByColumn = AppStartup.MainConfig.ExtractColumnByColumn;
+					pdfExtractor.DetectNewColumnBySpacesRatio = AppStartup.MainConfig.DetectNewColumnBySpacesRatio;
+					pdfExtractor.PreserveFormattingOnTextExtraction = AppStartup.MainConfig.PreserveFormattingOnTextExtraction;
+					pdfExtractor.TrimSpaces = AppStartup.MainConfig.TrimSpaces;
+					pdfExtractor.ColumnDetectionMode = AppStartup.MainConfig.ColumnDetectionMode;
+					pdfExtractor.LineGroupingMode = AppStartup.MainConfig.LineGroupingMode;
+					pdfExtractor.AutoAlignColumnsToHeader = AppStartup.MainConfig.AutoAlignColumnsToHeader;
+					pdfExtractor.Unwrap = AppStartup.MainConfig.Unwrap;
+					pdfExtractor.RemoveHyphenation = AppStartup.MainConfig.RemoveHyphenation;
+					pdfExtractor.Password = m_mainForm.DocumentPassword;
+					pdfExtractor.OCRMode = AppStartup.MainConfig.OcrMode;
+					pdfExtractor.OCRLanguage = AppStartup.MainConfig.OcrLanguage;
+					pdfExtractor.OCRResolution = AppStartup.MainConfig.OcrResolution;
 
-					if (Settings.Default.OcrDeskew)
+					if (AppStartup.MainConfig.OcrDeskew)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddDeskew();
 					}
 
-					if (Settings.Default.OcrDilate)
+					if (AppStartup.MainConfig.OcrDilate)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddDilate();
 					}
 
-					if (Settings.Default.OcrVertLinesRemover)
+					if (AppStartup.MainConfig.OcrVertLinesRemover)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
 					}
 
-					if (Settings.Default.OcrHorzLinesRemover)
+					if (AppStartup.MainConfig.OcrHorzLinesRemover)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
 					}
 
-					if (Settings.Default.OcrMedianFilter)
+					if (AppStartup.MainConfig.OcrMedianFilter)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddMedian();
 					}
 
-					if (Settings.Default.OcrGammaCorrection)
+					if (AppStartup.MainConfig.OcrGammaCorrection)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddGammaCorrection();
 					}
@@ -580,7 +580,7 @@ namespace SelnoVo
 						pdfExtractor.SetExtractionArea(m_mainForm.SelectionInPoints[0]);
 					}
 
-					pdfExtractor.LoadDocumentFromFile(m_mainForm.PDFFile);
+					pdfExtractor.LoadDocumentFromFile(m_mainForm.DocumentPath);
 					// Only the current page is read here; the page range settings are not used by
 					// this handler.
 					var extractedText = pdfExtractor.GetTextFromPage(m_mainForm.CurrentPageIndex);
@@ -593,13 +593,13 @@ namespace SelnoVo
 					}
 
 					// extraction area text sliced by columns 
-					m_mainForm.ExtractionColumns = pdfExtractor.ExtractionColumns;
+					m_mainForm.PageGuides = pdfExtractor.CustomColumnsValues;
 
 					// repaint PDF viewer canvas to show text columns
-					m_mainForm.InvalidatePdfViewerControl();
+					m_mainForm.RefreshViewer();
 
 					// show tip with the recommendation for OCR
-					if (Settings.Default.ExtractCurrentPageOnly && (pdfExtractor.OCRMode == OCRMode.Off) && pdfExtractor.IsOCRRecommendedForPage(m_mainForm.CurrentPageIndex))
+					if (AppStartup.MainConfig.ExtractCurrentPageOnly && (pdfExtractor.OCRMode == OCRMode.Off) && pdfExtractor.GetTextObjectFlag(m_mainForm.CurrentPageIndex))
 					{
 						m_toolTip.Show("To get a better result, try changing OCR Mode to OCR Force or OCR Force Fragmented.", cbOcrMode, cbOcrMode.Location, 6000);
 					}
@@ -632,12 +632,12 @@ namespace SelnoVo
 				Filter = @"Image files (*.png)|*.png",
 				DefaultExt = @".png",
 				FileName = "OCRImage.png",
-				InitialDirectory = Settings.Default.LastSaveFolder,
+				InitialDirectory = AppStartup.MainConfig.LastSaveFolder,
 			};
 			if (saveFileDialog.ShowDialog() != DialogResult.OK) return;
 
 			// remember save folder
-			Settings.Default.LastSaveFolder = Path.GetDirectoryName(saveFileDialog.FileName);
+			AppStartup.MainConfig.LastSaveFolder = Path.GetDirectoryName(saveFileDialog.FileName);
 
 			m_mainForm.Cursor = Cursors.WaitCursor;
 
@@ -645,37 +645,37 @@ namespace SelnoVo
 			{
 				using (var pdfExtractor = new TextExtractor("demo", "demo"))
 				{
-					pdfExtractor.Password = m_mainForm.Password;
+					pdfExtractor.Password = m_mainForm.DocumentPassword;
 					// Only the password, the resolution and the filters are applied here; the OCR
 					// mode and language are left at the extractor's defaults.
-					pdfExtractor.OCRResolution = Settings.Default.OcrResolution;
+					pdfExtractor.OCRResolution = AppStartup.MainConfig.OcrResolution;
 
-					if (Settings.Default.OcrDeskew)
+					if (AppStartup.MainConfig.OcrDeskew)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddDeskew();
 					}
 
-					if (Settings.Default.OcrDilate)
+					if (AppStartup.MainConfig.OcrDilate)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddDilate();
 					}
 
-					if (Settings.Default.OcrVertLinesRemover)
+					if (AppStartup.MainConfig.OcrVertLinesRemover)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
 					}
 
-					if (Settings.Default.OcrHorzLinesRemover)
+					if (AppStartup.MainConfig.OcrHorzLinesRemover)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
 					}
 
-					if (Settings.Default.OcrMedianFilter)
+					if (AppStartup.MainConfig.OcrMedianFilter)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddMedian();
 					}
 
-					if (Settings.Default.OcrGammaCorrection)
+					if (AppStartup.MainConfig.OcrGammaCorrection)
 					{
 						pdfExtractor.OCRImagePreprocessingFilters.AddGammaCorrection();
 					}
@@ -684,19 +684,19 @@ namespace SelnoVo
 					{
 						pdfExtractor.SetExtractionArea(m_mainForm.SelectionInPoints[0]);
 					}
-					pdfExtractor.LoadDocumentFromFile(m_mainForm.PDFFile);
+					pdfExtractor.LoadDocumentFromFile(m_mainForm.DocumentPath);
 					// The debug image is made for the current page and uses the same area as the
 					// text extraction.
-					pdfExtractor.SaveDebugOCRImage(m_mainForm.CurrentPageIndex, saveFileDialog.FileName);
+					pdfExtractor.SavePageImage(m_mainForm.CurrentPageIndex, saveFileDialog.FileName);
 				}
 
-				if (Settings.Default.OpenOutputFile)
+				if (AppStartup.MainConfig.OpenOutputFile)
 				{
 					System.Diagnostics.Process.Start(saveFileDialog.FileName);
 				}
-				if (Settings.Default.OpenOutputFolder)
+				if (AppStartup.MainConfig.OpenOutputFolder)
 				{
-					System.Diagnostics.Process.Start(Settings.Default.LastSaveFolder);
+					System.Diagnostics.Process.Start(AppStartup.MainConfig.LastSaveFolder);
 				}
 			}
 			catch (Exception err)
@@ -723,7 +723,7 @@ namespace SelnoVo
 
 		private void cbAutoAlignColumnsToHeader_CheckedChanged(object sender, EventArgs e)
 		{
-			Settings.Default.AutoAlignColumnsToHeader = cbAutoAlignColumnsToHeader.Checked;
+			AppStartup.MainConfig.AutoAlignColumnsToHeader = cbAutoAlignColumnsToHeader.Checked;
 		}
 
 		private void selectedAreaContextMenuStrip_Opening(object sender, System.ComponentModel.CancelEventArgs e)

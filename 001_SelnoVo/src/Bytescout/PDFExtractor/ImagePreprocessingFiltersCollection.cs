@@ -35,6 +35,19 @@ namespace Bytescout.PDFExtractor
             this.items.AddRange(filters);
         }
 
+        // the filters the text panels add by name (a gamma of 1.4 is the filter editor's default)
+        internal void AddDeskew() { this.items.Add(new ImageFilter(ImageProcessingFilterType.Deskew, new FilterParams())); }
+
+        internal void AddDilate() { this.items.Add(new ImageFilter(ImageProcessingFilterType.Dilate, null)); }
+
+        internal void AddVerticalLinesRemover() { this.items.Add(new ImageFilter(ImageProcessingFilterType.RemoveVerticalLines, null)); }
+
+        internal void AddHorizontalLinesRemover() { this.items.Add(new ImageFilter(ImageProcessingFilterType.RemoveHorizontalLines, null)); }
+
+        internal void AddMedian() { this.items.Add(new ImageFilter(ImageProcessingFilterType.Median, new MedianParams())); }
+
+        internal void AddGammaCorrection(double gamma = 1.4) { this.items.Add(new ImageFilter(ImageProcessingFilterType.Gamma, new GammaParams(gamma))); }
+
         internal void Clear()
         {
             this.items.Clear();

@@ -1,0 +1,36 @@
+using Bytescout.PDFExtractor;
+
+namespace SelnoVo
+{
+    /// <summary>
+    /// The text tools' settings (the other version's panels keep them in Settings.Default, CommonProperties,
+    /// ExtractionSettings, HTMLSettings and the JSON panel's holder): one store, cached in Options and saved with
+    /// the rest. The defaults are the extractors' own.
+    /// </summary>
+    partial class Config
+    {
+        // the text extractor's settings, shared by the text, CSV and spreadsheet panels
+        public bool ExtractColumnByColumn { get { return Get<bool>("ExtractColumnByColumn", false); } set { Options["ExtractColumnByColumn"] = value; } }
+        public float DetectNewColumnBySpacesRatio { get { return Get<float>("DetectNewColumnBySpacesRatio", 1.2f); } set { Options["DetectNewColumnBySpacesRatio"] = value; } }
+        public bool PreserveFormattingOnTextExtraction { get { return Get<bool>("PreserveFormattingOnTextExtraction", true); } set { Options["PreserveFormattingOnTextExtraction"] = value; } }
+        public bool TrimSpaces { get { return Get<bool>("TrimSpaces", true); } set { Options["TrimSpaces"] = value; } }
+        public bool AutoAlignColumnsToHeader { get { return Get<bool>("AutoAlignColumnsToHeader", true); } set { Options["AutoAlignColumnsToHeader"] = value; } }
+        public bool Unwrap { get { return Get<bool>("Unwrap", false); } set { Options["Unwrap"] = value; } }
+        public bool RemoveHyphenation { get { return Get<bool>("RemoveHyphenation", true); } set { Options["RemoveHyphenation"] = value; } }
+        public Bytescout.PDFExtractor.ColumnDetectionMode ColumnDetectionMode { get { return Get<Bytescout.PDFExtractor.ColumnDetectionMode>("ColumnDetectionMode", Bytescout.PDFExtractor.ColumnDetectionMode.ContentGroupsAndBorders); } set { Options["ColumnDetectionMode"] = value; } }
+        public Bytescout.PDFExtractor.LineGroupingMode LineGroupingMode { get { return Get<Bytescout.PDFExtractor.LineGroupingMode>("LineGroupingMode", Bytescout.PDFExtractor.LineGroupingMode.None); } set { Options["LineGroupingMode"] = value; } }
+        public bool ExtractCurrentPageOnly { get { return Get<bool>("ExtractCurrentPageOnly", true); } set { Options["ExtractCurrentPageOnly"] = value; } }
+        public int TableXMinIntersectionRequiredInPercents { get { return Get<int>("TableXMinIntersectionRequiredInPercents", 49); } set { Options["TableXMinIntersectionRequiredInPercents"] = value; } }
+
+        // OCR (the text panel's names; the CSV and spreadsheet panels name the same settings their own way)
+        public OCRMode OcrMode { get { return Get<OCRMode>("OcrMode", OCRMode.Off); } set { Options["OcrMode"] = value; } }
+        public string OcrLanguage { get { return Get<string>("OcrLanguage", "eng"); } set { Options["OcrLanguage"] = value; } }
+        public int OcrResolution { get { return Get<int>("OcrResolution", 300); } set { Options["OcrResolution"] = value; } }
+        public bool OcrDeskew { get { return Get<bool>("OcrDeskew", false); } set { Options["OcrDeskew"] = value; } }
+        public bool OcrDilate { get { return Get<bool>("OcrDilate", false); } set { Options["OcrDilate"] = value; } }
+        public bool OcrVertLinesRemover { get { return Get<bool>("OcrVertLinesRemover", false); } set { Options["OcrVertLinesRemover"] = value; } }
+        public bool OcrHorzLinesRemover { get { return Get<bool>("OcrHorzLinesRemover", false); } set { Options["OcrHorzLinesRemover"] = value; } }
+        public bool OcrMedianFilter { get { return Get<bool>("OcrMedianFilter", false); } set { Options["OcrMedianFilter"] = value; } }
+        public bool OcrGammaCorrection { get { return Get<bool>("OcrGammaCorrection", false); } set { Options["OcrGammaCorrection"] = value; } }
+    }
+}

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Linq;
+using PdfSharp.Drawing;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.Advanced;
+using SelnoVo;
+using Xunit;
+
+namespace Tests
+{
+    using PdfDocument = PdfSharp.Pdf.PdfDocument;
+    using PdfPage = PdfSharp.Pdf.PdfPage;
+
+    // 001's text panels of the other version (TXT, CSV, XLS, JSON, XFDF, HTML), each job through its engine as the
+    // panel calls it, on one PDF made here: a ruled 3x3 table, two lines of text and a filled text field.
+    [Collection("PdfMainForm")]
+    public class PdfTextPanelsTests : IDisposable
+    {
+        private static readonly string[,] Words = { { "Name", "Age", "City" }, { "Alice", "30", "Paris" }, { "Bob", "41", "Rome" } };
+
+        private const string FirstLine = "The first line of text";
+        private const string SecondLine = "The second line follows";
+
+        private readonly string pdf = SamplePdf();
+
+        public void Dispose()
+        {
+            RegistrationInfo.Licensed = false;
+            if (Directory.Exists(PdfTestFiles.Folder))
+                Directory.Delete(PdfTestFiles.Folder, true);
+        }
+
+        private static string SamplePdf()
+        {
+            byte[] bytes = LayoutEngineTests.MakePdf(graphics =>
+            {
+                XPen pen = new XPen(XColors.Black, 1);
+                for (int i = 0; i <= 3; i++)
+                {
+                    graphics.DrawLine(pen, 50, 100 + 20 * i, 350, 100 + 20 * i);
+                    graphics.DrawLine(pen, 50 + 100 * i, 100, 50 + 100 * i, 160);
+                }
+                XFont font = new XFont("DejaVu Sans", 10);
+                for (int row = 0; row < 3; row++)
+                    for (int column = 0; column < 3; column++)
+                        graphics.DrawString(Words[row, column], font, XBrushes.Black, 55 + 100 * column, 115 + 20 * row);
+                graphics.DrawString(FirstLine, font, XBrushes.Black, 55, 300);
+                graphics.DrawString(SecondLine, font, XBrushes.Black, 55, 315);
+            }, null);
+            // a text field "Customer" holding "Jane Roe" at the page's foot
+            var document = PdfSharp.Pdf.IO.PdfReader.Open(new MemoryStream(bytes), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Modify);
+            PdfPage page = document.Pages[0];
+            var field = new PdfDictionary(document);
+            field.Elements["/Type"] = new PdfName("/Annot");
+            field.Elements["/Subtype"] = new PdfName("/Widget");
+            field.Elements["/FT"] = new PdfName("/Tx");
+            field.Elements["/T"] = new PdfString("Customer");
+            field.Elements["/V"] = new PdfString("Jane Roe");
+            field.Elements["/Rect"] = new PdfArray(document, new PdfReal(50), new PdfReal(50), new PdfReal(250), new PdfReal(70));
+            field.Elements["/P"] = page.Reference;
+            document.Internals.AddObject(field);
+            page.Elements["/Annots"] = new PdfArray(document, field.Reference);
+            var form = new PdfDictionary(document);
+            form.Elements["/Fields"] = new PdfArray(document, field.Reference);
+            document.Internals.Catalog.Elements["/AcroForm"] = form;
+            Directory.CreateDirectory(PdfTestFiles.Folder);
+            string path = Path.Combine(PdfTestFiles.Folder, Guid.NewGuid().ToString("N") + ".pdf");
+            document.Save(path);
+            return path;
+        }
+
+        private static string Output(string extension)
+        {
+            return Path.Combine(PdfTestFiles.Folder, Guid.NewGuid().ToString("N") + extension);
+        }
+
+        [Fact]
+        public void TxtHoldsTheTwoLines()
+        {
+            Config settings = AppStartup.MainConfig;
+            string output = Output(".txt");
+            Func<Bytescout.PDFExtractor.TextExtractor> extractor = () =>
+            {
+                // as PropertiesExtractTextAsTXT sets it up
+                var engine = new Bytescout.PDFExtractor.TextExtractor("demo", "demo");
+                engine.ExtractColumnByColumn = settings.ExtractColumnByColumn;
+                engine.DetectNewColumnBySpacesRatio = settings.DetectNewColumnBySpacesRatio;
+                engine.PreserveFormattingOnTextExtraction = settings.PreserveFormattingOnTextExtraction;
+                engine.TrimSpaces = settings.TrimSpaces;
+                engine.LoadDocumentFromFile(pdf);
+                return engine;
+            };
+            // the evaluation copy refuses the text
+            using (var engine = extractor())
+                Assert.ThrowsAny<Exception>(() => engine.SavePageTextToFile(0, output));
+            RegistrationInfo.Licensed = true;
+            using (var engine = extractor())
+                engine.SavePageTextToFile(0, output);
+            string[] lines = File.ReadAllLines(output).Select(line => line.Trim()).ToArray();
+            Assert.Contains(FirstLine, lines);
+            Assert.Contains(SecondLine, lines);
+            Assert.Equal(Array.IndexOf(lines, FirstLine) + 1, Array.IndexOf(lines, SecondLine));
+        }
+    }
+}
