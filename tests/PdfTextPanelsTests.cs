@@ -102,5 +102,33 @@ namespace Tests
             Assert.Contains(SecondLine, lines);
             Assert.Equal(Array.IndexOf(lines, FirstLine) + 1, Array.IndexOf(lines, SecondLine));
         }
+
+        [Fact]
+        public void CsvHoldsTheTableRowByRow()
+        {
+            Config settings = AppStartup.MainConfig;
+            string output = Output(".csv");
+            Func<Bytescout.PDFExtractor.CSVExtractor> extractor = () =>
+            {
+                // as PropertiesExtractTextAsCSV sets it up
+                var engine = new Bytescout.PDFExtractor.CSVExtractor("YOUR_REGISTRATION_NAME", "YOUR_REGISTRATION_KEY");
+                engine.CSVSeparatorSymbol = ",";
+                engine.CSVQuotaionSymbol = settings.CSVQuotationChar;
+                engine.DetectNewColumnBySpacesRatio = settings.CSVSpacesRatio;
+                engine.TrimSpaces = settings.TrimSpaces;
+                engine.ColumnDetectionMode = settings.ColumnDetectionMode;
+                engine.LoadDocumentFromFile(pdf);
+                return engine;
+            };
+            using (var engine = extractor())
+                Assert.ThrowsAny<Exception>(() => engine.SavePageCSVToFile(0, output));
+            RegistrationInfo.Licensed = true;
+            using (var engine = extractor())
+                engine.SavePageCSVToFile(0, output);
+            string[] rows = File.ReadAllLines(output);
+            Assert.Equal("Name,Age,City,", rows[0]);
+            Assert.Equal("Alice,30,Paris,", rows[1]);
+            Assert.Equal("Bob,41,Rome,", rows[2]);
+        }
     }
 }

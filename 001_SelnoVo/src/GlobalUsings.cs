@@ -34,3 +34,12 @@ global using RegionMode = AreaUsageMode;
 global using PDFWordMatchingMode = Bytescout.PDFExtractor.EWordMatchingMode;
 global using ImageObject = ContentRange;
 global using OutlineCollection = Bytescout.Internal.ComHelper;
+
+// The other version's panels (namespace SelnoVo): their one panel interface and their one settings dialog.
+global using IOwnerForm = SelnoVo.IPropertiesControl;
+global using ILoadableUserControl = SelnoVo.IPropertiesControl;
+global using PropertiesExtractTextAsCSV_imagePreprocessing = SelnoVo.DialogOCRSettings;
+global using FormJSONViewer = SelnoVo.DialogOCRSettings;
+
+// The root family's names for the SDK family's text engines (one copy is built: the one the panels reach).
+global using CsvTextExtractor = Bytescout.PDFExtractor.CSVExtractor;

@@ -60,6 +60,7 @@ internal sealed partial class MainForm : Form
             case 13: return new XfaExportPanel(this);
             case 16: return new PageEditor(this);
             case 12: return new SelnoVo.PropertiesExtractTextAsTXT(this);
+            case 1: return new SelnoVo.PropertiesExtractTextAsCSV(this);
         }
         return null;
     }

@@ -32,5 +32,21 @@ namespace SelnoVo
         public bool OcrHorzLinesRemover { get { return Get<bool>("OcrHorzLinesRemover", false); } set { Options["OcrHorzLinesRemover"] = value; } }
         public bool OcrMedianFilter { get { return Get<bool>("OcrMedianFilter", false); } set { Options["OcrMedianFilter"] = value; } }
         public bool OcrGammaCorrection { get { return Get<bool>("OcrGammaCorrection", false); } set { Options["OcrGammaCorrection"] = value; } }
+
+        // the CSV panel's own names
+        public string CSVSeparatorChar { get { return Get<string>("CSVSeparatorChar", System.Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator); } set { Options["CSVSeparatorChar"] = value; } }
+        public string CSVQuotationChar { get { return Get<string>("CSVQuotationChar", "\""); } set { Options["CSVQuotationChar"] = value; } }
+        public float CSVSpacesRatio { get { return Get<float>("CSVSpacesRatio", 1f); } set { Options["CSVSpacesRatio"] = value; } }
+        public bool PreserveFormatting { get { return Get<bool>("PreserveFormatting", true); } set { Options["PreserveFormatting"] = value; } }
+        public bool SaveOutputToCSVForCurrentPageOnly { get { return Get<bool>("SaveOutputToCSVForCurrentPageOnly", true); } set { Options["SaveOutputToCSVForCurrentPageOnly"] = value; } }
+        public OCRMode OCRMode { get { return Get<OCRMode>("OCRMode", OCRMode.Off); } set { Options["OCRMode"] = value; } }
+        public string OCRLanguage { get { return Get<string>("OCRLanguage", "eng"); } set { Options["OCRLanguage"] = value; } }
+        public int OCRPDFImageRenderingResolution { get { return Get<int>("OCRPDFImageRenderingResolution", 300); } set { Options["OCRPDFImageRenderingResolution"] = value; } }
+        public bool OCR_AddDeskew { get { return Get<bool>("OCR_AddDeskew", false); } set { Options["OCR_AddDeskew"] = value; } }
+        public bool OCR_AddDilate { get { return Get<bool>("OCR_AddDilate", false); } set { Options["OCR_AddDilate"] = value; } }
+        public bool OCR_AddVerticalLinesRemover { get { return Get<bool>("OCR_AddVerticalLinesRemover", false); } set { Options["OCR_AddVerticalLinesRemover"] = value; } }
+        public bool OCR_AddHorizontalLinesRemover { get { return Get<bool>("OCR_AddHorizontalLinesRemover", false); } set { Options["OCR_AddHorizontalLinesRemover"] = value; } }
+        public bool OCR_AddMedian { get { return Get<bool>("OCR_AddMedian", false); } set { Options["OCR_AddMedian"] = value; } }
+        public bool OCR_AddGammaCorrection { get { return Get<bool>("OCR_AddGammaCorrection", false); } set { Options["OCR_AddGammaCorrection"] = value; } }
     }
 }

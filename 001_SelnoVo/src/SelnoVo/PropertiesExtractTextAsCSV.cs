@@ -15,7 +15,7 @@ namespace SelnoVo
 	/// Settings panel for CSV table export. Every control writes straight into CommonProperties, so
 	/// the values outlive the panel. Each export action builds a new extractor from those values.
 	/// </summary>
-	public class PropertiesExtractTextAsCSV : UserControl, IPropertiesControl
+	internal class PropertiesExtractTextAsCSV : UserControl, IPropertiesControl
 	{
 		private readonly MainForm form;
 		/// <summary>
@@ -82,8 +82,8 @@ namespace SelnoVo
 		/// </summary>
 		public int TableXMinIntersectionRequiredInPercents
 		{
-			get { return CommonProperties.TableXMinIntersectionRequiredInPercents; }
-			set { CommonProperties.TableXMinIntersectionRequiredInPercents = value; }
+			get { return AppStartup.MainConfig.TableXMinIntersectionRequiredInPercents; }
+			set { AppStartup.MainConfig.TableXMinIntersectionRequiredInPercents = value; }
 		}
 
 		public PropertiesExtractTextAsCSV(MainForm mainForm)
@@ -93,35 +93,35 @@ namespace SelnoVo
 
 			// Both the separator and quotation boxes are editable, so any stored text shows even
 			// if it is not one of the listed items.
-			cmbSeparatorSymbol.Text = CommonProperties.CSVSeparatorChar;
-			cmbQuotationSymbol.Text = CommonProperties.CSVQuotationChar;
+			cmbSeparatorSymbol.Text = AppStartup.MainConfig.CSVSeparatorChar;
+			cmbQuotationSymbol.Text = AppStartup.MainConfig.CSVQuotationChar;
 			// NumericUpDown throws ArgumentOutOfRangeException for a value outside its range. The
 			// designer leaves this control at the default range of 0 to 100 with two decimals.
-			nudSpaceRatioBetweenColumns.Value = (decimal)CommonProperties.CSVSpacesRatio;
-			cbPreserveFormatting.Checked = CommonProperties.PreserveFormatting;
-			cbTrimSpaces.Checked = CommonProperties.TrimSpaces;
-			cbAutoAlignColumnsToHeader.Checked = CommonProperties.AutoAlignColumnsToHeader;
+			nudSpaceRatioBetweenColumns.Value = (decimal)AppStartup.MainConfig.CSVSpacesRatio;
+			cbPreserveFormatting.Checked = AppStartup.MainConfig.PreserveFormatting;
+			cbTrimSpaces.Checked = AppStartup.MainConfig.TrimSpaces;
+			cbAutoAlignColumnsToHeader.Checked = AppStartup.MainConfig.AutoAlignColumnsToHeader;
 
 			// Items are added in Enum.GetValues order, which is ascending by value. The index cast
 			// below and in the change handler is only correct while the enum values run 0, 1, 2
 			// and so on without gaps.
 			foreach (var item in Enum.GetValues(typeof(ColumnDetectionMode)))
 			{
-				cbColumnDetectionMode.Items.Add(mainForm.TranslateString(item.ToString()));
+				cbColumnDetectionMode.Items.Add(Localization.Translate(item.ToString()));
 			}
-			cbColumnDetectionMode.SelectedIndex = (int)CommonProperties.ColumnDetectionMode;
+			cbColumnDetectionMode.SelectedIndex = (int)AppStartup.MainConfig.ColumnDetectionMode;
 
 			foreach (var item in Enum.GetValues(typeof(LineGroupingMode)))
 			{
-				cbLineGroupingMode.Items.Add(mainForm.TranslateString(item.ToString()));
+				cbLineGroupingMode.Items.Add(Localization.Translate(item.ToString()));
 			}
-			cbLineGroupingMode.SelectedIndex = (int)CommonProperties.LineGroupingMode;
+			cbLineGroupingMode.SelectedIndex = (int)AppStartup.MainConfig.LineGroupingMode;
 
 			foreach (var item in Enum.GetValues(typeof(OCRMode)))
 			{
-				cbOCRMode.Items.Add(mainForm.TranslateString(item.ToString()));
+				cbOCRMode.Items.Add(Localization.Translate(item.ToString()));
 			}
-			cbOCRMode.SelectedIndex = (int)CommonProperties.OCRMode;
+			cbOCRMode.SelectedIndex = (int)AppStartup.MainConfig.OCRMode;
 
 
 			foreach (var language in availableOCRLanguagesCodes)
@@ -130,19 +130,19 @@ namespace SelnoVo
 			}
 			// IndexOf returns -1 when the stored language is not among the available ones, and
 			// index -1 leaves the box with nothing selected.
-			cbOCRTextRecognitionLanguage.SelectedIndex = availableOCRLanguagesCodes.IndexOf(CommonProperties.OCRLanguage);
+			cbOCRTextRecognitionLanguage.SelectedIndex = availableOCRLanguagesCodes.IndexOf(AppStartup.MainConfig.OCRLanguage);
 
 
 			// Invariant culture keeps the text as plain digits, for example "300", which matches
 			// the list items and int parsing.
-			cbOCRPDFImageRenderingResolution.Text = CommonProperties.OCRPDFImageRenderingResolution.ToString(CultureInfo.InvariantCulture);
+			cbOCRPDFImageRenderingResolution.Text = AppStartup.MainConfig.OCRPDFImageRenderingResolution.ToString(CultureInfo.InvariantCulture);
 
-			cbOCR_AddDeskew.Checked = CommonProperties.OCR_AddDeskew;
-			cbOCR_AddDilate.Checked = CommonProperties.OCR_AddDilate;
-			cbOCR_AddVerticalLinesRemover.Checked = CommonProperties.OCR_AddVerticalLinesRemover;
-			cbOCR_AddHorizontalLinesRemover.Checked = CommonProperties.OCR_AddHorizontalLinesRemover;
-			cbOCR_AddMedian.Checked = CommonProperties.OCR_AddMedian;
-			cbOCR_AddGammaCorrection.Checked = CommonProperties.OCR_AddGammaCorrection;
+			cbOCR_AddDeskew.Checked = AppStartup.MainConfig.OCR_AddDeskew;
+			cbOCR_AddDilate.Checked = AppStartup.MainConfig.OCR_AddDilate;
+			cbOCR_AddVerticalLinesRemover.Checked = AppStartup.MainConfig.OCR_AddVerticalLinesRemover;
+			cbOCR_AddHorizontalLinesRemover.Checked = AppStartup.MainConfig.OCR_AddHorizontalLinesRemover;
+			cbOCR_AddMedian.Checked = AppStartup.MainConfig.OCR_AddMedian;
+			cbOCR_AddGammaCorrection.Checked = AppStartup.MainConfig.OCR_AddGammaCorrection;
 
 			// Only the first selection rectangle is shown and used. With no selection the whole
 			// page is the extraction area.
@@ -151,8 +151,8 @@ namespace SelnoVo
 				? string.Format(Resources.Strings.PropertiesExtractTextAsCSV_selectionLabel_Selection, selections[0].Left.ToString("0.00", CultureInfo.InvariantCulture), selections[0].Top.ToString("0.00", CultureInfo.InvariantCulture), selections[0].Width.ToString("0.00", CultureInfo.InvariantCulture), selections[0].Height.ToString("0.00", CultureInfo.InvariantCulture))
 				: Resources.Strings.PropertiesExtractTextAsCSV_selectionLabel_Entire_page;
 
-			rbCurrentPage.Checked = CommonProperties.SaveOutputToCSVForCurrentPageOnly;
-			rbPagesRange.Checked = !CommonProperties.SaveOutputToCSVForCurrentPageOnly;
+			rbCurrentPage.Checked = AppStartup.MainConfig.SaveOutputToCSVForCurrentPageOnly;
+			rbPagesRange.Checked = !AppStartup.MainConfig.SaveOutputToCSVForCurrentPageOnly;
 			// Maximum is set before Value because assigning a Value above Maximum throws. Without
 			// a document the range collapses to 1..1.
 			nudFrom.Maximum = (form.IsDocumentLoaded ? form.PageCount : 1);
@@ -172,7 +172,7 @@ namespace SelnoVo
 			form.DocumentChanged += OnDocumentChanged;
 		}
 
-		private void OnSelectionChanged(object sender, EventArgs e)
+		private void OnSelectionChanged(object sender, Bytescout.PDFViewer.SelectionChange change, int index)
 		{
 			var selections = form.SelectionInPoints;
 			selectionLabel.Text = selections.Length > 0
@@ -210,47 +210,47 @@ namespace SelnoVo
 		/// </summary>
 		private void cmbSeparatorSymbol_Validated(object sender, EventArgs e)
 		{
-			CommonProperties.CSVSeparatorChar = cmbSeparatorSymbol.Text;
+			AppStartup.MainConfig.CSVSeparatorChar = cmbSeparatorSymbol.Text;
 		}
 
 		private void cmbQuotationSymbol_Validated(object sender, EventArgs e)
 		{
-			CommonProperties.CSVQuotationChar = cmbQuotationSymbol.Text;
+			AppStartup.MainConfig.CSVQuotationChar = cmbQuotationSymbol.Text;
 		}
 
 		private void nudSpaceRatioBetweenColumns_ValueChanged(object sender, EventArgs e)
 		{
-			CommonProperties.CSVSpacesRatio = (float)nudSpaceRatioBetweenColumns.Value;
+			AppStartup.MainConfig.CSVSpacesRatio = (float)nudSpaceRatioBetweenColumns.Value;
 		}
 
 		private void cbPreserveFormatting_CheckedChanged(object sender, EventArgs e)
 		{
-			CommonProperties.PreserveFormatting = cbPreserveFormatting.Checked;
+			AppStartup.MainConfig.PreserveFormatting = cbPreserveFormatting.Checked;
 		}
 
 		private void cbTrimSpaces_CheckedChanged(object sender, EventArgs e)
 		{
-			CommonProperties.TrimSpaces = cbTrimSpaces.Checked;
+			AppStartup.MainConfig.TrimSpaces = cbTrimSpaces.Checked;
 		}
 
 		private void cbColumnDetectionMode_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			CommonProperties.ColumnDetectionMode = (ColumnDetectionMode)cbColumnDetectionMode.SelectedIndex;
+			AppStartup.MainConfig.ColumnDetectionMode = (ColumnDetectionMode)cbColumnDetectionMode.SelectedIndex;
 		}
 
 		private void cbLineGroupingMode_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			CommonProperties.LineGroupingMode = (LineGroupingMode)cbLineGroupingMode.SelectedIndex;
+			AppStartup.MainConfig.LineGroupingMode = (LineGroupingMode)cbLineGroupingMode.SelectedIndex;
 		}
 
 		private void cbOCRMode_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			CommonProperties.OCRMode = (OCRMode)cbOCRMode.SelectedIndex;
+			AppStartup.MainConfig.OCRMode = (OCRMode)cbOCRMode.SelectedIndex;
 		}
 
 		private void cbOCRTextRecognitionLanguage_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			CommonProperties.OCRLanguage = availableOCRLanguagesCodes[cbOCRTextRecognitionLanguage.SelectedIndex];
+			AppStartup.MainConfig.OCRLanguage = availableOCRLanguagesCodes[cbOCRTextRecognitionLanguage.SelectedIndex];
 		}
 
 		/// <summary>
@@ -258,7 +258,7 @@ namespace SelnoVo
 		/// </summary>
 		private void cbOCRPDFImageRenderingResolution_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			CommonProperties.OCRPDFImageRenderingResolution = Convert.ToInt32(cbOCRPDFImageRenderingResolution.Text);
+			AppStartup.MainConfig.OCRPDFImageRenderingResolution = Convert.ToInt32(cbOCRPDFImageRenderingResolution.Text);
 		}
 
 
@@ -270,38 +270,38 @@ namespace SelnoVo
 		{
 			int resolution;
 			if (int.TryParse(cbOCRPDFImageRenderingResolution.Text, out resolution))
-				CommonProperties.OCRPDFImageRenderingResolution = resolution;
+				AppStartup.MainConfig.OCRPDFImageRenderingResolution = resolution;
 		}
 
 
 		private void cbOCR_AddDeskew_CheckedChanged(object sender, EventArgs e)
 		{
-			CommonProperties.OCR_AddDeskew = cbOCR_AddDeskew.Checked;
+			AppStartup.MainConfig.OCR_AddDeskew = cbOCR_AddDeskew.Checked;
 		}
 
 		private void cbOCR_AddDilate_CheckedChanged(object sender, EventArgs e)
 		{
-			CommonProperties.OCR_AddDilate = cbOCR_AddDilate.Checked;
+			AppStartup.MainConfig.OCR_AddDilate = cbOCR_AddDilate.Checked;
 		}
 
 		private void cbOCR_AddVerticalLinesRemover_CheckedChanged(object sender, EventArgs e)
 		{
-			CommonProperties.OCR_AddVerticalLinesRemover = cbOCR_AddVerticalLinesRemover.Checked;
+			AppStartup.MainConfig.OCR_AddVerticalLinesRemover = cbOCR_AddVerticalLinesRemover.Checked;
 		}
 
 		private void cbOCR_AddHorizontalLinesRemover_CheckedChanged(object sender, EventArgs e)
 		{
-			CommonProperties.OCR_AddHorizontalLinesRemover = cbOCR_AddHorizontalLinesRemover.Checked;
+			AppStartup.MainConfig.OCR_AddHorizontalLinesRemover = cbOCR_AddHorizontalLinesRemover.Checked;
 		}
 
 		private void cbOCR_AddMedian_CheckedChanged(object sender, EventArgs e)
 		{
-			CommonProperties.OCR_AddMedian = cbOCR_AddMedian.Checked;
+			AppStartup.MainConfig.OCR_AddMedian = cbOCR_AddMedian.Checked;
 		}
 
 		private void cbOCR_AddGammaCorrection_CheckedChanged(object sender, EventArgs e)
 		{
-			CommonProperties.OCR_AddGammaCorrection = cbOCR_AddGammaCorrection.Checked;
+			AppStartup.MainConfig.OCR_AddGammaCorrection = cbOCR_AddGammaCorrection.Checked;
 		}
 
 		/// <summary>
@@ -314,7 +314,7 @@ namespace SelnoVo
 			rbPagesRange.Checked = false;
 			nudFrom.Enabled = false;
 			nudTo.Enabled = false;
-			CommonProperties.SaveOutputToCSVForCurrentPageOnly = true;
+			AppStartup.MainConfig.SaveOutputToCSVForCurrentPageOnly = true;
 		}
 
 		private void RbpageRange_Click(object sender, EventArgs e)
@@ -323,7 +323,7 @@ namespace SelnoVo
 			rbPagesRange.Checked = true;
 			nudFrom.Enabled = true;
 			nudTo.Enabled = true;
-			CommonProperties.SaveOutputToCSVForCurrentPageOnly = false;
+			AppStartup.MainConfig.SaveOutputToCSVForCurrentPageOnly = false;
 		}
 
 
@@ -340,7 +340,7 @@ namespace SelnoVo
 			if (!form.IsDocumentLoaded)
 			{
 				if (MessageBox.Show(Resources.Strings.common_open_document_warning_message, AccessibleDescription, MessageBoxButtons.YesNo) == DialogResult.Yes)
-					form.tsbOpen_ButtonClick(this, EventArgs.Empty);
+					form.OnOpenClick(this, EventArgs.Empty);
 
 				return;
 			}
@@ -363,14 +363,14 @@ namespace SelnoVo
 			saveDialog.DefaultExt = ".csv";
 			// The suggested name uses the 1-based page number, so page index 0 gives
 			// "name_csv_page_1.csv".
-			saveDialog.FileName = Path.GetFileNameWithoutExtension(form.PDFFile) + "_csv_page_" + (form.CurrentPageIndex + 1) + ".csv";
-			saveDialog.InitialDirectory = Properties.Settings.Default.LastSaveFolder;
+			saveDialog.FileName = Path.GetFileNameWithoutExtension(form.DocumentPath) + "_csv_page_" + (form.CurrentPageIndex + 1) + ".csv";
+			saveDialog.InitialDirectory = AppStartup.MainConfig.LastSaveFolder;
 			if (saveDialog.ShowDialog() != DialogResult.OK)
 				return;
 
 			// The chosen folder becomes the start folder for the next save dialog and the folder
 			// opened after saving.
-			Properties.Settings.Default.LastSaveFolder = Path.GetDirectoryName(saveDialog.FileName);
+			AppStartup.MainConfig.LastSaveFolder = Path.GetDirectoryName(saveDialog.FileName);
 
 			#endregion
 
@@ -383,32 +383,32 @@ namespace SelnoVo
 				// pile up across clicks.
 				using (var extractor = new CSVExtractor("YOUR_REGISTRATION_NAME", "YOUR_REGISTRATION_KEY"))
 				{
-					extractor.CSVSeparatorSymbol = CommonProperties.CSVSeparatorChar;
-					extractor.CSVQuotaionSymbol = CommonProperties.CSVQuotationChar;
-					extractor.DetectNewColumnBySpacesRatio = CommonProperties.CSVSpacesRatio;
-					extractor.PreserveFormattingOnTextExtraction = CommonProperties.PreserveFormatting;
-					extractor.TrimSpaces = CommonProperties.TrimSpaces;
-					extractor.ColumnDetectionMode = CommonProperties.ColumnDetectionMode;
-					extractor.LineGroupingMode = CommonProperties.LineGroupingMode;
-					extractor.AutoAlignColumnsToHeader = CommonProperties.AutoAlignColumnsToHeader;
+					extractor.CSVSeparatorSymbol = AppStartup.MainConfig.CSVSeparatorChar;
+					extractor.CSVQuotaionSymbol = AppStartup.MainConfig.CSVQuotationChar;
+					extractor.DetectNewColumnBySpacesRatio = AppStartup.MainConfig.CSVSpacesRatio;
+					extractor.PreserveFormattingOnTextExtraction = AppStartup.MainConfig.PreserveFormatting;
+					extractor.TrimSpaces = AppStartup.MainConfig.TrimSpaces;
+					extractor.ColumnDetectionMode = AppStartup.MainConfig.ColumnDetectionMode;
+					extractor.LineGroupingMode = AppStartup.MainConfig.LineGroupingMode;
+					extractor.AutoAlignColumnsToHeader = AppStartup.MainConfig.AutoAlignColumnsToHeader;
 					extractor.TableXMinIntersectionRequiredInPercents = TableXMinIntersectionRequiredInPercents;
-					extractor.Password = form.Password;
-					extractor.OCRMode = CommonProperties.OCRMode;
-					extractor.OCRLanguage = CommonProperties.OCRLanguage;
-					extractor.OCRResolution = CommonProperties.OCRPDFImageRenderingResolution;
+					extractor.Password = form.DocumentPassword;
+					extractor.OCRMode = AppStartup.MainConfig.OCRMode;
+					extractor.OCRLanguage = AppStartup.MainConfig.OCRLanguage;
+					extractor.OCRResolution = AppStartup.MainConfig.OCRPDFImageRenderingResolution;
 					// The same filter sequence appears in the other two export handlers. Keep the
 					// three copies in the same order.
-					if (CommonProperties.OCR_AddDeskew)
+					if (AppStartup.MainConfig.OCR_AddDeskew)
 						extractor.OCRImagePreprocessingFilters.AddDeskew();
-					if (CommonProperties.OCR_AddDilate)
+					if (AppStartup.MainConfig.OCR_AddDilate)
 						extractor.OCRImagePreprocessingFilters.AddDilate();
-					if (CommonProperties.OCR_AddVerticalLinesRemover)
+					if (AppStartup.MainConfig.OCR_AddVerticalLinesRemover)
 						extractor.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
-					if (CommonProperties.OCR_AddHorizontalLinesRemover)
+					if (AppStartup.MainConfig.OCR_AddHorizontalLinesRemover)
 						extractor.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
-					if (CommonProperties.OCR_AddMedian)
+					if (AppStartup.MainConfig.OCR_AddMedian)
 						extractor.OCRImagePreprocessingFilters.AddMedian();
-					if (CommonProperties.OCR_AddGammaCorrection)
+					if (AppStartup.MainConfig.OCR_AddGammaCorrection)
 						extractor.OCRImagePreprocessingFilters.AddGammaCorrection();
 
 					// The area is taken from the main form's selection at click time.
@@ -416,15 +416,15 @@ namespace SelnoVo
 						extractor.SetExtractionArea(form.SelectionInPoints[0]);
 
 					// All options are assigned before the document is loaded.
-					extractor.LoadDocumentFromFile(form.PDFFile);
+					extractor.LoadDocumentFromFile(form.DocumentPath);
 
-					if (CommonProperties.SaveOutputToCSVForCurrentPageOnly)
+					if (AppStartup.MainConfig.SaveOutputToCSVForCurrentPageOnly)
 					{
 						// Column positions are passed back to the viewer only in current-page
 						// mode, so the page view can be redrawn with them.
 						extractor.SavePageCSVToFile(form.CurrentPageIndex, saveDialog.FileName);
-						form.ExtractionColumns = extractor.ExtractionColumns;
-						form.InvalidatePdfViewerControl();
+						form.PageGuides = extractor.CustomColumnsValues;
+						form.RefreshViewer();
 					}
 					else
 						extractor.SaveCSVToFile((int) nudFrom.Value - 1, (int) nudTo.Value - 1, saveDialog.FileName);
@@ -454,15 +454,15 @@ namespace SelnoVo
 					}
 
 					// open output file
-					if (Properties.Settings.Default.OpenOutputFile)
+					if (AppStartup.MainConfig.OpenOutputFile)
 						Process.Start(saveDialog.FileName);
 
-					if (Properties.Settings.Default.OpenOutputFolder)
-						Process.Start(Properties.Settings.Default.LastSaveFolder);
+					if (AppStartup.MainConfig.OpenOutputFolder)
+						Process.Start(AppStartup.MainConfig.LastSaveFolder);
 
 					// The OCR hint is shown only for a single page extracted with OCR off,
 					// pointing at the OCR mode box for 6 seconds.
-					if (CommonProperties.SaveOutputToCSVForCurrentPageOnly && extractor.OCRMode == OCRMode.Off && extractor.IsOCRRecommendedForPage(form.CurrentPageIndex))
+					if (AppStartup.MainConfig.SaveOutputToCSVForCurrentPageOnly && extractor.OCRMode == OCRMode.Off && extractor.GetTextObjectFlag(form.CurrentPageIndex))
 					{
 						tooltip1.Show(Resources.Strings.PropertiesExtractTextAsCSV_btn_apply_Click_ocr_recommendation, cbOCRMode, cbOCRMode.Location, 6000);
 					}
@@ -485,7 +485,7 @@ namespace SelnoVo
 			if (!form.IsDocumentLoaded)
 			{
 				if (MessageBox.Show(Resources.Strings.common_open_document_warning_message, AccessibleDescription, MessageBoxButtons.YesNo) == DialogResult.Yes)
-					form.tsbOpen_ButtonClick(this, EventArgs.Empty);
+					form.OnOpenClick(this, EventArgs.Empty);
 				return;
 			}
 
@@ -495,36 +495,36 @@ namespace SelnoVo
 			{
 				using (var extractor = new CSVExtractor("YOUR_REGISTRATION_NAME", "YOUR_REGISTRATION_KEY"))
 				{
-					extractor.CSVSeparatorSymbol = CommonProperties.CSVSeparatorChar;
-					extractor.CSVQuotaionSymbol = CommonProperties.CSVQuotationChar;
-					extractor.DetectNewColumnBySpacesRatio = CommonProperties.CSVSpacesRatio;
-					extractor.PreserveFormattingOnTextExtraction = CommonProperties.PreserveFormatting;
-					extractor.TrimSpaces = CommonProperties.TrimSpaces;
-					extractor.ColumnDetectionMode = CommonProperties.ColumnDetectionMode;
-					extractor.LineGroupingMode = CommonProperties.LineGroupingMode;
-					extractor.AutoAlignColumnsToHeader = CommonProperties.AutoAlignColumnsToHeader;
+					extractor.CSVSeparatorSymbol = AppStartup.MainConfig.CSVSeparatorChar;
+					extractor.CSVQuotaionSymbol = AppStartup.MainConfig.CSVQuotationChar;
+					extractor.DetectNewColumnBySpacesRatio = AppStartup.MainConfig.CSVSpacesRatio;
+					extractor.PreserveFormattingOnTextExtraction = AppStartup.MainConfig.PreserveFormatting;
+					extractor.TrimSpaces = AppStartup.MainConfig.TrimSpaces;
+					extractor.ColumnDetectionMode = AppStartup.MainConfig.ColumnDetectionMode;
+					extractor.LineGroupingMode = AppStartup.MainConfig.LineGroupingMode;
+					extractor.AutoAlignColumnsToHeader = AppStartup.MainConfig.AutoAlignColumnsToHeader;
 					extractor.TableXMinIntersectionRequiredInPercents = TableXMinIntersectionRequiredInPercents;
-					extractor.Password = form.Password;
-					extractor.OCRMode = CommonProperties.OCRMode;
-					extractor.OCRLanguage = CommonProperties.OCRLanguage;
-					extractor.OCRResolution = CommonProperties.OCRPDFImageRenderingResolution;
-					if (CommonProperties.OCR_AddDeskew)
+					extractor.Password = form.DocumentPassword;
+					extractor.OCRMode = AppStartup.MainConfig.OCRMode;
+					extractor.OCRLanguage = AppStartup.MainConfig.OCRLanguage;
+					extractor.OCRResolution = AppStartup.MainConfig.OCRPDFImageRenderingResolution;
+					if (AppStartup.MainConfig.OCR_AddDeskew)
 						extractor.OCRImagePreprocessingFilters.AddDeskew();
-					if (CommonProperties.OCR_AddDilate)
+					if (AppStartup.MainConfig.OCR_AddDilate)
 						extractor.OCRImagePreprocessingFilters.AddDilate();
-					if (CommonProperties.OCR_AddVerticalLinesRemover)
+					if (AppStartup.MainConfig.OCR_AddVerticalLinesRemover)
 						extractor.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
-					if (CommonProperties.OCR_AddHorizontalLinesRemover)
+					if (AppStartup.MainConfig.OCR_AddHorizontalLinesRemover)
 						extractor.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
-					if (CommonProperties.OCR_AddMedian)
+					if (AppStartup.MainConfig.OCR_AddMedian)
 						extractor.OCRImagePreprocessingFilters.AddMedian();
-					if (CommonProperties.OCR_AddGammaCorrection)
+					if (AppStartup.MainConfig.OCR_AddGammaCorrection)
 						extractor.OCRImagePreprocessingFilters.AddGammaCorrection();
 
 					if (form.SelectionInPoints.Length > 0)
 						extractor.SetExtractionArea(form.SelectionInPoints[0]);
 
-					extractor.LoadDocumentFromFile(form.PDFFile);
+					extractor.LoadDocumentFromFile(form.DocumentPath);
 
 					var csv = extractor.GetCSVFromPage(form.CurrentPageIndex);
 					// Clipboard.SetText throws on null or empty text, so an empty result leaves
@@ -533,12 +533,12 @@ namespace SelnoVo
 					{
 						Clipboard.SetText(csv);
 					}
-					form.ExtractionColumns = extractor.ExtractionColumns;
-					form.InvalidatePdfViewerControl();
+					form.PageGuides = extractor.CustomColumnsValues;
+					form.RefreshViewer();
 
 					// Either the OCR hint or the "ready for pasting" tip is shown, and the tip
 					// appears at the mouse position.
-					if (CommonProperties.SaveOutputToCSVForCurrentPageOnly && extractor.OCRMode == OCRMode.Off && extractor.IsOCRRecommendedForPage(form.CurrentPageIndex))
+					if (AppStartup.MainConfig.SaveOutputToCSVForCurrentPageOnly && extractor.OCRMode == OCRMode.Off && extractor.GetTextObjectFlag(form.CurrentPageIndex))
 					{
 						tooltip1.Show(Resources.Strings.PropertiesExtractTextAsCSV_btn_apply_Click_ocr_recommendation, cbOCRMode, cbOCRMode.Location, 6000);
 					} else
@@ -566,7 +566,7 @@ namespace SelnoVo
 
 		private void CbAutoAlignColumnsToHeader_CheckedChanged(object sender, EventArgs e)
 		{
-			CommonProperties.AutoAlignColumnsToHeader = cbAutoAlignColumnsToHeader.Checked;
+			AppStartup.MainConfig.AutoAlignColumnsToHeader = cbAutoAlignColumnsToHeader.Checked;
 		}
 
 
@@ -642,11 +642,11 @@ namespace SelnoVo
 			saveDialog.Filter = Resources.Strings.CommonSaveFileDialogJpegFilter;
 			saveDialog.DefaultExt = ".jpeg";
 			saveDialog.FileName = Resources.Strings.PropertiesExtractTextAsCSV_btnOCRDebugImageSave_Click_defaultFileName;
-			saveDialog.InitialDirectory = Properties.Settings.Default.LastSaveFolder;
+			saveDialog.InitialDirectory = AppStartup.MainConfig.LastSaveFolder;
 			if (saveDialog.ShowDialog() != DialogResult.OK)
 				return;
 
-			Properties.Settings.Default.LastSaveFolder = Path.GetDirectoryName(saveDialog.FileName);
+			AppStartup.MainConfig.LastSaveFolder = Path.GetDirectoryName(saveDialog.FileName);
 
 			form.Cursor = Cursors.WaitCursor;
 
@@ -654,36 +654,36 @@ namespace SelnoVo
 			{
 				using (var extractor = new TextExtractor("YOUR_REGISTRATION_NAME", "YOUR_REGISTRATION_KEY"))
 				{
-					extractor.Password = form.Password;
+					extractor.Password = form.DocumentPassword;
 
-					extractor.OCRResolution = CommonProperties.OCRPDFImageRenderingResolution;
-					if (CommonProperties.OCR_AddDeskew)
+					extractor.OCRResolution = AppStartup.MainConfig.OCRPDFImageRenderingResolution;
+					if (AppStartup.MainConfig.OCR_AddDeskew)
 						extractor.OCRImagePreprocessingFilters.AddDeskew();
-					if (CommonProperties.OCR_AddDilate)
+					if (AppStartup.MainConfig.OCR_AddDilate)
 						extractor.OCRImagePreprocessingFilters.AddDilate();
-					if (CommonProperties.OCR_AddVerticalLinesRemover)
+					if (AppStartup.MainConfig.OCR_AddVerticalLinesRemover)
 						extractor.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
-					if (CommonProperties.OCR_AddHorizontalLinesRemover)
+					if (AppStartup.MainConfig.OCR_AddHorizontalLinesRemover)
 						extractor.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
-					if (CommonProperties.OCR_AddMedian)
+					if (AppStartup.MainConfig.OCR_AddMedian)
 						extractor.OCRImagePreprocessingFilters.AddMedian();
-					if (CommonProperties.OCR_AddGammaCorrection)
+					if (AppStartup.MainConfig.OCR_AddGammaCorrection)
 						extractor.OCRImagePreprocessingFilters.AddGammaCorrection();
 
 
 					if (form.SelectionInPoints.Length > 0)
 						extractor.SetExtractionArea(form.SelectionInPoints[0]);
 
-					extractor.LoadDocumentFromFile(form.PDFFile);
+					extractor.LoadDocumentFromFile(form.DocumentPath);
 					// The page index is 0-based, matching CurrentPageIndex.
-					extractor.SaveDebugOCRImage(form.CurrentPageIndex, saveDialog.FileName);
+					extractor.SavePageImage(form.CurrentPageIndex, saveDialog.FileName);
 
 					// open output file
-					if (Properties.Settings.Default.OpenOutputFile)
+					if (AppStartup.MainConfig.OpenOutputFile)
 						Process.Start(saveDialog.FileName);
 
-					if (Properties.Settings.Default.OpenOutputFolder)
-						Process.Start(Properties.Settings.Default.LastSaveFolder);
+					if (AppStartup.MainConfig.OpenOutputFolder)
+						Process.Start(AppStartup.MainConfig.LastSaveFolder);
 				}
 			} catch(Exception ex)
 			{

@@ -11,7 +11,7 @@ using Bytescout.PDFExtractor;
 
 namespace SelnoVo
 {
-	internal class PropertiesExtractTextAsTXT : UserControl, IExportPanel
+	internal class PropertiesExtractTextAsTXT : UserControl
 	{
 		private readonly List<string> m_availableOcrLanguages = OCRLanguages.GetAvailableLanguages();
 		private readonly ToolTip m_toolTip = new ToolTip();

@@ -11,12 +11,14 @@ namespace Bytescout.PDFExtractor
 	/// <summary>
 	/// Converts PDF to CSV format
 	/// </summary>
-	internal class CSVExtractor : BaseTextExtractor, ICSVExtractor
+	internal class CSVExtractor : TableExtractorBase, ICSVExtractor
 	{
 		private StringBuilder _plainTextForAnalysis;
 
 		public CSVExtractor() { }
 		public CSVExtractor(string registrationName, string registrationKey) : base(registrationName, registrationKey) { }
+
+		internal override OutputFormat2 Layout => OutputFormat2.Csv;
 
 
 		#region Public Properties
@@ -172,13 +174,13 @@ namespace Bytescout.PDFExtractor
 				throw new ExtractionException("No document open");
 			}
 
-			return GetCSV(Utils.EvaluatePageRanges(ranges, Pages.Count));
+			return GetCSV(ByteConverter.ParsePageRange(ranges, Pages.Count));
 		}
 
         [ComVisible(false)]
 		public string GetCSV(IList<int> pageIndices)
 		{
-            if (RegInfo.IsEvaluation && !RegInfo.CanExportCSV)
+            if (RegInfo.IsRestricted && !RegInfo.AllowCsv)
             {
                 throw new ExtractionException("Evaluation version limitation");
             }
@@ -242,41 +244,40 @@ namespace Bytescout.PDFExtractor
 		                int totalPages = pageIndices.Count;
 		                // Each page owns an equal share of the 0–100 scale: with 4 pages, page
 		                // index 2 at 50% internal progress reports 2*100/4 + 50/4 = 62.5.
-		                tp.ProgressChanged = delegate(double progress, ref bool _interrupt)
+		                tp.CancelRequested = delegate(double progress, ref bool _interrupt)
 		                {
-			                FireProgressChanged(ProgressEventStage.CSVGeneration, ((float) (currentPage*100)/totalPages) + (progress/totalPages), ref _interrupt);
+			                FireProgressChanged(OperationType.TextExtraction, ((float) (currentPage*100)/totalPages) + (progress/totalPages), ref _interrupt);
 			                if (_interrupt)
 			                {
 				                InterruptProcessing();
 			                }
 		                };
 		                SetupExtractor(tp);
-		                tp.AllowStandalonePunctuation = AllowStandalonePunctuation;
-		                tp.DetectUnderlineTextStyle = DetectUnderlineTextStyle;
-		                tp.DetectStrikeoutTextStyle = DetectStrikeoutTextStyle;
+		                tp.trimLeading = DetectUnderlineTextStyle;
+		                tp.trimTrailing = DetectStrikeoutTextStyle;
 
 		                ApplyExtractionArea(tp, ExtractionAreaInternal);
 
 		                // When an extraction area is set, words only partly inside it are kept.
 		                if (IsExtractionAreaDefined())
 		                {
-			                tp.DoNotSatisfyNecessaryPartialWordCoverage = true;
+			                tp.RebuildRequested = true;
 		                }
 
 		                if (CustomExtractionColumns != null && CustomExtractionColumns.Length > 0) // Use user-specified columns
 		                {
-			                tp.TableDetectionColumns.Clear();
-			                tp.TableDetectionColumns.AddRange(this.CustomExtractionColumns);
+			                tp.CachedLines.Clear();
+			                tp.CachedLines.AddRange(this.CustomExtractionColumns);
 		                }
 
-		                tp.DoCollectTextSpots(false);
+		                tp.BuildCellGrid(false);
 		                
 		                // This is overwritten for each page, so after a multi-page run it holds
 		                // the columns of the last page only. AIModeDetectedTables below follows
 		                // the same rule.
-		                ExtractionColumns = tp.TableDetectionColumnsFound.ToArray();
+		                CustomColumnsValues = tp.ColumnStarts.ToArray();
 
-		                AIModeDetectedTables = tp.AIModeCellTableAreas;
+		                TableRegions = tp.Regions;
 
 		                List<List<object>> csvRows = CollectCellsFromPage(tp, ref maxNumberOfColumns);
 
@@ -313,15 +314,15 @@ namespace Bytescout.PDFExtractor
 			                }
 	                    }
 
-		                overallConfidence += tp.OCRPageConfidence;
+		                overallConfidence += tp.OCRConfidence;
 		                // Only pages with a positive OCR confidence count toward the average, so
 		                // pages without recognition do not pull the mean down. Example:
 		                // confidences 80, 0 and 90 average to 85.
-		                confidencedPages += tp.OCRPageConfidence > 0 ? 1 : 0;
+		                confidencedPages += tp.OCRConfidence > 0 ? 1 : 0;
 
 		                // The handler captures this call's page position, so it is detached to
 		                // keep later use of the same page from reporting stale progress.
-		                tp.ProgressChanged = null;
+		                tp.CancelRequested = null;
 	                }
 
 	                if (NormalizeCSV)
@@ -351,7 +352,7 @@ namespace Bytescout.PDFExtractor
 	                // This guards against dividing by zero when no page used recognition.
 	                OCROverallConfidence = confidencedPages > 0 ? overallConfidence/confidencedPages : 0;
 
-	                FireProgressChanged(ProgressEventStage.Complete, 100, ref interrupt);
+	                FireProgressChanged(OperationType.TextExtraction, 100, ref interrupt);
 	                if (interrupt)
 	                {
 		                InterruptProcessing();
@@ -359,22 +360,22 @@ namespace Bytescout.PDFExtractor
 
 	                if (EnableTextAnalysis || doTextAnalysis)
 	                {
-	                    PerformTextAnalysis(_plainTextForAnalysis.ToString());
+	                    AnalyzeTextQuality(_plainTextForAnalysis.ToString());
 	                }
 
 	                if (doTextAnalysis)
 	                {
-		                if (TextAnalysisResults.TextEncoding == TextEncoding.CyrilicOrGreek)
+		                if (PageScanInfo.IsVisible)
 		                {
-			                if (TextAnalysisResults.SubsetHasSupplementalCyrilic)
+			                if (!PageScanInfo.IsEnabled)
 			                {
 				                // Switches to repaired-font recognition and clears doTextAnalysis
 				                // so the second pass cannot loop again. Cached text pages are
 				                // dropped so every page is extracted afresh under the new mode.
 				                OCRMode = OCRMode.TextFromImagesAndVectorsAndRepairedFonts;
 				                doTextAnalysis = false;
-				                Pages.DisposeTextPages();
-				                _cachedTextPages = null;
+				                _textObjects.DisposeAll();
+				                _textObjects = null;
 				                continue;
 			                }
 		                }
@@ -387,9 +388,9 @@ namespace Bytescout.PDFExtractor
 	                return page.ToString();
                 }
             }
-            catch (ProcessingInterruptedException)
+            catch (CancelException)
             {
-                throw new ExtractionFailedException();
+                throw new ExtractionCancelledException();
             }
 		}
 
@@ -399,25 +400,25 @@ namespace Bytescout.PDFExtractor
         /// </summary>
         private void InterruptProcessing()
         {
-            ResetBaseExtractionData();
-            throw new ProcessingInterruptedException();
+            ResetExtractionState();
+            throw new CancelException();
         }
 
         private List<List<object>> CollectCellsFromPage(TextPage textPage, ref int maxColumns)
         {
             var csvRowsList = new List<List<object>>();
-            int rowsCount = textPage.SpotRowCount;
+            int rowsCount = textPage.CellRowCount;
             bool skipLeadingEmptyRows = true;
             for (int y = 0; y < rowsCount; y++)
             {
-                int colsCount = textPage.GetSpotColumnCount(y);
+                int colsCount = textPage.GetRowCellCount(y);
 
                 List<object> csvRow = new List<object>();
                 bool hasText = false;
                 
                 for (int x = 0; x < colsCount; x++)
                 {
-                    string spotText = textPage.GetSpotText(y, x) ?? "";
+                    string spotText = textPage.GetCellText(textPage.rdz(y, x)) ?? "";
                     if (TrimSpaces)
                     {
                         spotText = spotText.Trim();
@@ -425,7 +426,7 @@ namespace Bytescout.PDFExtractor
                     
                     if (NormalizeText)
                     {
-                        spotText = spotText.NormalizeText();
+                        spotText = ByteConverter.NormalizeText(spotText);
                     }
                     
                     // Blank cells are dropped unless formatting is preserved, so the remaining
@@ -764,9 +765,9 @@ namespace Bytescout.PDFExtractor
 
         #region Internal methods
 
-        internal override ProfileSerializedVariant SerializeForProfile()
+        internal override JsonObject SerializeForProfile()
         {
-            ProfileSerializedVariant a = base.SerializeForProfile();
+            JsonObject a = base.SerializeForProfile();
             a.Add("CSVSeparatorSymbol", CSVSeparatorSymbol);
             // Only the separator is always saved, because its default depends on regional
             // settings; other options are saved only when they differ from their defaults.
