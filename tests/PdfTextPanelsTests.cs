@@ -130,5 +130,37 @@ namespace Tests
             Assert.Equal("Alice,30,Paris,", rows[1]);
             Assert.Equal("Bob,41,Rome,", rows[2]);
         }
+
+        [Fact]
+        public void XlsHoldsTheTableCells()
+        {
+            Config settings = AppStartup.MainConfig;
+            string output = Output(".xls");
+            Func<Bytescout.PDFExtractor.XLSExtractor> extractor = () =>
+            {
+                // as PropertiesExtractTextAsXLS sets it up, with the .xls filter
+                var engine = new Bytescout.PDFExtractor.XLSExtractor("REGISTRATION_NAME", "REGISTRATION_KEY");
+                engine.DetectNewColumnBySpacesRatio = settings.DetectNewColumnBySpacesRatio;
+                engine.TrimSpaces = settings.TrimSpaces;
+                engine.ColumnDetectionMode = settings.ColumnDetectionMode;
+                engine.OutputFormat = SpreadseetOutputFormat.XLS;
+                engine.LoadDocumentFromFile(pdf);
+                return engine;
+            };
+            using (var engine = extractor())
+                Assert.ThrowsAny<Exception>(() => engine.SavePageToXLSFile(0, output));
+            RegistrationInfo.Licensed = true;
+            using (var engine = extractor())
+                engine.SavePageToXLSFile(0, output);
+            using (var stream = File.OpenRead(output))
+            {
+                var sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
+                for (int row = 0; row < 3; row++)
+                    for (int column = 0; column < 3; column++)
+                        Assert.Equal(Words[row, column], new NPOI.SS.UserModel.DataFormatter().FormatCellValue(sheet.GetRow(row).GetCell(column)));
+                // the numbers are numbers
+                Assert.Equal(41d, sheet.GetRow(2).GetCell(1).NumericCellValue);
+            }
+        }
     }
 }

@@ -73,4 +73,10 @@ internal static class ByteConverter
         }
         return result.ToString();
     }
+
+    /// <summary>The text without the spaces between digits ("1 234,50" gives "1234,50"), as a number is read from it.</summary>
+    internal static string Normalize(string text)
+    {
+        return System.Text.RegularExpressions.Regex.Replace(text, @"(?<=\d)\s+(?=\d)", "");
+    }
 }

@@ -12,6 +12,8 @@ internal class FontInfo
 	internal double brff;
 	internal double Descent;
 	public string Name;
+	internal bool Bold;
+	internal bool Italic;
 
 	// the font of an item drawn with none (an image, a path)
 	internal FontInfo()
@@ -21,11 +23,16 @@ internal class FontInfo
 	internal FontInfo(PageFont font)
 	{
 		Name = font.Name;
+		Bold = font.Bold;
+		Italic = font.Italic;
 		brfk = (font.Ascent - font.Descent) * 1000d;
 		Descent = font.Descent * 1000d;
 		// a font whose pages draw no space gets a quarter of an em
 		brff = font.SpaceWidth > 0d ? font.SpaceWidth * 1000d : 250d;
 	}
+
+	/// <summary>Bold and italic as a System.Drawing style.</summary>
+	internal FontStyle Style => (Bold ? FontStyle.Bold : FontStyle.Regular) | (Italic ? FontStyle.Italic : FontStyle.Regular);
 
 	/// <summary>An installed font family for this font: its own family when installed, else a generic one of its kind.</summary>
 	internal string GetSubstituteName()

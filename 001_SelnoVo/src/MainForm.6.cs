@@ -61,6 +61,7 @@ internal sealed partial class MainForm : Form
             case 16: return new PageEditor(this);
             case 12: return new SelnoVo.PropertiesExtractTextAsTXT(this);
             case 1: return new SelnoVo.PropertiesExtractTextAsCSV(this);
+            case 15: return new SelnoVo.PropertiesExtractTextAsXLS(this);
         }
         return null;
     }

@@ -48,5 +48,14 @@ namespace SelnoVo
         public bool OCR_AddHorizontalLinesRemover { get { return Get<bool>("OCR_AddHorizontalLinesRemover", false); } set { Options["OCR_AddHorizontalLinesRemover"] = value; } }
         public bool OCR_AddMedian { get { return Get<bool>("OCR_AddMedian", false); } set { Options["OCR_AddMedian"] = value; } }
         public bool OCR_AddGammaCorrection { get { return Get<bool>("OCR_AddGammaCorrection", false); } set { Options["OCR_AddGammaCorrection"] = value; } }
+
+        // the spreadsheet panel's own names
+        public int OCRResolution { get { return Get<int>("OCRResolution", 300); } set { Options["OCRResolution"] = value; } }
+        public bool UseFilterDeskew { get { return Get<bool>("UseFilterDeskew", false); } set { Options["UseFilterDeskew"] = value; } }
+        public bool UseFilterDilate { get { return Get<bool>("UseFilterDilate", false); } set { Options["UseFilterDilate"] = value; } }
+        public bool UseFilterRemoveLinesVertical { get { return Get<bool>("UseFilterRemoveLinesVertical", false); } set { Options["UseFilterRemoveLinesVertical"] = value; } }
+        public bool UseFilterRemoveLinesHorizontal { get { return Get<bool>("UseFilterRemoveLinesHorizontal", false); } set { Options["UseFilterRemoveLinesHorizontal"] = value; } }
+        public bool UseFilterMedian { get { return Get<bool>("UseFilterMedian", false); } set { Options["UseFilterMedian"] = value; } }
+        public bool UseFilterGammaCorrection { get { return Get<bool>("UseFilterGammaCorrection", false); } set { Options["UseFilterGammaCorrection"] = value; } }
     }
 }

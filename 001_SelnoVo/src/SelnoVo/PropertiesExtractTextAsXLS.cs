@@ -16,7 +16,7 @@ namespace SelnoVo
 	/// into ExtractionSettings as it changes, so the chosen options persist beyond this panel and
 	/// are read back when the export runs.
 	/// </summary>
-	public class PropertiesExtractTextAsXLS : UserControl, ILoadableUserControl
+	internal class PropertiesExtractTextAsXLS : UserControl, ILoadableUserControl
 	{
 		private readonly MainForm _mainForm;
 
@@ -71,8 +71,8 @@ namespace SelnoVo
 		/// </summary>
 		public int TableXMinIntersectionRequiredInPercents
 		{
-			get { return ExtractionSettings.TableXMinIntersectionRequiredInPercents; }
-			set { ExtractionSettings.TableXMinIntersectionRequiredInPercents = value; }
+			get { return AppStartup.MainConfig.TableXMinIntersectionRequiredInPercents; }
+			set { AppStartup.MainConfig.TableXMinIntersectionRequiredInPercents = value; }
 		}
 
 		/// <summary>
@@ -88,48 +88,48 @@ namespace SelnoVo
 			InitializeComponent();
 
 			// common  settings
-			nudSpaceRatioBetweenColumns.Value = (decimal)ExtractionSettings.DetectNewColumnBySpacesRatio;
-			cbPreserveFormatting.Checked = ExtractionSettings.PreserveFormattingOnTextExtraction;
-			cbTrimSpaces.Checked = ExtractionSettings.DefaultTrimSpaces;
+			nudSpaceRatioBetweenColumns.Value = (decimal)AppStartup.MainConfig.DetectNewColumnBySpacesRatio;
+			cbPreserveFormatting.Checked = AppStartup.MainConfig.PreserveFormattingOnTextExtraction;
+			cbTrimSpaces.Checked = AppStartup.MainConfig.TrimSpaces;
 
 			// Column detection mode
 			foreach (ColumnDetectionMode mode in Enum.GetValues(typeof(ColumnDetectionMode)))
-				cmbColumnDetectionMode.Items.Add(mainForm._(mode.ToString()));
+				cmbColumnDetectionMode.Items.Add(Localization.Translate(mode.ToString()));
 
 			// The combo items are added in Enum.GetValues order, so the enum value cast to int is
 			// used as the item index. This holds only while the enum values run 0, 1, 2 and so on
 			// in declaration order. Setting SelectedIndex fires the change handler, which writes
 			// the same value back.
-			cmbColumnDetectionMode.SelectedIndex = (int)ExtractionSettings.ColumnDetectionMode;
+			cmbColumnDetectionMode.SelectedIndex = (int)AppStartup.MainConfig.ColumnDetectionMode;
 
 			// Line grouping mode
 			foreach (LineGroupingMode mode in Enum.GetValues(typeof(LineGroupingMode)))
-				cmbLineGroupingMode.Items.Add(mainForm._(mode.ToString()));
+				cmbLineGroupingMode.Items.Add(Localization.Translate(mode.ToString()));
 
-			cmbLineGroupingMode.SelectedIndex = (int)ExtractionSettings.LineGroupingMode;
+			cmbLineGroupingMode.SelectedIndex = (int)AppStartup.MainConfig.LineGroupingMode;
 
 			// setting for OCR
 			foreach (OCRMode mode in Enum.GetValues(typeof(OCRMode)))
-				cmbOCRMode.Items.Add(mainForm._(mode.ToString()));
+				cmbOCRMode.Items.Add(Localization.Translate(mode.ToString()));
 
-			cmbOCRMode.SelectedIndex = (int)ExtractionSettings.OCRMode;
+			cmbOCRMode.SelectedIndex = (int)AppStartup.MainConfig.OCRMode;
 
 			foreach (string language in _ocrLanguages)
 				cmbLanguage.Items.Add(OCRLanguages.GetLabelByCode(language));
 
 			// IndexOf gives -1 when the stored language is not in the available list, and a
 			// SelectedIndex of -1 leaves the box with no selection.
-			cmbLanguage.SelectedIndex = _ocrLanguages.IndexOf(ExtractionSettings.OCRLanguage);
+			cmbLanguage.SelectedIndex = _ocrLanguages.IndexOf(AppStartup.MainConfig.OCRLanguage);
 
-			edOCRResolution.Text = ExtractionSettings.OCRResolution.ToString(CultureInfo.InvariantCulture);
+			edOCRResolution.Text = AppStartup.MainConfig.OCRResolution.ToString(CultureInfo.InvariantCulture);
 
 			// OCR pre-processor filters
-			cbDeskew.Checked = ExtractionSettings.UseFilterDeskew;
-			cbDilate.Checked = ExtractionSettings.UseFilterDilate;
-			cbRemoveLinesVertical.Checked = ExtractionSettings.UseFilterRemoveLinesVertical;
-			cbRemoveLinesHorizontal.Checked = ExtractionSettings.UseFilterRemoveLinesHorizontal;
-			cbMedian.Checked = ExtractionSettings.UseFilterMedian;
-			cbGammaCorrection.Checked = ExtractionSettings.UseFilterGammaCorrection;
+			cbDeskew.Checked = AppStartup.MainConfig.UseFilterDeskew;
+			cbDilate.Checked = AppStartup.MainConfig.UseFilterDilate;
+			cbRemoveLinesVertical.Checked = AppStartup.MainConfig.UseFilterRemoveLinesVertical;
+			cbRemoveLinesHorizontal.Checked = AppStartup.MainConfig.UseFilterRemoveLinesHorizontal;
+			cbMedian.Checked = AppStartup.MainConfig.UseFilterMedian;
+			cbGammaCorrection.Checked = AppStartup.MainConfig.UseFilterGammaCorrection;
 
 			// extraction area
 			lblExtractionArea.Text = _mainForm.SelectionInPoints.Length > 0
@@ -141,8 +141,8 @@ namespace SelnoVo
 				: "n/a";
 
 			// page selection
-			rbCurrentPageOnly.Checked = ExtractionSettings.ExtractCurrentPageOnly;
-			rbPages.Checked = !ExtractionSettings.ExtractCurrentPageOnly;
+			rbCurrentPageOnly.Checked = AppStartup.MainConfig.ExtractCurrentPageOnly;
+			rbPages.Checked = !AppStartup.MainConfig.ExtractCurrentPageOnly;
 
 			// Maximum is set before Value so the new Value always falls within the allowed range.
 			// NumericUpDown throws if Value lies outside Minimum and Maximum. Minimum is fixed at
@@ -163,7 +163,7 @@ namespace SelnoVo
 			_mainForm.DocumentChanged += OnMainFormDocumentChanged;
 		}
 
-		void OnMainFormSelectionChanged(object sender, EventArgs e)
+		void OnMainFormSelectionChanged(object sender, Bytescout.PDFViewer.SelectionChange change, int index)
 		{
 			var selection = _mainForm.SelectionInPoints;
 			lblExtractionArea.Text = _mainForm.SelectionInPoints.Length > 0
@@ -199,44 +199,44 @@ namespace SelnoVo
 
 		void OnDetectNewColumnBySpacesRatioValueChanged(object sender, EventArgs e)
 		{
-			ExtractionSettings.DetectNewColumnBySpacesRatio = (float)nudSpaceRatioBetweenColumns.Value;
+			AppStartup.MainConfig.DetectNewColumnBySpacesRatio = (float)nudSpaceRatioBetweenColumns.Value;
 		}
 
 		void OnPreserveFormattingOnTextExtraction(object sender, EventArgs e)
 		{
-			ExtractionSettings.PreserveFormattingOnTextExtraction = cbPreserveFormatting.Checked;
+			AppStartup.MainConfig.PreserveFormattingOnTextExtraction = cbPreserveFormatting.Checked;
 		}
 
 		void OnTrimSpacesCheckedChanged(object sender, EventArgs e)
 		{
-			ExtractionSettings.TrimSpaces = cbTrimSpaces.Checked;
+			AppStartup.MainConfig.TrimSpaces = cbTrimSpaces.Checked;
 		}
 
 		void OnAutoAlignColumnsToHeaderCheckedChanged(object sender, EventArgs e)
 		{
-			ExtractionSettings.AutoAlignColumnsToHeader = cbAutoAlignColumnsToHeader.Checked;
+			AppStartup.MainConfig.AutoAlignColumnsToHeader = cbAutoAlignColumnsToHeader.Checked;
 		}
 
 		void OnColumnDetectionModeSelectedIndexChanged(object sender, EventArgs e)
 		{
-			ExtractionSettings.ColumnDetectionMode = (ColumnDetectionMode)cmbColumnDetectionMode.SelectedIndex;
+			AppStartup.MainConfig.ColumnDetectionMode = (ColumnDetectionMode)cmbColumnDetectionMode.SelectedIndex;
 		}
 
 		void OnLineGroupingModeSelectedIndexChanged(object sender, EventArgs e)
 		{
-			ExtractionSettings.LineGroupingMode = (LineGroupingMode)cmbLineGroupingMode.SelectedIndex;
+			AppStartup.MainConfig.LineGroupingMode = (LineGroupingMode)cmbLineGroupingMode.SelectedIndex;
 		}
 
 		void OnOCRModeSelectedIndexChanged(object sender, EventArgs e)
 		{
-			ExtractionSettings.OCRMode = (OCRMode)cmbOCRMode.SelectedIndex;
+			AppStartup.MainConfig.OCRMode = (OCRMode)cmbOCRMode.SelectedIndex;
 		}
 
 		void OnLanguageSelectedIndexChanged(object sender, EventArgs e)
 		{
 			// The combo items were added in the same order as _ocrLanguages, so the selected index
 			// maps straight back to the language code.
-			ExtractionSettings.OCRLanguage = _ocrLanguages[cmbLanguage.SelectedIndex];
+			AppStartup.MainConfig.OCRLanguage = _ocrLanguages[cmbLanguage.SelectedIndex];
 		}
 
 		/// <summary>
@@ -247,44 +247,44 @@ namespace SelnoVo
 		{
 			int resolution;
 			if (int.TryParse(edOCRResolution.Text, out resolution))
-				ExtractionSettings.OCRResolution = resolution;
+				AppStartup.MainConfig.OCRResolution = resolution;
 		}
 
 		void OnOCRResolutionTextChanged(object sender, EventArgs e)
 		{
 			int resolution;
 			if (int.TryParse(edOCRResolution.Text, out resolution))
-				ExtractionSettings.OCRResolution = resolution;
+				AppStartup.MainConfig.OCRResolution = resolution;
 		}
 
 		void OnFilterDeskewCheckedChanged(object sender, EventArgs e)
 		{
-			ExtractionSettings.UseFilterDeskew = cbDeskew.Checked;
+			AppStartup.MainConfig.UseFilterDeskew = cbDeskew.Checked;
 		}
 
 		void OnFilterDilateCheckedChanged(object sender, EventArgs e)
 		{
-			ExtractionSettings.UseFilterDilate = cbDilate.Checked;
+			AppStartup.MainConfig.UseFilterDilate = cbDilate.Checked;
 		}
 
 		void OnFilterRemoveLinesVerticalCheckedChanged(object sender, EventArgs e)
 		{
-			ExtractionSettings.UseFilterRemoveLinesVertical = cbRemoveLinesVertical.Checked;
+			AppStartup.MainConfig.UseFilterRemoveLinesVertical = cbRemoveLinesVertical.Checked;
 		}
 
 		void OnFilterRemoveLinesHorizontalCheckedChanged(object sender, EventArgs e)
 		{
-			ExtractionSettings.UseFilterRemoveLinesHorizontal = cbRemoveLinesHorizontal.Checked;
+			AppStartup.MainConfig.UseFilterRemoveLinesHorizontal = cbRemoveLinesHorizontal.Checked;
 		}
 
 		void OnFilterMedianCheckedChanged(object sender, EventArgs e)
 		{
-			ExtractionSettings.UseFilterMedian = cbMedian.Checked;
+			AppStartup.MainConfig.UseFilterMedian = cbMedian.Checked;
 		}
 
 		void OnFilterGammaCorrectionCheckedChanged(object sender, EventArgs e)
 		{
-			ExtractionSettings.UseFilterGammaCorrection = cbGammaCorrection.Checked;
+			AppStartup.MainConfig.UseFilterGammaCorrection = cbGammaCorrection.Checked;
 		}
 
 		/// <summary>
@@ -298,7 +298,7 @@ namespace SelnoVo
 			numPageFrom.Enabled = false;
 			numPageTo.Enabled = false;
 
-			ExtractionSettings.ExtractCurrentPageOnly = true;
+			AppStartup.MainConfig.ExtractCurrentPageOnly = true;
 		}
 
 		void OnRadioButtonPagesClick(object sender, EventArgs e)
@@ -308,7 +308,7 @@ namespace SelnoVo
 			numPageFrom.Enabled = true;
 			numPageTo.Enabled = true;
 
-			ExtractionSettings.ExtractCurrentPageOnly = false;
+			AppStartup.MainConfig.ExtractCurrentPageOnly = false;
 		}
 
 		void OnButtonOCRSettingsClick(object sender, EventArgs e)
@@ -328,7 +328,7 @@ namespace SelnoVo
 			{
 				DialogResult result = MessageBox.Show("It is first necessary to open the PDF file.\r\nDo you want to open a file now?", AccessibleDescription, MessageBoxButtons.YesNo);
 				if (result == DialogResult.Yes)
-					_mainForm.tsbOpen_ButtonClick(this, EventArgs.Empty);
+					_mainForm.OnOpenClick(this, EventArgs.Empty);
 				return;
 			}
 
@@ -346,8 +346,8 @@ namespace SelnoVo
 					          Filter = "Excel 97-2003 Spreadsheet (*.xls)|*.xls|Excel 2007 Spreadsheet (*.xlsx)|*.xlsx|Excel Spreadsheet (*.xls;*.xlsx)|*.xls;*.xlsx|All Files|*.*",
 					          DefaultExt = ".xls",
 					          AddExtension = true,
-							  FileName = Path.GetFileNameWithoutExtension(_mainForm.PDFFile) + ".xls",
-							  InitialDirectory = Settings.Default.LastSaveFolder
+							  FileName = Path.GetFileNameWithoutExtension(_mainForm.DocumentPath) + ".xls",
+							  InitialDirectory = AppStartup.MainConfig.LastSaveFolder
 				          };
 
 			if (sfd.ShowDialog() != DialogResult.OK)
@@ -355,7 +355,7 @@ namespace SelnoVo
 
 			// The folder is remembered as soon as the dialog is accepted, even if the extraction
 			// then fails.
-			Settings.Default.LastSaveFolder = Path.GetDirectoryName(sfd.FileName);
+			AppStartup.MainConfig.LastSaveFolder = Path.GetDirectoryName(sfd.FileName);
 
 			// The main form cursor is restored in the finally block, so a failed export does not
 			// leave the wait cursor showing.
@@ -367,12 +367,12 @@ namespace SelnoVo
 				// then reaches the message box below.
 				using (var tableExtractor = new XLSExtractor("REGISTRATION_NAME", "REGISTRATION_KEY"))
 				{
-					tableExtractor.DetectNewColumnBySpacesRatio = ExtractionSettings.DetectNewColumnBySpacesRatio;
-					tableExtractor.PreserveFormattingOnTextExtraction = ExtractionSettings.PreserveFormattingOnTextExtraction;
-					tableExtractor.TrimSpaces = ExtractionSettings.TrimSpaces;
-					tableExtractor.AutoAlignColumnsToHeader = ExtractionSettings.AutoAlignColumnsToHeader;
-					tableExtractor.ColumnDetectionMode = ExtractionSettings.ColumnDetectionMode;
-					tableExtractor.LineGroupingMode = ExtractionSettings.LineGroupingMode;
+					tableExtractor.DetectNewColumnBySpacesRatio = AppStartup.MainConfig.DetectNewColumnBySpacesRatio;
+					tableExtractor.PreserveFormattingOnTextExtraction = AppStartup.MainConfig.PreserveFormattingOnTextExtraction;
+					tableExtractor.TrimSpaces = AppStartup.MainConfig.TrimSpaces;
+					tableExtractor.AutoAlignColumnsToHeader = AppStartup.MainConfig.AutoAlignColumnsToHeader;
+					tableExtractor.ColumnDetectionMode = AppStartup.MainConfig.ColumnDetectionMode;
+					tableExtractor.LineGroupingMode = AppStartup.MainConfig.LineGroupingMode;
 
 					string fileName = sfd.FileName;
 					string extension = Path.GetExtension(fileName);
@@ -408,29 +408,29 @@ namespace SelnoVo
 						tableExtractor.OutputFormat = sfd.FileName.EndsWith(".xls", true, CultureInfo.InvariantCulture) ? SpreadseetOutputFormat.XLS : SpreadseetOutputFormat.XLSX;
 					}
 
-					tableExtractor.Password = _mainForm.Password;
+					tableExtractor.Password = _mainForm.DocumentPassword;
 
 					// OCR
-					tableExtractor.OCRMode = ExtractionSettings.OCRMode;
-					tableExtractor.OCRLanguage = ExtractionSettings.OCRLanguage;
-					tableExtractor.OCRResolution = ExtractionSettings.OCRResolution;
+					tableExtractor.OCRMode = AppStartup.MainConfig.OCRMode;
+					tableExtractor.OCRLanguage = AppStartup.MainConfig.OCRLanguage;
+					tableExtractor.OCRResolution = AppStartup.MainConfig.OCRResolution;
 
-					if (ExtractionSettings.UseFilterDeskew)
+					if (AppStartup.MainConfig.UseFilterDeskew)
 						tableExtractor.OCRImagePreprocessingFilters.AddDeskew();
 
-					if (ExtractionSettings.UseFilterDilate)
+					if (AppStartup.MainConfig.UseFilterDilate)
 						tableExtractor.OCRImagePreprocessingFilters.AddDilate();
 
-					if (ExtractionSettings.UseFilterRemoveLinesVertical)
+					if (AppStartup.MainConfig.UseFilterRemoveLinesVertical)
 						tableExtractor.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
 
-					if (ExtractionSettings.UseFilterRemoveLinesHorizontal)
+					if (AppStartup.MainConfig.UseFilterRemoveLinesHorizontal)
 						tableExtractor.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
 
-					if (ExtractionSettings.UseFilterMedian)
+					if (AppStartup.MainConfig.UseFilterMedian)
 						tableExtractor.OCRImagePreprocessingFilters.AddMedian();
 
-					if (ExtractionSettings.UseFilterGammaCorrection)
+					if (AppStartup.MainConfig.UseFilterGammaCorrection)
 						tableExtractor.OCRImagePreprocessingFilters.AddGammaCorrection();
 
 					// Only the first selection rectangle limits the extraction. With no selection
@@ -438,15 +438,15 @@ namespace SelnoVo
 					if (_mainForm.SelectionInPoints.Length > 0)
 						tableExtractor.SetExtractionArea(_mainForm.SelectionInPoints[0]);
 
-					tableExtractor.LoadDocumentFromFile(_mainForm.PDFFile);
+					tableExtractor.LoadDocumentFromFile(_mainForm.DocumentPath);
 
-					if (ExtractionSettings.ExtractCurrentPageOnly)
+					if (AppStartup.MainConfig.ExtractCurrentPageOnly)
 					{
 						tableExtractor.SavePageToXLSFile(_mainForm.CurrentPageIndex, fileName);
 						// Only a single-page export hands its detected columns back to the main
 						// form, and the viewer is redrawn so it can show them.
-						_mainForm.ExtractionColumns = tableExtractor.ExtractionColumns;
-						_mainForm.InvalidatePdfViewerControl();
+						_mainForm.PageGuides = tableExtractor.CustomColumnsValues;
+						_mainForm.RefreshViewer();
 					}
 					else
 					{
@@ -476,16 +476,16 @@ namespace SelnoVo
 						settings.Save(fileName + ".settings");
 					}
 
-					if (Settings.Default.OpenOutputFile)
+					if (AppStartup.MainConfig.OpenOutputFile)
 						Process.Start(fileName);
 
-					if (Settings.Default.OpenOutputFolder)
-						Process.Start(Settings.Default.LastSaveFolder);
+					if (AppStartup.MainConfig.OpenOutputFolder)
+						Process.Start(AppStartup.MainConfig.LastSaveFolder);
 
 					// The OCR hint is shown only for a single-page export with OCR off, and only
 					// when the extractor reports that the page would benefit from OCR. It appears
 					// for 6000 ms.
-					if (ExtractionSettings.ExtractCurrentPageOnly && tableExtractor.OCRMode == OCRMode.Off && tableExtractor.IsOCRRecommendedForPage(_mainForm.CurrentPageIndex))
+					if (AppStartup.MainConfig.ExtractCurrentPageOnly && tableExtractor.OCRMode == OCRMode.Off && tableExtractor.GetTextObjectFlag(_mainForm.CurrentPageIndex))
 						_tooltip.Show("This document might require OCR. Consider use OCR engine.\r\nPlease setup OCR Settings and select OCR Mode: On - always, or OnWhenNeeded", cmbOCRMode, cmbOCRMode.Location, 6000);
 				}
 			}
@@ -587,13 +587,13 @@ namespace SelnoVo
 							  Filter = "PNG Image File (*.png)|*.png|All Files|*.*", 
 							  DefaultExt = ".png", 
 							  FileName = "debug.png", 
-							  InitialDirectory = Settings.Default.LastSaveFolder
+							  InitialDirectory = AppStartup.MainConfig.LastSaveFolder
 				          };
 
 			if (sfd.ShowDialog() != DialogResult.OK)
 				return;
 
-			Settings.Default.LastSaveFolder = Path.GetDirectoryName(sfd.FileName);
+			AppStartup.MainConfig.LastSaveFolder = Path.GetDirectoryName(sfd.FileName);
 
 			_mainForm.Cursor = Cursors.WaitCursor;
 
@@ -603,40 +603,40 @@ namespace SelnoVo
 				// OCR mode or language, and it is always rendered from the current page.
 				using (var tableExtractor = new TextExtractor("REGISTRATION_NAME", "REGISTRATION_KEY"))
 				{
-					tableExtractor.Password = _mainForm.Password;
+					tableExtractor.Password = _mainForm.DocumentPassword;
 
-					tableExtractor.OCRResolution = ExtractionSettings.OCRResolution;
+					tableExtractor.OCRResolution = AppStartup.MainConfig.OCRResolution;
 
-					if (ExtractionSettings.UseFilterDeskew)
+					if (AppStartup.MainConfig.UseFilterDeskew)
 						tableExtractor.OCRImagePreprocessingFilters.AddDeskew();
 
-					if (ExtractionSettings.UseFilterDilate)
+					if (AppStartup.MainConfig.UseFilterDilate)
 						tableExtractor.OCRImagePreprocessingFilters.AddDilate();
 
-					if (ExtractionSettings.UseFilterRemoveLinesVertical)
+					if (AppStartup.MainConfig.UseFilterRemoveLinesVertical)
 						tableExtractor.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
 
-					if (ExtractionSettings.UseFilterRemoveLinesHorizontal)
+					if (AppStartup.MainConfig.UseFilterRemoveLinesHorizontal)
 						tableExtractor.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
 
-					if (ExtractionSettings.UseFilterMedian)
+					if (AppStartup.MainConfig.UseFilterMedian)
 						tableExtractor.OCRImagePreprocessingFilters.AddMedian();
 
-					if (ExtractionSettings.UseFilterGammaCorrection)
+					if (AppStartup.MainConfig.UseFilterGammaCorrection)
 						tableExtractor.OCRImagePreprocessingFilters.AddGammaCorrection();
 
 					if (_mainForm.SelectionInPoints.Length > 0)
 						tableExtractor.SetExtractionArea(_mainForm.SelectionInPoints[0]);
 
-					tableExtractor.LoadDocumentFromFile(_mainForm.PDFFile);
+					tableExtractor.LoadDocumentFromFile(_mainForm.DocumentPath);
 
-					tableExtractor.SaveDebugOCRImage(_mainForm.CurrentPageIndex, sfd.FileName);
+					tableExtractor.SavePageImage(_mainForm.CurrentPageIndex, sfd.FileName);
 
-					if (Settings.Default.OpenOutputFile)
+					if (AppStartup.MainConfig.OpenOutputFile)
 						Process.Start(sfd.FileName);
 
-					if (Settings.Default.OpenOutputFolder)
-						Process.Start(Settings.Default.LastSaveFolder);
+					if (AppStartup.MainConfig.OpenOutputFolder)
+						Process.Start(AppStartup.MainConfig.LastSaveFolder);
 				}
 			}
 			catch (Exception err)

@@ -14,7 +14,7 @@ namespace Bytescout.PDFExtractor
 	/// <summary>
 	/// Extractio to XLS(X) (Microsoft Excel).
 	/// </summary>
-	internal class XLSExtractor : BaseTextExtractor, IXLSExtractor
+	internal class XLSExtractor : TableExtractorBase, IXLSExtractor
 	{
 		#region Class data
 		// for copy/paste:
@@ -167,6 +167,8 @@ namespace Bytescout.PDFExtractor
 			InitProperties();
 		}
 
+		internal override OutputFormat2 Layout => OutputFormat2.Spreadsheet;
+
 		/// <summary>
 		/// The default separators come from the current culture when the object is constructed.
 		/// Later culture changes do not update them.
@@ -209,13 +211,13 @@ namespace Bytescout.PDFExtractor
 					SaveToXLSStream(startPage, endPage, fileStream);
 				}
 			}
-			catch (CanceledException)
+			catch (ExtractionCancelledException)
 			{
 				throw;
 			}
 			catch (Exception saveFileError)
 			{
-				throw new SDKException("Save to XLS file failed.", saveFileError);
+				throw new ExtractionException("Save to XLS file failed.", saveFileError);
 			}
 		}
 
@@ -246,13 +248,13 @@ namespace Bytescout.PDFExtractor
 					SaveToXLSStream(ranges, fileStream);
 				}
 			}
-			catch (CanceledException)
+			catch (ExtractionCancelledException)
 			{
 				throw;
 			}
 			catch (Exception saveFileError)
 			{
-				throw new SDKException("Save to XLS file failed.", saveFileError);
+				throw new ExtractionException("Save to XLS file failed.", saveFileError);
 			}
 		}
 
@@ -274,13 +276,13 @@ namespace Bytescout.PDFExtractor
 					SaveToXLSStream(pageIndices, fileStream);
 				}
 			}
-			catch (CanceledException)
+			catch (ExtractionCancelledException)
 			{
 				throw;
 			}
 			catch (Exception saveFileError)
 			{
-				throw new SDKException("Save to XLS file failed.", saveFileError);
+				throw new ExtractionException("Save to XLS file failed.", saveFileError);
 			}
 		}
 
@@ -306,7 +308,7 @@ namespace Bytescout.PDFExtractor
 		public void SaveToXLSStream(int startPage, int endPage, Stream stream)
 		{
 			if (Document == null)
-				throw new SDKException("No PDF document loaded.");
+				throw new ExtractionException("No PDF document loaded.");
 
 			List<int> pageIndices = new List<int>();
 			// A negative start is clamped to the first page. A negative or too large end means the
@@ -320,7 +322,7 @@ namespace Bytescout.PDFExtractor
 			// An empty document leaves endPage at -1. Start 0 is then greater than the end, so
 			// this throws.
 			if (startPage > endPage)
-				throw new SDKException("Specified start page is greater than specified end page.");
+				throw new ExtractionException("Specified start page is greater than specified end page.");
 
 			for (int page = startPage; page <= endPage; ++page)
 			{
@@ -352,9 +354,9 @@ namespace Bytescout.PDFExtractor
 		public void SaveToXLSStream(string ranges, Stream stream)
 		{
 			if (Document == null)
-				throw new SDKException("No PDF document loaded.");
+				throw new ExtractionException("No PDF document loaded.");
 
-			SaveToXLSStream(TextExtractionUtils.GetPageIndices(ranges, Pages.Count), stream);
+			SaveToXLSStream(ByteConverter.ParsePageRange(ranges, Pages.Count), stream);
 		}
 
 		/// <summary>
@@ -367,16 +369,16 @@ namespace Bytescout.PDFExtractor
 		[ComVisible(false)]
 		public void SaveToXLSStream(IList<int> pageIndices, Stream stream)
 		{
-			if (RegInfo.useCount)
+			if (RegInfo.IsLimited)
 			{
-				if (!RegInfo.freeUseAvailable)
+				if (!RegInfo.SpreadsheetAllowed)
 				{
-					throw new SDKException("Free use quota of the SDK exhausted.");
+					throw new ExtractionException("Free use quota of the SDK exhausted.");
 				}
 			}
 
 			if (Document == null)
-				throw new SDKException("No PDF document loaded.");
+				throw new ExtractionException("No PDF document loaded.");
 
 			if (pageIndices == null)
 				throw new ArgumentException("Invalid argument page indices.");
@@ -414,15 +416,15 @@ namespace Bytescout.PDFExtractor
 						{
 							int pageIndex = pageIndices[i];
 							int totalPages = pageIndices.Count;
-							PdfPage page = (PdfPage)Pages[pageIndices[i]];
+							PageData page = (PageData)Pages[pageIndices[i]];
 
-							page.RecognitionProgress =
+							page.CancelRequested =
 								delegate(double progress, ref bool interruptOperation)
 								{
 									// Maps one page's 0..100 progress onto the whole job. For
 									// example, pageIndex 2 of 4 pages at 50% gives 2*100/4 + 50/4
 									// = 62.5.
-									FireProgressChanged(ProgressPhase.XLS, pageIndex * 100f / totalPages + progress / totalPages, ref interruptOperation);
+									FireProgressChanged(OperationType.Processing, pageIndex * 100f / totalPages + progress / totalPages, ref interruptOperation);
 									if (interruptOperation)
 									{
 										InterruptProcessing();
@@ -430,14 +432,13 @@ namespace Bytescout.PDFExtractor
 								};
 
 							SetupExtractor(page);
-							page.AllowStandalonePunctuation = AllowStandalonePunctuation;
-							page.DetectUnderlineTextStyle = DetectUnderlineTextStyle;
-							page.DetectStrikeoutTextStyle = DetectStrikeoutTextStyle;
+							page.trimLeading = DetectUnderlineTextStyle;
+							page.trimTrailing = DetectStrikeoutTextStyle;
 
 							ApplyExtractionArea(page, ExtractionAreaInternal);
 							if (IsExtractionAreaDefined())
 							{
-								page.UseActualTextLocation = true;
+								page.RebuildRequested = true;
 							}
 
 							if (PageToWorksheet == false)
@@ -462,19 +463,19 @@ namespace Bytescout.PDFExtractor
 								worksheet[worksheet.LastRowIndex + 1, 0].TextCellValue = PageSeparator;
 							}
 
-							meanConfidence += page.OverallConfidence;
+							meanConfidence += page.OCRConfidence;
 							// Pages with zero confidence are left out of the average. For example,
 							// confidences 80, 0 and 60 give 140 / 2 = 70 rather than 140 / 3.
-							successfulPagesCount += page.OverallConfidence > 0 ? 1 : 0;
+							successfulPagesCount += page.OCRConfidence > 0 ? 1 : 0;
 							// Detaches the progress callback so a later operation on this page
 							// does not report into this conversion.
-							page.RecognitionProgress = null;
+							page.CancelRequested = null;
 						}
 
 						OCRPageCount = successfulPagesCount;
 						OCROverallConfidence = successfulPagesCount > 0 ? meanConfidence / successfulPagesCount : 0;
 
-						FireProgressChanged(ProgressPhase.XLS, 100.0, ref interrupt);
+						FireProgressChanged(OperationType.Processing, 100.0, ref interrupt);
 						if (interrupt)
 						{
 							InterruptProcessing();
@@ -482,19 +483,19 @@ namespace Bytescout.PDFExtractor
 
 						if (EnableTextAnalysis || useOCRAnalysis)
 						{
-							PerformTextAnalysis(_plainTextForAnalysis.ToString());
+							AnalyzeTextQuality(_plainTextForAnalysis.ToString());
 						}
 
-						if (useOCRAnalysis && TextAnalysisResults.Confidence == AnalysisResultsConfidence.Higher && TextAnalysisResults.PossibleEncryption)
+						if (useOCRAnalysis && PageScanInfo.IsVisible && !PageScanInfo.IsEnabled)
 						{
 							// Convert text objects with bad fonts into recognized text as image 
 							// objects and replace the image inside pages
 							OCRMode = OCRMode.TextFromImagesAndVectorsAndRepairedFonts;
 							useOCRAnalysis = false;
-							Pages.AnalyzePages();
+							_textObjects.DisposeAll();
 							// Drops cached page text so the restarted pass extracts again under
 							// the new OCR mode instead of reusing the first pass's results.
-							_cachedTextPages = null;
+							_textObjects = null;
 							restartConversion = true;
 							// Jumps to the loop condition before anything is saved. The first
 							// workbook is disposed unsaved and nothing is written to the stream. A
@@ -517,9 +518,9 @@ namespace Bytescout.PDFExtractor
 						}
 						stream.Flush();
 					}
-					catch (UserRequestedInterruptionException)
+					catch (CancelException)
 					{
-						throw new CanceledException();
+						throw new ExtractionCancelledException();
 					}
 				}
 			}
@@ -535,33 +536,33 @@ namespace Bytescout.PDFExtractor
 		/// </summary>
 		private void InterruptProcessing()
 		{
-			ResetBaseExtractionData();
-			throw new UserRequestedInterruptionException();
+			ResetExtractionState();
+			throw new CancelException();
 		}
 
-		private void ConvertPageToWorksheet(ref PdfPage page, ref XLSXWorksheet worksheet)
+		private void ConvertPageToWorksheet(ref PageData page, ref XLSXWorksheet worksheet)
 		{
 			if (CustomExtractionColumns != null)
 			{
 				int pageEnd = CustomExtractionColumns.Length;
 				if (pageEnd != 0)
 				{
-					page.CustomExtractionColumns.Clear();
-					page.CustomExtractionColumns.AddRange(this.CustomExtractionColumns);
+					page.CachedLines.Clear();
+					page.CachedLines.AddRange(this.CustomExtractionColumns);
 				}
 			}
-			page.processColumns(false);
+			page.BuildCellGrid(false);
 
 			// Exposes this page's detected columns and tables to the caller. With several pages,
 			// the last page's values remain.
-			this.ExtractionColumns = page.ExtractionColumns.ToArray();
-			this.AIModeDetectedTables = page.AIModeDetectedTables;
+			this.CustomColumnsValues = page.ColumnStarts.ToArray();
+			this.TableRegions = page.Regions;
 
-			int pageRowCount = page.RowCount;
+			int pageRowCount = page.CellRowCount;
 			Dictionary<int, double> columnToMaxWidthMap = new Dictionary<int, double>();
 			// The font cache is cleared per page, so fonts from one page are not reused for the
 			// next.
-			TextExtractionUtils.FontCache.Reset();
+			page.FontNameCache.Clear();
 
 			bool firstRow = true;
 			// Starts after the last filled row, so in single-sheet mode each page is appended
@@ -571,25 +572,25 @@ namespace Bytescout.PDFExtractor
 			for (int row = 0; row < pageRowCount; row++)
 			{
 				bool hasData = false;
-				int colCount = page.GetColumnCount(row);
+				int colCount = page.GetRowCellCount(row);
 				for (int wsCol = 0; wsCol < colCount; wsCol++)
 				{
-					TextExtractionObject extractionObject = page.GetExtractionObject(row, wsCol);
+					CellEntry extractionObject = page.rdz(row, wsCol);
 					if (extractionObject == null)
 					{
 						continue;
 					}
 
 					// A null inner text is treated as empty, and the cell is skipped.
-					string innerText = page.GetInnerText(extractionObject) ?? "";
+					string innerText = page.GetCellText(extractionObject) ?? "";
 					if (string.IsNullOrEmpty(innerText))
 					{
 						continue;
 					}
 
-					if (extractionObject.extractedRow.IsVector)
+					if (extractionObject.pwk.brdv)
 					{
-						innerText = extractionObject.extractedRow.GetFormattedVectorText(innerText);
+						// a graphic cell (the layout's cells are text runs) keeps its text
 						hasData = true;
 					}
 					else
@@ -617,10 +618,10 @@ namespace Bytescout.PDFExtractor
 					if (this.RichTextFormatting)
 					{
 						// text formatting
-						fontName = page.GetFontName(extractionObject);
-						fontSize = page.GetFontSize(extractionObject);
-						fontForeColor = page.GetFontColor(extractionObject);
-						fontStyle = page.GetFontStyle(extractionObject);
+						fontName = page.ResolveFontName(extractionObject.pwk.brea);
+						fontSize = (int)Math.Round(extractionObject.pwk.Size);
+						fontForeColor = extractionObject.pwk.brdz.prd;
+						fontStyle = extractionObject.pwk.brea.Style;
 						// Very light or mostly transparent colors become gray so the text stays
 						// visible on a white cell. For example, (200,200,200) or an alpha of 100
 						// both become gray.
@@ -631,7 +632,7 @@ namespace Bytescout.PDFExtractor
 					}
 
 					// column widths
-					double cellWidth = page.GetActualTextWidth(extractionObject);
+					double cellWidth = extractionObject.pwl.bqzg - extractionObject.pwl.bqzf;
 					// Tracks the widest text per column across all rows of this page only. The map
 					// is rebuilt for every page.
 					if (!columnToMaxWidthMap.ContainsKey(wsCol))
@@ -649,7 +650,7 @@ namespace Bytescout.PDFExtractor
 					string innerTextTrimmed = "";
 					if (this.AutoDetectNumbers)
 					{
-						innerTextTrimmed = TextExtractionUtils.NormalizeSpacesInNumeric(innerText.Trim());
+						innerTextTrimmed = ByteConverter.Normalize(innerText.Trim());
 						if (!string.IsNullOrEmpty(innerTextTrimmed))
 						{
 							// An accounting-style negative such as "(1,234)" becomes "-1,234"
@@ -723,7 +724,7 @@ namespace Bytescout.PDFExtractor
 						// Space normalization is applied to non-numeric text only when
 						// NormalizeText is set. Numeric candidates are always normalized above.
 						if (NormalizeText)
-							temp = TextExtractionUtils.NormalizeSpacesInNumeric(temp);
+							temp = ByteConverter.Normalize(temp);
 						xlsxCell.TextCellValue = temp;
 					}
 
@@ -784,7 +785,7 @@ namespace Bytescout.PDFExtractor
 		public void SavePageToXLSFile(int pageIndex, string fileName)
 		{
 			if (Document == null)
-				throw new SDKException("No PDF document loaded.");
+				throw new ExtractionException("No PDF document loaded.");
 
 			try
 			{
@@ -793,13 +794,13 @@ namespace Bytescout.PDFExtractor
 					SaveToXLSStream(pageIndex, pageIndex, fileStream);
 				}
 			}
-			catch (CanceledException)
+			catch (ExtractionCancelledException)
 			{
 				throw;
 			}
 			catch (Exception saveFileError)
 			{
-				throw new SDKException("Save to XLS file failed.", saveFileError);
+				throw new ExtractionException("Save to XLS file failed.", saveFileError);
 			}
 		}
 
@@ -818,7 +819,7 @@ namespace Bytescout.PDFExtractor
 		/// <summary>
 		/// Only values that differ from the defaults are written, which keeps saved profiles short.
 		/// </summary>
-		internal override JsonCollection SerializeForProfile()
+		internal override JsonObject SerializeForProfile()
 		{
 			var jsonOptions = base.SerializeForProfile();
 			if (OutputFormat != SpreadseetOutputFormat.XLS)
