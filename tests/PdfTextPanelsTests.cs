@@ -162,5 +162,31 @@ namespace Tests
                 Assert.Equal(41d, sheet.GetRow(2).GetCell(1).NumericCellValue);
             }
         }
+
+        [Fact]
+        public void XfdfHoldsTheFieldNameAndValue()
+        {
+            string output = Output(".xfdf");
+            // as PropertiesExtractXFDF calls it for the current page (the registration name and key are hidden strings)
+            using (var engine = new Bytescout.PDFExtractor.XFDFExtractor(thys.r29, thys.r30))
+            {
+                engine.LoadDocumentFromFile(pdf);
+                engine.SaveXFDFToFile(0, 0, output);
+            }
+            var xfdf = System.Xml.Linq.XDocument.Load(output);
+            System.Xml.Linq.XNamespace ns = "http://ns.adobe.com/xfdf/";
+            var field = xfdf.Root.Element(ns + "fields").Elements(ns + "field").Single();
+            Assert.Equal("Customer", (string)field.Attribute("name"));
+            Assert.Equal("Jane Roe", (string)field.Element(ns + "value"));
+
+            // an extraction area that misses the field's widget leaves it out
+            using (var engine = new Bytescout.PDFExtractor.XFDFExtractor(thys.r29, thys.r30))
+            {
+                engine.SetExtractionArea(new System.Drawing.RectangleF(50, 90, 300, 80));
+                engine.LoadDocumentFromFile(pdf);
+                engine.SaveXFDFToFile(0, 0, output);
+            }
+            Assert.Empty(System.Xml.Linq.XDocument.Load(output).Root.Element(ns + "fields").Elements());
+        }
     }
 }

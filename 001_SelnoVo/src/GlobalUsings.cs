@@ -43,3 +43,8 @@ global using FormJSONViewer = SelnoVo.DialogOCRSettings;
 
 // The root family's names for the SDK family's text engines (one copy is built: the one the panels reach).
 global using CsvTextExtractor = Bytescout.PDFExtractor.CSVExtractor;
+
+// The HTML extractor's types (the other version's namespace Bytescout.PDF2HTML); the JSON extractor and the root
+// family use them too.
+global using OutputImageFormat = Bytescout.PDF2HTML.OutputImageFormat;
+global using ImageHandling = Bytescout.PDF2HTML.ImageHandling;

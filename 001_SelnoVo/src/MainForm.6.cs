@@ -62,6 +62,7 @@ internal sealed partial class MainForm : Form
             case 12: return new SelnoVo.PropertiesExtractTextAsTXT(this);
             case 1: return new SelnoVo.PropertiesExtractTextAsCSV(this);
             case 15: return new SelnoVo.PropertiesExtractTextAsXLS(this);
+            case 14: return new SelnoVo.PropertiesExtractXFDF(this);
         }
         return null;
     }

@@ -9,7 +9,6 @@ using System.Media;
 using System.Threading;
 using System.Windows.Forms;
 using Bytescout.PDFExtractor;
-using Bytescout.PDFRenderer;
 
 using SelnoVo.Properties;
 using Timer = System.Timers.Timer;

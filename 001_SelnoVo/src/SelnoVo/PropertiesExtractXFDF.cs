@@ -11,7 +11,7 @@ using Bytescout.PDFExtractor;
 
 namespace SelnoVo
 {
-	public class PropertiesExtractXFDF : UserControl
+	internal class PropertiesExtractXFDF : UserControl
 	{
 		private readonly MainForm mainForm;
 		private IContainer components;
@@ -44,8 +44,8 @@ namespace SelnoVo
 			// Coordinates are formatted with the invariant culture, so the decimal separator stays
 			// the same in every locale.
 			lblSelection.Text = e.Length > 0 ? String.Format(thys.r0k, e[0].Left.ToString(thys.r0s, CultureInfo.InvariantCulture), e[0].Top.ToString(thys.r0s, CultureInfo.InvariantCulture), e[0].Width.ToString(thys.r0s, CultureInfo.InvariantCulture), e[0].Height.ToString(thys.r0s, CultureInfo.InvariantCulture)) : thys.s6;
-			rbCurrentPage.Checked = Settings.Default.ExtractCurrentPageOnly;
-			rbPageRange.Checked = !Settings.Default.ExtractCurrentPageOnly;
+			rbCurrentPage.Checked = AppStartup.MainConfig.ExtractCurrentPageOnly;
+			rbPageRange.Checked = !AppStartup.MainConfig.ExtractCurrentPageOnly;
 
 			// The spinners keep a minimum of 1, so with no document both are pinned to 1 instead
 			// of 0.
@@ -67,7 +67,7 @@ namespace SelnoVo
 
 		}
 
-		private void MainForm_SelectionChanged(object sender, EventArgs args)
+		private void MainForm_SelectionChanged(object sender, Bytescout.PDFViewer.SelectionChange change, int index)
 		{
 			var e = mainForm.SelectionInPoints;
 			lblSelection.Text = e.Length > 0 ? String.Format(thys.r0k, e[0].Left.ToString(thys.r0s, CultureInfo.InvariantCulture), e[0].Top.ToString(thys.r0s, CultureInfo.InvariantCulture), e[0].Width.ToString(thys.r0s, CultureInfo.InvariantCulture), e[0].Height.ToString(thys.r0s, CultureInfo.InvariantCulture)) : thys.s6;
@@ -104,7 +104,7 @@ namespace SelnoVo
 			this.rbPageRange.Checked = false;
 			this.numPageFrom.Enabled = false;
 			this.numPageTo.Enabled = false;
-			Settings.Default.ExtractCurrentPageOnly = true;
+			AppStartup.MainConfig.ExtractCurrentPageOnly = true;
 		}
 
 		private void rbPageRange_Click(object sender, EventArgs args)
@@ -113,7 +113,7 @@ namespace SelnoVo
 			this.rbPageRange.Checked = true;
 			this.numPageFrom.Enabled = true;
 			this.numPageTo.Enabled = true;
-			Settings.Default.ExtractCurrentPageOnly = false;
+			AppStartup.MainConfig.ExtractCurrentPageOnly = false;
 		}
 
 		private void btnExtract_Click(object sender, EventArgs args)
@@ -126,7 +126,7 @@ namespace SelnoVo
 
 				if(r == DialogResult.Yes)
 				{
-					mainForm.tsbOpen_ButtonClick(this, EventArgs.Empty);
+					mainForm.OnOpenClick(this, EventArgs.Empty);
 				}
 				return;
 			}
@@ -147,14 +147,14 @@ namespace SelnoVo
 			saveFileDialog.Title = thys.r26;
 			saveFileDialog.Filter = thys.r27;
 			saveFileDialog.DefaultExt = thys.r28;
-			saveFileDialog.FileName = Path.GetFileNameWithoutExtension(mainForm.PDFFile) + thys.r28; 
-			saveFileDialog.InitialDirectory = Settings.Default.LastSaveFolder;
+			saveFileDialog.FileName = Path.GetFileNameWithoutExtension(mainForm.DocumentPath) + thys.r28; 
+			saveFileDialog.InitialDirectory = AppStartup.MainConfig.LastSaveFolder;
 
 			if(saveFileDialog.ShowDialog() != DialogResult.OK) return;
 
 			// The chosen folder is stored before extraction, so it is remembered even when the
 			// export fails, and the output-folder option opens this folder.
-			Settings.Default.LastSaveFolder = Path.GetDirectoryName(saveFileDialog.FileName);
+			AppStartup.MainConfig.LastSaveFolder = Path.GetDirectoryName(saveFileDialog.FileName);
 			mainForm.Cursor = Cursors.WaitCursor;
 
 			try
@@ -166,9 +166,9 @@ namespace SelnoVo
 					if(mainForm.SelectionInPoints.Length > 0)
 						xFDFExtractor.SetExtractionArea(mainForm.SelectionInPoints[0]);
 
-					xFDFExtractor.LoadDocumentFromFile(mainForm.PDFFile);
+					xFDFExtractor.LoadDocumentFromFile(mainForm.DocumentPath);
 
-					if(Settings.Default.ExtractCurrentPageOnly)
+					if(AppStartup.MainConfig.ExtractCurrentPageOnly)
 					{
 						// Here the current page index goes to the extractor without the minus one
 						// that the page-range branch applies.
@@ -176,8 +176,8 @@ namespace SelnoVo
 
 						// The extractor's column layout is handed to the main form only for a
 						// current-page export, and the viewer is redrawn to show it.
-						mainForm.ExtractionColumns = xFDFExtractor.ExtractionColumns;
-						mainForm.InvalidatePdfViewerControl();
+						mainForm.PageGuides = xFDFExtractor.CustomColumnsValues;
+						mainForm.RefreshViewer();
 					}
 					else
 						xFDFExtractor.SaveXFDFToFile((int)numPageFrom.Value-1, (int)numPageTo.Value-1, saveFileDialog.FileName);
@@ -201,11 +201,11 @@ namespace SelnoVo
 						ts.Save(saveFileDialog.FileName + thys.r46);
 					}
 
-					if(Settings.Default.OpenOutputFile)
+					if(AppStartup.MainConfig.OpenOutputFile)
 						Process.Start(saveFileDialog.FileName);
 
-					if(Settings.Default.OpenOutputFolder)
-						Process.Start(Settings.Default.LastSaveFolder);
+					if(AppStartup.MainConfig.OpenOutputFolder)
+						Process.Start(AppStartup.MainConfig.LastSaveFolder);
 				}
 			}
 			catch(Exception ex)

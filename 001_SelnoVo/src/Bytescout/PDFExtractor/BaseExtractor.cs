@@ -74,7 +74,10 @@ namespace Bytescout.PDFExtractor
 		/// <param name="fileName">The PDF source file (can be a PDF document in .pdf or FDF format).</param>
 		public virtual void LoadDocumentFromFile(string fileName)
 		{
+			// An extraction area set before the load stays (the text panels set it first).
+			RectangleF area = ExtractionAreaInternal;
 			this.Reset();
+			ExtractionAreaInternal = area;
 			try
 			{
 				FileStream fileStream = System.IO.File.OpenRead(fileName);

@@ -12,7 +12,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Bytescout.PDFExtractor
 {
-	internal class JSONExtractor : BaseTextExtractor, IJSONExtractor
+	internal class JSONExtractor : TableExtractorBase, IJSONExtractor
 	{
 		/// <summary>
 		/// Gets or sets the way of saving images to the generated JSON.

@@ -1,0 +1,9 @@
+// Written from its callers (HtmlExtractor, the HTML panel): HTML with CSS positioning, or plain HTML.
+namespace Bytescout.PDF2HTML
+{
+	internal enum HTMLExtractionMode
+	{
+		HTMLWithCSS,
+		PlainHTML
+	}
+}

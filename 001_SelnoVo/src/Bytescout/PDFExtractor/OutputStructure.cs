@@ -1,0 +1,15 @@
+// Written from its callers (JSONExtractor): what the JSON output holds.
+namespace Bytescout.PDFExtractor
+{
+	internal enum OutputStructure
+	{
+		Legacy,
+		LegacyFixed,
+		Full,
+		FieldValue,
+		OnlyFormFields,
+		OnlyAnnotations,
+		OnlyLinks,
+		OnlyText
+	}
+}
