@@ -188,5 +188,32 @@ namespace Tests
             }
             Assert.Empty(System.Xml.Linq.XDocument.Load(output).Root.Element(ns + "fields").Elements());
         }
+
+        [Fact]
+        public void HtmlHoldsTheText()
+        {
+            Config settings = AppStartup.MainConfig;
+            string output = Output(".htm");
+            foreach (var mode in new[] { Bytescout.PDF2HTML.HTMLExtractionMode.HTMLWithCSS, Bytescout.PDF2HTML.HTMLExtractionMode.PlainHTML })
+            {
+                // as PropertiesConvertToHTML sets it up for the current page
+                using (var engine = new HtmlExtractor("YOUR_REGISTRATION_NAME", "YOUR_REGISTRATION_KEY"))
+                {
+                    engine.ExtractionMode = mode;
+                    engine.ExtractColumnByColumn = settings.ColumnByColumn;
+                    engine.AddFontStyleHTMLTagsToText = settings.SkipWhiteSpaces;
+                    engine.TrimSpaces = settings.FonstAsImages;
+                    engine.TextOrder = settings.ColumnDetectionMode;
+                    engine.OutputImageFormat = settings.ImageOuputFormat;
+                    engine.LoadDocumentFromFile(pdf);
+                    engine.SavePageToFile(0, output);
+                }
+                string html = File.ReadAllText(output);
+                foreach (string text in new[] { FirstLine, SecondLine, "Alice", "Paris", "41" })
+                    Assert.Contains(">" + text + "<", html);
+                // the filled field is an input holding its value
+                Assert.Contains("name=\"Customer\" value=\"Jane Roe\"", html);
+            }
+        }
     }
 }

@@ -48,3 +48,7 @@ global using CsvTextExtractor = Bytescout.PDFExtractor.CSVExtractor;
 // family use them too.
 global using OutputImageFormat = Bytescout.PDF2HTML.OutputImageFormat;
 global using ImageHandling = Bytescout.PDF2HTML.ImageHandling;
+global using HTMLExtractor = HtmlExtractor;
+global using CssPage = PageRenderer4;
+global using TextOrderMode = Bytescout.PDFExtractor.ColumnDetectionMode;
+global using LineGroupingMode2 = Bytescout.PDF2HTML.LineGroupingMode;

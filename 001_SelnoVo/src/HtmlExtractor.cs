@@ -5,9 +5,10 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using Bytescout.PDF2HTML;
+using Bytescout.PDFExtractor;
 using System.IO;
 
-internal class HtmlExtractor : PdfDocument2, IExtractor3
+internal class HtmlExtractor : ExtractorBase, IExtractor3
 {
 	// FIELDS
 
@@ -31,8 +32,8 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 				case HTMLExtractionMode.HTMLWithCSS:
 					if (pPages == null && Document != null)
 					{
-						pPages = new DisposableList<LayoutEngine>(CssPage.CreatePages(Document, (ImageUtils.ImageType)OutputImageFormat));
-						pPages.IsSinglePage = DisplayMode == default(LayoutMode);
+						pPages = new DisposableList<LayoutEngine>(PageRenderer4.CreatePageRenderers(Document, (ImageUtils.ImageType)OutputImageFormat));
+						pPages.OwnsItems = PageDataCaching == global::ExtractionMode.Normal;
 					}
 					return pPages;
 
@@ -40,7 +41,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 					if (pPagesAlt == null && Document != null)
 					{
 						pPagesAlt = new DisposableList<LayoutEngine>(PageRenderer4.CreatePageRenderers(Document, (ImageUtils.ImageType)OutputImageFormat));
-						pPagesAlt.IsSinglePage = DisplayMode == default(LayoutMode);
+						pPagesAlt.OwnsItems = PageDataCaching == global::ExtractionMode.Normal;
 					}
 					return pPagesAlt;
 			}
@@ -119,7 +120,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 			if (_outputimageformat != value)
 			{
 				_outputimageformat = value;
-				Close();
+				Reset();
 			}
 		}
 	}
@@ -143,7 +144,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 			if (_extractionmode != value)
 			{
 				_extractionmode = value;
-				Close();
+				Reset();
 			}
 		}
 	}
@@ -214,6 +215,18 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public string AdditionalCssStyles { get; set; }
 
 
+	// the text settings of the other version's HTML extractor (the HTML panel sets them), handed to the pages' layout
+	public float DetectNewColumnBySpacesRatio { get; set; } = 1f;
+
+	public bool PreserveFormattingOnTextExtraction { get; set; }
+
+	public bool TrimSpaces { get; set; } = true;
+
+	public bool Unwrap { get; set; }
+
+	public bool RemoveHyphenation { get; set; }
+
+
 	// CONSTRUCTORS
 
 	public HtmlExtractor() { }
@@ -262,16 +275,16 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 				if (Document != null && pPages != null)
 				{
 					if (PageNum < 0 || PageNum > pPages.Count - 1)
-						throw new ExtractionException2("Incorrect PageNum!");
+						throw new ExtractionException("Incorrect PageNum!");
 
 					if (pPages[PageNum] == null)
-						throw new ExtractionException2("Page was not extracted! Nothing to dispose.");
+						throw new ExtractionException("Page was not extracted! Nothing to dispose.");
 
 					pPages[PageNum]?.Dispose();
 					pPages[PageNum] = null;
 				}
 				else
-					throw new ExtractionException2("No pages extracted!");
+					throw new ExtractionException("No pages extracted!");
 
 				break;
 
@@ -279,16 +292,16 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 				if (Document != null && pPagesAlt != null)
 				{
 					if (PageNum < 0 || PageNum > pPagesAlt.Count - 1)
-						throw new ExtractionException2("Incorrect PageNum!");
+						throw new ExtractionException("Incorrect PageNum!");
 
 					if (pPagesAlt[PageNum] == null)
-						throw new ExtractionException2("Page was not extracted! Nothing to dispose.");
+						throw new ExtractionException("Page was not extracted! Nothing to dispose.");
 
 					pPagesAlt[PageNum]?.Dispose();
 					pPagesAlt[PageNum] = null;
 				}
 				else
-					throw new ExtractionException2("No pages extracted!");
+					throw new ExtractionException("No pages extracted!");
 
 				break;
 		}
@@ -300,15 +313,21 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	/// Sets the basic settings to the page
 	/// </summary>
 	/// <param name="Page"></param>
-	internal override void SetupExtractor(LayoutEngine Page)
+	internal override void SetupExtractor(LayoutEngine layout)
 	{
+		PageRenderer4 Page = (PageRenderer4)layout;
+		Page.RTLDetectionFractionSize = DetectNewColumnBySpacesRatio;
+		Page.preserveSpacing = PreserveFormattingOnTextExtraction;
+		Page.TrimSpaces = TrimSpaces;
+		Page.Unwrap = Unwrap;
+		Page.RemoveHyphenation = RemoveHyphenation;
 		Page.mergeOverlaps = !ExtractInvisibleText;
 		Page.AdditionalHeightSpacePlaceholderFactor = LineSpacingFactor;
 		Page.UniformWidth = ExtractClippedText;
 		Page.AddBoldItalicTags = AddFontStyleHTMLTagsToText;
 		Page.AddFontTags = true;
-		Page.ImportImages = SaveImages != ImageHandling.Skip;
-		Page.ExportImages = SaveImages != ImageHandling.Skip;
+		Page.ImportImages = SaveImages != ImageHandling.None;
+		Page.ExportImages = SaveImages != ImageHandling.None;
 		Page.skipLayout = false;
 
 		if (!string.IsNullOrEmpty(pOutputFileName))
@@ -329,7 +348,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 		Page.IncreaseTextBlockHeight = KeepLineBreaks;
 		Page.MergePartiallyOverlappingColumns = KeepLayout;
 
-		ApplyBounds(Page, bounds);
+		ApplyExtractionArea(Page, ExtractionAreaInternal);
 	}
 	
 
@@ -341,9 +360,9 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public int GetWidth(int PageNum)
 	{
 		if (Document == null)
-			throw new ExtractionException2("Results were not obtained from PDF by this class");
+			throw new ExtractionException("Results were not obtained from PDF by this class");
 
-		if (!ByteConverter.ContainsIndex(Document.PageList, PageNum))
+		if (!ByteConverter.BelongsTo(Document.PageCount, PageNum))
 			throw new IndexOutOfRangeException("Page Number is incorrect!");
 
 		switch (ExtractionMode)
@@ -360,9 +379,9 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public int GetHeight(int PageNum)
 	{
 		if (Document == null)
-			throw new ExtractionException2("Results were not obtained from PDF by this class");
+			throw new ExtractionException("Results were not obtained from PDF by this class");
 
-		if (!ByteConverter.ContainsIndex(Document.PageList, PageNum))
+		if (!ByteConverter.BelongsTo(Document.PageCount, PageNum))
 			throw new IndexOutOfRangeException("Page Number is incorrect!");
 
 		switch (ExtractionMode)
@@ -379,9 +398,9 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public int GetScaledHeight(int PageNum)
 	{
 		if (Document == null)
-			throw new ExtractionException2("Results were not obtained from PDF by this class");
+			throw new ExtractionException("Results were not obtained from PDF by this class");
 
-		if (!ByteConverter.ContainsIndex(Document.PageList, PageNum))
+		if (!ByteConverter.BelongsTo(Document.PageCount, PageNum))
 			throw new IndexOutOfRangeException("Page Number is incorrect!");
 
 		switch (ExtractionMode)
@@ -431,7 +450,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public string ExtractText(int FirstPage, int LastPage)
 	{
 		if (Document == null)
-			throw new ExtractionException2("Results were not obtained from PDF by this class");
+			throw new ExtractionException("Results were not obtained from PDF by this class");
 
 		List<int> pages = new List<int>();
 
@@ -442,7 +461,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 			LastPage = Pages.Count - 1;
 
 		if (FirstPage > LastPage)
-			throw new ExtractionException2("Start page number is greater than end page number!");
+			throw new ExtractionException("Start page number is greater than end page number!");
 
 		for (int npage = FirstPage; npage <= LastPage; npage++)
 			pages.Add(npage);
@@ -458,9 +477,9 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public string ExtractText(string Pages)
 	{
 		if (Document == null)
-			throw new ExtractionException2("Results were not obtained from PDF by this class");
+			throw new ExtractionException("Results were not obtained from PDF by this class");
 
-		return ExtractText(ByteConverter.StringToIndexes(Pages, this.Pages.Count));
+		return ExtractText(ByteConverter.ParsePageRange(Pages, this.Pages.Count));
 	}
 
 
@@ -472,10 +491,10 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public string ExtractText(IList<int> PageRange)
 	{
 		if (Document == null)
-			throw new ExtractionException2("Results were not obtained from PDF by this class");
+			throw new ExtractionException("Results were not obtained from PDF by this class");
 
 		if (PageRange == null)
-			throw new ExtractionException2("PageRange instance should be valid!");
+			throw new ExtractionException("PageRange instance should be valid!");
 
 		try
 		{
@@ -489,8 +508,8 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 						CssPage Page = (CssPage)Pages[PageRange[numpage]];
 
 						Page.ExtractColumnByColumn = ExtractColumnByColumn;
-						Page.EmbeddedImages = SaveImages == ImageHandling.Embed;
-						Page.OptimizeImageOutputResolution = OptimizeImages;
+						Page.InlineImages = SaveImages == ImageHandling.Embed;
+						Page.ApplyRotation = OptimizeImages;
 						Page.StripSubsetPrefix = KeepOriginalFontNames;
 
 						Page.trimLeading = DetectUnderlineTextStyle;
@@ -501,7 +520,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 						SetupExtractor(Page);
 						AssignDescendantFonts(Page);
 
-						string pagestr = Page.WritePageToString(PageRange[numpage]);
+						string pagestr = Page.RenderPageHtml(PageRange[numpage], true);
 						sb.AppendLine(pagestr);
 
 						ExtractDescendantFonts(Page);
@@ -538,7 +557,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 			}
 		} catch (Exception e)
 		{
-			throw new ExtractionException2(e.Message, e);
+			throw new ExtractionException(e.Message, e);
 		}
 	}
 	#endregion
@@ -547,7 +566,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public void SaveText(int FirstPage, int LastPage, string OutputFile)
 	{
 		if (string.IsNullOrEmpty(OutputFile))
-			throw new ExtractionException2("Specified file path is empty!");
+			throw new ExtractionException("Specified file path is empty!");
 
 		pOutputFileName = OutputFile;
 		var res = LoadPlainHTML(ExtractText(FirstPage, LastPage));
@@ -558,7 +577,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 				sw.Write(res);
 		} catch (Exception e)
 		{
-			throw new ExtractionException2("Error writing to file! Check whether filename is valid and a file is available to write.", e);
+			throw new ExtractionException("Error writing to file! Check whether filename is valid and a file is available to write.", e);
 		}
 	}
 
@@ -570,7 +589,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public void SaveText(string Pages, string OutputFile)
 	{
 		if (string.IsNullOrEmpty(OutputFile))
-			throw new ExtractionException2("Specified file path is empty!");
+			throw new ExtractionException("Specified file path is empty!");
 
 		pOutputFileName = OutputFile;
 		var res = LoadPlainHTML(ExtractText(Pages));
@@ -582,14 +601,14 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 		}
 		catch (Exception e)
 		{
-			throw new ExtractionException2("Error writing to file! Check whether filename is valid and a file is available to write.", e);
+			throw new ExtractionException("Error writing to file! Check whether filename is valid and a file is available to write.", e);
 		}
 	}
 
 	public void SaveText(IList<int> PageRange, string OutputFile)
 	{
 		if (string.IsNullOrEmpty(OutputFile))
-			throw new ExtractionException2("Specified file path is empty!");
+			throw new ExtractionException("Specified file path is empty!");
 
 		pOutputFileName = OutputFile;
 		var res = LoadPlainHTML(ExtractText(PageRange));
@@ -601,7 +620,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 		}
 		catch (Exception e)
 		{
-			throw new ExtractionException2("Error writing to file! Check whether filename is valid and a file is available to write.", e);
+			throw new ExtractionException("Error writing to file! Check whether filename is valid and a file is available to write.", e);
 		}
 	}
 
@@ -621,7 +640,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public void SavePageToFile(int PageNum, string OutputFile)
 	{
 		if (string.IsNullOrEmpty(OutputFile))
-			throw new ExtractionException2("Specified file path is empty!");
+			throw new ExtractionException("Specified file path is empty!");
 
 		OutputFile = Path.GetFullPath(OutputFile);
 		string currentdir = Directory.GetCurrentDirectory();
@@ -636,7 +655,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 		}
 		catch (Exception e)
 		{
-			throw new ExtractionException2("Error writing to file! Check whether filename is valid and a file is available to write.", e);
+			throw new ExtractionException("Error writing to file! Check whether filename is valid and a file is available to write.", e);
 		}
 		finally
 		{
@@ -658,7 +677,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 			.AppendLine("  <head>")
 			.AppendLine("    <meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\" />")
 			.Append("    <title>")
-			.Append(System.Net.WebUtility.HtmlEncode(Document.Title))
+			.Append(System.Net.WebUtility.HtmlEncode(Document.Pdf.Information.Title))
 			.AppendLine("</title>")
 			.AppendLine(PageRenderer4.CreateStylesheet(AdditionalCssStyles))
 			.AppendLine("    <script type=\"text/javascript\"></script>")
@@ -686,7 +705,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 			.AppendLine("<html xmlns=\"http://www.w3.org/1999/xhtml\" xml:lang=\"en\">")
 			.AppendLine("<head>")
 			.Append("  <title>")
-			.Append(System.Net.WebUtility.HtmlEncode(Document.Title))
+			.Append(System.Net.WebUtility.HtmlEncode(Document.Pdf.Information.Title))
 			.AppendLine("</title>")
 			.AppendLine("  <script type=\"text/javascript\"></script>")
 			.AppendLine("</head>")
@@ -706,7 +725,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public void WriteText(int FirstPage, int LastPage, Stream OutStream)
 	{
 		if (OutStream == null)
-			throw new ExtractionException2("Stream specified can not be equal to NULL!");
+			throw new ExtractionException("Stream specified can not be equal to NULL!");
 
 		var res = LoadPlainHTML(ExtractText(FirstPage, LastPage));
 		
@@ -718,7 +737,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 		}
 		catch (Exception e)
 		{
-			throw new ExtractionException2("Error writing to stream!", e);
+			throw new ExtractionException("Error writing to stream!", e);
 		}
 	}
 
@@ -734,7 +753,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public void WriteText(string Pages, Stream OutStream)
 	{
 		if (OutStream == null)
-			throw new ExtractionException2("Stream specified can not be equal to NULL!");
+			throw new ExtractionException("Stream specified can not be equal to NULL!");
 
 		var res = LoadPlainHTML(ExtractText(Pages));
 		
@@ -746,7 +765,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 		}
 		catch (Exception e)
 		{
-			throw new ExtractionException2("Error writing to stream!", e);
+			throw new ExtractionException("Error writing to stream!", e);
 		}
 	}
 
@@ -757,7 +776,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public void WriteText(IList<int> PageRange, Stream OutStream)
 	{
 		if (OutStream == null)
-			throw new ExtractionException2("Stream specified can not be equal to NULL!");
+			throw new ExtractionException("Stream specified can not be equal to NULL!");
 
 		var res = LoadPlainHTML(ExtractText(PageRange));
 		
@@ -769,7 +788,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 		}
 		catch (Exception e)
 		{
-			throw new ExtractionException2("Error writing to stream!", e);
+			throw new ExtractionException("Error writing to stream!", e);
 		}
 	}
 
@@ -780,7 +799,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 	public void WritePageText(int PageNum, Stream OutStream)
 	{
 		if (OutStream == null)
-			throw new ExtractionException2("Stream specified can not be equal to NULL!");
+			throw new ExtractionException("Stream specified can not be equal to NULL!");
 
 		var res = LoadPlainHTML(ExtractText(PageNum, PageNum));
 		
@@ -792,7 +811,7 @@ internal class HtmlExtractor : PdfDocument2, IExtractor3
 		}
 		catch (Exception e)
 		{
-			throw new ExtractionException2("Error writing to stream!", e);
+			throw new ExtractionException("Error writing to stream!", e);
 		}
 	}
 

@@ -13,7 +13,9 @@ internal static class ImageUtils
 	internal enum ImageType
 	{
 		png,
-		bmp
+		bmp,
+		jpg,
+		gif
 	}
 
 	[Flags]
@@ -23,6 +25,11 @@ internal static class ImageUtils
 		Fill = 1,
 		EvenOddFill = 2,
 		Stroke = 4
+	}
+
+	internal static int DoubleToInt(double value)
+	{
+		return (int)Math.Round(value);
 	}
 
 	internal static double DegreesToRadians(double degrees)

@@ -63,6 +63,7 @@ internal sealed partial class MainForm : Form
             case 1: return new SelnoVo.PropertiesExtractTextAsCSV(this);
             case 15: return new SelnoVo.PropertiesExtractTextAsXLS(this);
             case 14: return new SelnoVo.PropertiesExtractXFDF(this);
+            case 5: return new SelnoVo.PropertiesConvertToHTML(this);
         }
         return null;
     }

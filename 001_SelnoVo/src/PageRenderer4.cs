@@ -12,26 +12,6 @@ using System.Text;
 
 internal class PageRenderer4 : LayoutEngine
 {
-	public bool ExportAsImages;
-
-	public bool RenderFormsAsText;
-
-	public bool InlineImages;
-
-	private const int ControlZIndex = 10;
-
-	private const int AnnotationZIndex = 5;
-
-	private const int TextZIndex = 3;
-
-	private const int ImageZIndex = 2;
-
-	private const int VectorZIndex = 1;
-
-	private const int PageZIndex = 0;
-
-	public bool ApplyRotation = true;
-
 	private Hashtable imageCache = new Hashtable();
 
 	private int imageCounter = -1;
@@ -3410,10 +3390,5 @@ internal class PageRenderer4 : LayoutEngine
 		double length = Math.Sqrt(Math.Pow(deltaX, 2.0) + Math.Pow(deltaY, 2.0));
 		int rotation = fontMatrix.brcz;
 		return ((!(item.brdy.qdf == 3.0)) ? string.Empty : "opacity:0;filter:alpha(opacity=0);") + GetRotationCss(rotation, length, height);
-	}
-
-	public static string CreateStylesheet(string extraCss)
-	{
-		return string.Format("<style>\r\n.page {{ background-color:white; position:relative; z-index:{0}; }}\r\n.vector {{ position:absolute; z-index:{1}; }}\r\n.image {{ position:absolute; z-index:{2}; }}\r\n.text {{ position:absolute; z-index:{3}; opacity:inherit; white-space:nowrap; }}\r\n.annotation {{ position:absolute; z-index:{4}; }}\r\n.control {{ position:absolute; z-index:{5}; }}\r\n.annotation2 {{ position:absolute; z-index:{6}; }}\r\n.dummyimg {{ vertical-align: top; border: none; }}\r\n{7}\r\n</style>", PageZIndex, VectorZIndex, ImageZIndex, TextZIndex, AnnotationZIndex, ControlZIndex, 7, (!string.IsNullOrEmpty(extraCss) ? extraCss : string.Empty));
 	}
 }

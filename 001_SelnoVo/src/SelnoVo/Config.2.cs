@@ -1,4 +1,5 @@
 using Bytescout.PDFExtractor;
+using Bytescout.PDF2HTML;
 
 namespace SelnoVo
 {
@@ -57,5 +58,19 @@ namespace SelnoVo
         public bool UseFilterRemoveLinesHorizontal { get { return Get<bool>("UseFilterRemoveLinesHorizontal", false); } set { Options["UseFilterRemoveLinesHorizontal"] = value; } }
         public bool UseFilterMedian { get { return Get<bool>("UseFilterMedian", false); } set { Options["UseFilterMedian"] = value; } }
         public bool UseFilterGammaCorrection { get { return Get<bool>("UseFilterGammaCorrection", false); } set { Options["UseFilterGammaCorrection"] = value; } }
+
+        // the HTML panel's own names
+        public HTMLExtractionMode ExtractionMode { get { return Get<HTMLExtractionMode>("ExtractionMode", HTMLExtractionMode.HTMLWithCSS); } set { Options["ExtractionMode"] = value; } }
+        public bool HightTextPos { get { return Get<bool>("HightTextPos", false); } set { Options["HightTextPos"] = value; } }
+        public bool TextFromControls { get { return Get<bool>("TextFromControls", false); } set { Options["TextFromControls"] = value; } }
+        public bool SimpleConvert { get { return Get<bool>("SimpleConvert", true); } set { Options["SimpleConvert"] = value; } }
+        public bool ColumnByColumn { get { return Get<bool>("ColumnByColumn", false); } set { Options["ColumnByColumn"] = value; } }
+        public float NewTextRatio { get { return Get<float>("NewTextRatio", 1f); } set { Options["NewTextRatio"] = value; } }
+        public bool MergeSpans { get { return Get<bool>("MergeSpans", false); } set { Options["MergeSpans"] = value; } }
+        public bool SkipWhiteSpaces { get { return Get<bool>("SkipWhiteSpaces", true); } set { Options["SkipWhiteSpaces"] = value; } }
+        public bool FonstAsImages { get { return Get<bool>("FonstAsImages", true); } set { Options["FonstAsImages"] = value; } }
+        public OutputImageFormat ImageOuputFormat { get { return Get<OutputImageFormat>("ImageOuputFormat", OutputImageFormat.PNG); } set { Options["ImageOuputFormat"] = value; } }
+        public Bytescout.PDF2HTML.LineGroupingMode HTMLLineGroupingMode { get { return Get<Bytescout.PDF2HTML.LineGroupingMode>("HTMLLineGroupingMode", Bytescout.PDF2HTML.LineGroupingMode.DetectAutomatically); } set { Options["HTMLLineGroupingMode"] = value; } }
+        public bool ConvertCurrentPage { get { return Get<bool>("ConvertCurrentPage", true); } set { Options["ConvertCurrentPage"] = value; } }
     }
 }

@@ -16,7 +16,7 @@ namespace SelnoVo
 	/// HTMLSettings when it changes, and btnConvert_Click copies those settings onto a new
 	/// HTMLExtractor.
 	/// </summary>
-	public class PropertiesConvertToHTML : System.Windows.Forms.UserControl
+	internal class PropertiesConvertToHTML : System.Windows.Forms.UserControl
 	{
 		private readonly MainForm _mainForm;
 
@@ -80,37 +80,37 @@ namespace SelnoVo
 
 			// Both radio buttons are set explicitly because they have AutoCheck off, so WinForms
 			// will not clear the other one.
-			rbAdvancedHtmlLayout.Checked = HTMLSettings.ExtractionMode == HTMLExtractionMode.HTMLWithCSS;
-			rbSimpleExtractorMode.Checked = HTMLSettings.ExtractionMode != HTMLExtractionMode.HTMLWithCSS;
-			cbHightTextPos.Checked = HTMLSettings.HightTextPos;
-			cbTextFromControls.Checked = HTMLSettings.TextFromControls;
-			cbSimpleConvert.Checked = HTMLSettings.SimpleConvert;
-			cbColumnByColumn.Checked = HTMLSettings.ColumnByColumn;
+			rbAdvancedHtmlLayout.Checked = AppStartup.MainConfig.ExtractionMode == HTMLExtractionMode.HTMLWithCSS;
+			rbSimpleExtractorMode.Checked = AppStartup.MainConfig.ExtractionMode != HTMLExtractionMode.HTMLWithCSS;
+			cbHightTextPos.Checked = AppStartup.MainConfig.HightTextPos;
+			cbTextFromControls.Checked = AppStartup.MainConfig.TextFromControls;
+			cbSimpleConvert.Checked = AppStartup.MainConfig.SimpleConvert;
+			cbColumnByColumn.Checked = AppStartup.MainConfig.ColumnByColumn;
 			// The value must lie within the control's Minimum and Maximum, or NumericUpDown
 			// throws.
-			udNewTextRatio.Value = (decimal)HTMLSettings.NewTextRatio;
-			cbMergeSpans.Checked = HTMLSettings.MergeSpans;
-			cbSkipWhiteSpaces.Checked = HTMLSettings.SkipWhiteSpaces;
-			cbFonts.Checked = HTMLSettings.FonstAsImages;
-			cbImageFormats.SelectedIndex = (int)HTMLSettings.ImageOuputFormat;
-			cbUnwrap.Checked = HTMLSettings.Unwrap;
-			cbRemoveHyphenation.Checked = HTMLSettings.RemoveHyphenation;
+			udNewTextRatio.Value = (decimal)AppStartup.MainConfig.NewTextRatio;
+			cbMergeSpans.Checked = AppStartup.MainConfig.MergeSpans;
+			cbSkipWhiteSpaces.Checked = AppStartup.MainConfig.SkipWhiteSpaces;
+			cbFonts.Checked = AppStartup.MainConfig.FonstAsImages;
+			cbImageFormats.SelectedIndex = (int)AppStartup.MainConfig.ImageOuputFormat;
+			cbUnwrap.Checked = AppStartup.MainConfig.Unwrap;
+			cbRemoveHyphenation.Checked = AppStartup.MainConfig.RemoveHyphenation;
 
 			// The localized labels are added in Enum.GetValues order. Selecting by (int) casting
 			// assumes the enum values are contiguous from zero, as for the image formats.
-			foreach (Bytescout.PDF2HTML.ColumnDetectionMode columnMode in Enum.GetValues(typeof(Bytescout.PDF2HTML.ColumnDetectionMode)))
+			foreach (Bytescout.PDFExtractor.ColumnDetectionMode columnMode in Enum.GetValues(typeof(Bytescout.PDFExtractor.ColumnDetectionMode)))
 			{
-				cmbDetectColumnMode.Items.Add(mainForm.Localize(columnMode.ToString()));
+				cmbDetectColumnMode.Items.Add(Localization.Translate(columnMode.ToString()));
 			}
 
-			cmbDetectColumnMode.SelectedIndex = (int)HTMLSettings.ColumnDetectionMode;
+			cmbDetectColumnMode.SelectedIndex = (int)AppStartup.MainConfig.ColumnDetectionMode;
 
 			foreach (Bytescout.PDF2HTML.LineGroupingMode val in Enum.GetValues(typeof(Bytescout.PDF2HTML.LineGroupingMode)))
 			{
-				cbLineGroupingMode.Items.Add(mainForm.Localize(val.ToString()));
+				cbLineGroupingMode.Items.Add(Localization.Translate(val.ToString()));
 			}
 
-			cbLineGroupingMode.SelectedIndex = (int)HTMLSettings.LineGroupingMode;
+			cbLineGroupingMode.SelectedIndex = (int)AppStartup.MainConfig.HTMLLineGroupingMode;
 
 			// Advanced-layout options and simple-extractor options are mutually exclusive, so each
 			// group is enabled only in its own mode. The click handlers below keep the same split.
@@ -127,8 +127,8 @@ namespace SelnoVo
 			cbUnwrap.Enabled = rbSimpleExtractorMode.Checked;
 			cbRemoveHyphenation.Enabled = rbSimpleExtractorMode.Checked;
 
-			radioConvertPage.Checked = HTMLSettings.ConvertCurrentPage;
-			radioConvertPages.Checked = !HTMLSettings.ConvertCurrentPage;
+			radioConvertPage.Checked = AppStartup.MainConfig.ConvertCurrentPage;
+			radioConvertPages.Checked = !AppStartup.MainConfig.ConvertCurrentPage;
 
 			// Maximum is set before Value because NumericUpDown throws if Value falls outside the
 			// range. Without a document, the range collapses to 1..1.
@@ -148,7 +148,7 @@ namespace SelnoVo
 			// Keeps the Convert panel colour and the area label in step with the main form after
 			// construction.
 			_mainForm.DocumentChanged += new EventHandler(_mainForm_DocumentChanged);
-			_mainForm.SelectionChanged += new EventHandler(_mainForm_SelectionChanged);
+			_mainForm.SelectionChanged += _mainForm_SelectionChanged;
 		}
 
 		private string GetCurrentAreaString()
@@ -171,7 +171,7 @@ namespace SelnoVo
 			panelConvert.BackColor = _mainForm.IsDocumentLoaded ? Color.LimeGreen : Color.Red;
 		}
 
-		private void _mainForm_SelectionChanged(object sender, EventArgs e)
+		private void _mainForm_SelectionChanged(object sender, Bytescout.PDFViewer.SelectionChange change, int index)
 		{
 			lblArea.Text = GetCurrentAreaString();
 		}
@@ -195,7 +195,7 @@ namespace SelnoVo
 			cbUnwrap.Enabled = true;
 			cbRemoveHyphenation.Enabled = true;
 
-			HTMLSettings.ExtractionMode = HTMLExtractionMode.PlainHTML;
+			AppStartup.MainConfig.ExtractionMode = HTMLExtractionMode.PlainHTML;
 		}
 
 		private void rbAdvancedHtmlLayout_Click(object sender, EventArgs e)
@@ -216,74 +216,74 @@ namespace SelnoVo
 			cbUnwrap.Enabled = false;
 			cbRemoveHyphenation.Enabled = false;
 
-			HTMLSettings.ExtractionMode = HTMLExtractionMode.HTMLWithCSS;
+			AppStartup.MainConfig.ExtractionMode = HTMLExtractionMode.HTMLWithCSS;
 		}
 
 		private void cbHightTextPos_CheckedChanged(object sender, EventArgs e)
 		{
-			HTMLSettings.HightTextPos = cbHightTextPos.Checked;
+			AppStartup.MainConfig.HightTextPos = cbHightTextPos.Checked;
 		}
 
 		private void cbSimpleConvert_CheckedChanged(object sender, EventArgs e)
 		{
-			HTMLSettings.SimpleConvert = cbSimpleConvert.Checked;
+			AppStartup.MainConfig.SimpleConvert = cbSimpleConvert.Checked;
 		}
 
 		private void cbMergeText_CheckedChanged(object sender, System.EventArgs e)
 		{
-			HTMLSettings.MergeSpans = cbMergeSpans.Checked;
+			AppStartup.MainConfig.MergeSpans = cbMergeSpans.Checked;
 		}
 
 		private void cbFonts_CheckedChanged(object sender, System.EventArgs e)
 		{
-			HTMLSettings.FonstAsImages = cbFonts.Checked;
+			AppStartup.MainConfig.FonstAsImages = cbFonts.Checked;
 		}
 
 		private void cbColumnByColumn_CheckedChanged(object sender, System.EventArgs e)
 		{
-			HTMLSettings.ColumnByColumn = cbColumnByColumn.Checked;
+			AppStartup.MainConfig.ColumnByColumn = cbColumnByColumn.Checked;
 		}
 
 		private void udNewTextRatio_ValueChanged(object sender, System.EventArgs e)
 		{
-			HTMLSettings.NewTextRatio = (float)udNewTextRatio.Value;
+			AppStartup.MainConfig.NewTextRatio = (float)udNewTextRatio.Value;
 		}
 
 		private void cbTextFromControls_CheckedChanged(object sender, EventArgs e)
 		{
-			HTMLSettings.TextFromControls = cbTextFromControls.Checked;
+			AppStartup.MainConfig.TextFromControls = cbTextFromControls.Checked;
 		}
 
 		private void cbSkipWhiteSpaces_CheckedChanged(object sender, System.EventArgs e)
 		{
-			HTMLSettings.SkipWhiteSpaces = cbSkipWhiteSpaces.Checked;
+			AppStartup.MainConfig.SkipWhiteSpaces = cbSkipWhiteSpaces.Checked;
 		}
 
 		private void cbLineGroupingMode_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// The cast back to the enum relies on the same contiguous, declaration-ordered mapping
 			// used when the items were filled.
-			HTMLSettings.LineGroupingMode = (Bytescout.PDF2HTML.LineGroupingMode)cbLineGroupingMode.SelectedIndex;
+			AppStartup.MainConfig.HTMLLineGroupingMode = (Bytescout.PDF2HTML.LineGroupingMode)cbLineGroupingMode.SelectedIndex;
 		}
 
 		private void cmbDetectColumnMode_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			HTMLSettings.ColumnDetectionMode = (Bytescout.PDF2HTML.ColumnDetectionMode)cmbDetectColumnMode.SelectedIndex;
+			AppStartup.MainConfig.ColumnDetectionMode = (Bytescout.PDFExtractor.ColumnDetectionMode)cmbDetectColumnMode.SelectedIndex;
 		}
 
 		private void cbUnwrap_CheckedChanged(object sender, EventArgs e)
 		{
-			HTMLSettings.Unwrap = cbUnwrap.Checked;
+			AppStartup.MainConfig.Unwrap = cbUnwrap.Checked;
 		}
 
 		private void cbRemoveHyphenation_CheckedChanged(object sender, EventArgs e)
 		{
-			HTMLSettings.RemoveHyphenation = cbRemoveHyphenation.Checked;
+			AppStartup.MainConfig.RemoveHyphenation = cbRemoveHyphenation.Checked;
 		}
 
 		private void cbImageFormats_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			HTMLSettings.ImageOuputFormat = (OutputImageFormat)cbImageFormats.SelectedIndex;
+			AppStartup.MainConfig.ImageOuputFormat = (OutputImageFormat)cbImageFormats.SelectedIndex;
 		}
 
 		/// <summary>
@@ -297,7 +297,7 @@ namespace SelnoVo
 			pagesFrom.Enabled = false;
 			pagesTo.Enabled = false;
 
-			HTMLSettings.ConvertCurrentPage = true;
+			AppStartup.MainConfig.ConvertCurrentPage = true;
 		}
 
 		private void radioConvertPages_CheckedChanged(object sender, EventArgs e)
@@ -307,7 +307,7 @@ namespace SelnoVo
 			pagesFrom.Enabled = true;
 			pagesTo.Enabled = true;
 
-			HTMLSettings.ConvertCurrentPage = false;
+			AppStartup.MainConfig.ConvertCurrentPage = false;
 		}
 
 		private void btnConvert_Click(object sender, EventArgs e)
@@ -320,7 +320,7 @@ namespace SelnoVo
 
 				if (r == DialogResult.Yes)
 				{
-					_mainForm.tsbOpen_ButtonClick(this, EventArgs.Empty);
+					_mainForm.OnOpenClick(this, EventArgs.Empty);
 				}
 
 				return;
@@ -331,13 +331,13 @@ namespace SelnoVo
 			dlg.Title = "Save result to";
 			dlg.Filter = "HTML files (*.html;*.htm)|*.html;*.htm";
 			dlg.DefaultExt = ".htm";
-			dlg.FileName = Path.GetFileNameWithoutExtension(_mainForm.PDFFile) + ".htm";
-			dlg.InitialDirectory = Settings.Instance.LastSaveFolder;
+			dlg.FileName = Path.GetFileNameWithoutExtension(_mainForm.DocumentPath) + ".htm";
+			dlg.InitialDirectory = AppStartup.MainConfig.LastSaveFolder;
 
 			// LastSaveFolder is updated only when the user confirms the dialog. Cancelling leaves
 			// it unchanged and aborts.
 			if (dlg.ShowDialog() == DialogResult.OK)
-				Settings.Instance.LastSaveFolder = Path.GetDirectoryName(dlg.FileName);
+				AppStartup.MainConfig.LastSaveFolder = Path.GetDirectoryName(dlg.FileName);
 			else
 				return;
 
@@ -348,24 +348,24 @@ namespace SelnoVo
 			{
 				using (var extractor = new HTMLExtractor("YOUR_REGISTRATION_NAME", "YOUR_REGISTRATION_KEY"))
 				{
-					extractor.ExtractColumnByColumn = HTMLSettings.ColumnByColumn;
-					extractor.ExtractionMode = HTMLSettings.ExtractionMode;
-					extractor.HighPrecisionTextPositioning = HTMLSettings.HightTextPos;
-					extractor.ControlsAsText = HTMLSettings.TextFromControls;
-					extractor.OptimizeImages = HTMLSettings.SimpleConvert;
-					extractor.DetectNewColumnBySpacesRatio = HTMLSettings.NewTextRatio;
-					extractor.PreserveFormattingOnTextExtraction = HTMLSettings.MergeSpans;
-					extractor.AddFontStyleHTMLTagsToText = HTMLSettings.SkipWhiteSpaces;
-					extractor.TrimSpaces = HTMLSettings.FonstAsImages;
-					extractor.ColumnDetectionMode = HTMLSettings.ColumnDetectionMode;
-					extractor.LineGroupingMode = HTMLSettings.LineGroupingMode;
-					extractor.Unwrap = HTMLSettings.Unwrap;
-					extractor.RemoveHyphenation = HTMLSettings.RemoveHyphenation;
+					extractor.ExtractColumnByColumn = AppStartup.MainConfig.ColumnByColumn;
+					extractor.ExtractionMode = AppStartup.MainConfig.ExtractionMode;
+					extractor.HighPrecisionTextPositioning = AppStartup.MainConfig.HightTextPos;
+					extractor.ControlsAsText = AppStartup.MainConfig.TextFromControls;
+					extractor.OptimizeImages = AppStartup.MainConfig.SimpleConvert;
+					extractor.DetectNewColumnBySpacesRatio = AppStartup.MainConfig.NewTextRatio;
+					extractor.PreserveFormattingOnTextExtraction = AppStartup.MainConfig.MergeSpans;
+					extractor.AddFontStyleHTMLTagsToText = AppStartup.MainConfig.SkipWhiteSpaces;
+					extractor.TrimSpaces = AppStartup.MainConfig.FonstAsImages;
+					extractor.TextOrder = AppStartup.MainConfig.ColumnDetectionMode;
+					extractor.LineGrouping = AppStartup.MainConfig.HTMLLineGroupingMode;
+					extractor.Unwrap = AppStartup.MainConfig.Unwrap;
+					extractor.RemoveHyphenation = AppStartup.MainConfig.RemoveHyphenation;
 
-					extractor.Password = _mainForm.Password;
-					extractor.OutputImageFormat = HTMLSettings.ImageOuputFormat;
+					extractor.Password = _mainForm.DocumentPassword;
+					extractor.OutputImageFormat = AppStartup.MainConfig.ImageOuputFormat;
 
-					extractor.LoadDocumentFromFile(_mainForm.PDFFile);
+					extractor.LoadDocumentFromFile(_mainForm.DocumentPath);
 
 					// Only the first selection rectangle is used as the extraction area.
 					if (_mainForm.SelectionInPoints.Length > 0)
@@ -373,19 +373,19 @@ namespace SelnoVo
 
 					// The UI shows 1-based pages, while the extractor takes zero-based indices.
 					// For example, pages 1 to 3 become 0 to 2.
-					if (HTMLSettings.ConvertCurrentPage)
-						extractor.SaveHtmlPageToFile(_mainForm.CurrentPageIndex, dlg.FileName);
+					if (AppStartup.MainConfig.ConvertCurrentPage)
+						extractor.SavePageToFile(_mainForm.CurrentPageIndex, dlg.FileName);
 					else
-						extractor.SaveHtmlToFile((int)pagesFrom.Value - 1, (int)pagesTo.Value - 1, dlg.FileName);
+						extractor.SaveText((int)pagesFrom.Value - 1, (int)pagesTo.Value - 1, dlg.FileName);
 				}
 
 				// Process.Start on a file or folder path opens it with the shell's associated
 				// program.
-				if (Settings.Instance.OpenOutputFile)
+				if (AppStartup.MainConfig.OpenOutputFile)
 					Process.Start(dlg.FileName);
 
-				if (Settings.Instance.OpenOutputFolder)
-					Process.Start(Settings.Instance.LastSaveFolder);
+				if (AppStartup.MainConfig.OpenOutputFolder)
+					Process.Start(AppStartup.MainConfig.LastSaveFolder);
 			}
 			catch (Exception ex)
 			{
