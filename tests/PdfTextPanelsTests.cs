@@ -215,5 +215,25 @@ namespace Tests
                 Assert.Contains("name=\"Customer\" value=\"Jane Roe\"", html);
             }
         }
+
+        [Fact]
+        public void JsonParsesAndHoldsTheText()
+        {
+            Config settings = AppStartup.MainConfig;
+            string output = Output(".json");
+            // as PropertiesExtractTextAsJSON sets it up for the current page (the registration name and key are hidden strings)
+            using (var engine = new Bytescout.PDFExtractor.JSONExtractor(SelnoVo.Strings._805, SelnoVo.Strings._804))
+            {
+                engine.DetectNewColumnBySpacesRatio = settings.ExtractTextAsEXCEL_DetectNewColumnBySpacesRatio;
+                engine.TrimSpaces = settings.ExtractTextAsEXCEL_TrimSpaces;
+                engine.ColumnDetectionMode = settings.ExtractTextAsEXCEL_ColumnDetectionMode;
+                engine.LoadDocumentFromFile(pdf);
+                engine.SaveJSONToFile(0, output);
+            }
+            var json = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(output));
+            string[] texts = json.Descendants().OfType<Newtonsoft.Json.Linq.JValue>().Select(value => value.ToString()).ToArray();
+            foreach (string text in new[] { "Name", "Age", "City", "Alice", "Rome", FirstLine, SecondLine })
+                Assert.Contains(text, texts);
+        }
     }
 }

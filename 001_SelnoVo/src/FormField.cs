@@ -13,6 +13,9 @@ internal class FormField
     internal string[][] Items = new string[0][];
     internal int[] SelectedIndices = new int[0];
 
+    /// <summary>Whether a check box or radio button is on: its state is set and not "Off".</summary>
+    internal bool IsChecked => Convert.ToString(StateValue).Length > 0 && Convert.ToString(StateValue) != "Off";
+
     /// <summary>The values of the selected items, joined by commas; the field's value when none is selected.</summary>
     internal string GetSelectedValue()
     {

@@ -59,5 +59,6 @@ internal enum FieldKind
     CheckBox,
     RadioButton,
     ComboBox,
-    ListBox
+    ListBox,
+    Button
 }

@@ -64,6 +64,7 @@ internal sealed partial class MainForm : Form
             case 15: return new SelnoVo.PropertiesExtractTextAsXLS(this);
             case 14: return new SelnoVo.PropertiesExtractXFDF(this);
             case 5: return new SelnoVo.PropertiesConvertToHTML(this);
+            case 22: return new SelnoVo.PropertiesExtractTextAsJSON(this);
         }
         return null;
     }

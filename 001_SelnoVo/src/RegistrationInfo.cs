@@ -57,6 +57,8 @@ internal class RegistrationInfo
 
     internal bool TextExtractionAllowed => Licensed;
 
+    internal bool IncludesJSONExtractor => Licensed;
+
     // where the trial counts from; the table detector sets it back to 0 on each load
     internal long Offset { get; private set; }
 

@@ -1,4 +1,5 @@
 using Bytescout.PDFExtractor;
+using SelnoVo.Properties;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -35,7 +36,7 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 		internal void ReportProgress(double value, ref bool cancel)
 		{
 			double progress = (float)(pageIndex * 100) / (float)pageCount + value / pageCount;
-			owner.ReportProgress(ProgressStage.Conversion, progress, ref cancel);
+			owner.FireProgressChanged(OperationType.Processing, progress, ref cancel);
 			if (cancel)
 			{
 				owner.ThrowCancellation();
@@ -121,10 +122,10 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 		IndentedXML = true;
 	}
 
-	public override void ClearCaches()
+	public override void Reset()
 	{
 		ResetImageExtractionLock();
-		base.ClearCaches();
+		base.Reset();
 	}
 
 	private void ResetImageExtractionLock()
@@ -139,7 +140,7 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 
 	public XmlDocument BuildXmlDocument(int pageIndex1, int pageIndex2)
 	{
-		if (_pdfDoc == null)
+		if (Document == null)
 		{
 			throw new ExtractionException(Resources.MSG_ERR_SOURCE_NOT_SPECIFIED);
 		}
@@ -148,9 +149,9 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 		{
 			pageIndex1 = 0;
 		}
-		if (pageIndex2 < 0 || pageIndex2 > TextObjects.Count - 1)
+		if (pageIndex2 < 0 || pageIndex2 > Pages.Count - 1)
 		{
-			pageIndex2 = TextObjects.Count - 1;
+			pageIndex2 = Pages.Count - 1;
 		}
 		if (pageIndex1 > pageIndex2)
 		{
@@ -165,25 +166,25 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 
 	public XmlDocument BuildXmlDocument(string pageRange)
 	{
-		if (_pdfDoc == null)
+		if (Document == null)
 		{
 			throw new ExtractionException(Resources.MSG_ERR_SOURCE_NOT_SPECIFIED);
 		}
-		return BuildXmlDocument(ByteConverter.ParsePageRange(pageRange, TextObjects.Count));
+		return BuildXmlDocument(ByteConverter.ParsePageRange(pageRange, Pages.Count));
 	}
 
 	[ComVisible(false)]
 	public XmlDocument BuildXmlDocument(IList<int> pageIndices)
 	{
-		if (ConfigFlags.RequiresActivation && !ConfigFlags.IsActivated)
+		if (RegInfo.RequiresActivation && !RegInfo.IsActivated)
 		{
 			throw new ExtractionException(Resources.MSG_ERR_COMPONENT_NOT_ACTIVATED);
 		}
-		if (_pdfDoc == null)
+		if (Document == null)
 		{
 			throw new ExtractionException(Resources.MSG_ERR_SOURCE_NOT_SPECIFIED);
 		}
-		ResetOCRScreenTextCache();
+		ProcessDeferredProfiles();
 		bool flag = OCRMode == OCRMode.AutoRepairFonts;
 		OCRMode oCRMode = OCRMode;
 		while (true)
@@ -203,7 +204,7 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 			PageRenderer4[] pageRenderers = null;
 			if (SaveImages != ImageHandling.None)
 			{
-				pageRenderers = PageRenderer4.CreatePageRenderers(_pdfDoc, ImageUtils.ImageType.png);
+				pageRenderers = PageRenderer4.CreatePageRenderers(Document, ImageUtils.ImageType.png);
 			}
 			try
 			{
@@ -225,13 +226,13 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 							ImageFolder = ImageFolder
 						};
 					}
-					PageData pageData = (PageData)TextObjects[pageIndices[i]];
+					PageData pageData = (PageData)Pages[pageIndices[i]];
 					progressContext.pageIndex = i;
 					progressContext.pageCount = pageIndices.Count;
 					pageData.CancelRequested = new LayoutEngine.CancelCallback(progressContext.ReportProgress);
 					XmlElement newChild2 = BuildPageElement(this, pageData, pageImageInfo, xmlDocument, pageIndices[i], KeepOriginalFontNames, AllowStandalonePunctuation, SaveVectors, DetectUnderlineTextStyle, DetectStrikeoutTextStyle, ocrLog);
-					num += pageData.OCROverallConfidence;
-					num2 += ((pageData.OCROverallConfidence > 0f) ? 1 : 0);
+					num += pageData.OCRConfidence;
+					num2 += ((pageData.OCRConfidence > 0f) ? 1 : 0);
 					xmlElement.AppendChild(newChild2);
 					pageData.CancelRequested = null;
 					if (renderer != null)
@@ -247,7 +248,7 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 				{
 					xmlElement.SetAttribute("AverageOCRConfidence", OcrScale.ToString("F", CultureInfo.InvariantCulture));
 				}
-				ReportProgress(ProgressStage.Conversion, 100.0, ref flag3);
+				FireProgressChanged(OperationType.Processing, 100.0, ref flag3);
 				if (flag3)
 				{
 					ThrowCancellation();
@@ -256,12 +257,12 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 				{
 					AnalyzeTextQuality(ocrLog.ToString());
 				}
-				if (flag && PageScanInfo.State == DocumentKind.Cached && PageScanInfo.DoesResolveFonts)
+				if (flag && PageScanInfo.IsVisible && !PageScanInfo.IsEnabled)
 				{
 					OCRMode = OCRMode.TextFromImagesAndVectorsAndRepairedFonts;
 					flag = false;
-					TextObjects.ClearCache();
-					ocrScreenTextCache = null;
+					_textObjects.DisposeAll();
+					_textObjects = null;
 					continue;
 				}
 				OCRMode = oCRMode;
@@ -269,7 +270,7 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 			}
 			catch (CancelException)
 			{
-				throw new OperationCancelledException();
+				throw new ExtractionCancelledException();
 			}
 		}
 	}
@@ -505,7 +506,7 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			WriteXml(memoryStream);
-			return ByteConverter.GetVariantFromByteArray(memoryStream.ToArray());
+			return ByteConverter.aqjb(memoryStream.ToArray());
 		}
 	}
 
@@ -514,7 +515,7 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			WriteXml(pageIndex1, pageIndex2, memoryStream);
-			return ByteConverter.GetVariantFromByteArray(memoryStream.ToArray());
+			return ByteConverter.aqjb(memoryStream.ToArray());
 		}
 	}
 
@@ -523,7 +524,7 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			WriteXml(pageRange, memoryStream);
-			return ByteConverter.GetVariantFromByteArray(memoryStream.ToArray());
+			return ByteConverter.aqjb(memoryStream.ToArray());
 		}
 	}
 
@@ -532,47 +533,46 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			WritePageXml(pageIndex, memoryStream);
-			return ByteConverter.GetVariantFromByteArray(memoryStream.ToArray());
+			return ByteConverter.aqjb(memoryStream.ToArray());
 		}
 	}
 
 	internal static XmlElement BuildPageElement(TableExtractorBase component, PageData pg, PageImageInfo imageInfo, XmlDocument xDoc, int pageIndex, bool properlyNamedFonts, bool allowStandalonePunctuation, bool saveVectors, bool detectUnderlined, bool detectStriked, StringBuilder ocrLog = null)
 	{
-		component.ApplySettings(pg);
-		bool flag = component.OcrZoneBounds == RectangleF.Empty;
+		component.SetupExtractor(pg);
+		bool flag = component.ExtractionAreaInternal == RectangleF.Empty;
 		if (flag)
 		{
 			RectangleF boundaries = new RectangleF(0f, 0f, (float)(pg.ContentWidth - pg.ContentLeft), (float)(pg.ContentHeight - pg.BottomMargin));
-			component.SetOCRZoneBounds(pg, boundaries);
+			component.ApplyExtractionArea(pg, boundaries);
 		}
 		else
 		{
-			component.SetOCRZoneBounds(pg, component.OcrZoneBounds);
+			component.ApplyExtractionArea(pg, component.ExtractionAreaInternal);
 		}
-		if (component.RequiresAreaDetection())
+		if (component.IsExtractionAreaDefined())
 		{
 			pg.RebuildRequested = true;
 		}
 		XmlElement xmlElement = xDoc.CreateElement("page");
 		xmlElement.SetAttribute("index", pageIndex.ToString(CultureInfo.InvariantCulture));
-		xmlElement.SetAttribute("width", pg.PageWidth.ToString(CultureInfo.InvariantCulture));
-		xmlElement.SetAttribute("height", pg.PageHeight.ToString(CultureInfo.InvariantCulture));
+		xmlElement.SetAttribute("width", pg.brgu.ToString(CultureInfo.InvariantCulture));
+		xmlElement.SetAttribute("height", pg.brgv.ToString(CultureInfo.InvariantCulture));
 		if (component.CustomExtractionColumns != null && component.CustomExtractionColumns.Length != 0)
 		{
 			pg.CachedLines.Clear();
 			pg.CachedLines.AddRange(component.CustomExtractionColumns);
 		}
 		pg.StripSubsetPrefix = properlyNamedFonts;
-		pg.AllowStandalonePunctuation = allowStandalonePunctuation;
 		pg.trimLeading = detectUnderlined;
 		pg.trimTrailing = detectStriked;
 		pg.BuildCellGrid(false);
 		component.CustomColumnsValues = pg.ColumnStarts.ToArray();
-		component._newPageIndices = pg.Regions;
-		xmlElement.SetAttribute("OCRWasPerformed", (pg.OCROverallConfidence > 0f).ToString());
-		if (pg.OCROverallConfidence > 0f)
+		component.TableRegions = pg.Regions;
+		xmlElement.SetAttribute("OCRWasPerformed", (pg.OCRConfidence > 0f).ToString());
+		if (pg.OCRConfidence > 0f)
 		{
-			xmlElement.SetAttribute("OCROverallConfidence", pg.OCROverallConfidence.ToString("F", CultureInfo.InvariantCulture));
+			xmlElement.SetAttribute("OCROverallConfidence", pg.OCRConfidence.ToString("F", CultureInfo.InvariantCulture));
 		}
 		int rows = pg.CellRowCount;
 		bool flag2 = true;
@@ -583,8 +583,8 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 			bool flag3 = false;
 			for (int j = 0; j < cols; j++)
 			{
-				CellEntry textWord = pg.GetText(i, j);
-				string text = pg.GetTextString(textWord, false, false) ?? "";
+				CellEntry textWord = pg.rdz(i, j);
+				string text = pg.GetCellText(textWord) ?? "";
 				if (component.TrimSpaces)
 				{
 					text = text.Trim();
@@ -599,13 +599,13 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 				{
 					continue;
 				}
-				if (textWord != null && !textWord.formElement.isPartOfForm && !component.PreserveFormattingOnTextExtraction && text.Length == 0)
+				if (textWord != null && textWord.Field.Name.Length == 0 && !component.PreserveFormattingOnTextExtraction && text.Length == 0)
 				{
 					continue;
 				}
 				XmlElement xmlElement3 = xDoc.CreateElement("column");
 				XmlElement xmlElement4 = null;
-				if (textWord != null && textWord.formElement.isPartOfForm)
+				if (textWord != null && textWord.Field.Name.Length > 0)
 				{
 					xmlElement4 = xDoc.CreateElement("control");
 				}
@@ -614,56 +614,56 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 					xmlElement4 = xDoc.CreateElement("text");
 				}
 				xmlElement4.InnerText = text;
-				if (!string.IsNullOrEmpty(text) || (textWord != null && textWord.formElement.isPartOfForm))
+				if (!string.IsNullOrEmpty(text) || (textWord != null && textWord.Field.Name.Length > 0))
 				{
 					flag3 = true;
-					if (textWord.formElement.FormElementType == FieldKind.EditBox)
+					if (textWord.Field.Name.Length > 0 && textWord.Field.Kind == FieldKind.Text)
 					{
 						XmlAttribute xmlAttribute = xDoc.CreateAttribute("type");
 						xmlAttribute.Value = "editbox";
 						xmlElement4.Attributes.Append(xmlAttribute);
 						XmlAttribute xmlAttribute2 = xDoc.CreateAttribute("id");
-						xmlAttribute2.Value = textWord.formElement.ElementID;
+						xmlAttribute2.Value = textWord.Field.Name;
 						xmlElement4.Attributes.Append(xmlAttribute2);
 					}
-					else if (textWord.formElement.FormElementType == FieldKind.CheckBox)
+					else if (textWord.Field.Kind == FieldKind.CheckBox)
 					{
 						XmlAttribute xmlAttribute3 = xDoc.CreateAttribute("type");
 						xmlAttribute3.Value = "checkbox";
 						xmlElement4.Attributes.Append(xmlAttribute3);
 						XmlAttribute xmlAttribute4 = xDoc.CreateAttribute("id");
-						xmlAttribute4.Value = textWord.formElement.ElementID;
+						xmlAttribute4.Value = textWord.Field.Name;
 						xmlElement4.Attributes.Append(xmlAttribute4);
 						XmlAttribute xmlAttribute5 = xDoc.CreateAttribute("state");
-						xmlAttribute5.Value = textWord.formElement.IsChecked.ToString();
+						xmlAttribute5.Value = textWord.Field.IsChecked.ToString();
 						xmlElement4.Attributes.Append(xmlAttribute5);
 					}
-					else if (textWord.formElement.FormElementType == FieldKind.RadioButton)
+					else if (textWord.Field.Kind == FieldKind.RadioButton)
 					{
-						xmlElement4.InnerText = textWord.formElement.radioButtonValue;
+						xmlElement4.InnerText = Convert.ToString(textWord.Field.StateValue);
 						XmlAttribute xmlAttribute6 = xDoc.CreateAttribute("type");
 						xmlAttribute6.Value = "radiobutton";
 						xmlElement4.Attributes.Append(xmlAttribute6);
 						XmlAttribute xmlAttribute7 = xDoc.CreateAttribute("id");
-						xmlAttribute7.Value = textWord.formElement.ElementID;
+						xmlAttribute7.Value = textWord.Field.Name;
 						xmlElement4.Attributes.Append(xmlAttribute7);
 						XmlAttribute xmlAttribute8 = xDoc.CreateAttribute("state");
-						xmlAttribute8.Value = textWord.formElement.IsChecked.ToString();
+						xmlAttribute8.Value = textWord.Field.IsChecked.ToString();
 						xmlElement4.Attributes.Append(xmlAttribute8);
 					}
-					else if (textWord.formElement.FormElementType == FieldKind.ComboBox)
+					else if (textWord.Field.Kind == FieldKind.ComboBox)
 					{
 						XmlAttribute xmlAttribute9 = xDoc.CreateAttribute("type");
 						xmlAttribute9.Value = "combobox";
 						xmlElement4.Attributes.Append(xmlAttribute9);
 						XmlAttribute xmlAttribute10 = xDoc.CreateAttribute("id");
-						xmlAttribute10.Value = textWord.formElement.ElementID;
+						xmlAttribute10.Value = textWord.Field.Name;
 						xmlElement4.Attributes.Append(xmlAttribute10);
 						XmlElement xmlElement5 = xDoc.CreateElement("values");
 						int num = 0;
-						if (textWord.formElement.FormElementValues != null)
+						if (textWord.Field.Items != null)
 						{
-							string[][] array = textWord.formElement.FormElementValues;
+							string[][] array = textWord.Field.Items;
 							foreach (string[] array2 in array)
 							{
 								XmlElement xmlElement6 = xDoc.CreateElement("value");
@@ -674,7 +674,7 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 									xmlAttribute11.Value = PassThroughText(array2[1]);
 									xmlElement6.Attributes.Append(xmlAttribute11);
 								}
-								if (textWord.formElement.IsItemSelected(num))
+								if (Array.IndexOf(textWord.Field.SelectedIndices, num) >= 0)
 								{
 									XmlAttribute xmlAttribute12 = xDoc.CreateAttribute("selected");
 									xmlAttribute12.Value = "true";
@@ -686,19 +686,19 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 						}
 						xmlElement4.AppendChild(xmlElement5);
 					}
-					else if (textWord.formElement.FormElementType == FieldKind.ListBox)
+					else if (textWord.Field.Kind == FieldKind.ListBox)
 					{
 						XmlAttribute xmlAttribute13 = xDoc.CreateAttribute("type");
 						xmlAttribute13.Value = "listbox";
 						xmlElement4.Attributes.Append(xmlAttribute13);
 						XmlAttribute xmlAttribute14 = xDoc.CreateAttribute("id");
-						xmlAttribute14.Value = textWord.formElement.ElementID;
+						xmlAttribute14.Value = textWord.Field.Name;
 						xmlElement4.Attributes.Append(xmlAttribute14);
 						XmlElement xmlElement7 = xDoc.CreateElement("values");
 						int num2 = 0;
-						if (textWord.formElement.FormElementValues != null)
+						if (textWord.Field.Items != null)
 						{
-							string[][] array = textWord.formElement.FormElementValues;
+							string[][] array = textWord.Field.Items;
 							foreach (string[] array2 in array)
 							{
 								XmlElement xmlElement6 = xDoc.CreateElement("value");
@@ -709,7 +709,7 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 									xmlAttribute15.Value = PassThroughText(array2[1]);
 									xmlElement6.Attributes.Append(xmlAttribute15);
 								}
-								if (textWord.formElement.IsItemSelected(num2))
+								if (Array.IndexOf(textWord.Field.SelectedIndices, num2) >= 0)
 								{
 									XmlAttribute xmlAttribute16 = xDoc.CreateAttribute("selected");
 									xmlAttribute16.Value = "true";
@@ -721,29 +721,29 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 						}
 						xmlElement4.AppendChild(xmlElement7);
 					}
-					else if (textWord.formElement.FormElementType == FieldKind.Button)
+					else if (textWord.Field.Kind == FieldKind.Button)
 					{
 						XmlAttribute xmlAttribute17 = xDoc.CreateAttribute("type");
 						xmlAttribute17.Value = "button";
 						xmlElement4.Attributes.Append(xmlAttribute17);
 						XmlAttribute xmlAttribute18 = xDoc.CreateAttribute("id");
-						xmlAttribute18.Value = textWord.formElement.ElementID;
+						xmlAttribute18.Value = textWord.Field.Name;
 						xmlElement4.Attributes.Append(xmlAttribute18);
 					}
-					string text2 = pg.GetTextFontName(textWord);
-					int fSize = pg.GetTextFontSize(textWord);
-					Color textColor = pg.GetTextColor(textWord);
-					Color textBGColor = pg.GetTextBGColor(textWord);
-					FontStyle fontStyle = pg.GetTextFontStyle(textWord);
-					LayoutBox charsBounds = textWord.charsBounds;
-					double x = charsBounds.X;
-					double y = charsBounds.Y;
-					if (component.OcrZoneBounds != RectangleF.Empty)
+					string text2 = pg.ResolveFontName(textWord.pwk.brea);
+					int fSize = (int)Math.Round(textWord.pwk.Size);
+					Color textColor = textWord.pwk.brdz.prd;
+					Color textBGColor = textWord.pwk.pzq;
+					FontStyle fontStyle = textWord.pwk.brea.Style;
+					LayoutBox charsBounds = textWord.pwl;
+					double x = charsBounds.bqzf;
+					double y = charsBounds.bqzi;
+					if (component.ExtractionAreaInternal != RectangleF.Empty)
 					{
-						x += component.OcrZoneBounds.X + pg.OriginX - pg.ContentLeft;
+						x += component.ExtractionAreaInternal.X + pg.OriginX - pg.ContentLeft;
 						if (pg.OriginY >= 0.0)
 						{
-							y += component.OcrZoneBounds.Y - pg.OriginY + pg.ContentHeight - pg.PageHeight;
+							y += component.ExtractionAreaInternal.Y - pg.OriginY + pg.ContentHeight - pg.brgv;
 						}
 					}
 					else
@@ -751,15 +751,15 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 						x += pg.OriginX - pg.ContentLeft;
 						if (pg.OriginY < 0.0)
 						{
-							y += pg.PageHeight + pg.OriginY - pg.BottomMargin;
+							y += pg.brgv + pg.OriginY - pg.BottomMargin;
 						}
 						else
 						{
 							y += pg.OriginY - pg.BottomMargin;
 						}
 					}
-					double width = charsBounds.Width;
-					double height = charsBounds.Height;
+					double width = charsBounds.bqzj;
+					double height = charsBounds.bqzk;
 					if (text2 != null)
 					{
 						XmlAttribute xmlAttribute19 = xDoc.CreateAttribute("fontName");
@@ -796,7 +796,7 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 					}
 					if (component.OCRMode != OCRMode.Off)
 					{
-						float textOCRWord = pg.GetTextOCRWord(textWord);
+						float textOCRWord = pg.OCRConfidence;
 						if (textOCRWord > float.Epsilon)
 						{
 							XmlAttribute xmlAttribute24 = xDoc.CreateAttribute("OCRConfidence");
@@ -873,9 +873,9 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 		}
 		if (imageInfo != null)
 		{
-			if (!component.OcrZoneBounds.IsEmpty)
+			if (!component.ExtractionAreaInternal.IsEmpty)
 			{
-				RectangleF ocrZoneBounds = component.OcrZoneBounds;
+				RectangleF ocrZoneBounds = component.ExtractionAreaInternal;
 				imageInfo.renderer.SetResolution(ocrZoneBounds.Left, ocrZoneBounds.Top, ocrZoneBounds.Width, ocrZoneBounds.Height);
 			}
 			else
@@ -989,13 +989,13 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 			{
 				XmlElement xmlElement10 = xDoc.CreateElement("vector");
 				XmlAttribute xmlAttribute51 = xDoc.CreateAttribute("x");
-				xmlAttribute51.Value = item.X.ToString("F", CultureInfo.InvariantCulture);
+				xmlAttribute51.Value = item.bqzf.ToString("F", CultureInfo.InvariantCulture);
 				XmlAttribute xmlAttribute53 = xDoc.CreateAttribute("y");
-				xmlAttribute53.Value = item.Y.ToString("F", CultureInfo.InvariantCulture);
+				xmlAttribute53.Value = item.bqzi.ToString("F", CultureInfo.InvariantCulture);
 				XmlAttribute xmlAttribute55 = xDoc.CreateAttribute("width");
-				xmlAttribute55.Value = item.Width.ToString("F", CultureInfo.InvariantCulture);
+				xmlAttribute55.Value = item.bqzj.ToString("F", CultureInfo.InvariantCulture);
 				XmlAttribute xmlAttribute57 = xDoc.CreateAttribute("height");
-				xmlAttribute57.Value = item.Height.ToString("F", CultureInfo.InvariantCulture);
+				xmlAttribute57.Value = item.bqzk.ToString("F", CultureInfo.InvariantCulture);
 				xmlElement10.Attributes.Append(xmlAttribute51);
 				xmlElement10.Attributes.Append(xmlAttribute53);
 				xmlElement10.Attributes.Append(xmlAttribute55);
@@ -1040,9 +1040,9 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 		}
 	}
 
-	internal override JsonObject GetProfileSettings()
+	internal override JsonObject SerializeForProfile()
 	{
-		JsonObject settings = base.GetProfileSettings();
+		JsonObject settings = base.SerializeForProfile();
 		if (SaveImages != ImageHandling.None)
 		{
 			settings.Add("xml/saveImages", (OptionValue)SaveImages.ToString());

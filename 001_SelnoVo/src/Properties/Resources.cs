@@ -36,6 +36,15 @@ namespace SelnoVo.Properties
 
         internal static Bitmap bqgh { get { return Blank(); } }
 
+        // the XML extractor's messages
+        internal static string MSG_ERR_SOURCE_NOT_SPECIFIED { get { return "No document is loaded."; } }
+
+        internal static string MSG_ERR_WRONG_PAGE_RANGE { get { return "The start page is after the end page."; } }
+
+        internal static string MSG_ERR_COMPONENT_NOT_ACTIVATED { get { return "This copy is not activated."; } }
+
+        internal static string MSG_ERR_CANT_SAVE_FILE { get { return "The file could not be saved."; } }
+
         // the text panels' button images
         internal static Bitmap folder_drag_hover { get { return Blank(); } }
 

@@ -72,5 +72,24 @@ namespace SelnoVo
         public OutputImageFormat ImageOuputFormat { get { return Get<OutputImageFormat>("ImageOuputFormat", OutputImageFormat.PNG); } set { Options["ImageOuputFormat"] = value; } }
         public Bytescout.PDF2HTML.LineGroupingMode HTMLLineGroupingMode { get { return Get<Bytescout.PDF2HTML.LineGroupingMode>("HTMLLineGroupingMode", Bytescout.PDF2HTML.LineGroupingMode.DetectAutomatically); } set { Options["HTMLLineGroupingMode"] = value; } }
         public bool ConvertCurrentPage { get { return Get<bool>("ConvertCurrentPage", true); } set { Options["ConvertCurrentPage"] = value; } }
+
+        // the JSON panel's own names
+        public bool ExtractTextAsEXCEL_AutoAlignColumnsToHeader { get { return Get<bool>("ExtractTextAsEXCEL_AutoAlignColumnsToHeader", true); } set { Options["ExtractTextAsEXCEL_AutoAlignColumnsToHeader"] = value; } }
+        public Bytescout.PDFExtractor.ColumnDetectionMode ExtractTextAsEXCEL_ColumnDetectionMode { get { return Get<Bytescout.PDFExtractor.ColumnDetectionMode>("ExtractTextAsEXCEL_ColumnDetectionMode", Bytescout.PDFExtractor.ColumnDetectionMode.ContentGroupsAndBorders); } set { Options["ExtractTextAsEXCEL_ColumnDetectionMode"] = value; } }
+        public float ExtractTextAsEXCEL_DetectNewColumnBySpacesRatio { get { return Get<float>("ExtractTextAsEXCEL_DetectNewColumnBySpacesRatio", 1f); } set { Options["ExtractTextAsEXCEL_DetectNewColumnBySpacesRatio"] = value; } }
+        public bool ExtractTextAsEXCEL_ExtractFromAllPages { get { return Get<bool>("ExtractTextAsEXCEL_ExtractFromAllPages", true); } set { Options["ExtractTextAsEXCEL_ExtractFromAllPages"] = value; } }
+        public Bytescout.PDFExtractor.LineGroupingMode ExtractTextAsEXCEL_LineGroupingMode { get { return Get<Bytescout.PDFExtractor.LineGroupingMode>("ExtractTextAsEXCEL_LineGroupingMode", Bytescout.PDFExtractor.LineGroupingMode.None); } set { Options["ExtractTextAsEXCEL_LineGroupingMode"] = value; } }
+        public string ExtractTextAsEXCEL_OCRLanguage { get { return Get<string>("ExtractTextAsEXCEL_OCRLanguage", "eng"); } set { Options["ExtractTextAsEXCEL_OCRLanguage"] = value; } }
+        public OCRMode ExtractTextAsEXCEL_OCRMode { get { return Get<OCRMode>("ExtractTextAsEXCEL_OCRMode", OCRMode.Off); } set { Options["ExtractTextAsEXCEL_OCRMode"] = value; } }
+        public int ExtractTextAsEXCEL_OCRResolution { get { return Get<int>("ExtractTextAsEXCEL_OCRResolution", 300); } set { Options["ExtractTextAsEXCEL_OCRResolution"] = value; } }
+        public bool ExtractTextAsEXCEL_PreserveFormattingOnTextExtraction { get { return Get<bool>("ExtractTextAsEXCEL_PreserveFormattingOnTextExtraction", true); } set { Options["ExtractTextAsEXCEL_PreserveFormattingOnTextExtraction"] = value; } }
+        public int ExtractTextAsEXCEL_TableXMinIntersectionRequiredInPercents { get { return Get<int>("ExtractTextAsEXCEL_TableXMinIntersectionRequiredInPercents", 49); } set { Options["ExtractTextAsEXCEL_TableXMinIntersectionRequiredInPercents"] = value; } }
+        public bool ExtractTextAsEXCEL_TrimSpaces { get { return Get<bool>("ExtractTextAsEXCEL_TrimSpaces", true); } set { Options["ExtractTextAsEXCEL_TrimSpaces"] = value; } }
+        public bool ExtractTextAsEXCEL_UseImagePreprocessingDeskew { get { return Get<bool>("ExtractTextAsEXCEL_UseImagePreprocessingDeskew", false); } set { Options["ExtractTextAsEXCEL_UseImagePreprocessingDeskew"] = value; } }
+        public bool ExtractTextAsEXCEL_UseImagePreprocessingDilate { get { return Get<bool>("ExtractTextAsEXCEL_UseImagePreprocessingDilate", false); } set { Options["ExtractTextAsEXCEL_UseImagePreprocessingDilate"] = value; } }
+        public bool ExtractTextAsEXCEL_UseImagePreprocessingVerticalLinesRemover { get { return Get<bool>("ExtractTextAsEXCEL_UseImagePreprocessingVerticalLinesRemover", false); } set { Options["ExtractTextAsEXCEL_UseImagePreprocessingVerticalLinesRemover"] = value; } }
+        public bool ExtractTextAsEXCEL_UseImagePreprocessingHorizontalLinesRemover { get { return Get<bool>("ExtractTextAsEXCEL_UseImagePreprocessingHorizontalLinesRemover", false); } set { Options["ExtractTextAsEXCEL_UseImagePreprocessingHorizontalLinesRemover"] = value; } }
+        public bool ExtractTextAsEXCEL_UseImagePreprocessingMedian { get { return Get<bool>("ExtractTextAsEXCEL_UseImagePreprocessingMedian", false); } set { Options["ExtractTextAsEXCEL_UseImagePreprocessingMedian"] = value; } }
+        public bool ExtractTextAsEXCEL_UseImagePreprocessingGammaCorrection { get { return Get<bool>("ExtractTextAsEXCEL_UseImagePreprocessingGammaCorrection", false); } set { Options["ExtractTextAsEXCEL_UseImagePreprocessingGammaCorrection"] = value; } }
     }
 }

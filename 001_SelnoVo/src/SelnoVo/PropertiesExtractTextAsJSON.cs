@@ -20,7 +20,7 @@ namespace SelnoVo
     /// as it changes, and the buttons build a new extractor from those stored values on every
     /// click, so no extractor state carries over between runs.
     /// </summary>
-    public class PropertiesExtractTextAsJSON : UserControl, IOwnerForm
+    internal class PropertiesExtractTextAsJSON : UserControl, IOwnerForm
     {
         #region properties
         
@@ -40,8 +40,8 @@ namespace SelnoVo
         /// </summary>
         public int TableXMinIntersectionRequiredInPercents
         {
-            get { return Ba.os.ExtractTextAsEXCEL_TableXMinIntersectionRequiredInPercents; }
-            set { Ba.os.ExtractTextAsEXCEL_TableXMinIntersectionRequiredInPercents = value; }
+            get { return AppStartup.MainConfig.ExtractTextAsEXCEL_TableXMinIntersectionRequiredInPercents; }
+            set { AppStartup.MainConfig.ExtractTextAsEXCEL_TableXMinIntersectionRequiredInPercents = value; }
         }
 
         #endregion
@@ -59,36 +59,36 @@ namespace SelnoVo
             // the same value straight back.
             InitializeComponent();
 
-            nudSpaceRatioBetweenColumns.Value = (decimal)Ba.os.ExtractTextAsEXCEL_DetectNewColumnBySpacesRatio;
-            cbPreserveFormatting.Checked = Ba.os.ExtractTextAsEXCEL_PreserveFormattingOnTextExtraction;
-            cbTrimSpaces.Checked = Ba.os.ExtractTextAsEXCEL_TrimSpaces;
-            cbAutoAlignColumnsToHeader.Checked = Ba.os.ExtractTextAsEXCEL_AutoAlignColumnsToHeader;
+            nudSpaceRatioBetweenColumns.Value = (decimal)AppStartup.MainConfig.ExtractTextAsEXCEL_DetectNewColumnBySpacesRatio;
+            cbPreserveFormatting.Checked = AppStartup.MainConfig.ExtractTextAsEXCEL_PreserveFormattingOnTextExtraction;
+            cbTrimSpaces.Checked = AppStartup.MainConfig.ExtractTextAsEXCEL_TrimSpaces;
+            cbAutoAlignColumnsToHeader.Checked = AppStartup.MainConfig.ExtractTextAsEXCEL_AutoAlignColumnsToHeader;
             // Items are added in Enum.GetValues order, so the combo index equals the enum value
             // only while the members are numbered 0, 1, 2 and so on without gaps. The casts in the
             // SelectedIndexChanged handlers rely on this.
             foreach (ColumnDetectionMode mode in Enum.GetValues(typeof(ColumnDetectionMode)))
-                cbColumnDetectionMode.Items.Add(mainForm.Localize(mode.ToString()));
-            cbColumnDetectionMode.SelectedIndex = (int)Ba.os.ExtractTextAsEXCEL_ColumnDetectionMode;
+                cbColumnDetectionMode.Items.Add(Localization.Translate(mode.ToString()));
+            cbColumnDetectionMode.SelectedIndex = (int)AppStartup.MainConfig.ExtractTextAsEXCEL_ColumnDetectionMode;
             foreach (LineGroupingMode mode in Enum.GetValues(typeof(LineGroupingMode)))
-                cbLineGroupingMode.Items.Add(mainForm.Localize(mode.ToString()));
-            cbLineGroupingMode.SelectedIndex = (int)Ba.os.ExtractTextAsEXCEL_LineGroupingMode;
+                cbLineGroupingMode.Items.Add(Localization.Translate(mode.ToString()));
+            cbLineGroupingMode.SelectedIndex = (int)AppStartup.MainConfig.ExtractTextAsEXCEL_LineGroupingMode;
             foreach (OCRMode mode in Enum.GetValues(typeof(OCRMode)))
-                cbOCRMode.Items.Add(mainForm.Localize(mode.ToString()));
-            cbOCRMode.SelectedIndex = (int)Ba.os.ExtractTextAsEXCEL_OCRMode;
+                cbOCRMode.Items.Add(Localization.Translate(mode.ToString()));
+            cbOCRMode.SelectedIndex = (int)AppStartup.MainConfig.ExtractTextAsEXCEL_OCRMode;
             foreach (string language in m_OCRLanguages)
                 cbOCRLanguage.Items.Add(OCRLanguages.GetLabelByCode(language));
             // IndexOf returns -1 when the stored code is not in the available list, which leaves
             // the combo with no selection.
-            cbOCRLanguage.SelectedIndex = m_OCRLanguages.IndexOf(Ba.os.ExtractTextAsEXCEL_OCRLanguage);
+            cbOCRLanguage.SelectedIndex = m_OCRLanguages.IndexOf(AppStartup.MainConfig.ExtractTextAsEXCEL_OCRLanguage);
             // The invariant culture keeps the text a plain integer, so the TryParse handlers can
             // read it back.
-            tbOCRResolution.Text = Ba.os.ExtractTextAsEXCEL_OCRResolution.ToString(CultureInfo.InvariantCulture);
-	        cbUseImagePreprocessingDeskew.Checked = Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingDeskew;
-	        cbUseImagePreprocessingDilate.Checked = Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingDilate;
-	        cbUseImagePreprocessingVerticalLinesRemover.Checked = Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingVerticalLinesRemover;
-	        cbUseImagePreprocessingHorizontalLinesRemover.Checked = Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingHorizontalLinesRemover;
-	        cbUseImagePreprocessingMedian.Checked = Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingMedian;
-	        cbUseImagePreprocessingGammaCorrection.Checked = Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingGammaCorrection;
+            tbOCRResolution.Text = AppStartup.MainConfig.ExtractTextAsEXCEL_OCRResolution.ToString(CultureInfo.InvariantCulture);
+	        cbUseImagePreprocessingDeskew.Checked = AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingDeskew;
+	        cbUseImagePreprocessingDilate.Checked = AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingDilate;
+	        cbUseImagePreprocessingVerticalLinesRemover.Checked = AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingVerticalLinesRemover;
+	        cbUseImagePreprocessingHorizontalLinesRemover.Checked = AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingHorizontalLinesRemover;
+	        cbUseImagePreprocessingMedian.Checked = AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingMedian;
+	        cbUseImagePreprocessingGammaCorrection.Checked = AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingGammaCorrection;
 
 	        // Only the first selection rectangle is shown, with one decimal in the invariant
 	        // culture, for example Left 72.0 and Width 144.5. With no selection a fixed message is
@@ -96,8 +96,8 @@ namespace SelnoVo
 	        lbActiveSelectionInPoints.Text = _mainForm.SelectionInPoints.Length <= 0 ? Strings._812 : String.Format(Strings._811, _mainForm.SelectionInPoints[0].Left.ToString("0.0", CultureInfo.InvariantCulture), _mainForm.SelectionInPoints[0].Top.ToString("0.0", CultureInfo.InvariantCulture), _mainForm.SelectionInPoints[0].Width.ToString("0.0", CultureInfo.InvariantCulture), _mainForm.SelectionInPoints[0].Height.ToString("0.0", CultureInfo.InvariantCulture));
 	        // The radios have AutoCheck off, so their state is set here and in the click handlers,
 	        // never by the control itself.
-	        rbCurrentPageOnly.Checked = Ba.os.ExtractTextAsEXCEL_ExtractFromAllPages;
-			rbFromPageToPage.Checked = !Ba.os.ExtractTextAsEXCEL_ExtractFromAllPages;
+	        rbCurrentPageOnly.Checked = AppStartup.MainConfig.ExtractTextAsEXCEL_ExtractFromAllPages;
+			rbFromPageToPage.Checked = !AppStartup.MainConfig.ExtractTextAsEXCEL_ExtractFromAllPages;
 
             // Maximum is set before Value because NumericUpDown rejects a Value outside Minimum to
             // Maximum. With no document, the range collapses to 1..1.
@@ -121,7 +121,7 @@ namespace SelnoVo
             _mainForm.DocumentChanged += _mainForm_DocumentChanged;
         }
 
-		private void UpdateSelectedScreenAreaLabel(object sender, EventArgs e)
+		private void UpdateSelectedScreenAreaLabel(object sender, Bytescout.PDFViewer.SelectionChange change, int index)
 		{   
 			lbActiveSelectionInPoints.Text = _mainForm.SelectionInPoints.Length <= 0 ? Strings._812 : String.Format(Strings._811, _mainForm.SelectionInPoints[0].Left.ToString("0.0", CultureInfo.InvariantCulture), _mainForm.SelectionInPoints[0].Top.ToString("0.0", CultureInfo.InvariantCulture), _mainForm.SelectionInPoints[0].Width.ToString("0.0", CultureInfo.InvariantCulture), _mainForm.SelectionInPoints[0].Height.ToString("0.0", CultureInfo.InvariantCulture));
         }
@@ -159,37 +159,37 @@ namespace SelnoVo
 
         private void nudSpaceRatioBetweenColumns_ValueChanged(object sender, EventArgs e)
 	    {
-		    Ba.os.ExtractTextAsEXCEL_DetectNewColumnBySpacesRatio = (float)nudSpaceRatioBetweenColumns.Value;
+		    AppStartup.MainConfig.ExtractTextAsEXCEL_DetectNewColumnBySpacesRatio = (float)nudSpaceRatioBetweenColumns.Value;
         }
 
 		private void cbPreserveFormatting_CheckedChanged(object sender, EventArgs e)
         {
-			Ba.os.ExtractTextAsEXCEL_PreserveFormattingOnTextExtraction = cbPreserveFormatting.Checked;
+			AppStartup.MainConfig.ExtractTextAsEXCEL_PreserveFormattingOnTextExtraction = cbPreserveFormatting.Checked;
         }
 
 		private void cbTrimSpaces_CheckedChanged(object sender, EventArgs e)
         {
-			Ba.os.ExtractTextAsEXCEL_TrimSpaces = cbTrimSpaces.Checked;
+			AppStartup.MainConfig.ExtractTextAsEXCEL_TrimSpaces = cbTrimSpaces.Checked;
         }
 
 		private void cbAutoAlignColumnsToHeader_CheckedChanged(object sender, EventArgs e)
 	    {
-			Ba.os.ExtractTextAsEXCEL_AutoAlignColumnsToHeader = cbAutoAlignColumnsToHeader.Checked;
+			AppStartup.MainConfig.ExtractTextAsEXCEL_AutoAlignColumnsToHeader = cbAutoAlignColumnsToHeader.Checked;
         }
 
 		private void cbLineGroupingMode_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			Ba.os.ExtractTextAsEXCEL_LineGroupingMode = (LineGroupingMode)cbLineGroupingMode.SelectedIndex;
+			AppStartup.MainConfig.ExtractTextAsEXCEL_LineGroupingMode = (LineGroupingMode)cbLineGroupingMode.SelectedIndex;
         }
 
 		private void cbColumnDetectionMode_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			Ba.os.ExtractTextAsEXCEL_ColumnDetectionMode = (ColumnDetectionMode)cbColumnDetectionMode.SelectedIndex;
+			AppStartup.MainConfig.ExtractTextAsEXCEL_ColumnDetectionMode = (ColumnDetectionMode)cbColumnDetectionMode.SelectedIndex;
         }
 
         private void cbOCRMode_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Ba.os.ExtractTextAsEXCEL_OCRMode = (OCRMode)cbOCRMode.SelectedIndex;
+            AppStartup.MainConfig.ExtractTextAsEXCEL_OCRMode = (OCRMode)cbOCRMode.SelectedIndex;
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace SelnoVo
         /// </summary>
         private void cbOCRLanguage_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Ba.os.ExtractTextAsEXCEL_OCRLanguage = m_OCRLanguages[cbOCRLanguage.SelectedIndex];
+            AppStartup.MainConfig.ExtractTextAsEXCEL_OCRLanguage = m_OCRLanguages[cbOCRLanguage.SelectedIndex];
         }
 
         /// <summary>
@@ -209,44 +209,44 @@ namespace SelnoVo
         {
             int resolution;
             if (int.TryParse(tbOCRResolution.Text, out resolution))
-                Ba.os.ExtractTextAsEXCEL_OCRResolution = resolution;
+                AppStartup.MainConfig.ExtractTextAsEXCEL_OCRResolution = resolution;
         }
 
         private void tbOCRResolution_TextChanged(object sender, EventArgs e)
         {
             int resolution;
             if (int.TryParse(tbOCRResolution.Text, out resolution))
-                Ba.os.ExtractTextAsEXCEL_OCRResolution = resolution;
+                AppStartup.MainConfig.ExtractTextAsEXCEL_OCRResolution = resolution;
         }
 
         private void cbUseImagePreprocessingDeskew_CheckedChanged(object sender, EventArgs e)
         {
-	        Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingDeskew = cbUseImagePreprocessingDeskew.Checked;
+	        AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingDeskew = cbUseImagePreprocessingDeskew.Checked;
         }
 
 	    private void cbUseImagePreprocessingDilate_CheckedChanged(object sender, EventArgs e)
 	    {
-		    Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingDilate = cbUseImagePreprocessingDilate.Checked;
+		    AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingDilate = cbUseImagePreprocessingDilate.Checked;
 	    }
 
         private void cbUseImagePreprocessingVerticalLinesRemover_CheckedChanged(object sender, EventArgs e)
         {
-	        Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingVerticalLinesRemover = cbUseImagePreprocessingVerticalLinesRemover.Checked;
+	        AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingVerticalLinesRemover = cbUseImagePreprocessingVerticalLinesRemover.Checked;
         }
 
 	    private void cbUseImagePreprocessingHorizontalLinesRemover_CheckedChanged(object sender, EventArgs e)
 	    {
-		    Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingHorizontalLinesRemover = cbUseImagePreprocessingHorizontalLinesRemover.Checked;
+		    AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingHorizontalLinesRemover = cbUseImagePreprocessingHorizontalLinesRemover.Checked;
 	    }
 
 	    private void cbUseImagePreprocessingMedian_CheckedChanged(object sender, EventArgs e)
 	    {
-		    Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingMedian = cbUseImagePreprocessingMedian.Checked;
+		    AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingMedian = cbUseImagePreprocessingMedian.Checked;
 	    }
 
 	    private void cbUseImagePreprocessingGammaCorrection_CheckedChanged(object sender, EventArgs e)
 	    {
-		    Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingGammaCorrection = cbUseImagePreprocessingGammaCorrection.Checked;
+		    AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingGammaCorrection = cbUseImagePreprocessingGammaCorrection.Checked;
 	    }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace SelnoVo
             rbFromPageToPage.Checked = true;
             nudFromPage.Enabled = nudUpToPage.Enabled = true;
 
-			Ba.os.ExtractTextAsEXCEL_ExtractFromAllPages = false;
+			AppStartup.MainConfig.ExtractTextAsEXCEL_ExtractFromAllPages = false;
         }
 
         /// <summary>
@@ -273,7 +273,7 @@ namespace SelnoVo
 
             nudFromPage.Enabled = nudUpToPage.Enabled = false;
 
-			Ba.os.ExtractTextAsEXCEL_ExtractFromAllPages = true;
+			AppStartup.MainConfig.ExtractTextAsEXCEL_ExtractFromAllPages = true;
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -288,7 +288,7 @@ namespace SelnoVo
 				// export.
 				DialogResult r = MessageBox.Show(Strings._810, AccessibleDescription, MessageBoxButtons.YesNo);
 				if (r == DialogResult.Yes)
-					_mainForm.tsbOpen_ButtonClick(this, EventArgs.Empty);
+					_mainForm.OnOpenClick(this, EventArgs.Empty);
 				return;
 			}
 
@@ -308,14 +308,14 @@ namespace SelnoVo
 	        sfd.DefaultExt = Strings._806;
 	        // The default file name is the PDF's name without its extension, plus the text in
 	        // Strings._806.
-	        sfd.FileName = Path.GetFileNameWithoutExtension(_mainForm.PDFFile) + Strings._806;
-	        sfd.InitialDirectory = UserAppSettings.Instance().LastSaveFolder;
+	        sfd.FileName = Path.GetFileNameWithoutExtension(_mainForm.DocumentPath) + Strings._806;
+	        sfd.InitialDirectory = AppStartup.MainConfig.LastSaveFolder;
 	        if (sfd.ShowDialog() != DialogResult.OK)
 		        return;
 				
 	        // The folder is remembered as soon as the dialog is confirmed, even if the extraction
 	        // below fails.
-	        UserAppSettings.Instance().LastSaveFolder = Path.GetDirectoryName(sfd.FileName);
+	        AppStartup.MainConfig.LastSaveFolder = Path.GetDirectoryName(sfd.FileName);
 
             _mainForm.Cursor = Cursors.WaitCursor;
 
@@ -324,30 +324,30 @@ namespace SelnoVo
                 // using disposes the extractor even when an exception jumps to the catch block.
                 using (var extractor = new JSONExtractor(Strings._805, Strings._804))
                 {
-		            extractor.DetectNewColumnBySpacesRatio = Ba.os.ExtractTextAsEXCEL_DetectNewColumnBySpacesRatio;
-		            extractor.PreserveFormattingOnTextExtraction = Ba.os.ExtractTextAsEXCEL_PreserveFormattingOnTextExtraction;
-		            extractor.TrimSpaces = Ba.os.ExtractTextAsEXCEL_TrimSpaces;
-		            extractor.ColumnDetectionMode = Ba.os.ExtractTextAsEXCEL_ColumnDetectionMode;
-		            extractor.LineGroupingMode = Ba.os.ExtractTextAsEXCEL_LineGroupingMode;
-		            extractor.AutoAlignColumnsToHeader = Ba.os.ExtractTextAsEXCEL_AutoAlignColumnsToHeader;
-		            extractor.Password = _mainForm.Password;
-                    extractor.OCRMode = Ba.os.ExtractTextAsEXCEL_OCRMode;
-                    extractor.OCRLanguage = Ba.os.ExtractTextAsEXCEL_OCRLanguage;
-                    extractor.OCRResolution = Ba.os.ExtractTextAsEXCEL_OCRResolution;
+		            extractor.DetectNewColumnBySpacesRatio = AppStartup.MainConfig.ExtractTextAsEXCEL_DetectNewColumnBySpacesRatio;
+		            extractor.PreserveFormattingOnTextExtraction = AppStartup.MainConfig.ExtractTextAsEXCEL_PreserveFormattingOnTextExtraction;
+		            extractor.TrimSpaces = AppStartup.MainConfig.ExtractTextAsEXCEL_TrimSpaces;
+		            extractor.ColumnDetectionMode = AppStartup.MainConfig.ExtractTextAsEXCEL_ColumnDetectionMode;
+		            extractor.LineGroupingMode = AppStartup.MainConfig.ExtractTextAsEXCEL_LineGroupingMode;
+		            extractor.AutoAlignColumnsToHeader = AppStartup.MainConfig.ExtractTextAsEXCEL_AutoAlignColumnsToHeader;
+		            extractor.Password = _mainForm.DocumentPassword;
+                    extractor.OCRMode = AppStartup.MainConfig.ExtractTextAsEXCEL_OCRMode;
+                    extractor.OCRLanguage = AppStartup.MainConfig.ExtractTextAsEXCEL_OCRLanguage;
+                    extractor.OCRResolution = AppStartup.MainConfig.ExtractTextAsEXCEL_OCRResolution;
 
                     // Each filter is appended only when its box is checked. The extractor is new
                     // on each click, so no filter is ever added twice.
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingDeskew)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingDeskew)
                         extractor.OCRImagePreprocessingFilters.AddDeskew();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingDilate)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingDilate)
                         extractor.OCRImagePreprocessingFilters.AddDilate();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingVerticalLinesRemover)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingVerticalLinesRemover)
                         extractor.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingHorizontalLinesRemover)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingHorizontalLinesRemover)
                         extractor.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingMedian)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingMedian)
                         extractor.OCRImagePreprocessingFilters.AddMedian();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingGammaCorrection)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingGammaCorrection)
                         extractor.OCRImagePreprocessingFilters.AddGammaCorrection();
 
 					// Only the first selection rectangle limits the area. With no selection the
@@ -356,15 +356,15 @@ namespace SelnoVo
 					if (_mainForm.SelectionInPoints.Length > 0)
 						extractor.SetExtractionArea(_mainForm.SelectionInPoints[0]);
 
-		            extractor.LoadDocumentFromFile(_mainForm.PDFFile);
+		            extractor.LoadDocumentFromFile(_mainForm.DocumentPath);
 
-	                if (Ba.os.ExtractTextAsEXCEL_ExtractFromAllPages)
+	                if (AppStartup.MainConfig.ExtractTextAsEXCEL_ExtractFromAllPages)
 	                {
 						// Only the current-page export passes its detected columns back to the
 						// main form and redraws the viewer.
 						extractor.SaveJSONToFile(_mainForm.CurrentPageIndex, sfd.FileName);
-		                _mainForm.ExtractionColumns = extractor.ExtractionColumns;
-		                _mainForm.InvalidatePdfViewerControl();
+		                _mainForm.PageGuides = extractor.CustomColumnsValues;
+		                _mainForm.RefreshViewer();
 	                } 
 					else 
 					{
@@ -394,15 +394,15 @@ namespace SelnoVo
                         ini.Save(sfd.FileName + Strings._803);
 	                }
 
-					if (UserAppSettings.Instance().OpenOutputFile)
+					if (AppStartup.MainConfig.OpenOutputFile)
 						Process.Start(sfd.FileName);
-					if (UserAppSettings.Instance().OpenOutputFolder)
-						Process.Start(UserAppSettings.Instance().LastSaveFolder);
+					if (AppStartup.MainConfig.OpenOutputFolder)
+						Process.Start(AppStartup.MainConfig.LastSaveFolder);
 
 					// The OCR hint is shown only for a current-page export with OCR off, because
 					// it checks only CurrentPageIndex. It appears next to the OCR mode box for 6
 					// seconds.
-					if (Ba.os.ExtractTextAsEXCEL_ExtractFromAllPages && extractor.OCRMode == OCRMode.Off && extractor.IsOCRRecommendedForPage(_mainForm.CurrentPageIndex))
+					if (AppStartup.MainConfig.ExtractTextAsEXCEL_ExtractFromAllPages && extractor.OCRMode == OCRMode.Off && extractor.GetTextObjectFlag(_mainForm.CurrentPageIndex))
 						toolTipOCR.Show(Strings._802, cbOCRMode, cbOCRMode.Location, 6000);
                 }
             }
@@ -430,7 +430,7 @@ namespace SelnoVo
 				// ReSharper disable once LocalizableElement
 				DialogResult r = MessageBox.Show(Strings._810, this.AccessibleDescription, MessageBoxButtons.YesNo);
 				if (r == DialogResult.Yes)
-					_mainForm.tsbOpen_ButtonClick(this, EventArgs.Empty);
+					_mainForm.OnOpenClick(this, EventArgs.Empty);
 				return;
 			}
 
@@ -440,34 +440,34 @@ namespace SelnoVo
             {
                 using (var extractor = new JSONExtractor(Strings._805, Strings._804))
                 {
-                    extractor.DetectNewColumnBySpacesRatio = Ba.os.ExtractTextAsEXCEL_DetectNewColumnBySpacesRatio;
-                    extractor.PreserveFormattingOnTextExtraction = Ba.os.ExtractTextAsEXCEL_PreserveFormattingOnTextExtraction;
-		            extractor.TrimSpaces = Ba.os.ExtractTextAsEXCEL_TrimSpaces;
-		            extractor.ColumnDetectionMode = Ba.os.ExtractTextAsEXCEL_ColumnDetectionMode;
-		            extractor.LineGroupingMode = Ba.os.ExtractTextAsEXCEL_LineGroupingMode;
-                    extractor.AutoAlignColumnsToHeader = Ba.os.ExtractTextAsEXCEL_AutoAlignColumnsToHeader;
-					extractor.Password = _mainForm.Password;
-                    extractor.OCRMode = Ba.os.ExtractTextAsEXCEL_OCRMode;
-                    extractor.OCRLanguage = Ba.os.ExtractTextAsEXCEL_OCRLanguage;
-                    extractor.OCRResolution = Ba.os.ExtractTextAsEXCEL_OCRResolution;
+                    extractor.DetectNewColumnBySpacesRatio = AppStartup.MainConfig.ExtractTextAsEXCEL_DetectNewColumnBySpacesRatio;
+                    extractor.PreserveFormattingOnTextExtraction = AppStartup.MainConfig.ExtractTextAsEXCEL_PreserveFormattingOnTextExtraction;
+		            extractor.TrimSpaces = AppStartup.MainConfig.ExtractTextAsEXCEL_TrimSpaces;
+		            extractor.ColumnDetectionMode = AppStartup.MainConfig.ExtractTextAsEXCEL_ColumnDetectionMode;
+		            extractor.LineGroupingMode = AppStartup.MainConfig.ExtractTextAsEXCEL_LineGroupingMode;
+                    extractor.AutoAlignColumnsToHeader = AppStartup.MainConfig.ExtractTextAsEXCEL_AutoAlignColumnsToHeader;
+					extractor.Password = _mainForm.DocumentPassword;
+                    extractor.OCRMode = AppStartup.MainConfig.ExtractTextAsEXCEL_OCRMode;
+                    extractor.OCRLanguage = AppStartup.MainConfig.ExtractTextAsEXCEL_OCRLanguage;
+                    extractor.OCRResolution = AppStartup.MainConfig.ExtractTextAsEXCEL_OCRResolution;
 
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingDeskew)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingDeskew)
                         extractor.OCRImagePreprocessingFilters.AddDeskew();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingDilate)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingDilate)
                         extractor.OCRImagePreprocessingFilters.AddDilate();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingVerticalLinesRemover)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingVerticalLinesRemover)
                         extractor.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingHorizontalLinesRemover)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingHorizontalLinesRemover)
                         extractor.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingMedian)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingMedian)
                         extractor.OCRImagePreprocessingFilters.AddMedian();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingGammaCorrection)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingGammaCorrection)
                         extractor.OCRImagePreprocessingFilters.AddGammaCorrection();
 
 					if (_mainForm.SelectionInPoints.Length > 0)
 						extractor.SetExtractionArea(_mainForm.SelectionInPoints[0]);
 		            
-						extractor.LoadDocumentFromFile(_mainForm.PDFFile);
+						extractor.LoadDocumentFromFile(_mainForm.DocumentPath);
 		            // The page range is ignored here. Only the current page is converted.
 		            string jsonText = extractor.GetJSONData(_mainForm.CurrentPageIndex);
 
@@ -475,12 +475,12 @@ namespace SelnoVo
 		            // the clipboard unchanged.
 		            if (!string.IsNullOrEmpty(jsonText)) Clipboard.SetText(jsonText);
 
-					_mainForm.ExtractionColumns = extractor.ExtractionColumns;
-		            _mainForm.InvalidatePdfViewerControl();
+					_mainForm.PageGuides = extractor.CustomColumnsValues;
+		            _mainForm.RefreshViewer();
 
 					// The OCR hint takes priority. Otherwise a confirmation tooltip appears at the
 					// mouse position for 6 seconds.
-					if (Ba.os.ExtractTextAsEXCEL_ExtractFromAllPages && extractor.OCRMode == OCRMode.Off && extractor.IsOCRRecommendedForPage(_mainForm.CurrentPageIndex))
+					if (AppStartup.MainConfig.ExtractTextAsEXCEL_ExtractFromAllPages && extractor.OCRMode == OCRMode.Off && extractor.GetTextObjectFlag(_mainForm.CurrentPageIndex))
 						toolTipOCR.Show(Strings._802, cbOCRMode, cbOCRMode.Location, 6000);
 					else
 						toolTipOCR.Show(Strings._809, _mainForm, _mainForm.PointToClient(Control.MousePosition), 6000);
@@ -597,11 +597,11 @@ namespace SelnoVo
             saveFileDialog1.Filter = Strings._794;
             saveFileDialog1.DefaultExt = Strings._635;
             saveFileDialog1.FileName = Strings._793;
-            saveFileDialog1.InitialDirectory = UserAppSettings.Instance().LastSaveFolder;
+            saveFileDialog1.InitialDirectory = AppStartup.MainConfig.LastSaveFolder;
             if (saveFileDialog1.ShowDialog() != DialogResult.OK)
                 return;
 
-            UserAppSettings.Instance().LastSaveFolder = Path.GetDirectoryName(saveFileDialog1.FileName);
+            AppStartup.MainConfig.LastSaveFolder = Path.GetDirectoryName(saveFileDialog1.FileName);
 
             _mainForm.Cursor = Cursors.WaitCursor;
 
@@ -611,33 +611,33 @@ namespace SelnoVo
                 // area are applied, so the OCR mode and language have no effect on this image.
                 using (var extractor = new TextExtractor(Strings._805, Strings._804))
                 {
-		            extractor.Password = _mainForm.Password;
-		            extractor.OCRResolution = Ba.os.ExtractTextAsEXCEL_OCRResolution;
+		            extractor.Password = _mainForm.DocumentPassword;
+		            extractor.OCRResolution = AppStartup.MainConfig.ExtractTextAsEXCEL_OCRResolution;
 
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingDeskew)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingDeskew)
                         extractor.OCRImagePreprocessingFilters.AddDeskew();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingDilate)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingDilate)
                         extractor.OCRImagePreprocessingFilters.AddDilate();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingVerticalLinesRemover)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingVerticalLinesRemover)
                         extractor.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingHorizontalLinesRemover)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingHorizontalLinesRemover)
                         extractor.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingMedian)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingMedian)
                         extractor.OCRImagePreprocessingFilters.AddMedian();
-                    if (Ba.os.ExtractTextAsEXCEL_UseImagePreprocessingGammaCorrection)
+                    if (AppStartup.MainConfig.ExtractTextAsEXCEL_UseImagePreprocessingGammaCorrection)
                         extractor.OCRImagePreprocessingFilters.AddGammaCorrection();
 
                     if (_mainForm.SelectionInPoints.Length > 0)
                         extractor.SetExtractionArea(_mainForm.SelectionInPoints[0]);
                         
-                        extractor.LoadDocumentFromFile(_mainForm.PDFFile);
+                        extractor.LoadDocumentFromFile(_mainForm.DocumentPath);
 	                // Only the current page is rendered. The page range is ignored.
-	                extractor.SaveDebugOCRImage(_mainForm.CurrentPageIndex, saveFileDialog1.FileName);
+	                extractor.SavePageImage(_mainForm.CurrentPageIndex, saveFileDialog1.FileName);
 
-					if (UserAppSettings.Instance().OpenOutputFile)
+					if (AppStartup.MainConfig.OpenOutputFile)
                         Process.Start(saveFileDialog1.FileName);
-					if (UserAppSettings.Instance().OpenOutputFolder)
-						Process.Start(UserAppSettings.Instance().LastSaveFolder);
+					if (AppStartup.MainConfig.OpenOutputFolder)
+						Process.Start(AppStartup.MainConfig.LastSaveFolder);
                 }
             }
             catch (Exception ex)
@@ -1111,7 +1111,7 @@ namespace SelnoVo
             // btnListLanguages
             // 
             btnListLanguages.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            btnListLanguages.Image = Resources.ViewJson;
+            btnListLanguages.Image = Properties.Resources.ViewJson;
             btnListLanguages.Location = new Point(8, 462);
             btnListLanguages.Name = "btnListLanguages";
             btnListLanguages.Size = new Size(27, 27);
@@ -1123,7 +1123,7 @@ namespace SelnoVo
             // btnSupportedFonts
             // 
             btnSupportedFonts.Font = new Font(DefaultFont.FontFamily, 8.25F);
-            btnSupportedFonts.Image = Resources.DebugOCRImage;
+            btnSupportedFonts.Image = Properties.Resources.DebugOCRImage;
             btnSupportedFonts.Location = new Point(9, 122);
             btnSupportedFonts.Name = "btnSupportedFonts";
             btnSupportedFonts.Size = new Size(23, 23);

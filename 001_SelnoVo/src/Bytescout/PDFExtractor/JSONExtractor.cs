@@ -176,7 +176,7 @@ namespace Bytescout.PDFExtractor
 		[Category("JSON Format")]
 		public string ImageFolder { get; set; } = string.Empty;
 
-		private readonly Random _random = ExtractorHelper.RandomSource.Create();
+		private readonly Random _random = new Random();
 		private string _targetFileName;
 		private StringBuilder _plainTextForAnalysis;
 
@@ -186,6 +186,12 @@ namespace Bytescout.PDFExtractor
 		public JSONExtractor()
 		{
 		}
+
+		public JSONExtractor(string registrationName, string registrationKey) : base(registrationName, registrationKey)
+		{
+		}
+
+		internal override OutputFormat2 Layout => OutputFormat2.JSON;
 
 		/// <summary>
 		/// <para>Resets all internal instances and already extracted data to the initial state.</para>
@@ -214,7 +220,7 @@ namespace Bytescout.PDFExtractor
 		public string GetJSONData(int startPage, int endPage)
 		{
 			if (Document == null)
-				throw new BytescoutException(JsonApiReferenceStrings.GetJSONData);
+				throw new ExtractionException(JsonApiReferenceStrings.GetJSONData);
 
 			List<int> pageIndices = new List<int>();
 
@@ -234,7 +240,7 @@ namespace Bytescout.PDFExtractor
 			// clamped.
 			if (startPage > endPage)
 			{
-				throw new BytescoutException(JsonApiReferenceStrings.GetJSONData2);
+				throw new ExtractionException(JsonApiReferenceStrings.GetJSONData2);
 			}
 
 			for (int pageIndex = startPage; pageIndex <= endPage; pageIndex++)
@@ -253,9 +259,9 @@ namespace Bytescout.PDFExtractor
 		public string GetJSONData(string ranges)
 		{
 			if (Document == null)
-				throw new BytescoutException(JsonApiReferenceStrings.GetJSONData);
+				throw new ExtractionException(JsonApiReferenceStrings.GetJSONData);
 
-			return GetJSONData(ExtractorHelper.ParsePageIndices(ranges, Pages.Count));
+			return GetJSONData(ByteConverter.ParsePageRange(ranges, Pages.Count));
 		}
 
 		[ComVisible(false)]
@@ -325,7 +331,7 @@ namespace Bytescout.PDFExtractor
 			}
 			catch (Exception ex)
 			{
-				throw new BytescoutException(JsonApiReferenceStrings.SaveJSONToFile, ex);
+				throw new ExtractionException(JsonApiReferenceStrings.SaveJSONToFile, ex);
 			}
 		}
 
@@ -344,7 +350,7 @@ namespace Bytescout.PDFExtractor
 			}
 			catch (Exception ex)
 			{
-				throw new BytescoutException(JsonApiReferenceStrings.SaveJSONToFile2, ex);
+				throw new ExtractionException(JsonApiReferenceStrings.SaveJSONToFile2, ex);
 			}
 		}
 
@@ -363,7 +369,7 @@ namespace Bytescout.PDFExtractor
 			}
 			catch (Exception ex)
 			{
-				throw new BytescoutException(JsonApiReferenceStrings.SaveJSONToFile3, ex);
+				throw new ExtractionException(JsonApiReferenceStrings.SaveJSONToFile3, ex);
 			}
 		}
 
@@ -382,7 +388,7 @@ namespace Bytescout.PDFExtractor
 			}
 			catch (Exception ex)
 			{
-				throw new BytescoutException(JsonApiReferenceStrings.SaveJSONToFile4, ex);
+				throw new ExtractionException(JsonApiReferenceStrings.SaveJSONToFile4, ex);
 			}
 		}
 
@@ -402,7 +408,7 @@ namespace Bytescout.PDFExtractor
 			}
 			catch (Exception ex)
 			{
-				throw new BytescoutException(JsonApiReferenceStrings.SaveJSONToFile5, ex);
+				throw new ExtractionException(JsonApiReferenceStrings.SaveJSONToFile5, ex);
 			}
 		}
 
@@ -425,7 +431,7 @@ namespace Bytescout.PDFExtractor
 			}
 			catch (Exception ex)
 			{
-				throw new BytescoutException(JsonApiReferenceStrings.SaveJSONToStream, ex);
+				throw new ExtractionException(JsonApiReferenceStrings.SaveJSONToStream, ex);
 			}
 		}
 
@@ -444,7 +450,7 @@ namespace Bytescout.PDFExtractor
 			}
 			catch (Exception ex)
 			{
-				throw new BytescoutException(JsonApiReferenceStrings.SaveJSONToStream2, ex);
+				throw new ExtractionException(JsonApiReferenceStrings.SaveJSONToStream2, ex);
 			}
 		}
 
@@ -463,7 +469,7 @@ namespace Bytescout.PDFExtractor
 			}
 			catch (Exception ex)
 			{
-				throw new BytescoutException(JsonApiReferenceStrings.SaveJSONToStream3, ex);
+				throw new ExtractionException(JsonApiReferenceStrings.SaveJSONToStream3, ex);
 			}
 		}
 
@@ -482,7 +488,7 @@ namespace Bytescout.PDFExtractor
 			}
 			catch (Exception ex)
 			{
-				throw new BytescoutException(JsonApiReferenceStrings.SaveJSONToStream4, ex);
+				throw new ExtractionException(JsonApiReferenceStrings.SaveJSONToStream4, ex);
 			}
 		}
 
@@ -501,17 +507,17 @@ namespace Bytescout.PDFExtractor
 			}
 			catch (Exception ex)
 			{
-				throw new BytescoutException(JsonApiReferenceStrings.SaveJSONToStream5, ex);
+				throw new ExtractionException(JsonApiReferenceStrings.SaveJSONToStream5, ex);
 			}
 		}
 
 		private XmlDocument GetXMLDocument(IList<int> pageIndices)
 		{
 			if (RegInfo.IsRegistered && !RegInfo.IncludesJSONExtractor)
-				throw new BytescoutException(DocRefStrings.JSON_EXTRACTOR_NOT_LICENSED);
+				throw new ExtractionException(DocRefStrings.JSON_EXTRACTOR_NOT_LICENSED);
 
 			if (Document == null)
-				throw new BytescoutException(DocRefStrings.NOT_INITIALIZED);
+				throw new ExtractionException(DocRefStrings.NOT_INITIALIZED);
 
 			if (pageIndices == null)
 				throw new ArgumentException("The value cannot be null");
@@ -554,7 +560,7 @@ namespace Bytescout.PDFExtractor
 				{
 					// Images are unpacked for every page of the document, not only the selected
 					// ones, because the array is indexed by absolute page index below.
-					cssPages = CssPage.UnpackImagesForAllPages(Document, ImageDecoder.ImageType.png);
+					cssPages = PageRenderer4.CreatePageRenderers(Document, ImageUtils.ImageType.png);
 				}
 
 				try
@@ -562,7 +568,7 @@ namespace Bytescout.PDFExtractor
 					// iterate through the list of pages
 					for (int index = 0; index < pageIndices.Count; index++)
 					{
-						XMLExtractor.ImageOptions imageOptions = null;
+						XmlExtractor.PageImageInfo imageOptions = null;
 						CssPage page = null;
 
 						if (SaveImages != ImageHandling.None)
@@ -571,11 +577,11 @@ namespace Bytescout.PDFExtractor
 							page = cssPages[pageIndices[index]];
 
 							// fill a helper for saving images
-							imageOptions = new XMLExtractor.ImageOptions()
+							imageOptions = new XmlExtractor.PageImageInfo()
 							{
-								OutputFile = _targetFileName,
-								CssPage = page,
-								EmbedImages = SaveImages == ImageHandling.Embed,
+								outDir = _targetFileName,
+								renderer = page,
+								SaveImages = SaveImages == ImageHandling.Embed,
 								ImageFormat = ImageFormat,
 								ImageFolder = ImageFolder
 							};
@@ -588,23 +594,23 @@ namespace Bytescout.PDFExtractor
 						int page_total = pageIndices.Count;
 						// The index and total are copied into locals so the lambda captures fixed
 						// values for this page and not the loop variable.
-						textPage.ProgressCallback = (double progress, ref bool interrupt) =>
+						textPage.CancelRequested = (double progress, ref bool interrupt) =>
 						{
 							// Maps page-local progress onto the whole run. Each page owns an equal
 							// share of 100. For example, page 2 of 4 (index 1) at 50% gives
 							// 1*100/4 + 50/4 = 37.5.
-							FireProgressChanged(ProgressLevel.Full, (float)(page_index * 100f) / page_total + (progress / (float)page_total), ref interrupt);
+							FireProgressChanged(OperationType.TextExtraction, (float)(page_index * 100f) / page_total + (progress / (float)page_total), ref interrupt);
 							if (interrupt)
 								InterruptProcessing();
 						};
 
 						if (CustomExtractionColumns != null && CustomExtractionColumns.Length > 0)
 						{
-							textPage.CustomColumns.Clear();
-							textPage.CustomColumns.AddRange(CustomExtractionColumns);
+							textPage.CachedLines.Clear();
+							textPage.CachedLines.AddRange(CustomExtractionColumns);
 						}
 						// convert page into the XML node
-						XmlElement pageElement = XMLExtractor.ConvertPageToXML(this, textPage, imageOptions, doc, pageIndices[index],
+						XmlElement pageElement = XmlExtractor.BuildPageElement(this, textPage, imageOptions, doc, pageIndices[index],
 							KeepOriginalFontNames, AllowStandalonePunctuation, SaveVectors, DetectUnderlineTextStyle, DetectStrikeoutTextStyle, _plainTextForAnalysis);
 
 						// aggregate OCR confidence
@@ -613,8 +619,8 @@ namespace Bytescout.PDFExtractor
 						// below ignores pages that had no OCR.
 						countedOCRPages += (textPage.OCRConfidence > 0) ? 1 : 0;
 
-						ExtractionColumns = textPage.ColumnPositions.ToArray();
-						AIModeDetectedTables = textPage.AIModeDetectedTables;
+						CustomColumnsValues = textPage.ColumnStarts.ToArray();
+						TableRegions = textPage.Regions;
 
 						// append new element
 						rootNode.AppendChild(pageElement);
@@ -622,7 +628,7 @@ namespace Bytescout.PDFExtractor
 						// The callback is detached after the page is done so that later use of the
 						// same TextPage does not report into this run's progress or trigger its
 						// interruption.
-						textPage.ProgressCallback = null;
+						textPage.CancelRequested = null;
 
 						// free memory
 						if (page != null)
@@ -648,7 +654,7 @@ namespace Bytescout.PDFExtractor
 					}
 
 					// notify about progress
-					FireProgressChanged(ProgressLevel.Full, 100.0f, ref interruptFlag);
+					FireProgressChanged(OperationType.TextExtraction, 100.0f, ref interruptFlag);
 
 					if (interruptFlag)
 					{
@@ -657,18 +663,18 @@ namespace Bytescout.PDFExtractor
 
 					if (EnableTextAnalysis || lookupOCR)
 					{
-						PerformTextAnalysis(_plainTextForAnalysis.ToString());
+						AnalyzeTextQuality(_plainTextForAnalysis.ToString());
 					}
 					// we need to repeat the extraction if necessary
-					if (lookupOCR && TextAnalysisResults.Verdict == TextAnalysisVerdict.BadQuality && TextAnalysisResults.IsCJK)
+					if (lookupOCR && PageScanInfo.IsVisible && !PageScanInfo.IsEnabled)
 					{
 						// switch to OCR
 						OCRMode = OCRMode.TextFromImagesAndVectorsAndRepairedFonts;
 						lookupOCR = false;
 
 						// free the extracted data
-						Pages.Clear();
-						_cachedTextPages = null;
+						_textObjects.DisposeAll();
+						_textObjects = null;
 
 						continue;
 					}
@@ -678,9 +684,9 @@ namespace Bytescout.PDFExtractor
 
 					return doc;
 				}
-				catch (OperationAbortedException)
+				catch (CancelException)
 				{
-					throw new ExtractionInterruptedException();
+					throw new ExtractionCancelledException();
 				}
 			}
 		}
@@ -692,10 +698,10 @@ namespace Bytescout.PDFExtractor
 		private object GeneratePageData(IList<int> pageIndices)
 		{
 			if (RegInfo.IsRegistered && !RegInfo.IncludesJSONExtractor)
-				throw new BytescoutException(DocRefStrings.JSON_EXTRACTOR_NOT_LICENSED);
+				throw new ExtractionException(DocRefStrings.JSON_EXTRACTOR_NOT_LICENSED);
 
 			if (Document == null)
-				throw new BytescoutException(DocRefStrings.NOT_INITIALIZED);
+				throw new ExtractionException(DocRefStrings.NOT_INITIALIZED);
 
 			if (pageIndices == null)
 				throw new ArgumentException("The value cannot be null");
@@ -724,7 +730,7 @@ namespace Bytescout.PDFExtractor
 			}
 			else
 			{
-				cssPages = CssPage.UnpackImagesForAllPages(Document, ImageDecoder.ImageType.png);
+				cssPages = PageRenderer4.CreatePageRenderers(Document, ImageUtils.ImageType.png);
 			}
 
 			try
@@ -742,16 +748,16 @@ namespace Bytescout.PDFExtractor
 
 					int page_index = index;
 					int page_total = pageIndices.Count;
-					textPage.ProgressCallback = (double progress, ref bool interrupt) =>
+					textPage.CancelRequested = (double progress, ref bool interrupt) =>
 					{
-						FireProgressChanged(ProgressLevel.Full, (float)(page_index * 100f) / page_total + (progress / (float)page_total), ref interrupt);
+						FireProgressChanged(OperationType.TextExtraction, (float)(page_index * 100f) / page_total + (progress / (float)page_total), ref interrupt);
 						if (interrupt)
 							InterruptProcessing();
 					};
 					if (CustomExtractionColumns != null && CustomExtractionColumns.Length > 0)
 					{
-						textPage.CustomColumns.Clear();
-						textPage.CustomColumns.AddRange(CustomExtractionColumns);
+						textPage.CachedLines.Clear();
+						textPage.CachedLines.AddRange(CustomExtractionColumns);
 					}
 
 					JObject pageData = SerializePageObjects(textPage, cssPage, pageIndices[index]);
@@ -762,10 +768,10 @@ namespace Bytescout.PDFExtractor
 					overallConfidence += textPage.OCRConfidence;
 					countedOCRPages += (textPage.OCRConfidence > 0) ? 1 : 0;
 
-					ExtractionColumns = textPage.ColumnPositions.ToArray();
-					AIModeDetectedTables = textPage.AIModeDetectedTables;
+					CustomColumnsValues = textPage.ColumnStarts.ToArray();
+					TableRegions = textPage.Regions;
 
-					textPage.ProgressCallback = null;
+					textPage.CancelRequested = null;
 
 					// free memory
 					if (cssPage != null)
@@ -779,7 +785,7 @@ namespace Bytescout.PDFExtractor
 				OCROverallConfidence = (countedOCRPages > 0 ? overallConfidence / countedOCRPages : 0.0f);
 
 				// notify about progress
-				FireProgressChanged(ProgressLevel.Full, 100.0f, ref interruptFlag);
+				FireProgressChanged(OperationType.TextExtraction, 100.0f, ref interruptFlag);
 
 				if (interruptFlag)
 				{
@@ -788,7 +794,7 @@ namespace Bytescout.PDFExtractor
 
 				if (EnableTextAnalysis)
 				{
-					PerformTextAnalysis(_plainTextForAnalysis.ToString());
+					AnalyzeTextQuality(_plainTextForAnalysis.ToString());
 				}
 
 				// write information about number of pages
@@ -812,9 +818,9 @@ namespace Bytescout.PDFExtractor
 				else
 					return doc.SelectToken(OutputTransformation);
 			}
-			catch (OperationAbortedException)
+			catch (CancelException)
 			{
-				throw new ExtractionInterruptedException();
+				throw new ExtractionCancelledException();
 			}
 		}
 
@@ -835,13 +841,13 @@ namespace Bytescout.PDFExtractor
 			else
 			{
 				ApplyExtractionArea(textPage, new RectangleF(0f, 0f,
-					(float)(textPage.ExtractionAreaRight - textPage.PageLeft),
-					(float)(textPage.ExtractionAreaBottom - textPage.PageTop)));
+					(float)(textPage.ContentWidth - textPage.ContentLeft),
+					(float)(textPage.ContentHeight - textPage.BottomMargin)));
 			}
 
 			if (IsExtractionAreaDefined())
 			{
-				textPage.IsExtractionAreaDefined = true;
+				textPage.RebuildRequested = true;
 			}
 
 			// create a JSON object describing this page
@@ -853,30 +859,29 @@ namespace Bytescout.PDFExtractor
 			if (OutputStructure == OutputStructure.Full)
 			{
 				// - width
-				pageNode.Add(new JProperty("pageWidth", textPage.Width));
+				pageNode.Add(new JProperty("pageWidth", textPage.brgu));
 				// - height
-				pageNode.Add(new JProperty("pageHeight", textPage.Height));
+				pageNode.Add(new JProperty("pageHeight", textPage.brgv));
 			}
 
 			// document content extraction
 			List<JObject> rowNodes = new List<JObject>();
 			if (CustomExtractionColumns != null && CustomExtractionColumns.Length > 0)
 			{
-				textPage.CustomColumns.Clear();
-				textPage.CustomColumns.AddRange(CustomExtractionColumns);
+				textPage.CachedLines.Clear();
+				textPage.CachedLines.AddRange(CustomExtractionColumns);
 			}
 
 			// set options for text operator
-			textPage.KeepOriginalFontNames = KeepOriginalFontNames;
-			textPage.AllowStandalonePunctuation = AllowStandalonePunctuation;
-			textPage.DetectUnderlineTextStyle = DetectUnderlineTextStyle;
-			textPage.DetectStrikeoutTextStyle = DetectStrikeoutTextStyle;
+			textPage.StripSubsetPrefix = KeepOriginalFontNames;
+			textPage.trimLeading = DetectUnderlineTextStyle;
+			textPage.trimTrailing = DetectStrikeoutTextStyle;
 
 			// extract text and layout
-			textPage.ExtractText(false);
+			textPage.BuildCellGrid(false);
 
-			ExtractionColumns = textPage.ColumnPositions.ToArray();
-			AIModeDetectedTables = textPage.AIModeDetectedTables;
+			CustomColumnsValues = textPage.ColumnStarts.ToArray();
+			TableRegions = textPage.Regions;
 
 			if (OutputStructure == OutputStructure.Full)
 			{
@@ -887,7 +892,7 @@ namespace Bytescout.PDFExtractor
 				}
 			}
 
-			int rowCount = textPage.RowCount;
+			int rowCount = textPage.CellRowCount;
 			bool first_trimed_row = true;
 
 			if (OutputStructure == OutputStructure.Full || OutputStructure == OutputStructure.OnlyText ||
@@ -899,17 +904,17 @@ namespace Bytescout.PDFExtractor
 
 					List<JObject> cellNodes = new List<JObject>();
 					// add building cell nodes into row
-					int columnCount = textPage.GetColumnCount(row);
+					int columnCount = textPage.GetRowCellCount(row);
 					bool hasValues = false;
 					for (int column = 0; column < columnCount; column++)
 					{
-						TextGroup group = textPage.GetGroup(row, column);
+						CellEntry group = textPage.rdz(row, column);
 						bool isFormField = false;
 						// A null group yields an empty value, so the null branch below can still
 						// emit an empty cell when formatting is preserved.
-						string value = textPage.GetGroupValue(group, false, false) ?? "";
+						string value = textPage.GetCellText(group) ?? "";
 						if (TrimSpaces) value = value.Trim();
-						if (NormalizeText) value = ExtractorHelper.NormalizeText(value);
+						if (NormalizeText) value = ByteConverter.NormalizeText(value);
 						// The analysis text is collected before PreprocessValue and before cells
 						// are skipped, so empty and non-form cells contribute too. It is null when
 						// analysis is off.
@@ -933,12 +938,12 @@ namespace Bytescout.PDFExtractor
 						{
 							// Empty text cells are dropped unless formatting is preserved. Form
 							// fields are kept even when empty, because their value may be blank.
-							if (!group.FormElement.IsFormField && !PreserveFormattingOnTextExtraction && value.Length == 0)
+							if (group.Field.Name.Length == 0 && !PreserveFormattingOnTextExtraction && value.Length == 0)
 							{
 								continue;
 							}
 
-							isFormField = group.FormElement.IsFormField; // indicator that group is form field.
+							isFormField = group.Field.Name.Length > 0; // indicator that group is form field.
 						}
 
 						if (OutputStructure == OutputStructure.OnlyFormFields && !isFormField)
@@ -1014,7 +1019,7 @@ namespace Bytescout.PDFExtractor
 				{
 					var annotationNodes = new List<JObject>();
 					var annotations = textPage.GetAnnotations();
-					foreach (TextPage.Annotation annotation in annotations)
+					foreach (LayoutEngine.Annotation annotation in annotations)
 					{
 						if (OutputStructure == OutputStructure.OnlyLinks && annotation.Type != "Link")
 							continue;
@@ -1023,13 +1028,13 @@ namespace Bytescout.PDFExtractor
 						annotationNode.Add(new JProperty("type", annotation.Type));
 						annotationNode.Add(new JProperty("id", annotation.Name));
 						annotationNode.Add(new JProperty("title", annotation.Title));
-						annotationNode.Add(new JProperty("text", annotation.Text));
-						if (!annotation.Rectangle.IsEmpty)
+						annotationNode.Add(new JProperty("text", annotation.Contents));
+						if (!annotation.Boundaries.IsEmpty)
 						{
-							annotationNode.Add(new JProperty("x", annotation.Rectangle.X.ToString("F", CultureInfo.InvariantCulture)));
-							annotationNode.Add(new JProperty("y", annotation.Rectangle.Y.ToString("F", CultureInfo.InvariantCulture)));
-							annotationNode.Add(new JProperty("width", annotation.Rectangle.Width.ToString("F", CultureInfo.InvariantCulture)));
-							annotationNode.Add(new JProperty("height", annotation.Rectangle.Height.ToString("F", CultureInfo.InvariantCulture)));
+							annotationNode.Add(new JProperty("x", annotation.Boundaries.X.ToString("F", CultureInfo.InvariantCulture)));
+							annotationNode.Add(new JProperty("y", annotation.Boundaries.Y.ToString("F", CultureInfo.InvariantCulture)));
+							annotationNode.Add(new JProperty("width", annotation.Boundaries.Width.ToString("F", CultureInfo.InvariantCulture)));
+							annotationNode.Add(new JProperty("height", annotation.Boundaries.Height.ToString("F", CultureInfo.InvariantCulture)));
 						}
 						annotationNodes.Add(annotationNode);
 					}
@@ -1043,21 +1048,21 @@ namespace Bytescout.PDFExtractor
 				// apply modified extraction area to the CSS profile
 				if (ExtractionAreaInternal.IsEmpty) // need to set full-size
 				{
-					cssPage.SetPageWidth();
+					cssPage.SetResolution();
 				}
 				else  // set the extraction area
 				{
 					RectangleF rect = ExtractionAreaInternal;
-					cssPage.SetPageWidth(rect.Left, rect.Top, rect.Width, rect.Height);
+					cssPage.SetResolution(rect.Left, rect.Top, rect.Width, rect.Height);
 				}
 
-				int imageCount = cssPage.GetImageCount();
+				int imageCount = cssPage.GetAnnotationCount();
 				List<JObject> imageNodes = new List<JObject>();
 
 				for (int i = 0; i < imageCount; i++)
 				{
-					Bitmap image = cssPage.GetImage(i, false);
-					RectangleF rect = cssPage.GetImageBounds(i, false);
+					Bitmap image = cssPage.GetAnnotationImage(i, false);
+					RectangleF rect = cssPage.GetAnnotationBounds(i, false);
 
 					// serialize image to a node
 					JObject imageNode = new JObject();
@@ -1066,11 +1071,11 @@ namespace Bytescout.PDFExtractor
 						// save image to the memory stream
 						using (MemoryStream stream = new MemoryStream())
 						{
-							image.Save(stream, XMLExtractor.ConvertImageFormat(ImageFormat));
+							image.Save(stream, XmlExtractor.ToImageFormat(ImageFormat));
 							stream.Flush();
 
 							imageNode.Add(new JProperty("type", "base64encoded"));
-							imageNode.Add(new JProperty("format", XMLExtractor.GetFileExtension(ImageFormat).ToLower()));
+							imageNode.Add(new JProperty("format", XmlExtractor.GetImageExtension(ImageFormat).ToLower()));
 							imageNode.Add(new JProperty("data", Convert.ToBase64String(stream.ToArray())));
 						}
 					}
@@ -1080,7 +1085,7 @@ namespace Bytescout.PDFExtractor
 
 						// The file name is unique per page index and image index, so a rerun
 						// overwrites the files from the earlier run.
-						file = String.Format(@"img-{0}-{1}.{2}", pageIndex, i, XMLExtractor.GetFileExtension(ImageFormat));
+						file = String.Format(@"img-{0}-{1}.{2}", pageIndex, i, XmlExtractor.GetImageExtension(ImageFormat));
 
 						string fullPath;
 						string resultFilePath;
@@ -1107,12 +1112,12 @@ namespace Bytescout.PDFExtractor
 								}
 								else
 								{
-									throw new BytescoutException("Invalid ImageFolder specified.");
+									throw new ExtractionException("Invalid ImageFolder specified.");
 								}
 							}
 							else
 							{
-								throw new BytescoutException("Invalid ImageFolder specified.");
+								throw new ExtractionException("Invalid ImageFolder specified.");
 							}
 						}
 						else
@@ -1129,13 +1134,13 @@ namespace Bytescout.PDFExtractor
 							}
 							catch (Exception e)
 							{
-								throw new BytescoutException("Could not create folder for images.", e);
+								throw new ExtractionException("Could not create folder for images.", e);
 							}
 
-						image.Save(file, XMLExtractor.ConvertImageFormat(ImageFormat));
+						image.Save(file, XmlExtractor.ToImageFormat(ImageFormat));
 
 						imageNode.Add(new JProperty("type", "file"));
-						imageNode.Add(new JProperty("format", XMLExtractor.GetFileExtension(ImageFormat).ToLower()));
+						imageNode.Add(new JProperty("format", XmlExtractor.GetImageExtension(ImageFormat).ToLower()));
 						imageNode.Add(new JProperty("data", resultFilePath));
 					}
 					imageNode.Add(new JProperty("x", rect.X.ToString("F", CultureInfo.InvariantCulture)));
@@ -1155,13 +1160,13 @@ namespace Bytescout.PDFExtractor
 				if (OutputStructure == OutputStructure.Full)
 				{
 					List<JObject> vectorNodes = new List<JObject>();
-					foreach (LineAnalyzer vector in textPage.EnumVectors())
+					foreach (LayoutBox vector in textPage.CollectCellRects())
 					{
 						JObject vectorNode = new JObject();
-						vectorNode.Add(new JProperty("x", vector.X.ToString("F", CultureInfo.InvariantCulture)));
-						vectorNode.Add(new JProperty("y", vector.Y.ToString("F", CultureInfo.InvariantCulture)));
-						vectorNode.Add(new JProperty("width", vector.Width.ToString("F", CultureInfo.InvariantCulture)));
-						vectorNode.Add(new JProperty("height", vector.Height.ToString("F", CultureInfo.InvariantCulture)));
+						vectorNode.Add(new JProperty("x", vector.bqzf.ToString("F", CultureInfo.InvariantCulture)));
+						vectorNode.Add(new JProperty("y", vector.bqzi.ToString("F", CultureInfo.InvariantCulture)));
+						vectorNode.Add(new JProperty("width", vector.bqzj.ToString("F", CultureInfo.InvariantCulture)));
+						vectorNode.Add(new JProperty("height", vector.bqzk.ToString("F", CultureInfo.InvariantCulture)));
 						vectorNodes.Add(vectorNode);
 					}
 
@@ -1177,36 +1182,36 @@ namespace Bytescout.PDFExtractor
 		/// be null. The caller only calls it for non-empty values or form fields, which implies a
 		/// non-null group.
 		/// </summary>
-		private void FillAdditionalNodeInfo(TextPage textPage, TextGroup group, ref JObject cellNode)
+		private void FillAdditionalNodeInfo(TextPage textPage, CellEntry group, ref JObject cellNode)
 		{
-			if (group.FormElement.IsFormField)
+			if (group.Field.Name.Length > 0)
 			{
 				cellNode.Add(new JProperty("objectType", "FormField"));
-				switch (group.FormElement.Type)
+				switch (group.Field.Kind)
 				{
-					case FormElementType.TextBox:
+					case FieldKind.Text:
 						cellNode.Add(new JProperty("fieldType", "EditBox"));
-						cellNode.Add(new JProperty("fieldId", group.FormElement.Name));
+						cellNode.Add(new JProperty("fieldId", group.Field.Name));
 						break;
-					case FormElementType.CheckBox:
+					case FieldKind.CheckBox:
 						cellNode.Add(new JProperty("fieldType", "CheckBox"));
-						cellNode.Add(new JProperty("fieldId", group.FormElement.Name));
-						cellNode.Add(new JProperty("fieldState", group.FormElement.Checked.ToString()));
+						cellNode.Add(new JProperty("fieldId", group.Field.Name));
+						cellNode.Add(new JProperty("fieldState", group.Field.IsChecked.ToString()));
 						break;
-					case FormElementType.RadioButton:
+					case FieldKind.RadioButton:
 						cellNode.Add(new JProperty("fieldType", "RadioButton"));
-						cellNode.Add(new JProperty("fieldId", group.FormElement.Name));
-						cellNode.Add(new JProperty("fieldState", group.FormElement.Checked.ToString()));
-						cellNode.Add(new JProperty("fieldValue", group.FormElement.Value));
+						cellNode.Add(new JProperty("fieldId", group.Field.Name));
+						cellNode.Add(new JProperty("fieldState", group.Field.IsChecked.ToString()));
+						cellNode.Add(new JProperty("fieldValue", Convert.ToString(group.Field.Value)));
 						break;
-					case FormElementType.ComboBox:
+					case FieldKind.ComboBox:
 						cellNode.Add(new JProperty("fieldType", "ComboBox"));
-						cellNode.Add(new JProperty("fieldId", group.FormElement.Name));
+						cellNode.Add(new JProperty("fieldId", group.Field.Name));
 						List<JObject> itemNodes1 = new List<JObject>();
 						var selectedItems = 0;
-						if (group.FormElement.Options != null)
+						if (group.Field.Items != null)
 						{
-							foreach (string[] item in group.FormElement.Options)
+							foreach (string[] item in group.Field.Items)
 							{
 								JObject itemNode = new JObject();
 								itemNode.Add(new JProperty("value", PreprocessValue(item[0], RegInfo.IsRegistered)));
@@ -1218,7 +1223,7 @@ namespace Bytescout.PDFExtractor
 								}
 								// The selection index counts every option in order, including
 								// those without labels, so it lines up with the option's position.
-								if (group.FormElement.IsSelected(selectedItems))
+								if (Array.IndexOf(group.Field.SelectedIndices, selectedItems) >= 0)
 								{
 									itemNode.Add(new JProperty("selected", true));
 								}
@@ -1230,14 +1235,14 @@ namespace Bytescout.PDFExtractor
 						}
 						cellNode.Add(new JProperty("items", new JArray(itemNodes1)));
 						break;
-					case FormElementType.ListBox:
+					case FieldKind.ListBox:
 						cellNode.Add(new JProperty("fieldType", "ListBox"));
-						cellNode.Add(new JProperty("fieldId", group.FormElement.Name));
+						cellNode.Add(new JProperty("fieldId", group.Field.Name));
 						List<JObject> itemNodes2 = new List<JObject>();
 						var selectedItems2 = 0;
-						if (group.FormElement.Options != null)
+						if (group.Field.Items != null)
 						{
-							foreach (string[] item in group.FormElement.Options)
+							foreach (string[] item in group.Field.Items)
 							{
 								JObject itemNode = new JObject();
 								itemNode.Add(new JProperty("value", PreprocessValue(item[0], RegInfo.IsRegistered)));
@@ -1245,7 +1250,7 @@ namespace Bytescout.PDFExtractor
 								{
 									itemNode.Add(new JProperty("label", PreprocessValue(item[1], RegInfo.IsRegistered)));
 								}
-								if (group.FormElement.IsSelected(selectedItems2))
+								if (Array.IndexOf(group.Field.SelectedIndices, selectedItems2) >= 0)
 								{
 									itemNode.Add(new JProperty("selected", true));
 								}
@@ -1257,48 +1262,48 @@ namespace Bytescout.PDFExtractor
 						}
 						cellNode.Add(new JProperty("items", new JArray(itemNodes2)));
 						break;
-					case FormElementType.Button:
+					case FieldKind.Button:
 						cellNode.Add(new JProperty("fieldType", "Button"));
-						cellNode.Add(new JProperty("fieldId", group.FormElement.Name));
+						cellNode.Add(new JProperty("fieldId", group.Field.Name));
 						break;
 				}
 			}
 			// add fonts and colors.
-			string fontNameStr = textPage.GetFontName(group);
-			int fontSize = textPage.GetFontSize(group);
-			Color fontColor = textPage.GetFontColor(group);
-			Color backColor = textPage.GetFillColor(group);
-			FontStyle fontStyle = textPage.GetFontStyle(group);
-			LineAnalyzer rect = group.Rectangle;
-			double x = rect.X;
-			double y = rect.Y;
+			string fontNameStr = textPage.ResolveFontName(group.pwk.brea);
+			int fontSize = (int)Math.Round(group.pwk.Size);
+			Color fontColor = group.pwk.brdz.prd;
+			Color backColor = group.pwk.pzq;
+			FontStyle fontStyle = group.pwk.brea.Style;
+			LayoutBox rect = group.pwl;
+			double x = rect.bqzf;
+			double y = rect.bqzi;
 
 			if (ExtractionAreaInternal != Rectangle.Empty)
 			{
 				// recount rectangle with regard of ExtractionArea
 				x = x + ExtractionAreaInternal.X +
-						textPage.ExtractionAreaLeft - textPage.PageLeft;
+						textPage.OriginX - textPage.ContentLeft;
 
-				if (textPage.ExtractionAreaTop >= 0)
+				if (textPage.OriginY >= 0)
 				{
 					y = y + ExtractionAreaInternal.Y -
-							textPage.ExtractionAreaTop +
-							textPage.ExtractionAreaBottom - textPage.Height;
+							textPage.OriginY +
+							textPage.ContentHeight - textPage.brgv;
 				}
 			}
 			else
 			{
-				x = x + textPage.ExtractionAreaLeft - textPage.PageLeft;
+				x = x + textPage.OriginX - textPage.ContentLeft;
 				// A negative ExtractionAreaTop is treated as an offset from the bottom, so the
 				// page height is added. For example, Height 800 and top -100 shift y by 700 -
 				// PageTop.
-				if (textPage.ExtractionAreaTop < 0)
-					y = y + textPage.Height + textPage.ExtractionAreaTop - textPage.PageTop;
+				if (textPage.OriginY < 0)
+					y = y + textPage.brgv + textPage.OriginY - textPage.BottomMargin;
 				else
-					y = y + textPage.ExtractionAreaTop - textPage.PageTop;
+					y = y + textPage.OriginY - textPage.BottomMargin;
 			}
-			double w = rect.Width;
-			double h = rect.Height;
+			double w = rect.bqzj;
+			double h = rect.bqzk;
 
 			if (fontNameStr != null)
 			{
@@ -1339,7 +1344,7 @@ namespace Bytescout.PDFExtractor
 			// OCR confidence score
 			if (OCRMode != OCRMode.TextFromVectorsOnly)
 			{
-				float score = textPage.GetGroupOCRScore(group);
+				float score = textPage.OCRConfidence;
 				// Scores that are zero or negative are treated as having no OCR, and no property
 				// is added.
 				if (score > Single.Epsilon)
@@ -1365,11 +1370,11 @@ namespace Bytescout.PDFExtractor
 		private void InterruptProcessing()
 		{
 			ResetLocals();
-			ResetBaseExtractionData();
-			throw new OperationAbortedException();
+			ResetExtractionState();
+			throw new CancelException();
 		}
 
-		internal override JObject SerializeForProfile()
+		internal override JsonObject SerializeForProfile()
 		{
 			var json = base.SerializeForProfile();
 

@@ -1,0 +1,9 @@
+// Written from its callers (JSONExtractor): the extractors' default values.
+namespace Bytescout.PDFExtractor
+{
+	internal static class Constants
+	{
+		// the folder that images saved as files go to (the extractors' ImageFolder default)
+		internal const string DefaultImageFolder = "images";
+	}
+}

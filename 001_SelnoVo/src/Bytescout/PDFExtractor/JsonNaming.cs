@@ -1,0 +1,9 @@
+// Written from its callers (JSONExtractor): the prefix that Newtonsoft.Json gives the names of XML attributes when it
+// writes an XML document as JSON (the extractor strips it).
+namespace Bytescout.PDFExtractor
+{
+	internal static class JsonNaming
+	{
+		internal const string AttributePrefix = "@";
+	}
+}
