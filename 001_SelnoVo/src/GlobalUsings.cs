@@ -43,6 +43,7 @@ global using FormJSONViewer = SelnoVo.DialogOCRSettings;
 
 // The root family's names for the SDK family's text engines (one copy is built: the one the panels reach).
 global using CsvTextExtractor = Bytescout.PDFExtractor.CSVExtractor;
+global using ListDocument = Bytescout.PDFExtractor.JSONExtractor;
 
 // The HTML extractor's types (the other version's namespace Bytescout.PDF2HTML); the JSON extractor and the root
 // family use them too.
