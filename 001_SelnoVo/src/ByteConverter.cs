@@ -73,6 +73,13 @@ internal static class ByteConverter
         }
         return result.ToString();
     }
+
+    /// <summary>The text without the spaces between digits ("1 234,50" gives "1234,50"), as a number is read from it.</summary>
+    internal static string Normalize(string text)
+    {
+        return System.Text.RegularExpressions.Regex.Replace(text, @"(?<=\d)\s+(?=\d)", "");
+    }
+
     /// <summary>Written from its callers (PageTableExtractor, SensitiveDataDetector, SpreadsheetExtractor): the text
     /// helpers the extractors share: a random source, and the fonts the cells of one page are written in, which
     /// ResetCache lets go of when the next page begins.</summary>

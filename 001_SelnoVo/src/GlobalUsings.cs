@@ -48,3 +48,22 @@ global using RegionMode = AreaUsageMode;
 global using PDFWordMatchingMode = Bytescout.PDFExtractor.EWordMatchingMode;
 global using ImageObject = ContentRange;
 global using OutlineCollection = Bytescout.Internal.ComHelper;
+
+// The other version's panels (namespace SelnoVo): their one panel interface and their one settings dialog.
+global using IOwnerForm = SelnoVo.IPropertiesControl;
+global using ILoadableUserControl = SelnoVo.IPropertiesControl;
+global using PropertiesExtractTextAsCSV_imagePreprocessing = SelnoVo.DialogOCRSettings;
+global using FormJSONViewer = SelnoVo.DialogOCRSettings;
+
+// The root family's names for the SDK family's text engines (one copy is built: the one the panels reach).
+global using CsvTextExtractor = Bytescout.PDFExtractor.CSVExtractor;
+global using ListDocument = Bytescout.PDFExtractor.JSONExtractor;
+
+// The HTML extractor's types (the other version's namespace Bytescout.PDF2HTML); the JSON extractor and the root
+// family use them too.
+global using OutputImageFormat = Bytescout.PDF2HTML.OutputImageFormat;
+global using ImageHandling = Bytescout.PDF2HTML.ImageHandling;
+global using HTMLExtractor = HtmlExtractor;
+global using CssPage = PageRenderer4;
+global using TextOrderMode = Bytescout.PDFExtractor.ColumnDetectionMode;
+global using LineGroupingMode2 = Bytescout.PDF2HTML.LineGroupingMode;

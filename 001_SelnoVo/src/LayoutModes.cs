@@ -60,5 +60,6 @@ internal enum FieldKind
     CheckBox,
     RadioButton,
     ComboBox,
-    ListBox
+    ListBox,
+    Button
 }
