@@ -75,6 +75,7 @@ internal enum FieldKind
     RadioButton,
     ComboBox,
     ListBox,
+    Button,
     // a recognized word, which is not drawn
     Invisible
 }

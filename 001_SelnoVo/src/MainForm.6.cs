@@ -66,6 +66,12 @@ internal sealed partial class MainForm : Form
             case 13: return new XfaExportPanel(this);
             case 16: return new PageEditor(this);
             case 20: return new SelnoVo.PropertiesUtilityStamper(this);
+            case 12: return new SelnoVo.PropertiesExtractTextAsTXT(this);
+            case 1: return new SelnoVo.PropertiesExtractTextAsCSV(this);
+            case 15: return new SelnoVo.PropertiesExtractTextAsXLS(this);
+            case 14: return new SelnoVo.PropertiesExtractXFDF(this);
+            case 5: return new SelnoVo.PropertiesConvertToHTML(this);
+            case 22: return new SelnoVo.PropertiesExtractTextAsJSON(this);
         }
         return null;
     }
