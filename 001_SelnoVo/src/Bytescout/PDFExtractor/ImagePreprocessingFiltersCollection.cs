@@ -58,6 +58,11 @@ namespace Bytescout.PDFExtractor
             return new List<ImageFilter>(this.items);
         }
 
+        // the OCR settings analyser's (ImageFilterSettings.BuildFilters, OcrPageSettings)
+        internal void AddGrayscale() { this.items.Add(new ImageFilter(ImageProcessingFilterType.Grayscale, null)); }
+
+        internal void AddContrast(int contrast) { this.items.Add(new ImageFilter(ImageProcessingFilterType.Contrast, new ContrastParams(contrast))); }
+
         internal void SerializeForProfile(ref JsonObject json, bool a)
         {
             JArray array = new JArray();
