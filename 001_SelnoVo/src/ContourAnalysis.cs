@@ -1,5 +1,6 @@
-// Written from its callers (OcrService.PreprocessPage, OcrPageSettings): the layout analysis of a page image before
-// OCR (its text lines and blocks of lines) and the removal of ruling lines. Dark pixels are those under mid grey.
+// Written from its callers (OcrService.PreprocessPage, OcrPageSettings, SelnoVo/LineExtractor): the layout analysis
+// of a page image before OCR (its text lines and blocks of lines), the removal of ruling lines, and the ruling lines
+// themselves. Dark pixels are those under mid grey.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -11,6 +12,8 @@ internal static class ContourAnalysis
     internal class ContourBlob
     {
         internal Point Location;
+        // a ruling line's other end (Location is its start, both on the line's middle)
+        internal Point End;
         internal int Width;
         internal int Height;
 
@@ -133,5 +136,101 @@ internal static class ContourAnalysis
             }
         }
         pixels.WriteTo(bitmap);
+    }
+
+    /// <summary>The ruling lines of the image: the runs of dark pixels down the columns (crossing: vertical lines,
+    /// which cross the text lines) and along the rows (along: horizontal lines) as long as RemoveLines takes them;
+    /// the runs of neighbouring columns (rows) that overlap make one line, as thick as they are many. A list that
+    /// is null is not looked for.</summary>
+    internal static void DetectOutlines(ref Bitmap bitmap, ref List<ContourBlob> crossing, ref List<ContourBlob> along)
+    {
+        BitmapBytes pixels = new BitmapBytes(bitmap);
+        crossing?.AddRange(Rulings(pixels, true));
+        along?.AddRange(Rulings(pixels, false));
+    }
+
+    private static List<ContourBlob> Rulings(BitmapBytes pixels, bool vertical)
+    {
+        int across = vertical ? pixels.Width : pixels.Height;
+        int along = vertical ? pixels.Height : pixels.Width;
+        int least = Math.Max(40, along / 15);
+        List<ContourBlob> lines = new List<ContourBlob>();
+        // the lines still growing: first and last column (row), start and end (exclusive) along it
+        List<int[]> open = new List<int[]>();
+        for (int a = 0; a <= across; a++)
+        {
+            List<int[]> next = new List<int[]>();
+            for (int b = 0, start = -1; a < across && b <= along; b++)
+            {
+                bool dark = b < along && (vertical ? pixels.Gray(a, b) : pixels.Gray(b, a)) < 128;
+                if (dark && start < 0)
+                    start = b;
+                if (dark || start < 0)
+                    continue;
+                if (b - start >= least)
+                {
+                    int s = start;
+                    int[] line = open.Find(l => l[2] < b && s < l[3]);
+                    if (line == null)
+                        line = new[] { a, a, start, b };
+                    else
+                    {
+                        open.Remove(line);
+                        line[1] = a;
+                        line[2] = Math.Min(line[2], start);
+                        line[3] = Math.Max(line[3], b);
+                    }
+                    next.Add(line);
+                }
+                start = -1;
+            }
+            foreach (int[] line in open)
+                lines.Add(Ruling(vertical, line[0], line[1], line[2], line[3]));
+            open = next;
+        }
+        return lines;
+    }
+
+    // a line from its first to last column (row) across, and from start to end (exclusive) along it
+    private static ContourBlob Ruling(bool vertical, int first, int last, int start, int end)
+    {
+        int middle = (first + last) / 2;
+        return new ContourBlob(vertical ? middle : start, vertical ? start : middle, last - first + 1, end - start)
+        {
+            End = vertical ? new Point(middle, end - 1) : new Point(end - 1, middle)
+        };
+    }
+
+    /// <summary>The ruling lines with the pieces of one line joined: lines of one direction whose bands touch across
+    /// it and whose spans overlap or stand no further apart than the thicker is thick.</summary>
+    internal static List<ContourBlob> Optimize(List<ContourBlob> lines)
+    {
+        List<ContourBlob> result = new List<ContourBlob>(lines);
+        for (bool joined = true; joined;)
+        {
+            joined = false;
+            for (int i = 0; i < result.Count && !joined; i++)
+            {
+                for (int j = i + 1; j < result.Count; j++)
+                {
+                    ContourBlob a = result[i], b = result[j];
+                    bool vertical = a.Location.X == a.End.X && a.Location.Y != a.End.Y;
+                    if (vertical != (b.Location.X == b.End.X && b.Location.Y != b.End.Y))
+                        continue;
+                    int aFirst = (vertical ? a.Location.X : a.Location.Y) - (a.Width - 1) / 2, aLast = aFirst + a.Width - 1;
+                    int bFirst = (vertical ? b.Location.X : b.Location.Y) - (b.Width - 1) / 2, bLast = bFirst + b.Width - 1;
+                    int aStart = vertical ? a.Location.Y : a.Location.X, aEnd = vertical ? a.End.Y : a.End.X;
+                    int bStart = vertical ? b.Location.Y : b.Location.X, bEnd = vertical ? b.End.Y : b.End.X;
+                    int gap = Math.Max(a.Width, b.Width);
+                    if (aLast + 1 < bFirst || bLast + 1 < aFirst || aEnd + gap < bStart || bEnd + gap < aStart)
+                        continue;
+                    result[i] = Ruling(vertical, Math.Min(aFirst, bFirst), Math.Max(aLast, bLast), Math.Min(aStart, bStart), Math.Max(aEnd, bEnd) + 1);
+                    result.RemoveAt(j);
+                    joined = true;
+                    break;
+                }
+            }
+        }
+        return result;
     }
 }

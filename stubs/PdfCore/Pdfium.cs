@@ -12,7 +12,7 @@ internal static class Pdfium
     internal const int BitmapBgra = 4;
 
     // FPDF_RenderPageBitmap flags
-    internal const int NoSmoothText = 0x1000, NoSmoothImage = 0x2000, NoSmoothPath = 0x4000;
+    internal const int Annotations = 0x01, NoSmoothText = 0x1000, NoSmoothImage = 0x2000, NoSmoothPath = 0x4000;
 
     [DllImport("pdfium")]
     internal static extern IntPtr FPDF_LoadMemDocument(IntPtr data, int size, string password);
@@ -67,4 +67,19 @@ internal static class Pdfium
 
     [DllImport("pdfium")]
     internal static extern void FPDF_RenderPageBitmap(IntPtr bitmap, IntPtr page, int startX, int startY, int sizeX, int sizeY, int rotate, int flags);
+
+    [DllImport("pdfium")]
+    internal static extern IntPtr FPDFDOC_InitFormFillEnvironment(IntPtr document, IntPtr formInfo);
+
+    [DllImport("pdfium")]
+    internal static extern void FPDFDOC_ExitFormFillEnvironment(IntPtr form);
+
+    [DllImport("pdfium")]
+    internal static extern void FORM_OnAfterLoadPage(IntPtr page, IntPtr form);
+
+    [DllImport("pdfium")]
+    internal static extern void FORM_OnBeforeClosePage(IntPtr page, IntPtr form);
+
+    [DllImport("pdfium")]
+    internal static extern void FPDF_FFLDraw(IntPtr form, IntPtr bitmap, IntPtr page, int startX, int startY, int sizeX, int sizeY, int rotate, int flags);
 }

@@ -1,7 +1,8 @@
 // Stand-in for the PDF SDK's renderer core (outside code): draws the pages of a reader Document through
 // PDFium, the library that Docnet.Core ships and sets up (DocLib.Instance). Docnet's own page reader renders
 // whole pages only, so the page objects that a render leaves out (text, images, paths, curves) are taken off
-// the loaded page before it is drawn. Annotations are not drawn (PDFium would need a form environment).
+// the loaded page before it is drawn. Annotations and form fields are drawn only when asked (form fields through a
+// form environment of PDFium's own, set up at the first such render).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -19,13 +20,18 @@ internal enum PageObjects
     Paths = 4,
     Curves = 8,
     Other = 16,
-    All = Text | Images | Paths | Curves | Other
+    All = Text | Images | Paths | Curves | Other,
+    // not in All: the annotations (form fields aside) and the form fields
+    Annotations = 32,
+    FormFields = 64
 }
 
 internal sealed class PdfiumDocument : IDisposable
 {
     private GCHandle data;
     private IntPtr document;
+    private IntPtr formInfo;
+    private IntPtr form;
 
     internal PdfiumDocument(byte[] bytes)
     {
@@ -93,13 +99,21 @@ internal sealed class PdfiumDocument : IDisposable
             }
             BitmapData bits = target.LockBits(new Rectangle(0, 0, target.Width, target.Height), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
             IntPtr bitmap = Pdfium.FPDFBitmap_CreateEx(target.Width, target.Height, Pdfium.BitmapBgra, bits.Scan0, bits.Stride);
+            bool fields = (keep & PageObjects.FormFields) != 0;
             try
             {
-                Pdfium.FPDF_RenderPageBitmap(bitmap, page, (int)Math.Round(-area.X * scaleX), (int)Math.Round(-area.Y * scaleY),
-                    (int)Math.Round(size.Width * scaleX), (int)Math.Round(size.Height * scaleY), 0, flags);
+                int x = (int)Math.Round(-area.X * scaleX), y = (int)Math.Round(-area.Y * scaleY);
+                int width = (int)Math.Round(size.Width * scaleX), height = (int)Math.Round(size.Height * scaleY);
+                if (fields)
+                    Pdfium.FORM_OnAfterLoadPage(page, Form());
+                Pdfium.FPDF_RenderPageBitmap(bitmap, page, x, y, width, height, 0, flags | ((keep & PageObjects.Annotations) != 0 ? Pdfium.Annotations : 0));
+                if (fields)
+                    Pdfium.FPDF_FFLDraw(form, bitmap, page, x, y, width, height, 0, flags | Pdfium.Annotations);
             }
             finally
             {
+                if (fields)
+                    Pdfium.FORM_OnBeforeClosePage(page, form);
                 Pdfium.FPDFBitmap_Destroy(bitmap);
                 target.UnlockBits(bits);
             }
@@ -108,6 +122,19 @@ internal sealed class PdfiumDocument : IDisposable
         {
             Pdfium.FPDF_ClosePage(page);
         }
+    }
+
+    // the form environment (version 1, no callbacks)
+    private IntPtr Form()
+    {
+        if (form == IntPtr.Zero)
+        {
+            formInfo = Marshal.AllocHGlobal(64 * IntPtr.Size);
+            Marshal.Copy(new byte[64 * IntPtr.Size], 0, formInfo, 64 * IntPtr.Size);
+            Marshal.WriteInt32(formInfo, 1);
+            form = Pdfium.FPDFDOC_InitFormFillEnvironment(document, formInfo);
+        }
+        return form;
     }
 
     private static bool Kept(IntPtr item, PageObjects keep)
@@ -142,6 +169,12 @@ internal sealed class PdfiumDocument : IDisposable
 
     public void Dispose()
     {
+        if (form != IntPtr.Zero)
+        {
+            Pdfium.FPDFDOC_ExitFormFillEnvironment(form);
+            Marshal.FreeHGlobal(formInfo);
+            form = IntPtr.Zero;
+        }
         if (document != IntPtr.Zero)
         {
             Pdfium.FPDF_CloseDocument(document);

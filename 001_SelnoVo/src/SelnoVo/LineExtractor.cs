@@ -74,10 +74,10 @@ namespace SelnoVo
                     _newPageImage = new Bitmap(_pixelWidth, _pixelHeight, PixelFormat.Format24bppRgb);
                     Graphics _graphics = Graphics.FromImage(_newPageImage);
                     _graphics.Clear(Color.White);
-                    _rasterizer.ImageWidth = _pixelWidth;
-                    _rasterizer.SourceColorSpace = ColorSpace.Rgb;
-                    _rasterizer.OutputColorSpace = ColorSpace.Rgb;
-                    _rasterizer.Mode = ImageMode.Normal;
+                    _rasterizer.OutputWidth = _pixelWidth;
+                    _rasterizer.ObjectsColorSpace = ColorSpace.Rgb;
+                    _rasterizer.SurfaceColorSpace = ColorSpace.Rgb;
+                    _rasterizer.Kind = ImageMode.Default;
                     _rasterizer.Render(ref _graphics, ref _newPageImage);
                     _newPageImage.SetResolution(_newResolution, _newResolution);
                     _graphics.Dispose();
@@ -97,7 +97,7 @@ namespace SelnoVo
 
                 foreach (ContourAnalysis.ContourBlob _vector_ in crossUnitsOutlines_)
                 {
-                    PointF _start_ = new PointF(_vector_.Start.X * _lineRotation, _vector_.Start.Y * _lineRotation);
+                    PointF _start_ = new PointF(_vector_.Location.X * _lineRotation, _vector_.Location.Y * _lineRotation);
                     PointF _end_ = new PointF(_vector_.End.X * _lineRotation, _vector_.End.Y * _lineRotation);
                     float _width = _vector_.Width * _lineRotation;
                     _linesResults_.Add(new Placement
@@ -116,7 +116,7 @@ namespace SelnoVo
 
                 foreach (ContourAnalysis.ContourBlob _vector in unitsOutlines_)
                 {
-                    PointF _start = new PointF(_vector.Start.X * _lineRotation, _vector.Start.Y * _lineRotation);
+                    PointF _start = new PointF(_vector.Location.X * _lineRotation, _vector.Location.Y * _lineRotation);
                     PointF _end = new PointF(_vector.End.X * _lineRotation, _vector.End.Y * _lineRotation);
                     float _width = _vector.Width * _lineRotation;
                     _linesResults_.Add(new Placement

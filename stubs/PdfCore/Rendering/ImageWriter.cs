@@ -46,6 +46,9 @@ internal class ImageWriter : LayoutEngine
     internal bool RenderImageObjects = true;
     internal bool RenderVectorObjects = true;
     internal bool DisableBeziers;
+    // whether the page's annotations (form fields aside) and its form fields are drawn
+    internal bool RenderAnnotations;
+    internal bool RenderFormFields;
 
     /// <summary>The width in pixels that the page (or its area) is drawn at; 0: the target image's width.</summary>
     internal int OutputWidth;
@@ -120,7 +123,8 @@ internal class ImageWriter : LayoutEngine
         int width = OutputWidth > 0 ? OutputWidth : image.Width;
         int height = System.Math.Max(1, (int)System.Math.Round(width * Height / Width));
         PageObjects keep = PageObjects.Other | (RenderTextObjects ? PageObjects.Text : 0) | (RenderImageObjects ? PageObjects.Images : 0)
-            | (RenderVectorObjects ? PageObjects.Paths : 0) | (RenderVectorObjects && !DisableBeziers ? PageObjects.Curves : 0);
+            | (RenderVectorObjects ? PageObjects.Paths : 0) | (RenderVectorObjects && !DisableBeziers ? PageObjects.Curves : 0)
+            | (RenderAnnotations ? PageObjects.Annotations : 0) | (RenderFormFields ? PageObjects.FormFields : 0);
         int flags = (TextQuality != ColorSpace.HighQuality ? Pdfium.NoSmoothText : 0) | (InterpolationQuality != ColorSpace.HighQuality ? Pdfium.NoSmoothImage : 0)
             | (SmoothingQuality != ColorSpace.HighQuality ? Pdfium.NoSmoothPath : 0);
         using (Bitmap layer = new Bitmap(width, height, PixelFormat.Format32bppArgb))
