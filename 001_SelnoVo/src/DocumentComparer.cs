@@ -337,11 +337,11 @@ internal class DocumentComparer : DiffEngineBase
         if (extractor is ExtractorEngine) {
             return ((ExtractorEngine)extractor).GetTextFromPage(pageNumber);
         } else if (extractor is CsvTextExtractor) {
-            return ((CsvTextExtractor)extractor).ExtractCsvPage(pageNumber);
+            return ((CsvTextExtractor)extractor).GetCSVFromPage(pageNumber);
         } else if (extractor is XmlExtractor) {
             return ((XmlExtractor)extractor).GetPageXmlString(pageNumber);
         } else if (extractor is ListDocument) {
-            return ((ListDocument)extractor).arvp(pageNumber);
+            return ((ListDocument)extractor).GetJSONData(pageNumber);
         } else if (extractor is XmlReportExporter) {
             return ((XmlReportExporter)extractor).GetXmlString(pageNumber, pageNumber);
         }

@@ -15,7 +15,27 @@ internal static class ImageUtils
 		png,
 		bmp,
 		jpg,
-		gif
+		gif,
+		tif,
+		emf,
+		webp,
+		// no format: images keep their transparency
+		unknown
+	}
+
+	/// <summary>A font descriptor's flags.</summary>
+	[Flags]
+	internal enum FontFlag
+	{
+		FixedPitch = 1,
+		Serif = 2,
+		Symbolic = 4,
+		Script = 8,
+		Nonsymbolic = 32,
+		Italic = 64,
+		AllCap = 1 << 16,
+		SmallCap = 1 << 17,
+		ForceBold = 1 << 18
 	}
 
 	[Flags]
@@ -70,6 +90,161 @@ internal static class ImageUtils
 			.Cast<Match>()
 			.Select(m => double.Parse(m.Value, CultureInfo.InvariantCulture))
 			.ToArray();
+	}
+
+	// the helpers of the HTML page (PageRenderer4)
+
+	/// <summary>Where a text stands in another, ignoring case; -1 when it does not.</summary>
+	internal static int ozo(string text, string part)
+	{
+		return (text ?? "").IndexOf(part ?? "", StringComparison.OrdinalIgnoreCase);
+	}
+
+	internal static double oxh(string text)
+	{
+		return double.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture);
+	}
+
+	internal static int owd(string text)
+	{
+		return (int)double.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>Whether a text starts with a character.</summary>
+	internal static bool oxw(string text, char c)
+	{
+		return !string.IsNullOrEmpty(text) && text[0] == c;
+	}
+
+	/// <summary>Whether a value is a reference to an object ("n g R").</summary>
+	internal static bool ovw(string text)
+	{
+		return Document.ReferenceNumber(text) >= 0;
+	}
+
+	/// <summary>A text as HTML (its markup characters escaped).</summary>
+	internal static string owy(string text)
+	{
+		return System.Net.WebUtility.HtmlEncode(text ?? "");
+	}
+
+	/// <summary>HTML text whose spaces all show: a space after a space, or at the start, is a non-breaking one.</summary>
+	internal static string owi(string html)
+	{
+		return Regex.Replace(html, "(?<=^| ) ", "&nbsp;");
+	}
+
+	/// <summary>A text without its control characters.</summary>
+	internal static string pbc(string text)
+	{
+		return new string((text ?? "").Where(c => !char.IsControl(c)).ToArray());
+	}
+
+	/// <summary>A file's name without its folder and extension.</summary>
+	internal static string ozx(string fileName)
+	{
+		return System.IO.Path.GetFileNameWithoutExtension(fileName ?? "");
+	}
+
+	// how much of a width and a height a page turned by degrees lays along its x axis (oww) and across it (owv)
+	internal static double owv(double degrees)
+	{
+		return Math.Abs(Math.Sin(DegreesToRadians(degrees)));
+	}
+
+	internal static double oww(double degrees)
+	{
+		return Math.Abs(Math.Cos(DegreesToRadians(degrees)));
+	}
+
+	/// <summary>Whether a font's descriptor has the flag.</summary>
+	internal static bool owh(FontInfo font, FontFlag flag)
+	{
+		return (font.qjo & (int)flag) != 0;
+	}
+
+	/// <summary>The file of an installed font family in the style, as fontconfig matches it; "" when none is.</summary>
+	internal static string ovp(string family, bool bold, bool italic)
+	{
+		IntPtr pattern = FcNameParse(family + ":weight=" + (bold ? 200 : 80) + ":slant=" + (italic ? 100 : 0));
+		if (pattern == IntPtr.Zero)
+			return "";
+		try
+		{
+			FcConfigSubstitute(IntPtr.Zero, pattern, 0);
+			FcDefaultSubstitute(pattern);
+			IntPtr match = FcFontMatch(IntPtr.Zero, pattern, out int result);
+			if (match == IntPtr.Zero)
+				return "";
+			string file = FcPatternGetString(match, "file", 0, out IntPtr value) == 0 ? System.Runtime.InteropServices.Marshal.PtrToStringAnsi(value) : "";
+			FcPatternDestroy(match);
+			return file;
+		}
+		finally
+		{
+			FcPatternDestroy(pattern);
+		}
+	}
+
+	[System.Runtime.InteropServices.DllImport("libfontconfig.so.1")]
+	private static extern IntPtr FcNameParse(string name);
+
+	[System.Runtime.InteropServices.DllImport("libfontconfig.so.1")]
+	private static extern int FcConfigSubstitute(IntPtr config, IntPtr pattern, int kind);
+
+	[System.Runtime.InteropServices.DllImport("libfontconfig.so.1")]
+	private static extern void FcDefaultSubstitute(IntPtr pattern);
+
+	[System.Runtime.InteropServices.DllImport("libfontconfig.so.1")]
+	private static extern IntPtr FcFontMatch(IntPtr config, IntPtr pattern, out int result);
+
+	[System.Runtime.InteropServices.DllImport("libfontconfig.so.1")]
+	private static extern int FcPatternGetString(IntPtr pattern, string key, int index, out IntPtr value);
+
+	[System.Runtime.InteropServices.DllImport("libfontconfig.so.1")]
+	private static extern void FcPatternDestroy(IntPtr pattern);
+
+	/// <summary>An embedded resource of the program, or null when it has none of that name.</summary>
+	internal static byte[] ovm(string name)
+	{
+		using (System.IO.Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(name))
+		{
+			if (stream == null)
+				return null;
+			byte[] data = new byte[stream.Length];
+			stream.Read(data, 0, data.Length);
+			return data;
+		}
+	}
+
+	/// <summary>The part of an image that holds a drawing (its pixels other than the first corner's), with where it
+	/// stands; the image itself when that is all of it, null when it holds none.</summary>
+	internal static Image pap(Bitmap image, out Point offset)
+	{
+		offset = Point.Empty;
+		System.Drawing.Imaging.BitmapData data = image.LockBits(new Rectangle(0, 0, image.Width, image.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+		int[] pixels = new int[image.Width * image.Height];
+		System.Runtime.InteropServices.Marshal.Copy(data.Scan0, pixels, 0, pixels.Length);
+		image.UnlockBits(data);
+		int left = image.Width, top = image.Height, right = -1, bottom = -1;
+		for (int y = 0; y < image.Height; y++)
+		{
+			for (int x = 0; x < image.Width; x++)
+			{
+				if (pixels[y * image.Width + x] == pixels[0])
+					continue;
+				left = Math.Min(left, x);
+				right = Math.Max(right, x);
+				top = Math.Min(top, y);
+				bottom = Math.Max(bottom, y);
+			}
+		}
+		if (right < 0)
+			return null;
+		offset = new Point(left, top);
+		if (left == 0 && top == 0 && right == image.Width - 1 && bottom == image.Height - 1)
+			return image;
+		return image.Clone(Rectangle.FromLTRB(left, top, right + 1, bottom + 1), image.PixelFormat);
 	}
 
 	/// <summary>Nearly equal.</summary>

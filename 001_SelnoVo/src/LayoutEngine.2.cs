@@ -399,10 +399,11 @@ internal partial class LayoutEngine : IDisposable
 			widthAndHeigth = s;
 		}
 
-		var widths = ImageUtils.ParseNumbers(widthAndHeigth);
+		var corners = ImageUtils.ParseNumbers(widthAndHeigth);
 
-		// The bounding box string holds four numbers: x, y, width, height; an index string is
-		// first resolved to the font's bounding box.
+		// The rectangle is written by two corners (an annotation's /Rect): its left, bottom, width and height; an index
+		// string is first resolved to the font's bounding box.
+		var widths = new[] { Math.Min(corners[0], corners[2]), Math.Min(corners[1], corners[3]), Math.Abs(corners[2] - corners[0]), Math.Abs(corners[3] - corners[1]) };
 		var width = widths[0] - this.OriginX;
 		var fh = widths[2] * this.ScaleX;
 		var curheight = widths[1] - this.OriginY;

@@ -23,7 +23,7 @@ internal partial class LayoutEngine
 	private readonly Dictionary<int, FontInfo> fonts = new Dictionary<int, FontInfo>();
 	internal double brgu;
 	internal double brgv;
-	internal double brgw;
+	internal int brgw;
 	internal double OriginX;
 	internal double OriginY;
 	internal double ContentLeft;
@@ -219,6 +219,9 @@ internal partial class LayoutEngine
 		}
 		item.pzg.AddRange(item.pzf);
 		item.pys = run.Order;
+		item.pzi.AddRange(run.Codes);
+		item.brdy.qdd = run.NewTextObject;
+		item.brdy.qde = item.brea.brfn;
 		item.brdq = Math.Abs(sin) > 0.7;
 		if (run.Span != null)
 			item.brdi = new List<ContentRange> { new ContentRange(run.Span, rad(item, false)) };
@@ -253,8 +256,11 @@ internal partial class LayoutEngine
 			brdv = true,
 			brdx = content.Images.IndexOf(image),
 			pys = image.Order,
-			bree = new Matrix3x2(bounds.Width, 0d, 0d, bounds.Height, bounds.X, bounds.Y)
+			bree = new Matrix3x2(bounds.Width, 0d, 0d, bounds.Height, bounds.X, bounds.Y),
+			brdj = image.Image?.IsInlineImage ?? false
 		};
+		if (image.Image != null)
+			item.ImageEntry = new SectionEntry { Image = image.Image, Owner = Context, bqwb = new nw(image.Image.ImageDictionary, 0), bqwc = image.Image.RawMemory.ToArray() };
 		if (image.Span != null)
 			item.brdi = new List<ContentRange> { new ContentRange(image.Span, rad(item, false)) };
 		return item;
@@ -525,6 +531,7 @@ internal partial class LayoutEngine
 		joined.pzf.AddRange(next.pzf.Take(count).Select(width => width * factor));
 		joined.pzg.AddRange(next.pzg.Take(count).Select(width => width * factor));
 		joined.pzh = joined.pzf.Select(width => 0d).ToList();
+		joined.pzi.AddRange(next.pzi);
 		joined.brdl = joined.brdk.Length;
 		joined.brdy.qdo += next.brdy.qdo;
 		joined.Underline |= next.Underline;

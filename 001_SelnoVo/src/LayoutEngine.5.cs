@@ -244,12 +244,12 @@ internal partial class LayoutEngine
 	}
 
 	// The offset of a box's top-left corner from its anchor when the box is turned by rotation degrees.
-	private double CalculateAbacusX(double rotation, double width, double height)
+	internal double CalculateAbacusX(double rotation, double width, double height)
 	{
 		return TurnedCorners(rotation, width, height).Min(corner => corner.X);
 	}
 
-	private double CalculateAbacusY(double rotation, double width, double height)
+	internal double CalculateAbacusY(double rotation, double width, double height)
 	{
 		return TurnedCorners(rotation, width, height).Min(corner => corner.Y);
 	}

@@ -37,6 +37,62 @@ internal class LayoutItem : IComparable<LayoutItem>
 	internal bool brdq;
 	internal int pys;
 	internal FieldKind pyc;
+	// a text run's codes as the page shows them (a two-byte font's two bytes a glyph)
+	internal List<byte> pzi = new List<byte>();
+	// a form field's item: its name (pyd), flags (pye), state (pyf: 1 checked)
+	internal string pyd = "";
+	internal ux pye;
+	internal int pyf;
+	// an image with no page index of its own (inline, or in a glyph procedure); pym: its bitmap is there (pyl)
+	internal bool brdj;
+	internal bool pym;
+	internal Bitmap pyl;
+	// an image as the page read it (qbo finds the image object otherwise)
+	internal SectionEntry ImageEntry;
+	// a path that only clips (breb) or is not painted (brec)
+	internal bool breb;
+	internal bool brec;
+	// an image turned a quarter the other way (with brdq: a quarter clockwise)
+	internal bool brdr;
+	// what the HTML page keeps with the item as it writes it (an image's file, a vector image's place)
+	internal object Tag;
+	private char[] glyphs;
+
+	/// <summary>The run's characters, one a glyph (the same array while the text keeps its length).</summary>
+	internal char[] brdm
+	{
+		get
+		{
+			if (glyphs == null || glyphs.Length != brdk.Length)
+				glyphs = brdk.ToCharArray();
+			return glyphs;
+		}
+	}
+
+	/// <summary>The item's image: as the page read it, else its image object (brdx) in the document.</summary>
+	internal SectionEntry qbo(Document document)
+	{
+		return ImageEntry ?? (ImageEntry = document.GetEntry(brdx));
+	}
+
+	/// <summary>A copy of the item (its matrices and lists its own).</summary>
+	internal LayoutItem qak()
+	{
+		LayoutItem copy = (LayoutItem)MemberwiseClone();
+		copy.bree = bree.pst();
+		copy.bred = bred.pst();
+		copy.pzf = new List<double>(pzf);
+		copy.pzg = new List<double>(pzg);
+		copy.pzi = new List<byte>(pzi);
+		copy.glyphs = null;
+		return copy;
+	}
+
+	/// <summary>Whether the item is written with the other's style: the same font and size (and colour, when asked).</summary>
+	internal bool qch(LayoutItem other, bool sameColor)
+	{
+		return other != null && other.brea == brea && qck(other) && (!sameColor || qcn(other)) && other.brdy.qdf == brdy.qdf;
+	}
 	// the colour under the run, when the page's colours are compared
 	internal Color pzq = Color.White;
 	internal bool Underline;
@@ -164,6 +220,10 @@ internal class LayoutItem : IComparable<LayoutItem>
 		piece.pzf = pzf.GetRange(start, count);
 		piece.pzg = pzg.GetRange(start, count);
 		piece.pzh = pzh != null && pzh.Count == pzf.Count ? pzh.GetRange(start, count) : null;
+		// the codes of the glyphs taken, where each glyph has its code (one or two bytes)
+		int bytes = pzf.Count > 0 && pzi.Count % pzf.Count == 0 ? pzi.Count / pzf.Count : 0;
+		piece.pzi = bytes > 0 ? pzi.GetRange(start * bytes, count * bytes) : new List<byte>(pzi);
+		piece.glyphs = null;
 		piece.brdy = (TextState)brdy.Clone();
 		double offset = 0d;
 		for (int i = 0; i < start; i++)
@@ -184,6 +244,10 @@ internal class TextState : ICloneable
 	internal int qdo;
 	internal double qdg;
 	internal double qdf;
+	// the text rise (qdm), vertical writing (qde), the first run of its text object, where a text clip starts again (qdd)
+	internal double qdm;
+	internal bool qde;
+	internal bool qdd;
 
 	public object Clone()
 	{
@@ -198,6 +262,8 @@ internal class GraphicState
 	internal List<GraphicsPath> pqw = new List<GraphicsPath>();
 	internal Color prd = Color.Black;
 	internal Color pre = Color.Black;
+	// the soft mask that the graphics state sets (/None, or the mask's object)
+	internal string pqv;
 	internal List<GraphicsPath> TextPaths = new List<GraphicsPath>();
 	internal string FillPattern;
 	internal bool StrokeAndFill;

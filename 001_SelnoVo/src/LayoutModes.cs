@@ -56,6 +56,7 @@ internal enum Alignment
 internal enum FieldKind
 {
     Text,
+    TextField,
     Container,
     CheckBox,
     RadioButton,

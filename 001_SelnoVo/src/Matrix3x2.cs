@@ -32,6 +32,45 @@ internal class Matrix3x2
 
 	internal double brcy => m[1, 1];
 
+	/// <summary>The angle of the x axis on the page, in degrees clockwise as the screen (y down) turns (brcz: rounded).</summary>
+	internal double brda => -Math.Atan2(m[0, 1], m[0, 0]) * 180d / Math.PI;
+
+	internal int brcz => (int)Math.Round(brda);
+
+	// whether the x axis (brdc) or the y axis (brdd) runs against the page's
+	internal bool brdc => m[0, 0] < 0d;
+
+	internal bool brdd => m[1, 1] < 0d;
+
+	/// <summary>The matrix moved by (tx, ty) in its own space.</summary>
+	internal Matrix3x2 psu(double tx, double ty)
+	{
+		return new Matrix3x2(m[0, 0], m[0, 1], m[1, 0], m[1, 1], m[2, 0] + tx * m[0, 0] + ty * m[1, 0], m[2, 1] + tx * m[0, 1] + ty * m[1, 1]);
+	}
+
+	/// <summary>A point of this matrix's space on the page.</summary>
+	internal vh pss(vh point)
+	{
+		Apply(point.brel, point.brem, out double x, out double y);
+		return new vh(x, y);
+	}
+
+	/// <summary>This matrix, then a turn by degrees (counter-clockwise) about the corner of a page of the size given,
+	/// moved back onto the page.</summary>
+	internal Matrix3x2 Transform(double width, double height, double rotation)
+	{
+		double radians = ImageUtils.DegreesToRadians(rotation);
+		double cos = Math.Round(Math.Cos(radians), 12), sin = Math.Round(Math.Sin(radians), 12);
+		double[] xs = { 0d, width * cos, -height * sin, width * cos - height * sin };
+		double[] ys = { 0d, width * sin, height * cos, width * sin + height * cos };
+		return Multiply(this, new Matrix3x2(cos, sin, -sin, cos, -Math.Min(Math.Min(xs[0], xs[1]), Math.Min(xs[2], xs[3])), -Math.Min(Math.Min(ys[0], ys[1]), Math.Min(ys[2], ys[3]))));
+	}
+
+	public static Matrix3x2 operator *(Matrix3x2 x, Matrix3x2 y)
+	{
+		return Multiply(x, y);
+	}
+
 	internal Matrix3x2 pst()
 	{
 		return new Matrix3x2(m[0, 0], m[0, 1], m[1, 0], m[1, 1], m[2, 0], m[2, 1]);

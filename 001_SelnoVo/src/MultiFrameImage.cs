@@ -6,14 +6,14 @@ using System.IO;
 
 internal class MultiFrameImage : ExtractorBase, IFrameSource
 {
-	internal override DisposableList<LayoutEngine> Frames
+	internal override DisposableList<LayoutEngine> Pages
 	{
 		get
 		{
 			if (this.frames == null)
-				this.frames = new DisposableList<LayoutEngine>(PageRenderer4.CreatePageRenderers(this.SourceDocument, ImageUtils.ImageType.bmp));
+				this.frames = new DisposableList<LayoutEngine>(PageRenderer4.CreatePageRenderers(this.Document, ImageUtils.ImageType.bmp));
 
-			foreach (PageRenderer4 e in this.frames)	this.ApplyExtractionArea(e, ExtractionArea);
+			foreach (PageRenderer4 e in this.frames)	this.ApplyExtractionArea(e, ExtractionAreaInternal);
 
 			return this.frames;
 		}
@@ -45,23 +45,23 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 		this.frames = null;
 	}
 
-	internal override void LoadFrom ( Stream a, bool d ) {
-		base.LoadFrom ( a, d );
+	internal override void LoadDocumentFromStream ( Stream a, bool d ) {
+		base.LoadDocumentFromStream ( a, d );
 	}
 
 	#region Page identification
 
 	[System.Runtime.InteropServices.ComVisible ( false )]
-	public override void SetBounds ( RectangleF a ) {
-		base.SetBounds ( a ); this.ReapplyExtractionArea ( );
+	public override void SetExtractionArea ( RectangleF a ) {
+		base.SetExtractionArea ( a ); this.ReapplyExtractionArea ( );
 	}
 
-	public override void SetBounds ( float a, float b, float c, float d ) {
-		base.SetBounds ( a, b, c, d ); this.ReapplyExtractionArea ( );
+	public override void SetExtractionArea ( float a, float b, float c, float d ) {
+		base.SetExtractionArea ( a, b, c, d ); this.ReapplyExtractionArea ( );
 	}
 
-	public override void Reload ( ) {
-		base.Reload ( ); this.ReapplyExtractionArea ( );
+	public override void ResetExtractionArea ( ) {
+		base.ResetExtractionArea ( ); this.ReapplyExtractionArea ( );
 	}
 
 	private void ReapplyExtractionArea ( ) {
@@ -69,7 +69,7 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 
 		foreach (PageRenderer4 image in this.frames)
 		{
-			this.ApplyExtractionArea ( image, ExtractionArea );
+			this.ApplyExtractionArea ( image, ExtractionAreaInternal );
 			image.ClearAnnotations ( );
 		}
 	}
@@ -81,18 +81,18 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 	public int GetTotalSize ( ) {
 		#region Validity check
 
-		if (ConfigFlags.IsRestricted)
+		if (RegInfo.IsRestricted)
 		{
-			if (!ConfigFlags.IsRegistered)	throw new ExtractionException ( StringDecoder.Lookup ( "355D3F5744652B8A8C91AE601622561D", 57879 ) );
+			if (!RegInfo.IsRegistered)	throw new ExtractionException ( StringDecoder.Lookup ( "355D3F5744652B8A8C91AE601622561D", 57879 ) );
 		}
-		if (this.SourceDocument == null)	throw new ExtractionException ( StringDecoder.Lookup ( "986437E7E4052663D21925D6A1CB33B0", 60088 ) );
+		if (this.Document == null)	throw new ExtractionException ( StringDecoder.Lookup ( "986437E7E4052663D21925D6A1CB33B0", 60088 ) );
 
 		#endregion
 
 		int pages = 0;
-		foreach (PageRenderer4 page in this.Frames)
+		foreach (PageRenderer4 page in this.Pages)
 		{
-			this.ApplyExtractionArea(page, this.ExtractionArea);
+			this.ApplyExtractionArea(page, this.ExtractionAreaInternal);
 			pages += page.GetAnnotationCount();
 		}
 
@@ -102,13 +102,13 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 	public int GetFrameSize ( int a ) {
 		#region Validity check
 
-		if (this.SourceDocument == null)	throw new ExtractionException ( StringDecoder.Lookup ( "9A9B09E48A96F99BF60A80F1D1EC32FB", 63627 ) );
-		if (!ByteConverter.IsValidIndex ( this.SourceDocument.Pages, a ))	throw new IndexOutOfRangeException ( StringDecoder.Lookup ( "218F007AD0F582005321033B4A4F72CD", 60705 ) );
+		if (this.Document == null)	throw new ExtractionException ( StringDecoder.Lookup ( "9A9B09E48A96F99BF60A80F1D1EC32FB", 63627 ) );
+		if (!ByteConverter.BelongsTo ( this.Document.PageCount, a ))	throw new IndexOutOfRangeException ( StringDecoder.Lookup ( "218F007AD0F582005321033B4A4F72CD", 60705 ) );
 
 		#endregion
 
-		PageRenderer4 page = (this.Frames [ a ] as PageRenderer4);
-		this.ApplyExtractionArea ( page, this.ExtractionArea );
+		PageRenderer4 page = (this.Pages [ a ] as PageRenderer4);
+		this.ApplyExtractionArea ( page, this.ExtractionAreaInternal );
 		return page.GetAnnotationCount ( );
 	}
 
@@ -119,15 +119,15 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 	public bool MoveFirst ( ) {
 		#region Validity check
 
-		if (ConfigFlags.IsRestricted)
+		if (RegInfo.IsRestricted)
 		{
-			if (!ConfigFlags.IsRegistered)	throw new ExtractionException ( StringDecoder.Lookup ( "355D3F5744652B8A8C91AE601622561D", 58114 ) );
+			if (!RegInfo.IsRegistered)	throw new ExtractionException ( StringDecoder.Lookup ( "355D3F5744652B8A8C91AE601622561D", 58114 ) );
 		}
-		if (this.SourceDocument == null)	throw new ExtractionException ( StringDecoder.Lookup ( "30C31ED731DCC0A59D5AAFF0C8D90524", 57878 ) );
+		if (this.Document == null)	throw new ExtractionException ( StringDecoder.Lookup ( "30C31ED731DCC0A59D5AAFF0C8D90524", 57878 ) );
 
 		#endregion
 
-		this.BeginExtraction ( );
+		this.ProcessDeferredProfiles ( );
 
 		this.frameMode = FrameMode.SequentialIndex;
 		if (this.GetTotalSize ( ) == 0)
@@ -145,17 +145,17 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 	public bool SelectFrame ( int a ) {
 		#region Validity check
 
-		if (this.SourceDocument == null)	throw new ExtractionException ( StringDecoder.Lookup ( "E50A5D77631289CFAF011D9D8BCC86E7", 61704 ) );
-		if (!ByteConverter.IsValidIndex ( this.SourceDocument.Pages, a ))	throw new IndexOutOfRangeException ( StringDecoder.Lookup ( "9C19ECC73C3201B8E692FDE09368ED26", 59733 ) );
+		if (this.Document == null)	throw new ExtractionException ( StringDecoder.Lookup ( "E50A5D77631289CFAF011D9D8BCC86E7", 61704 ) );
+		if (!ByteConverter.BelongsTo ( this.Document.PageCount, a ))	throw new IndexOutOfRangeException ( StringDecoder.Lookup ( "9C19ECC73C3201B8E692FDE09368ED26", 59733 ) );
 
 		#endregion
 
-		this.BeginExtraction();
+		this.ProcessDeferredProfiles();
 
 		this.frameMode = FrameMode.ByExtIndex;
 
-		PageRenderer4 page = (this.Frames[a] as PageRenderer4);
-		this.ApplyExtractionArea(page, this.ExtractionArea);
+		PageRenderer4 page = (this.Pages[a] as PageRenderer4);
+		this.ApplyExtractionArea(page, this.ExtractionAreaInternal);
 		if (page.GetAnnotationCount() == 0)
 		{
 			this.frameIndex = -1;
@@ -170,7 +170,7 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 	public bool MoveNext ( ) {
 		#region Validity check
 
-		if (this.SourceDocument == null)	throw new ExtractionException ( StringDecoder.Lookup ( "C2E2C90797E4EF36E2AC39F40B0B32E9", 62315 ) );
+		if (this.Document == null)	throw new ExtractionException ( StringDecoder.Lookup ( "C2E2C90797E4EF36E2AC39F40B0B32E9", 62315 ) );
 		if (this.frameIndex == -1)	throw new ExtractionException ( StringDecoder.Lookup ( "AB5BE42B0C864C1D57BB3614424F9D5F", 57716 ) );
 
 		#endregion
@@ -179,8 +179,8 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 
 		if (this.frameMode != FrameMode.SequentialIndex)
 		{
-			PageRenderer4 page = (this.Frames[this.fileIndex] as PageRenderer4);
-			this.ApplyExtractionArea(page, this.ExtractionArea);
+			PageRenderer4 page = (this.Pages[this.fileIndex] as PageRenderer4);
+			this.ApplyExtractionArea(page, this.ExtractionAreaInternal);
 			if (this.frameIndex < page.GetAnnotationCount() - 1)
 			{
 				this.frameIndex++;
@@ -201,10 +201,10 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 
 	private void LocateFrame ( ref int fileIndex, ref int pageIndex ) {
 		int lastPageCount = 0; int index;
-		for (index = 0; index < this.Frames.Count; index++)
+		for (index = 0; index < this.Pages.Count; index++)
 		{
-			PageRenderer4 f = (this.Frames [ index ] as PageRenderer4);
-			this.ApplyExtractionArea ( f, this.ExtractionArea );
+			PageRenderer4 f = (this.Pages [ index ] as PageRenderer4);
+			this.ApplyExtractionArea ( f, this.ExtractionAreaInternal );
 
 			int pageCount = f.GetAnnotationCount ( );
 			if ((lastPageCount + pageCount) > this.frameIndex)
@@ -220,7 +220,7 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 	private Bitmap GetCurrentBitmap ( ) {
 		#region Validity check
 
-		if (this.SourceDocument == null)	throw new ExtractionException ( StringDecoder.Lookup ( "D653F1E3A2E59426BB70F9B0A03D1ACE", 60686 ) );
+		if (this.Document == null)	throw new ExtractionException ( StringDecoder.Lookup ( "D653F1E3A2E59426BB70F9B0A03D1ACE", 60686 ) );
 		if (this.frameIndex < 0)	throw new ExtractionException ( StringDecoder.Lookup ( "121DD176C5BAFE3011F9A9E37C3AD582", 59478 ) );
 
 		#endregion
@@ -236,11 +236,11 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
                     {
                         int fileIndex = 0, pageIndex = 0;
                         this.LocateFrame(ref fileIndex, ref pageIndex);
-                        bitmap = (this.Frames[fileIndex] as PageRenderer4).GetAnnotationImage(pageIndex, this.transparent);
+                        bitmap = (this.Pages[fileIndex] as PageRenderer4).GetAnnotationImage(pageIndex, this.transparent);
                         break;
                     }
                 default:
-                    bitmap = (this.Frames[this.fileIndex] as PageRenderer4).GetAnnotationImage(this.frameIndex, this.transparent);
+                    bitmap = (this.Pages[this.fileIndex] as PageRenderer4).GetAnnotationImage(this.frameIndex, this.transparent);
                     break;
             }
 
@@ -248,7 +248,7 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
         }
 		catch
 		{
-			ImageUtils.SafeDispose ( ref bitmap );
+			ImageUtils.DisposeAndClear ( ref bitmap );
 			throw;
 		}
 	}
@@ -319,7 +319,7 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 	public RectangleF GetBounds ( ) {
 		#region Validity check
 
-		if (this.SourceDocument == null)				throw new ExtractionException ( StringDecoder.Lookup ( "1C83200FF8633B88A438934F78ACCE26", 62942 ) );
+		if (this.Document == null)				throw new ExtractionException ( StringDecoder.Lookup ( "1C83200FF8633B88A438934F78ACCE26", 62942 ) );
 		if (this.frameIndex < 0)	throw new ExtractionException ( StringDecoder.Lookup ( "AB5BE42B0C864C1D57BB3614424F9D5F", 60836 ) );
 
 		#endregion
@@ -332,10 +332,10 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
                     {
                         int fileIndex = 0, pageIndex = 0;
                         this.LocateFrame(ref fileIndex, ref pageIndex);
-                        return (this.Frames[fileIndex] as PageRenderer4).GetAnnotationBounds(pageIndex, this.transparent);
+                        return (this.Pages[fileIndex] as PageRenderer4).GetAnnotationBounds(pageIndex, this.transparent);
                     }
                 default:
-                    return (this.Frames[this.fileIndex] as PageRenderer4).GetAnnotationBounds(this.frameIndex, this.transparent);
+                    return (this.Pages[this.fileIndex] as PageRenderer4).GetAnnotationBounds(this.frameIndex, this.transparent);
             }
         }
 		catch { }
@@ -370,7 +370,7 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 		using (MemoryStream stream = new MemoryStream ( ))
 		{
 			this.SaveToStream ( stream );
-			return ByteConverter.ToVariant ( stream.ToArray ( ) );
+			return ByteConverter.aqjb ( stream.ToArray ( ) );
 		}
 	}
 
@@ -495,8 +495,8 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
     
     #endregion
 
-    internal override JsonObject GetProperties ( ) {
-		JsonObject temp = base.GetProperties ( );
+    internal override JsonObject SerializeForProfile ( ) {
+		JsonObject temp = base.SerializeForProfile ( );
 		if (this.Transparent)	temp.Add ( StringDecoder.Lookup ( "B33A3C5542B58A4432B3FEDD0F825AD6", 61222 ), (OptionValue) this.Transparent );
 		return temp;
 	}

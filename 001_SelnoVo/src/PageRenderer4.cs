@@ -10,8 +10,28 @@ using System.Security;
 using System.Security.Cryptography;
 using System.Text;
 
-internal class PageRenderer4 : LayoutEngine
+internal partial class PageRenderer4 : LayoutEngine
 {
+	public bool ExportAsImages;
+
+	public bool RenderFormsAsText;
+
+	public bool InlineImages;
+
+	private const int ControlZIndex = 10;
+
+	private const int AnnotationZIndex = 5;
+
+	private const int TextZIndex = 3;
+
+	private const int ImageZIndex = 2;
+
+	private const int VectorZIndex = 1;
+
+	private const int PageZIndex = 0;
+
+	public bool ApplyRotation = true;
+
 	private Hashtable imageCache = new Hashtable();
 
 	private int imageCounter = -1;
@@ -34,9 +54,9 @@ internal class PageRenderer4 : LayoutEngine
 
 	public void InitializeState()
 	{
-		qqi = true;
-		qqh = true;
-		qqj = true;
+		ExtractAnnotationText = true;
+		ExtractAnnotationFields = true;
+		ExtractAnnotationLinks = true;
 		qrz = true;
 		qrw = false;
 	}
@@ -60,12 +80,12 @@ internal class PageRenderer4 : LayoutEngine
 		: base(pageNumber, document)
 	{
 		InitializeState();
-		qtn = -1;
-		for (int index = 0; index < document.bqvo.Count; index++)
+		PageIndex = -1;
+		for (int index = 0; index < document.PageEntries.Count; index++)
 		{
-			if (document.bqvo[index].bqwd == pageNumber)
+			if (document.PageEntries[index].Index == pageNumber)
 			{
-				qtn = index;
+				PageIndex = index;
 				break;
 			}
 		}
@@ -94,7 +114,7 @@ internal class PageRenderer4 : LayoutEngine
 		foreach (DictionaryEntry entry in imageCache)
 		{
 			Bitmap cached = (Bitmap)entry.Value;
-			ImageUtils.ovr(ref cached);
+			ImageUtils.DisposeAndClear(ref cached);
 		}
 		imageCache.Clear();
 		base.Dispose();
@@ -122,7 +142,7 @@ internal class PageRenderer4 : LayoutEngine
 			result = new Bitmap(decoded.Width, decoded.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 			using (Graphics graphics = Graphics.FromImage(result))
 			{
-				LayoutEngine.ApplyRenderingHints(graphics, brge, brgf, brgg);
+				LayoutEngine.ApplyRenderingHints(graphics, TextQuality, SmoothingQuality, InterpolationQuality);
 				if (imageType == ImageUtils.ImageType.unknown || imageType == ImageUtils.ImageType.webp)
 				{
 					graphics.Clear(Color.Transparent);
@@ -143,7 +163,7 @@ internal class PageRenderer4 : LayoutEngine
 		}
 		finally
 		{
-			ImageUtils.ovr(ref decoded);
+			ImageUtils.DisposeAndClear(ref decoded);
 		}
 	}
 
@@ -171,8 +191,8 @@ internal class PageRenderer4 : LayoutEngine
 			if (ApplyRotation)
 			{
 				Matrix3x2 transform = item.bree.pst();
-				int targetHeight = ImageUtils.oxd(transform.brcy * ScaleY);
-				int targetWidth = ImageUtils.oxd(transform.brcx * ScaleX);
+				int targetHeight = ImageUtils.DoubleToInt(transform.brcy * ScaleY);
+				int targetWidth = ImageUtils.DoubleToInt(transform.brcx * ScaleX);
 				if (image.Width > image.Height)
 				{
 					targetHeight = (int)Math.Round((double)image.Height * (double)targetWidth / Math.Max(1, image.Width));
@@ -184,8 +204,8 @@ internal class PageRenderer4 : LayoutEngine
 				vh[] corners = rbe(item);
 				for (int index = 0; index < 4; index++)
 				{
-					corners[index].brel = ImageUtils.oxd(corners[index].brel * ScaleX);
-					corners[index].brem = ImageUtils.oxd(corners[index].brem * ScaleY + brgm);
+					corners[index].brel = ImageUtils.DoubleToInt(corners[index].brel * ScaleX);
+					corners[index].brem = ImageUtils.DoubleToInt(corners[index].brem * ScaleY + PageOffsetY);
 				}
 				System.Drawing.Drawing2D.Matrix rotation = new System.Drawing.Drawing2D.Matrix();
 				PointF[] points = new PointF[4]
@@ -279,7 +299,7 @@ internal class PageRenderer4 : LayoutEngine
 				Bitmap rotated = new Bitmap((int)boundsWidth, (int)boundsHeight, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 				using (Graphics graphics = Graphics.FromImage(rotated))
 				{
-					LayoutEngine.ApplyRenderingHints(graphics, brge, brgf, brgg);
+					LayoutEngine.ApplyRenderingHints(graphics, TextQuality, SmoothingQuality, InterpolationQuality);
 					if (imageType == ImageUtils.ImageType.unknown || imageType == ImageUtils.ImageType.webp)
 					{
 						graphics.Clear(Color.Transparent);
@@ -296,7 +316,7 @@ internal class PageRenderer4 : LayoutEngine
 					};
 					graphics.DrawImage(image, destination, new RectangleF(sourceX, sourceY, sourceWidth, sourceHeight), GraphicsUnit.Pixel);
 				}
-				ImageUtils.ovr(ref image);
+				ImageUtils.DisposeAndClear(ref image);
 				image = rotated;
 			}
 			int imageIndex = (item.brdj ? item.pys : item.brdx);
@@ -321,12 +341,12 @@ internal class PageRenderer4 : LayoutEngine
 				{
 					Directory.CreateDirectory(folder);
 				}
-				path = folder + "\\" + qtn + "i" + imageIndex + "." + Enum.GetName(typeof(ImageUtils.ImageType), imageType);
+				path = Path.Combine(folder, PageIndex + "i" + imageIndex + "." + Enum.GetName(typeof(ImageUtils.ImageType), imageType));
 				int attempts = 100;
 				while (attempts > 0 && File.Exists(path))
 				{
 					imageIndex++;
-					path = folder + "\\" + qtn + "i" + imageIndex + "." + Enum.GetName(typeof(ImageUtils.ImageType), imageType);
+					path = Path.Combine(folder, PageIndex + "i" + imageIndex + "." + Enum.GetName(typeof(ImageUtils.ImageType), imageType));
 				}
 				stream = File.OpenWrite(path);
 			}
@@ -371,7 +391,7 @@ internal class PageRenderer4 : LayoutEngine
 		}
 		finally
 		{
-			ImageUtils.ovr(ref image);
+			ImageUtils.DisposeAndClear(ref image);
 		}
 	}
 
@@ -434,7 +454,7 @@ internal class PageRenderer4 : LayoutEngine
 						{
 							Directory.CreateDirectory(folder);
 						}
-						path = Path.Combine(folder, qtn + "v" + imageIndex + "." + Enum.GetName(typeof(ImageUtils.ImageType), imageType));
+						path = Path.Combine(folder, PageIndex + "v" + imageIndex + "." + Enum.GetName(typeof(ImageUtils.ImageType), imageType));
 						stream = File.OpenWrite(path);
 					}
 					switch (imageType)
@@ -475,7 +495,7 @@ internal class PageRenderer4 : LayoutEngine
 					}
 					stream.Dispose();
 					saved = true;
-					result = new object[3] { "file:///" + path, offset, new Size(trimmed.Width, trimmed.Height) };
+					result = new object[3] { (InlineImages ? "" : "file:///") + path, offset, new Size(trimmed.Width, trimmed.Height) };
 				}
 				finally
 				{
@@ -498,12 +518,12 @@ internal class PageRenderer4 : LayoutEngine
 
 	private void DrawImageCore(LayoutItem item, ref Graphics graphics, bool useTargetRect, Rectangle targetRect, ref object imageTag)
 	{
-		LayoutEngine.ApplyRenderingHints(graphics, brge, brgf, brgg);
+		LayoutEngine.ApplyRenderingHints(graphics, TextQuality, SmoothingQuality, InterpolationQuality);
 		Matrix3x2 transform = item.bree.pst();
 		Matrix3x2 shifted = transform;
-		shifted[2, 0] = shifted[2, 0] + brhd;
+		shifted[2, 0] = shifted[2, 0] + CropLeft;
 		shifted = transform;
-		shifted[2, 1] = shifted[2, 1] + brhc;
+		shifted[2, 1] = shifted[2, 1] + CropTop;
 		vh[] corners = new vh[4]
 		{
 			new vh(0.0, 1.0),
@@ -515,8 +535,8 @@ internal class PageRenderer4 : LayoutEngine
 		corners[1] = transform.pss(corners[1]);
 		corners[2] = transform.pss(corners[2]);
 		corners[3] = transform.pss(corners[3]);
-		double offsetY = Math.Abs(Math.Cos(ImageUtils.owt(brgw))) * OriginY + Math.Abs(Math.Sin(ImageUtils.owt(brgw))) * OriginX;
-		double offsetX = Math.Abs(Math.Sin(ImageUtils.owt(brgw))) * OriginY + Math.Abs(Math.Cos(ImageUtils.owt(brgw))) * OriginX;
+		double offsetY = Math.Abs(Math.Cos(ImageUtils.DegreesToRadians(brgw))) * OriginY + Math.Abs(Math.Sin(ImageUtils.DegreesToRadians(brgw))) * OriginX;
+		double offsetX = Math.Abs(Math.Sin(ImageUtils.DegreesToRadians(brgw))) * OriginY + Math.Abs(Math.Cos(ImageUtils.DegreesToRadians(brgw))) * OriginX;
 		for (int index = 0; index < 4; index++)
 		{
 			corners[index].brel -= offsetX;
@@ -574,8 +594,8 @@ internal class PageRenderer4 : LayoutEngine
 		}
 		for (int index = 0; index < 4; index++)
 		{
-			corners[index].brel = ImageUtils.oxd(corners[index].brel * ScaleX);
-			corners[index].brem = ImageUtils.oxd(corners[index].brem * ScaleY + brgm);
+			corners[index].brel = ImageUtils.DoubleToInt(corners[index].brel * ScaleX);
+			corners[index].brem = ImageUtils.DoubleToInt(corners[index].brem * ScaleY + PageOffsetY);
 		}
 		if (useTargetRect)
 		{
@@ -596,15 +616,15 @@ internal class PageRenderer4 : LayoutEngine
 			{
 			}
 		}
-		ImageUtils.ovr(ref image);
+		ImageUtils.DisposeAndClear(ref image);
 	}
 
 	public static PageRenderer4[] CreatePageRenderers(Document document, ImageUtils.ImageType outputType)
 	{
 		List<PageRenderer4> renderers = new List<PageRenderer4>();
-		for (int index = 0; index < document.bqvo.Count; index++)
+		for (int index = 0; index < document.PageEntries.Count; index++)
 		{
-			PageRenderer4 renderer = new PageRenderer4(document.bqvo[index].bqwd, document, outputType);
+			PageRenderer4 renderer = new PageRenderer4(document.PageEntries[index].Index, document, outputType);
 			renderers.Add(renderer);
 		}
 		return renderers.ToArray();
@@ -625,14 +645,14 @@ internal class PageRenderer4 : LayoutEngine
 		Matrix3x2 transform = item.bree.pst();
 		int imageIndex = ((!item.brdj) ? item.brdx : item.pys);
 		Matrix3x2 shifted = transform;
-		shifted[2, 0] = shifted[2, 0] + brhd;
+		shifted[2, 0] = shifted[2, 0] + CropLeft;
 		shifted = transform;
-		shifted[2, 1] = shifted[2, 1] + brhc;
+		shifted[2, 1] = shifted[2, 1] + CropTop;
 		vh[] corners = rbe(item);
 		for (int index = 0; index < 4; index++)
 		{
-			corners[index].brel = ImageUtils.oxd(corners[index].brel * ScaleX);
-			corners[index].brem = ImageUtils.oxd(corners[index].brem * ScaleY + brgm);
+			corners[index].brel = ImageUtils.DoubleToInt(corners[index].brel * ScaleX);
+			corners[index].brem = ImageUtils.DoubleToInt(corners[index].brem * ScaleY + PageOffsetY);
 		}
 		System.Drawing.Drawing2D.Matrix rotation = new System.Drawing.Drawing2D.Matrix();
 		PointF[] points = new PointF[4]
@@ -692,8 +712,8 @@ internal class PageRenderer4 : LayoutEngine
 				Point offset = (Point)((object[])vectorInfo)[1];
 				left = offset.X;
 				top = offset.Y;
-				transform[2, 0] = left + brhd;
-				transform[2, 1] = top + brhc;
+				transform[2, 0] = left + CropLeft;
+				transform[2, 1] = top + CropTop;
 				Size size = (Size)((object[])vectorInfo)[2];
 				height = size.Height;
 				width = size.Width;
@@ -708,7 +728,7 @@ internal class PageRenderer4 : LayoutEngine
 			if (string.IsNullOrEmpty(imagePath))
 			{
 				string folder = Path.Combine(Path.GetDirectoryName(Context.bqul), $"{ImageUtils.ozx(Context.bquk)}.images");
-				source = folder + "\\\\" + qtn + "i" + imageIndex + "." + Enum.GetName(typeof(ImageUtils.ImageType), imageType);
+				source = Path.Combine(folder, PageIndex + "i" + imageIndex + "." + Enum.GetName(typeof(ImageUtils.ImageType), imageType));
 			}
 			else
 			{
@@ -720,7 +740,7 @@ internal class PageRenderer4 : LayoutEngine
 		string cssClass = "image";
 		if (item.brdw)
 		{
-			top += brgm;
+			top += PageOffsetY;
 			cssClass = "vector";
 		}
 		else
@@ -806,11 +826,11 @@ internal class PageRenderer4 : LayoutEngine
 		}
 		if (InlineImages)
 		{
-			html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "\"><img width=\"{0}\" height=\"{1}\" src=\"{2}\"", ImageUtils.oxd(width), ImageUtils.oxd(height), source);
+			html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "\"><img width=\"{0}\" height=\"{1}\" src=\"{2}\"", ImageUtils.DoubleToInt(width), ImageUtils.DoubleToInt(height), source);
 		}
 		else
 		{
-			html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "\"><img width=\"{0}\" height=\"{1}\" src=\"{2}\" alt=\"{3}\"", ImageUtils.oxd(width), ImageUtils.oxd(height), Uri.EscapeUriString(source).Replace("%5C", "\\"), Path.GetFileName(source));
+			html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "\"><img width=\"{0}\" height=\"{1}\" src=\"{2}\" alt=\"{3}\"", ImageUtils.DoubleToInt(width), ImageUtils.DoubleToInt(height), Uri.EscapeUriString(source).Replace("%5C", "\\"), Path.GetFileName(source));
 		}
 		html.AppendLine("/></div>");
 		return html.ToString();
@@ -818,7 +838,7 @@ internal class PageRenderer4 : LayoutEngine
 
 	protected override string AnnotationMarkup()
 	{
-		if (qqh)
+		if (ExtractAnnotationFields)
 		{
 			return BuildFormFieldsHtml() + BuildAnnotationsHtml();
 		}
@@ -867,7 +887,7 @@ internal class PageRenderer4 : LayoutEngine
 			}
 			html += "</div>\r\n";
 		}
-		ImageUtils.ovr(ref canvas);
+		ImageUtils.DisposeAndClear(ref canvas);
 		return html;
 	}
 
@@ -884,7 +904,7 @@ internal class PageRenderer4 : LayoutEngine
 		{
 			if (annotation.nvm("/Stamp"))
 			{
-				if (qqi || qqh || qqj)
+				if (ExtractAnnotationText || ExtractAnnotationFields || ExtractAnnotationLinks)
 				{
 					string rectText = annotation["/Rect"];
 					double[] bounds = ParseBoundingBox(rectText);
@@ -901,7 +921,7 @@ internal class PageRenderer4 : LayoutEngine
 			}
 			else if (annotation.nvm("/Text") || annotation.nvm("/Line") || annotation.nvm("/Square") || annotation.nvm("/Circle") || annotation.nvm("/Polygon") || annotation.nvm("/PolyLine") || annotation.nvm("/Highlight") || annotation.nvm("/Underline") || annotation.nvm("/Squiggly") || annotation.nvm("/Strikeout"))
 			{
-				if (qqi || qqh || qqj)
+				if (ExtractAnnotationText || ExtractAnnotationFields || ExtractAnnotationLinks)
 				{
 					double[] bounds = ParseBoundingBox(annotation["/Rect"]);
 					bounds[0] -= 200.0 * ScaleX;
@@ -917,15 +937,15 @@ internal class PageRenderer4 : LayoutEngine
 					}
 				}
 			}
-			else if (annotation.nvm("/Link") && annotation["/Dest"] == null && annotation["/A"] != null && qql)
+			else if (annotation.nvm("/Link") && annotation["/Dest"] == null && annotation["/A"] != null && DetectHyperLinksAllowed)
 			{
 				string actionText = annotation["/A"];
 				nw action = null;
-				action = ((!ImageUtils.oxu(actionText, "<<")) ? Context.oab(ImageUtils.owd(actionText.Split(new char[2] { ' ', '\n' })[0])) : new nw(actionText));
+				action = ((!ImageUtils.StartsWithOrdinal(actionText, "<<")) ? Context.oab(ImageUtils.owd(actionText.Split(new char[2] { ' ', '\n' })[0])) : new nw(actionText));
 				if (action["/URI"] != null && !IsScriptUri(Context.nzo(action["/URI"])))
 				{
 					double[] bounds = ParseBoundingBox(annotation["/Rect"]);
-					html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<div class=\"annotation\" style=\"cursor:pointer;{0}left:{1:F1}px;top:{2:F1}px;width:{3:F1}px;height:{4:F1}px;\" ", GetRotationCss(brgw, bounds[2], bounds[3]), bounds[0], bounds[1], bounds[2], bounds[3]).AppendFormat("title=\"{0}\" onclick=\"document.location='{1}';\"><img class=\"dummyimg\" width=\"{2}\" height=\"{3}\" src=\"data:image/gif;base64,R0lGODlhAQABAJH/AP///wAAAMDAwAAAACH5BAEAAAIALAAAAAABAAEAQAICVAEAOw==\" /></div>", ImageUtils.owy(Context.nzo(action["/URI"])), ToScriptStringContent(Context.nzo(action["/URI"])), ImageUtils.oxd(bounds[2]), ImageUtils.oxd(bounds[3]))
+					html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<div class=\"annotation\" style=\"cursor:pointer;{0}left:{1:F1}px;top:{2:F1}px;width:{3:F1}px;height:{4:F1}px;\" ", GetRotationCss(brgw, bounds[2], bounds[3]), bounds[0], bounds[1], bounds[2], bounds[3]).AppendFormat("title=\"{0}\" onclick=\"document.location='{1}';\"><img class=\"dummyimg\" width=\"{2}\" height=\"{3}\" src=\"data:image/gif;base64,R0lGODlhAQABAJH/AP///wAAAMDAwAAAACH5BAEAAAIALAAAAAABAAEAQAICVAEAOw==\" /></div>", ImageUtils.owy(Context.nzo(action["/URI"])), ToScriptStringContent(Context.nzo(action["/URI"])), ImageUtils.DoubleToInt(bounds[2]), ImageUtils.DoubleToInt(bounds[3]))
 						.AppendLine();
 				}
 			}
@@ -1040,9 +1060,9 @@ internal class PageRenderer4 : LayoutEngine
 					}
 					double[] bounds = ParseBoundingBox(widget["/Rect"]);
 					double fontSize = bounds[3] - 5.0;
-					if (fontSize > (double)(int)(12.0 * quc))
+					if (fontSize > (double)(int)(12.0 * ScaleY))
 					{
-						fontSize = (int)(10.0 * quc);
+						fontSize = (int)(10.0 * ScaleY);
 					}
 					string flagsText = widget["/Ff"] ?? "0";
 					System.Collections.BitArray flags = new System.Collections.BitArray(new int[1] { ImageUtils.owd(flagsText) });
@@ -1114,9 +1134,9 @@ internal class PageRenderer4 : LayoutEngine
 					}
 					double[] bounds = ParseBoundingBox(widget["/Rect"]);
 					double fontSize = bounds[3] - 5.0;
-					if (fontSize > 12.0 * quc)
+					if (fontSize > 12.0 * ScaleY)
 					{
-						fontSize = 10.0 * quc;
+						fontSize = 10.0 * ScaleY;
 					}
 					string flagsText = widget["/Ff"] ?? "0";
 					System.Collections.BitArray flags = new System.Collections.BitArray(new int[1] { ImageUtils.owd(flagsText) });
@@ -1156,9 +1176,9 @@ internal class PageRenderer4 : LayoutEngine
 					}
 					double[] bounds = ParseBoundingBox(widget["/Rect"]);
 					double fontSize = bounds[3] - 5.0;
-					if (fontSize > 12.0 * quc)
+					if (fontSize > 12.0 * ScaleY)
 					{
-						fontSize = 10.0 * quc;
+						fontSize = 10.0 * ScaleY;
 					}
 					if (RenderFormsAsText)
 					{
@@ -1204,9 +1224,9 @@ internal class PageRenderer4 : LayoutEngine
 			}
 			double[] bounds = ParseBoundingBox(widget["/Rect"]);
 			double fontSize = bounds[3] - 6.0;
-			if (fontSize > 10.0 * quc)
+			if (fontSize > 10.0 * ScaleY)
 			{
-				fontSize = 10.0 * quc;
+				fontSize = 10.0 * ScaleY;
 			}
 			nw appearance = Context.oac(widget["/MK"]);
 			string caption = ((appearance != null) ? Context.nzo(appearance["/CA"]) : "");
@@ -1269,11 +1289,11 @@ internal class PageRenderer4 : LayoutEngine
 		{
 			if (ExportAsImages)
 			{
-				layoutItems = qyy(IncludeHidden, false, false);
+				layoutItems = qyy(includeHidden, false, false);
 			}
 			else
 			{
-				layoutItems = qyy(IncludeHidden, false, true);
+				layoutItems = qyy(includeHidden, false, true);
 			}
 		}
 		return layoutItems;
@@ -1398,7 +1418,7 @@ internal class PageRenderer4 : LayoutEngine
 		{
 			return;
 		}
-		LayoutEngine.ApplyRenderingHints(graphics, brge, brgf, brgg);
+		LayoutEngine.ApplyRenderingHints(graphics, TextQuality, SmoothingQuality, InterpolationQuality);
 		if (item.pyc == FieldKind.TextField)
 		{
 			vh[] corners = rbf(item);
@@ -1408,8 +1428,8 @@ internal class PageRenderer4 : LayoutEngine
 			}
 			for (int index = 0; index < 4; index++)
 			{
-				corners[index].brel = ImageUtils.oxd(corners[index].brel * ScaleX);
-				corners[index].brem = ImageUtils.oxd(corners[index].brem * ScaleY + brgm);
+				corners[index].brel = ImageUtils.DoubleToInt(corners[index].brel * ScaleX);
+				corners[index].brem = ImageUtils.DoubleToInt(corners[index].brem * ScaleY + PageOffsetY);
 			}
 			SolidBrush background = new SolidBrush(InvertColors ? Color.Black : Color.White);
 			graphics.FillPolygon(background, new PointF[4]
@@ -1514,7 +1534,7 @@ internal class PageRenderer4 : LayoutEngine
 					}
 					catch (Exception ex)
 					{
-						if (Context.bqus && (ImageUtils.oxu(ex.Message, "Cannot load face:") || ex.Message == "FreeType error: Unknown file format."))
+						if (Context.bqus && (ImageUtils.StartsWithOrdinal(ex.Message, "Cannot load face:") || ex.Message == "FreeType error: Unknown file format."))
 						{
 							Context.bqut = false;
 							Context.nyf(string.Format(qn.otv, embeddedType.ToString()));
@@ -1882,7 +1902,7 @@ internal class PageRenderer4 : LayoutEngine
 				if (item.brea.brfa[Convert.ToInt32(item.pzi[index])] != null)
 				{
 					int procedureId = (int)item.brea.brfi[item.brea.brfa[Convert.ToInt32(item.pzi[index])]];
-					uo glyphParser = new uo(qth, false, brgw, brgs, brgt, brgv, OriginX, TranslateX, OriginY, TranslateY, ScaleX, ScaleY, brgm, false);
+					uo glyphParser = new uo(qth, false, brgw, ShapeMatrix, BaseMatrix, brgv, OriginX, TranslateX, OriginY, TranslateY, ScaleX, ScaleY, PageOffsetY, false);
 					nw procedure = new nw("<</Resources <<>>>>");
 					procedure.Add((object)"/Contents", (object)$"[{procedureId} 0 obj]");
 					Matrix3x2 procedureMatrix = item.bree.pst();
@@ -1911,7 +1931,7 @@ internal class PageRenderer4 : LayoutEngine
 						procedureMatrix[2, 1] = glyphMatrix.brcw;
 					}
 					glyphParser.pnj = true;
-					procedureMatrix = procedureMatrix.psy(brgu, brgv, -1 * brgw);
+					procedureMatrix = procedureMatrix.Transform(brgu, brgv, -1 * brgw);
 					List<LayoutItem> glyphItems = glyphParser.pox(ref procedure, ref Context, false, procedureMatrix, item.brdz.prd, item.brdz.pre, false, new uo.uq(qzc), null);
 					System.Drawing.Region savedClip = null;
 					foreach (LayoutItem glyphItem in glyphItems)
@@ -2414,7 +2434,7 @@ internal class PageRenderer4 : LayoutEngine
 						fillColor = Color.Black;
 					}
 					double lineScale = (item.brdy.qde ? glyphMatrix.brcx : glyphMatrix.brcy);
-					vm rendered = vp.makeDotNetGlyph(library, glyph, fillColor, strokeColor, (int)item.brdy.qdf, item.brdz.prj * lineScale, strokeOffset);
+					vm rendered = vp.makeDotNetGlyph(library, glyph, fillColor, strokeColor, (int)item.brdy.qdf, item.brdz.LineWidth * lineScale, strokeOffset);
 					if (rendered != null)
 					{
 						double angle = Math.Round(glyphMatrix.brda, 2);
@@ -2478,10 +2498,10 @@ internal class PageRenderer4 : LayoutEngine
 							offsetX = -1.0 * rendered.qgj * Math.Sin(reduced);
 							offsetY = 0.0;
 						}
-						double pageOffsetY = Math.Abs(Math.Cos(ImageUtils.owt(brgw))) * OriginY + Math.Abs(Math.Sin(ImageUtils.owt(brgw))) * OriginX;
-						double pageOffsetX = Math.Abs(Math.Sin(ImageUtils.owt(brgw))) * OriginY + Math.Abs(Math.Cos(ImageUtils.owt(brgw))) * OriginX;
+						double pageOffsetY = Math.Abs(Math.Cos(ImageUtils.DegreesToRadians(brgw))) * OriginY + Math.Abs(Math.Sin(ImageUtils.DegreesToRadians(brgw))) * OriginX;
+						double pageOffsetX = Math.Abs(Math.Sin(ImageUtils.DegreesToRadians(brgw))) * OriginY + Math.Abs(Math.Cos(ImageUtils.DegreesToRadians(brgw))) * OriginX;
 						drawX = (glyphMatrix.brcv - pageOffsetX) * ScaleX + offsetX;
-						double targetY = (brgv - (glyphMatrix.brcw - pageOffsetY)) * ScaleY + offsetY + brgm;
+						double targetY = (brgv - (glyphMatrix.brcw - pageOffsetY)) * ScaleY + offsetY + PageOffsetY;
 						if (textMatrix.brcz != 0)
 						{
 							if (item.brdy.qdl < 0.0)
@@ -2493,8 +2513,8 @@ internal class PageRenderer4 : LayoutEngine
 								graphics.RotateTransform((float)textMatrix.brcz, System.Drawing.Drawing2D.MatrixOrder.Prepend);
 							}
 						}
-						drawX = ImageUtils.oxd(drawX);
-						drawY = ImageUtils.oxd(targetY);
+						drawX = ImageUtils.DoubleToInt(drawX);
+						drawY = ImageUtils.DoubleToInt(targetY);
 						graphics.TranslateTransform((float)drawX, (float)drawY, System.Drawing.Drawing2D.MatrixOrder.Append);
 						if ((item.brdy.qdf == 4.0 || item.brdy.qdf == 5.0 || item.brdy.qdf == 6.0 || item.brdy.qdf == 7.0) && pageBitmap != null)
 						{
@@ -2529,7 +2549,7 @@ internal class PageRenderer4 : LayoutEngine
 							{
 								pathTransform.qfa(textMatrix.brda, System.Drawing.Drawing2D.MatrixOrder.Prepend);
 							}
-							pathTransform.qfe(drawX, drawY + brgm, System.Drawing.Drawing2D.MatrixOrder.Append);
+							pathTransform.qfe(drawX, drawY + PageOffsetY, System.Drawing.Drawing2D.MatrixOrder.Append);
 							pathTransform.qfh(horizontalScale, aspectRatio, System.Drawing.Drawing2D.MatrixOrder.Prepend);
 							if (clipPath == null)
 							{
@@ -2622,7 +2642,7 @@ internal class PageRenderer4 : LayoutEngine
 		Bitmap pageBitmap = new Bitmap((int)(brgu * ScaleX), (int)(brgv * ScaleY), System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 		Graphics pageGraphics = Graphics.FromImage(pageBitmap);
 		Dictionary<int, RectangleF> visibleAreas = new Dictionary<int, RectangleF>();
-		LayoutEngine.ApplyRenderingHints(pageGraphics, brge, brgf, brgg);
+		LayoutEngine.ApplyRenderingHints(pageGraphics, TextQuality, SmoothingQuality, InterpolationQuality);
 		for (int index = 0; index < sortedItems.Length; index++)
 		{
 			LayoutItem item = sortedItems[index];
@@ -2649,7 +2669,7 @@ internal class PageRenderer4 : LayoutEngine
 			if (item.brdy != null && item.brdy.qdd)
 			{
 				clipPath = null;
-				ImageUtils.ovr(ref maskBitmap);
+				ImageUtils.DisposeAndClear(ref maskBitmap);
 			}
 			savedClip = pageGraphics.Clip;
 			if (!ApplyClip(item, clipPath, pageGraphics))
@@ -2658,7 +2678,7 @@ internal class PageRenderer4 : LayoutEngine
 			}
 			if (item.pym)
 			{
-				if (qrd)
+				if (ImportImages)
 				{
 					if (!visibleAreas.ContainsKey(item.brdx))
 					{
@@ -2672,19 +2692,19 @@ internal class PageRenderer4 : LayoutEngine
 			}
 			else if (!item.brdv)
 			{
-				if (qrf)
+				if (RenderTextObjects)
 				{
 					RenderText(item, ref pageGraphics, pageBitmap);
 				}
 			}
 			else if (item.brdw)
 			{
-				if (qre)
+				if (ExportImages)
 				{
 					DrawShape(item, ref pageGraphics);
 				}
 			}
-			else if (qrd && item.brdk != "/Mask" && item.brdv && item.brdx != -1)
+			else if (ImportImages && item.brdk != "/Mask" && item.brdv && item.brdx != -1)
 			{
 				if (!visibleAreas.ContainsKey(item.brdx))
 				{
@@ -2704,7 +2724,7 @@ internal class PageRenderer4 : LayoutEngine
 			{
 				if (item.brdx != -1)
 				{
-					if (qrd && (includeAll || (item.bree[2, 0] >= left && item.bree[2, 0] <= right && item.bree[2, 1] >= bottom && item.bree[2, 1] <= top)) && ((item.brdj && !qtt.Contains(item.pys)) || (!item.brdj && !qts.Contains(item.brdx))))
+					if (ImportImages && (includeAll || (item.bree[2, 0] >= left && item.bree[2, 0] <= right && item.bree[2, 1] >= bottom && item.bree[2, 1] <= top)) && ((item.brdj && !qtt.Contains(item.pys)) || (!item.brdj && !qts.Contains(item.brdx))))
 					{
 						string imagePath = "";
 						imagePath = ((!visibleAreas.ContainsKey(item.brdx)) ? SaveImage(item, ref vectorCanvas, RectangleF.Empty) : SaveImage(item, ref vectorCanvas, visibleAreas[item.brdx]));
@@ -2718,11 +2738,11 @@ internal class PageRenderer4 : LayoutEngine
 							{
 								qts.Add(item.brdx);
 							}
-							savedImages.Add(new KeyValuePair<LayoutItem, string>(item, "file:///" + imagePath));
+							savedImages.Add(new KeyValuePair<LayoutItem, string>(item, (InlineImages ? "" : "file:///") + imagePath));
 						}
 					}
 				}
-				else if (qre)
+				else if (ExportImages)
 				{
 					object vectorInfo = null;
 					RenderVectorImage(item, true, ref vectorInfo, item.pys, ref vectorCanvas);
@@ -2742,8 +2762,8 @@ internal class PageRenderer4 : LayoutEngine
 			}
 			if (OriginY < 0.0)
 			{
-				item.bree.brcw = brgv + item.bree.brcw;
-				item.bred.brcw = brgv + item.bred.brcw;
+				item.bree[2, 1] = brgv + item.bree.brcw;
+				item.bred[2, 1] = brgv + item.bred.brcw;
 			}
 			if (qsc || (item.bree[2, 0] >= left && item.bree[2, 0] <= right && item.bree[2, 1] >= textBottom && item.bree[2, 1] <= textTop))
 			{
@@ -2849,7 +2869,7 @@ internal class PageRenderer4 : LayoutEngine
 		{
 			html.AppendLine("</span>");
 		}
-		if (qrd)
+		if (ImportImages)
 		{
 			for (int index = 0; index < savedImages.Count; index++)
 			{
@@ -2857,7 +2877,7 @@ internal class PageRenderer4 : LayoutEngine
 				html.Append(BuildImageMarkupWithPath(imageItem, imageItem.Tag, savedImages[index].Value));
 			}
 		}
-		if (qre)
+		if (ExportImages)
 		{
 			for (int index = 0; index < savedVectors.Count; index++)
 			{
@@ -2865,7 +2885,7 @@ internal class PageRenderer4 : LayoutEngine
 				html.Append(BuildImageMarkup(vectorItem, vectorItem.Tag));
 			}
 		}
-		ImageUtils.ovr(ref vectorCanvas);
+		ImageUtils.DisposeAndClear(ref vectorCanvas);
 		return html.ToString();
 	}
 
@@ -2929,7 +2949,7 @@ internal class PageRenderer4 : LayoutEngine
 					Matrix3x2 position = new Matrix3x2();
 					position[2, 0] = x;
 					position[2, 1] = y;
-					Matrix3x2 transformed = position.psy(brgs, brgt, brgw);
+					Matrix3x2 transformed = position.Transform(ShapeMatrix, BaseMatrix, brgw);
 					x = transformed[2, 0];
 					y = transformed[2, 1];
 				}
@@ -3039,12 +3059,12 @@ internal class PageRenderer4 : LayoutEngine
 		{
 			scale = image.Width / transform.brcx;
 		}
-		int width = Math.Max(1, ImageUtils.oxd(transform.brcx * scale));
-		int height = Math.Max(1, ImageUtils.oxd(transform.brcy * scale));
+		int width = Math.Max(1, ImageUtils.DoubleToInt(transform.brcx * scale));
+		int height = Math.Max(1, ImageUtils.DoubleToInt(transform.brcy * scale));
 		Bitmap scaled = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 		using (Graphics graphics = Graphics.FromImage(scaled))
 		{
-			LayoutEngine.ApplyRenderingHints(graphics, brge, brgf, brgg);
+			LayoutEngine.ApplyRenderingHints(graphics, TextQuality, SmoothingQuality, InterpolationQuality);
 			if (imageType == ImageUtils.ImageType.unknown)
 			{
 				graphics.Clear(Color.Transparent);
@@ -3055,7 +3075,7 @@ internal class PageRenderer4 : LayoutEngine
 			}
 			graphics.DrawImage(image, new Rectangle(0, 0, width, height));
 		}
-		ImageUtils.ovr(ref image);
+		ImageUtils.DisposeAndClear(ref image);
 		image = scaled;
 		if (item.brdp)
 		{
@@ -3103,7 +3123,7 @@ internal class PageRenderer4 : LayoutEngine
 					continue;
 				}
 				int procedureId = (int)item.brea.brfi[item.brea.brfa[Convert.ToInt32(item.pzi[index])]];
-				uo glyphParser = new uo(qth, false, brgw, brgs, brgt, brgv, OriginX, TranslateX, OriginY, TranslateY, ScaleX, ScaleY, brgm, false);
+				uo glyphParser = new uo(qth, false, brgw, ShapeMatrix, BaseMatrix, brgv, OriginX, TranslateX, OriginY, TranslateY, ScaleX, ScaleY, PageOffsetY, false);
 				nw procedure = new nw("<</Resources <<>>>>");
 				procedure.Add((object)"/Contents", (object)$"[{procedureId} 0 obj]");
 				Matrix3x2 procedureMatrix = item.bree.pst();
@@ -3142,7 +3162,7 @@ internal class PageRenderer4 : LayoutEngine
 							glyphItem.brdk = BuildImageMarkup(glyphItem, vectorInfo);
 							html.Append(glyphItem.brdk);
 						}
-						ImageUtils.ovr(ref canvas);
+						ImageUtils.DisposeAndClear(ref canvas);
 					}
 					else
 					{
@@ -3171,7 +3191,7 @@ internal class PageRenderer4 : LayoutEngine
 		}
 		if (!ExportAsImages)
 		{
-			html.AppendFormat("<span class=\"text\" style=\"{0}{1}{2}z-index:{3};\">", GetTextTransformCss(item.bree, item, item.bred), rbj(item.bred, item, item.bree), GetTextDecorationCss(item), 100 + item.pys).Append(brgn ? ImageUtils.owi(ImageUtils.owy(item.brdk)) : ImageUtils.owy(item.brdk))
+			html.AppendFormat("<span class=\"text\" style=\"{0}{1}{2}z-index:{3};\">", GetTextTransformCss(item.bree, item, item.bred), rbj(item.bred, item, item.bree), GetTextDecorationCss(item), 100 + item.pys).Append(preserveSpacing ? ImageUtils.owi(ImageUtils.owy(item.brdk)) : ImageUtils.owy(item.brdk))
 				.AppendLine("</span>");
 			return;
 		}
@@ -3211,7 +3231,7 @@ internal class PageRenderer4 : LayoutEngine
 			Matrix3x2 position = new Matrix3x2();
 			position[2, 0] = x;
 			position[2, 1] = y;
-			Matrix3x2 transformed = position.psy(brgs, brgt, brgw);
+			Matrix3x2 transformed = position.Transform(ShapeMatrix, BaseMatrix, brgw);
 			x = transformed[2, 0];
 			y = transformed[2, 1];
 		}
@@ -3221,10 +3241,10 @@ internal class PageRenderer4 : LayoutEngine
 		{
 			angle -= 360;
 		}
-		double offsetX = rbv(angle, width, height);
-		double offsetY = rbw(angle, width, height);
-		double left = ScaleX * (x + brhd) + offsetX;
-		double top = ScaleY * (y + brhc) + offsetY + brgm;
+		double offsetX = CalculateAbacusX(angle, width, height);
+		double offsetY = CalculateAbacusY(angle, width, height);
+		double left = ScaleX * (x + CropLeft) + offsetX;
+		double top = ScaleY * (y + CropTop) + offsetY + PageOffsetY;
 		if (qqq || qqr || qqs)
 		{
 			html.AppendFormat(CultureInfo.InvariantCulture, "<input type=\"checkbox\" class=\"control\"style=\"{0}left:{1:F1}px;top:{2:F1}px;height:{3:F1}px;z-index:{4}\" name=\"{5}\"", GetRotationCss(brgw, width, height), left - 2.0, top, height, 100 + item.pys, item.pyd);
@@ -3251,7 +3271,7 @@ internal class PageRenderer4 : LayoutEngine
 			Matrix3x2 position = new Matrix3x2();
 			position[2, 0] = x;
 			position[2, 1] = y;
-			Matrix3x2 transformed = position.psy(brgs, brgt, brgw);
+			Matrix3x2 transformed = position.Transform(ShapeMatrix, BaseMatrix, brgw);
 			x = transformed[2, 0];
 			y = transformed[2, 1];
 		}
@@ -3261,14 +3281,14 @@ internal class PageRenderer4 : LayoutEngine
 		{
 			angle -= 360;
 		}
-		double offsetX = rbv(angle, width, height);
-		double offsetY = rbw(angle, width, height);
-		double left = Math.Round(ScaleX * (x + brhd) + offsetX, 1);
-		double top = Math.Round(ScaleY * (y + brhc) + offsetY + brgm, 1);
+		double offsetX = CalculateAbacusX(angle, width, height);
+		double offsetY = CalculateAbacusY(angle, width, height);
+		double left = Math.Round(ScaleX * (x + CropLeft) + offsetX, 1);
+		double top = Math.Round(ScaleY * (y + CropTop) + offsetY + PageOffsetY, 1);
 		double fontSize = height - 5.0;
-		if (fontSize > 12.0 * quc)
+		if (fontSize > 12.0 * ScaleY)
 		{
-			fontSize = 10.0 * quc;
+			fontSize = 10.0 * ScaleY;
 		}
 		if (RenderFormsAsText)
 		{
@@ -3390,5 +3410,10 @@ internal class PageRenderer4 : LayoutEngine
 		double length = Math.Sqrt(Math.Pow(deltaX, 2.0) + Math.Pow(deltaY, 2.0));
 		int rotation = fontMatrix.brcz;
 		return ((!(item.brdy.qdf == 3.0)) ? string.Empty : "opacity:0;filter:alpha(opacity=0);") + GetRotationCss(rotation, length, height);
+	}
+
+	public static string CreateStylesheet(string extraCss)
+	{
+		return string.Format("<style>\r\n.page {{ background-color:white; position:relative; z-index:{0}; }}\r\n.vector {{ position:absolute; z-index:{1}; }}\r\n.image {{ position:absolute; z-index:{2}; }}\r\n.text {{ position:absolute; z-index:{3}; opacity:inherit; white-space:nowrap; }}\r\n.annotation {{ position:absolute; z-index:{4}; }}\r\n.control {{ position:absolute; z-index:{5}; }}\r\n.annotation2 {{ position:absolute; z-index:{6}; }}\r\n.dummyimg {{ vertical-align: top; border: none; }}\r\n{7}\r\n</style>", PageZIndex, VectorZIndex, ImageZIndex, TextZIndex, AnnotationZIndex, ControlZIndex, 7, (!string.IsNullOrEmpty(extraCss) ? extraCss : string.Empty));
 	}
 }

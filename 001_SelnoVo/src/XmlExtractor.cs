@@ -876,11 +876,11 @@ internal class XmlExtractor : TableExtractorBase, IExtractor2
 			if (!component.ExtractionAreaInternal.IsEmpty)
 			{
 				RectangleF ocrZoneBounds = component.ExtractionAreaInternal;
-				imageInfo.renderer.SetResolution(ocrZoneBounds.Left, ocrZoneBounds.Top, ocrZoneBounds.Width, ocrZoneBounds.Height);
+				imageInfo.renderer.SetExtractionRegion(ocrZoneBounds.Left, ocrZoneBounds.Top, ocrZoneBounds.Width, ocrZoneBounds.Height);
 			}
 			else
 			{
-				imageInfo.renderer.SetResolution();
+				imageInfo.renderer.ResetExtractionRegion();
 			}
 			int imageCount = imageInfo.renderer.GetAnnotationCount();
 			for (int num3 = 0; num3 < imageCount; num3++)

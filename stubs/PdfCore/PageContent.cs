@@ -11,6 +11,12 @@ using System.Linq;
 using UglyToad.PdfPig.Content;
 using UglyToad.PdfPig.Core;
 using UglyToad.PdfPig.Graphics.Colors;
+using UglyToad.PdfPig.Graphics.Operations;
+using UglyToad.PdfPig.Graphics.Operations.SpecialGraphicsState;
+using UglyToad.PdfPig.Graphics.Operations.TextObjects;
+using UglyToad.PdfPig.Graphics.Operations.TextShowing;
+using UglyToad.PdfPig.Graphics.Operations.TextState;
+using UglyToad.PdfPig.Tokens;
 
 internal sealed class PageContent : IDisposable
 {
@@ -35,12 +41,30 @@ internal sealed class PageContent : IDisposable
         var textOps = new List<int>();
         var pathOps = new List<int>();
         var imageOps = new List<int>();
+        // for each show-text operation: its codes, the font that Tf set (q/Q keep it), whether it begins a text object
+        var textCodes = new List<byte[]>();
+        var textFonts = new List<NameToken>();
+        var textStarts = new List<bool>();
+        var fontStack = new Stack<NameToken>();
+        NameToken currentFont = null;
+        bool begun = false;
         int index = 0;
         foreach (var operation in page.Operations)
         {
+            switch (operation)
+            {
+                case SetFontAndSize tf: currentFont = tf.Font; break;
+                case Push _: fontStack.Push(currentFont); break;
+                case Pop _: currentFont = fontStack.Count > 0 ? fontStack.Pop() : currentFont; break;
+                case BeginText _: begun = true; break;
+            }
             switch (operation.Operator)
             {
                 case "Tj": case "TJ": case "'": case "\"":
+                    textCodes.Add(Codes(operation));
+                    textFonts.Add(currentFont);
+                    textStarts.Add(begun);
+                    begun = false;
                     textOps.Add(index); break;
                 case "S": case "s": case "f": case "F": case "f*": case "B": case "B*": case "b": case "b*":
                     pathOps.Add(index); break;
@@ -78,6 +102,14 @@ internal sealed class PageContent : IDisposable
                 RenderMode = (int)first.RenderingMode,
                 Font = document.RegisterFont(first, spaceWidths)
             };
+            int op = sequence.Key - 1;
+            if (op >= 0 && op < textCodes.Count)
+            {
+                run.Codes = textCodes[op];
+                run.NewTextObject = textStarts[op];
+                if (run.Font.Entry == null && textFonts[op] != null)
+                    run.Font.Entry = document.GetEntry(FontReference(document, page.Dictionary, textFonts[op].Data));
+            }
             PdfPoint end = letters[letters.Count - 1].EndBaseLine;
             run.Angle = Math.Abs(end.X - run.X) + Math.Abs(end.Y - run.Y) > 1e-6
                 ? Math.Atan2(end.Y - run.Y, end.X - run.X)
@@ -162,6 +194,7 @@ internal sealed class PageContent : IDisposable
             {
                 Span = Span(spans.Images, imageIndex),
                 Order = Order(imageOps, imageIndex++),
+                Image = image,
                 Bounds = new RectangleF((float)bounds.Left, (float)bounds.Bottom, (float)bounds.Width, (float)bounds.Height)
             });
         }
@@ -174,6 +207,44 @@ internal sealed class PageContent : IDisposable
     }
 
     private static PointF ToPoint(PdfPoint point) => new PointF((float)point.X, (float)point.Y);
+
+    // the codes that a show-text operation shows
+    private static byte[] Codes(IGraphicsStateOperation operation)
+    {
+        switch (operation)
+        {
+            case ShowText tj: return Codes(tj.Bytes.ToArray(), tj.Text);
+            case MoveToNextLineShowText quote: return Codes(quote.Bytes.ToArray(), quote.Text);
+            case MoveToNextLineShowTextWithSpacing quotes: return Codes(quotes.Bytes.ToArray(), quotes.Text);
+            case ShowTextsWithPositioning array:
+                return array.Array.SelectMany(item => item is HexToken hex ? hex.Bytes.ToArray() : item is StringToken text ? text.GetBytes() : new byte[0]).ToArray();
+            default: return new byte[0];
+        }
+    }
+
+    // the operation's bytes, or its text's (a character a byte) where the parser kept the text
+    private static byte[] Codes(byte[] bytes, string text)
+    {
+        return bytes.Length > 0 || text == null ? bytes : text.Select(c => (byte)c).ToArray();
+    }
+
+    // a page's resources, its own or its parents'
+    internal static DictionaryToken Resources(Document document, DictionaryToken page)
+    {
+        for (DictionaryToken node = page; node != null; node = document.Get(node, "Parent") as DictionaryToken)
+        {
+            if (document.Get(node, "Resources") is DictionaryToken resources)
+                return resources;
+        }
+        return null;
+    }
+
+    // a font resource of the page, as the reference (or the dictionary) the resources hold
+    private static IToken FontReference(Document document, DictionaryToken page, string name)
+    {
+        IToken fonts = document.Get(Resources(document, page), "Font");
+        return fonts is DictionaryToken table && table.TryGet(NameToken.Create(name), out IToken font) ? font : null;
+    }
 
     // no colour set is black, as the PDF's initial graphics state has it
     private static Color ToColor(IColor color)
@@ -197,6 +268,8 @@ internal sealed class TextRun
     internal double X, Y;       // start of the baseline, PDF space
     internal Color Fill, Stroke;
     internal int RenderMode;
+    internal byte[] Codes = new byte[0];  // the codes the operation shows
+    internal bool NewTextObject;            // the first show-text operation of its text object (BT)
     internal readonly List<char> Glyphs = new List<char>();
     internal readonly List<double> Widths = new List<double>();
     internal readonly List<double> Gaps = new List<double>();   // from a glyph's end to the next one's start
@@ -209,10 +282,11 @@ internal sealed class PageFont
     internal string Name;
     internal double Ascent, Descent, SpaceWidth;
     internal bool Bold, Italic;
+    internal SectionEntry Entry;   // the font's dictionary
 
-    // the em box as "x y width height", in thousandths of an em
+    // the em box by its corners ("x1 y1 x2 y2"), in thousandths of an em
     internal string BoundingBox => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1} {2} {3}",
-        0, Math.Round(Descent * 1000), 1000, Math.Round((Ascent - Descent) * 1000));
+        0, Math.Round(Descent * 1000), 1000, Math.Round(Ascent * 1000));
 }
 
 /// <summary>A painted path; its geometry is in PDF space.</summary>
@@ -234,4 +308,5 @@ internal sealed class ImageShape
     internal int Order;
     internal OperationSpan Span;
     internal RectangleF Bounds;
+    internal IPdfImage Image;
 }

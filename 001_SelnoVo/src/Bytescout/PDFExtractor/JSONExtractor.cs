@@ -1048,12 +1048,12 @@ namespace Bytescout.PDFExtractor
 				// apply modified extraction area to the CSS profile
 				if (ExtractionAreaInternal.IsEmpty) // need to set full-size
 				{
-					cssPage.SetResolution();
+					cssPage.ResetExtractionRegion();
 				}
 				else  // set the extraction area
 				{
 					RectangleF rect = ExtractionAreaInternal;
-					cssPage.SetResolution(rect.Left, rect.Top, rect.Width, rect.Height);
+					cssPage.SetExtractionRegion(rect.Left, rect.Top, rect.Width, rect.Height);
 				}
 
 				int imageCount = cssPage.GetAnnotationCount();

@@ -1,0 +1,10 @@
+// Written from its callers (PageRenderer4): the flags of a form field (its /Ff bits) that the HTML page reads.
+using System;
+
+[Flags]
+internal enum ux
+{
+	None = 0,
+	Multiline = 1 << 12,
+	Password = 1 << 13
+}
