@@ -57,6 +57,23 @@ namespace Tests
             return XImage.FromStream(stream);
         }
 
+        // an object of the document: a dictionary of the entries, with a stream when one is given
+        private static PdfDictionary Add(PdfDocument document, string stream, params object[] entries)
+        {
+            var dictionary = new PdfDictionary(document);
+            for (int i = 0; i < entries.Length; i += 2)
+                dictionary.Elements[(string)entries[i]] = entries[i + 1] as PdfItem ?? new PdfName((string)entries[i + 1]);
+            if (stream != null)
+                dictionary.CreateStream(System.Text.Encoding.ASCII.GetBytes(stream));
+            document.Internals.AddObject(dictionary);
+            return dictionary;
+        }
+
+        private static PdfArray Numbers(PdfDocument document, params double[] values)
+        {
+            return new PdfArray(document, values.Select(value => (PdfItem)new PdfReal(value)).ToArray());
+        }
+
         private static string Html(string pdf, Action<HtmlExtractor> setup)
         {
             string output = Path.Combine(PdfTestFiles.Folder, Guid.NewGuid().ToString("N") + ".htm");
@@ -169,6 +186,49 @@ namespace Tests
         }
 
         [Fact]
+        public void AnnotationsShowTheirAppearance()
+        {
+            string pdf = Pdf(Lines("Some text"), (document, page) =>
+            {
+                PdfDictionary helvetica = Add(document, null, "/Type", "/Font", "/Subtype", "/Type1", "/BaseFont", "/Helvetica");
+                PdfDictionary appearance = Add(document, "q 0 0 1 rg 0 0 100 30 re f Q BT /Helv 12 Tf 5 10 Td (Approved) Tj ET",
+                    "/Type", "/XObject", "/Subtype", "/Form", "/BBox", Numbers(document, 0, 0, 100, 30),
+                    "/Resources", Add(document, null, "/Font", Add(document, null, "/Helv", helvetica.Reference).Reference).Reference);
+                PdfDictionary stamp = Add(document, null, "/Type", "/Annot", "/Subtype", "/Stamp", "/Rect", Numbers(document, 50, 600, 150, 630),
+                    "/T", new PdfString("Reviewer"), "/Contents", new PdfString("Checked"), "/AP", Add(document, null, "/N", appearance.Reference).Reference);
+                page.Elements["/Annots"] = new PdfArray(document, stamp.Reference);
+            });
+            string html = Html(pdf, engine => engine.OutputPageWidth = 595);
+            // a stamp: its area with its title and contents, and the text of its appearance where the appearance puts it
+            Assert.Contains("<div class=\"annotation\" style=\"left:50.0px;top:212.0px;width:100.0px;height:30.0px;\" title=\"Reviewer\r\n Checked\">", html);
+            Match text = Regex.Match(html, @"<div class=""annotation"" style=""[^""]*left:([\d.]+)px;top:([\d.]+)px;[^""]*"">Approved</div>");
+            Assert.True(text.Success, html);
+            Assert.Equal("55.0", text.Groups[1].Value);
+            Assert.InRange(double.Parse(text.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture), 220d, 224d);
+        }
+
+        [Fact]
+        public void Type3GlyphsAreTheirProceduresDrawings()
+        {
+            string pdf = Pdf(Lines("."), (document, page) =>
+            {
+                PdfDictionary square = Add(document, "1000 0 0 0 750 750 d1 0 0 750 750 re f");
+                PdfDictionary font = Add(document, null, "/Type", "/Font", "/Subtype", "/Type3", "/FontBBox", Numbers(document, 0, 0, 750, 750),
+                    "/FontMatrix", Numbers(document, 0.001, 0, 0, 0.001, 0, 0), "/CharProcs", Add(document, null, "/square", square.Reference).Reference,
+                    "/Encoding", Add(document, null, "/Differences", new PdfArray(document, new PdfInteger(65), new PdfName("/square"))).Reference,
+                    "/FirstChar", new PdfInteger(65), "/LastChar", new PdfInteger(65), "/Widths", Numbers(document, 1000), "/Resources", new PdfDictionary(document));
+                page.Resources.Elements.GetDictionary("/Font").Elements["/T3"] = font.Reference;
+                page.Contents.AppendContent().CreateStream(System.Text.Encoding.ASCII.GetBytes("BT /T3 20 Tf 100 500 Td (AA) Tj ET"));
+            });
+            string html = Html(pdf, engine => { engine.SaveImages = Bytescout.PDF2HTML.ImageHandling.Embed; engine.OutputPageWidth = 595; });
+            // each glyph is its procedure's square (0.75 em of 20 pt) drawn as a vector image, one advance (20 pt) apart
+            MatchCollection squares = Regex.Matches(html, @"<div class=""vector"" style=""left:([\d.]+)px;top:([\d.]+)px;[^""]*""><img width=""(\d+)"" height=""(\d+)""");
+            Assert.Equal(new[] { "100.0", "120.0" }, squares.Cast<Match>().Select(match => match.Groups[1].Value).ToArray());
+            Assert.All(squares.Cast<Match>(), match => Assert.Equal("327.0", match.Groups[2].Value));
+            Assert.All(squares.Cast<Match>(), match => Assert.InRange(int.Parse(match.Groups[3].Value), 15, 16));
+        }
+
+        [Fact]
         public void ImagesAreEmbeddedOrSavedBesideTheHtml()
         {
             string pdf = Pdf(graphics => graphics.DrawImage(Block(40, 20, System.Drawing.Color.Red), 100, 100, 80, 40));
@@ -200,7 +260,6 @@ namespace Tests
             {
                 PageRenderer4 page = PageRenderer4.CreatePageRenderer(0, document, ImageUtils.ImageType.png);
                 page.ImportImages = page.InlineImages = true;
-                page.UseStandardFonts = false;
                 page.RenderTextObjects = drawText;
                 return Regex.Match(page.RenderPageHtml(0), @"<img width=""(\d+)"" height=""(\d+)""").Value;
             };

@@ -1337,7 +1337,8 @@ internal partial class PageRenderer4 : LayoutEngine
 				return families[index];
 			}
 		}
-		return null;
+		// Linux has none of Windows' families (Arial, Times New Roman, Courier New...): the system's family of the kind
+		return new FontFamily(name.Contains("courier") ? System.Drawing.Text.GenericFontFamilies.Monospace : name.Contains("times") ? System.Drawing.Text.GenericFontFamilies.Serif : System.Drawing.Text.GenericFontFamilies.SansSerif);
 	}
 
 	private void GetFontScale(LayoutItem item, out double scaleX, out double scaleY)

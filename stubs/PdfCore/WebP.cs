@@ -1,17 +1,19 @@
 // Stand-in for the PDF SDK's platform checks and WebP encoder (outside code) that 001's HTML page renderer
-// (PageRenderer4) calls: oo.ogi (outside Windows the system's font families are not drawn through GDI: the
-// renderer draws with font programs), oo.ogk (a WebP encoder is there: Debian's libwebp.so.7, package libwebp7,
-// which libgdiplus brings through libtiff6) and mh, which encodes an image as WebP through it.
+// (PageRenderer4) calls: oo.ogi (the system has no font families installed: the renderer draws with its own font
+// programs), oo.ogk (a WebP encoder is there: Debian's libwebp.so.7, package libwebp7, which libgdiplus brings
+// through libtiff6) and mh, which encodes an image as WebP through it.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Drawing.Text;
 using System.Runtime.InteropServices;
 
 internal static class oo
 {
 	internal static bool ogi()
 	{
-		return Environment.OSVersion.Platform == PlatformID.Unix || Environment.OSVersion.Platform == PlatformID.MacOSX;
+		using (InstalledFontCollection fonts = new InstalledFontCollection())
+			return fonts.Families.Length == 0;
 	}
 
 	internal static bool ogk()
