@@ -70,6 +70,7 @@ internal enum Alignment
 internal enum FieldKind
 {
     Text,
+    TextField,
     Container,
     CheckBox,
     RadioButton,
