@@ -112,30 +112,37 @@ internal static class ContourAnalysis
     {
         BitmapBytes pixels = new BitmapBytes(bitmap);
         int across = vertical ? pixels.Width : pixels.Height;
-        int along = vertical ? pixels.Height : pixels.Width;
-        int least = Math.Max(40, along / 15);
         for (int a = 0; a < across; a++)
         {
-            int start = -1;
-            for (int b = 0; b <= along; b++)
+            foreach (int[] run in DarkRuns(pixels, vertical, a))
             {
-                bool dark = b < along && (vertical ? pixels.Gray(a, b) : pixels.Gray(b, a)) < 128;
-                if (dark && start < 0)
-                    start = b;
-                if (dark || start < 0)
-                    continue;
-                if (b - start >= least)
+                for (int c = run[0]; c < run[1]; c++)
                 {
-                    for (int c = start; c < b; c++)
-                    {
-                        int i = vertical ? c * pixels.Stride + a * 3 : a * pixels.Stride + c * 3;
-                        pixels.Data[i] = pixels.Data[i + 1] = pixels.Data[i + 2] = 255;
-                    }
+                    int i = vertical ? c * pixels.Stride + a * 3 : a * pixels.Stride + c * 3;
+                    pixels.Data[i] = pixels.Data[i + 1] = pixels.Data[i + 2] = 255;
                 }
-                start = -1;
             }
         }
         pixels.WriteTo(bitmap);
+    }
+
+    // The runs of dark pixels down column a (vertical) or along row a that are longer than a fifteenth of the
+    // image (at least 40 pixels): start and end (exclusive) along it.
+    private static IEnumerable<int[]> DarkRuns(BitmapBytes pixels, bool vertical, int a)
+    {
+        int along = vertical ? pixels.Height : pixels.Width;
+        int least = Math.Max(40, along / 15);
+        for (int b = 0, start = -1; b <= along; b++)
+        {
+            bool dark = b < along && (vertical ? pixels.Gray(a, b) : pixels.Gray(b, a)) < 128;
+            if (dark && start < 0)
+                start = b;
+            if (dark || start < 0)
+                continue;
+            if (b - start >= least)
+                yield return new[] { start, b };
+            start = -1;
+        }
     }
 
     /// <summary>The ruling lines of the image: the runs of dark pixels down the columns (crossing: vertical lines,
@@ -152,37 +159,25 @@ internal static class ContourAnalysis
     private static List<ContourBlob> Rulings(BitmapBytes pixels, bool vertical)
     {
         int across = vertical ? pixels.Width : pixels.Height;
-        int along = vertical ? pixels.Height : pixels.Width;
-        int least = Math.Max(40, along / 15);
         List<ContourBlob> lines = new List<ContourBlob>();
         // the lines still growing: first and last column (row), start and end (exclusive) along it
         List<int[]> open = new List<int[]>();
         for (int a = 0; a <= across; a++)
         {
             List<int[]> next = new List<int[]>();
-            for (int b = 0, start = -1; a < across && b <= along; b++)
+            foreach (int[] run in a < across ? DarkRuns(pixels, vertical, a) : new int[0][])
             {
-                bool dark = b < along && (vertical ? pixels.Gray(a, b) : pixels.Gray(b, a)) < 128;
-                if (dark && start < 0)
-                    start = b;
-                if (dark || start < 0)
-                    continue;
-                if (b - start >= least)
+                int[] line = open.Find(l => l[2] < run[1] && run[0] < l[3]);
+                if (line == null)
+                    line = new[] { a, a, run[0], run[1] };
+                else
                 {
-                    int s = start;
-                    int[] line = open.Find(l => l[2] < b && s < l[3]);
-                    if (line == null)
-                        line = new[] { a, a, start, b };
-                    else
-                    {
-                        open.Remove(line);
-                        line[1] = a;
-                        line[2] = Math.Min(line[2], start);
-                        line[3] = Math.Max(line[3], b);
-                    }
-                    next.Add(line);
+                    open.Remove(line);
+                    line[1] = a;
+                    line[2] = Math.Min(line[2], run[0]);
+                    line[3] = Math.Max(line[3], run[1]);
                 }
-                start = -1;
+                next.Add(line);
             }
             foreach (int[] line in open)
                 lines.Add(Ruling(vertical, line[0], line[1], line[2], line[3]));
