@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using PdfSharp.Drawing;
-using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.Advanced;
 using Xunit;
@@ -25,12 +24,7 @@ namespace Tests
         {
             return MakePdf(graphics =>
             {
-                XPen pen = new XPen(XColors.Black, 1);
-                for (int i = 0; i <= 3; i++)
-                {
-                    graphics.DrawLine(pen, 50, 100 + 20 * i, 350, 100 + 20 * i);
-                    graphics.DrawLine(pen, 50 + 100 * i, 100, 50 + 100 * i, 160);
-                }
+                DrawGrid(graphics);
                 XFont font = new XFont("DejaVu Sans", 10);
                 for (int row = 0; row < 3; row++)
                     for (int column = 0; column < 3; column++)
@@ -39,10 +33,28 @@ namespace Tests
             }, null);
         }
 
+        // the table's ruling lines: columns from x 50, 150, 250 to 350, rows from y 100, 120, 140 to 160
+        internal static void DrawGrid(XGraphics graphics)
+        {
+            XPen pen = new XPen(XColors.Black, 1);
+            for (int i = 0; i <= 3; i++)
+            {
+                graphics.DrawLine(pen, 50, 100 + 20 * i, 350, 100 + 20 * i);
+                graphics.DrawLine(pen, 50 + 100 * i, 100, 50 + 100 * i, 160);
+            }
+        }
+
+        // the 3x3 words in the grid's cells
+        internal static void DrawCells(XGraphics graphics, XFont font, string[,] words)
+        {
+            for (int row = 0; row < 3; row++)
+                for (int column = 0; column < 3; column++)
+                    graphics.DrawString(words[row, column], font, XBrushes.Black, 55 + 100 * column, 115 + 20 * row);
+        }
+
         internal static byte[] MakePdf(Action<XGraphics> draw, string rawContent)
         {
-            if (GlobalFontSettings.FontResolver == null)
-                GlobalFontSettings.FontResolver = new DejaVuResolver();
+            FontResolver.Install();
             PdfDocument document = new PdfDocument();
             PdfPage page = document.AddPage();
             using (XGraphics graphics = XGraphics.FromPdfPage(page))
@@ -138,12 +150,8 @@ namespace Tests
         {
             byte[] pdf = MakePdf(graphics =>
             {
+                DrawGrid(graphics);
                 XPen pen = new XPen(XColors.Black, 1);
-                for (int i = 0; i <= 3; i++)
-                {
-                    graphics.DrawLine(pen, 50, 100 + 20 * i, 350, 100 + 20 * i);
-                    graphics.DrawLine(pen, 50 + 100 * i, 100, 50 + 100 * i, 160);
-                }
                 // too short to be a ruling line
                 graphics.DrawLine(pen, 400, 100, 408, 100);
                 XFont font = new XFont("DejaVu Sans", 10);
@@ -198,13 +206,6 @@ namespace Tests
             Assert.True(Math.Abs(expected.Left - actual.Left) <= tolerance && Math.Abs(expected.Top - actual.Top) <= tolerance
                 && Math.Abs(expected.Right - actual.Right) <= tolerance && Math.Abs(expected.Bottom - actual.Bottom) <= tolerance,
                 "expected " + expected + ", found " + actual);
-        }
-
-        private sealed class DejaVuResolver : IFontResolver
-        {
-            public FontResolverInfo ResolveTypeface(string familyName, bool isBold, bool isItalic) => new FontResolverInfo("DejaVuSans");
-
-            public byte[] GetFont(string faceName) => File.ReadAllBytes("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf");
         }
     }
 }

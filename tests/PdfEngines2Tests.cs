@@ -47,17 +47,10 @@ namespace Tests
         {
             byte[] pdf = LayoutEngineTests.MakePdf(graphics =>
             {
-                XPen pen = new XPen(XColors.Black, 1);
-                for (int i = 0; i <= 3; i++)
-                {
-                    graphics.DrawLine(pen, 50, 100 + 20 * i, 350, 100 + 20 * i);
-                    graphics.DrawLine(pen, 50 + 100 * i, 100, 50 + 100 * i, 160);
-                }
+                LayoutEngineTests.DrawGrid(graphics);
                 XFont font = new XFont("DejaVu Sans", 10);
                 string[,] words = { { "Name", "Age", "City" }, { "Alice", "30", "Paris" }, { "Bob", "41", "Rome" } };
-                for (int row = 0; row < 3; row++)
-                    for (int column = 0; column < 3; column++)
-                        graphics.DrawString(words[row, column], font, XBrushes.Black, 55 + 100 * column, 115 + 20 * row);
+                LayoutEngineTests.DrawCells(graphics, font, words);
                 for (int i = 0; i < lines.Length; i++)
                     graphics.DrawString(lines[i], font, XBrushes.Black, 55, 300 + 20 * i);
             }, null);

@@ -47,16 +47,9 @@ namespace Tests
         {
             byte[] pdf = LayoutEngineTests.MakePdf(graphics =>
             {
-                XPen pen = new XPen(XColors.Black, 1);
-                for (int i = 0; i <= 3; i++)
-                {
-                    graphics.DrawLine(pen, 50, 100 + 20 * i, 350, 100 + 20 * i);
-                    graphics.DrawLine(pen, 50 + 100 * i, 100, 50 + 100 * i, 160);
-                }
+                LayoutEngineTests.DrawGrid(graphics);
                 XFont font = new XFont("DejaVu Sans", 10);
-                for (int row = 0; row < 3; row++)
-                    for (int column = 0; column < 3; column++)
-                        graphics.DrawString(Words[row, column], font, XBrushes.Black, 55 + 100 * column, 115 + 20 * row);
+                LayoutEngineTests.DrawCells(graphics, font, Words);
                 graphics.DrawString("Total", font, XBrushes.Black, 55, 300);
             }, null);
             Directory.CreateDirectory(PdfTestFiles.Folder);
