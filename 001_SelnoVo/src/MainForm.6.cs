@@ -2,7 +2,6 @@
 // missing, written from their callers.
 using System;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 
 internal sealed partial class MainForm : Form
