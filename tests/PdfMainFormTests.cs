@@ -109,6 +109,39 @@ namespace Tests
         }
 
         [Fact]
+        public void OverlayMenuDrawsTheRegionsOfAJsonFile()
+        {
+            form.OpenDocument(PdfTestFiles.Plain(2));
+            string json = Path.Combine(PdfTestFiles.Folder, "regions.json");
+            File.WriteAllText(json, "{ 'properties': { }, 'page_elements': [ { 'class': 'default', 'selection_rect': [ { 'x': 10, 'y': 20, 'w': 30, 'h': 40 } ] }, " +
+                "{ 'id': 0, 'selection_rect': [ { 'x': 1, 'y': 2, 'w': 3, 'h': 4 }, { 'x': 5, 'y': 6, 'w': 7, 'h': 8 } ], 'highlight_rect': [ { 'x': 9, 'y': 8, 'w': 7, 'h': 6 } ] } ] }");
+            // the overlay submenu (the context menu's last item), its fourth item, answered in Mono's open dialog
+            Action load = () =>
+            {
+                var menu = new ContextMenuStrip();
+                Call(form, "BuildContextMenu", form, menu);
+                Answer(() => menu.Items.OfType<ToolStripMenuItem>().Last().DropDownItems[3].PerformClick(), dialog =>
+                {
+                    var controls = new System.Collections.Generic.List<Control>();
+                    Action<Control> walk = null;
+                    walk = parent => { foreach (Control child in parent.Controls) { controls.Add(child); walk(child); } };
+                    walk(dialog);
+                    controls.Single(control => control.GetType() == typeof(ComboBox) && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown).Text = json;
+                    controls.OfType<Button>().First(button => button.Text.Contains("Open")).PerformClick();
+                });
+            };
+
+            load();
+            Assert.Equal(new[] { new RectangleF(1, 2, 3, 4), new RectangleF(5, 6, 7, 8) }, Get<System.Collections.Generic.List<RectangleF>>(form, "PrimaryRegions"));
+            Assert.Equal(new[] { new RectangleF(9, 8, 7, 6) }, Get<System.Collections.Generic.List<RectangleF>>(form, "HighlightRegions"));
+            // another page takes the default entry
+            form.CurrentPageIndex = 1;
+            load();
+            Assert.Equal(new[] { new RectangleF(10, 20, 30, 40) }, Get<System.Collections.Generic.List<RectangleF>>(form, "PrimaryRegions"));
+            Assert.Empty(Get<System.Collections.Generic.List<RectangleF>>(form, "HighlightRegions"));
+        }
+
+        [Fact]
         public void EncryptedDocumentAsksForItsPassword()
         {
             Type asked = Answer(() => form.OpenDocument(PdfTestFiles.Encrypted()), dialog =>

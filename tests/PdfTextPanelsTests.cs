@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.Advanced;
@@ -206,6 +207,10 @@ namespace Tests
                     Assert.Contains(">" + text + "<", html);
                 // the filled field is an input holding its value
                 Assert.Contains("name=\"Customer\" value=\"Jane Roe\"", html);
+                // it comes after the page's own items: its z-index is above each of theirs
+                int field = int.Parse(Regex.Match(html, "z-index:(-?[0-9]+);\" name=\"Customer\"").Groups[1].Value);
+                Assert.Equal(Regex.Matches(html, "z-index:(-?[0-9]+)").Cast<Match>().Max(match => int.Parse(match.Groups[1].Value)), field);
+                Assert.True(field > 0);
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using SelnoVo;
 using Xunit;
@@ -58,6 +59,74 @@ namespace Tests
             Assert.Null(form.SelectedObjectType);
             Click(8);
             Assert.True(window.Visible);
+        }
+
+        private void Click(int image, int index = 0)
+        {
+            // the side bar is hidden here (its resource name is a hidden string), so the tree's click handler is called
+            var tree = (TreeView)Field("navigationTree");
+            TreeNode node = All(tree.Nodes).Where(each => each.ImageIndex == image).ElementAt(index);
+            typeof(MainForm).GetMethod("OnNavigationNodeClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(form, new object[] { tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
+        }
+
+        private static T Get<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        [Fact]
+        public void PanelsOpenedInTheShowingWindowShowTheSettingsInUse()
+        {
+            Click(8);
+            Click(3);
+            var images = (ExtractionOptionsPanel)((Form)Field("MainWindow")).Controls[0];
+            var extractor = Get<PageRenderer2>(images, "_extractor");
+            Assert.Equal(extractor.RenderingResolution.ToString(), Get<ComboBox>(images, "comboBoxResolution").Text);
+            Assert.Equal(extractor.JPEGQuality, (int)Get<NumericUpDown>(images, "numericUpDownQuality").Value);
+
+            Click(6);
+            var raster = (PdfExportOptionsControl)((Form)Field("MainWindow")).Controls[0];
+            var options = Get<Bytescout.PDFRenderer.RenderingOptions>(raster, "renderOptions");
+            Assert.Equal(ExportSettings.Resolution.ToString(), Get<ComboBox>(raster, "resolutionComboBox").Text);
+            Assert.Equal(options.JPEGQuality, (int)Get<NumericUpDown>(raster, "jpegQualityUpDown").Value);
+            var text = Get<CheckBox>(raster, "renderTextCheckBox");
+            Assert.True(text.Checked);
+            // unticking the box is what the next save renders with
+            text.Checked = false;
+            Assert.False(options.RenderTextObjects);
+
+            // the window fits the panel as its font scaled it: the page-range row stays above the buttons
+            Click(1);
+            var csv = ((Form)Field("MainWindow")).Controls[0];
+            Assert.True(Get<RadioButton>(csv, "rbPagesRange").Bottom <= Get<Button>(csv, "btnClose").Top);
+        }
+
+        [Fact]
+        public void NextNodeOpensInANewWindowAfterAPanelsDisposalFailed()
+        {
+            Click(3);
+            var window = (Form)Field("MainWindow");
+            Exception thrown = null;
+            ThreadExceptionEventHandler ignore = (sender, e) => thrown = e.Exception;
+            Application.ThreadException += ignore;
+            try
+            {
+                // the images panel saves its settings under hidden keys that all read alike: its disposal throws
+                try { window.Close(); }
+                catch (ArgumentException e) { thrown = e; }
+            }
+            finally
+            {
+                Application.ThreadException -= ignore;
+            }
+            Assert.IsType<ArgumentException>(thrown);
+
+            Click(6);
+            var next = (Form)Field("MainWindow");
+            Assert.NotSame(window, next);
+            Assert.True(next.Visible);
+            Assert.IsType<PdfExportOptionsControl>(next.Controls.Cast<Control>().Single());
         }
 
         private static System.Collections.Generic.IEnumerable<TreeNode> All(TreeNodeCollection nodes)

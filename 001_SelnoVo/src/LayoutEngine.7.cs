@@ -70,6 +70,8 @@ internal partial class LayoutEngine
 			List<LayoutItem> joined = qzu(runs, items.Where(item => item.brdv && !item.brdw).ToList(), Enumerable.Range(0, runs.Count).ToList(), null, true);
 			items = items.Where(item => item.brdv).Concat(joined).OrderBy(item => item.pys).ToList();
 		}
+		// the fields come after the page's own items in the drawing order
+		int order = items.Count == 0 ? 0 : items.Max(item => item.pys) + 1;
 		foreach (FieldEntry field in Context.FormFields.Where(field => field.PageIndex == PageIndex && field.Kind == "Text" && field.Value.Length > 0 && !field.Bounds.IsEmpty))
 		{
 			double top = OriginY + brgv - field.Bounds.Top;
@@ -81,7 +83,7 @@ internal partial class LayoutEngine
 				brdk = field.Value,
 				bree = new Matrix3x2(1d, 0d, 0d, 1d, field.Bounds.Left, top),
 				bred = new Matrix3x2(1d, 0d, 0d, 1d, field.Bounds.Right, top - field.Bounds.Height),
-				pys = int.MaxValue - 1
+				pys = order
 			});
 		}
 		return items;

@@ -87,15 +87,21 @@ internal sealed partial class MainForm : Form
             this.MainWindow?.Hide();
             return;
         }
-        if (this.MainWindow == null || this.MainWindow.IsDisposed)
+        // a window whose disposal stopped half way (a panel's Dispose threw) is not used again
+        if (this.MainWindow == null || this.MainWindow.IsDisposed || this.MainWindow.Disposing)
         {
             this.MainWindow = new ToolWindow();
         }
         this.MainWindow.Controls.Clear();
+        // the panel's size as its font scaled it (Mono leaves its MinimumSize unscaled); it comes in hidden and is
+        // shown in place, so that it fills its controls (OnVisibleChanged) in a window that is showing already
+        Size size = panel.Size;
+        panel.Visible = false;
         panel.Dock = DockStyle.Fill;
         this.MainWindow.Controls.Add(panel);
+        panel.Visible = true;
         this.MainWindow.MinimumSize = Size.Empty;
-        this.MainWindow.ClientSize = panel.MinimumSize;
+        this.MainWindow.ClientSize = size;
         this.MainWindow.MinimumSize = this.MainWindow.Size;
         this.MainWindow.Text = panel.AccessibleDescription;
         Point location = this.pdfViewer.PointToScreen(Point.Empty);
