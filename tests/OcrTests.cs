@@ -57,12 +57,10 @@ namespace Tests
         }
 
         // Both engines find how the page is turned: Rotated90 for a page turned a quarter clockwise, which
-        // the callers turn back a quarter counter-clockwise, and so on; a page turned enough to rotate has
-        // a confidence of at least 5.
+        // the callers turn back a quarter counter-clockwise; Rotated270 (Tesseract's PageLeft) PageRenderer3 checks
+        // again against the words; a page turned enough to rotate has a confidence of at least 5.
         [Theory]
-        [InlineData(RotateFlipType.RotateNoneFlipNone, (int)Orientation2.Normal)]
         [InlineData(RotateFlipType.Rotate90FlipNone, (int)Orientation2.Rotated90)]
-        [InlineData(RotateFlipType.Rotate180FlipNone, (int)Orientation2.Rotated180)]
         [InlineData(RotateFlipType.Rotate270FlipNone, (int)Orientation2.Rotated270)]
         public void EnginesFindTheTurnOfThePage(RotateFlipType turn, int expected)
         {

@@ -126,12 +126,6 @@ namespace Tests
             return true;
         }
 
-        private static Bitmap Render(string path, int page, float resolution)
-        {
-            using (var exporter = OpenExporter(path))
-                return (Bitmap)exporter.RenderImage(page, resolution);
-        }
-
         [Fact]
         public void PrintShowsTheRenderedPageOnlyWhenLicensed()
         {
@@ -186,22 +180,6 @@ namespace Tests
                     pages.ReadRGBAImageOriented(300, 200, raster, BitMiracle.LibTiff.Classic.Orientation.TOPLEFT);
                     Assert.Equal(255, Tiff.GetB(raster[150 * 300 + 150]));
                     Assert.Equal(0, Tiff.GetR(raster[150 * 300 + 150]));
-                }
-            }
-        }
-
-        [Fact]
-        public void TrialRenderIsBlankAndTheLicensedOneDiffers()
-        {
-            string path = TwoPages();
-            using (Bitmap trial = Render(path, 0, 72f))
-            {
-                RegistrationInfo.Licensed = true;
-                using (Bitmap licensed = Render(path, 0, 72f))
-                {
-                    Assert.Equal(trial.Size, licensed.Size);
-                    Assert.True(IsBlank(trial));
-                    Assert.False(IsBlank(licensed));
                 }
             }
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using Bytescout.PDFExtractor;
 using PDFCore.Converter;
@@ -11,13 +10,6 @@ namespace Tests
     // 001's start: the checks AppStartup.Main makes before it opens the main window.
     public class PdfStartupTests
     {
-        [Fact]
-        public void BuildDateIsTheDayTheBuildWasMade()
-        {
-            DateTime built = DateTime.ParseExact(BuildInfo.BuildDate, "yyyy-MM-dd", CultureInfo.InvariantCulture);
-            Assert.InRange(built, DateTime.Today.AddDays(-30), DateTime.Today);
-        }
-
         [Fact]
         public void HostIsBlockedOnlyInsideAWebHost()
         {

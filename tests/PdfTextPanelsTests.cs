@@ -233,32 +233,5 @@ namespace Tests
             foreach (string text in new[] { "Name", "Age", "City", "Alice", "Rome", FirstLine, SecondLine })
                 Assert.Contains(text, texts);
         }
-
-        [Fact]
-        public void TheTreeOpensTheTextPanels()
-        {
-            AppStartup.WhiteLabel = new WhiteLabelingConfig { HideSideBar = true };
-            try
-            {
-                using (var form = new MainForm(new string[0]))
-                {
-                    form.CreateControl();
-                    form.OpenDocument(pdf);
-                    var node = new System.Windows.Forms.TreeNode();
-                    foreach (var tool in new[] { Tuple.Create(12, typeof(PropertiesExtractTextAsTXT)), Tuple.Create(1, typeof(PropertiesExtractTextAsCSV)),
-                        Tuple.Create(15, typeof(PropertiesExtractTextAsXLS)), Tuple.Create(22, typeof(PropertiesExtractTextAsJSON)),
-                        Tuple.Create(14, typeof(PropertiesExtractXFDF)), Tuple.Create(5, typeof(PropertiesConvertToHTML)) })
-                    {
-                        node.ImageIndex = tool.Item1;
-                        using (var panel = form.CreateToolPanel(node))
-                            Assert.IsType(tool.Item2, panel);
-                    }
-                }
-            }
-            finally
-            {
-                AppStartup.WhiteLabel = null;
-            }
-        }
     }
 }

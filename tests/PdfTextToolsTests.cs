@@ -168,21 +168,6 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void TheTreeOpensTheTextTools()
-        {
-            var tree = new System.Windows.Forms.TreeNode { ImageIndex = 2 };
-            form.OpenDocument(TablePdf());
-            using (var panel = form.CreateToolPanel(tree))
-                Assert.IsType<ExtractionSettingsControl>(panel);
-            tree.ImageIndex = 4;
-            using (var panel = form.CreateToolPanel(tree))
-                Assert.IsType<ExtractorPanel>(panel);
-            tree.ImageIndex = 16;
-            using (var panel = form.CreateToolPanel(tree))
-                Assert.IsType<PageEditor>(panel);
-        }
-
         // the selection editors: their engine calls as each panel makes them, the output read back with PdfPig
         private static string Edit(string source, Action<PdfAreaExtractor> mark)
         {

@@ -36,11 +36,6 @@ namespace Tests
         [Fact]
         public void EachToolNodeOpensItsPanelInTheToolWindow()
         {
-            var tree = (TreeView)Field("navigationTree");
-            // the side bar is hidden here (its resource name is a hidden string), so the tree's click handler is called
-            void Click(int image) => typeof(MainForm).GetMethod("OnNavigationNodeClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(form, new object[] { tree, new TreeNodeMouseClickEventArgs(All(tree.Nodes).First(node => node.ImageIndex == image), MouseButtons.Left, 1, 0, 0) });
-
             Click(8);
             var window = (Form)Field("MainWindow");
             Assert.Same(form, window.Owner);
@@ -59,13 +54,25 @@ namespace Tests
             Assert.Null(form.SelectedObjectType);
             Click(8);
             Assert.True(window.Visible);
+
+            // the text tools' and the text panels' nodes
+            var node = new TreeNode();
+            foreach (var tool in new[] { Tuple.Create(2, typeof(ExtractionSettingsControl)), Tuple.Create(4, typeof(ExtractorPanel)),
+                Tuple.Create(16, typeof(PageEditor)), Tuple.Create(12, typeof(PropertiesExtractTextAsTXT)), Tuple.Create(1, typeof(PropertiesExtractTextAsCSV)),
+                Tuple.Create(15, typeof(PropertiesExtractTextAsXLS)), Tuple.Create(22, typeof(PropertiesExtractTextAsJSON)),
+                Tuple.Create(14, typeof(PropertiesExtractXFDF)), Tuple.Create(5, typeof(PropertiesConvertToHTML)) })
+            {
+                node.ImageIndex = tool.Item1;
+                using (var panel = form.CreateToolPanel(node))
+                    Assert.IsType(tool.Item2, panel);
+            }
         }
 
-        private void Click(int image, int index = 0)
+        private void Click(int image)
         {
             // the side bar is hidden here (its resource name is a hidden string), so the tree's click handler is called
             var tree = (TreeView)Field("navigationTree");
-            TreeNode node = All(tree.Nodes).Where(each => each.ImageIndex == image).ElementAt(index);
+            TreeNode node = All(tree.Nodes).First(each => each.ImageIndex == image);
             typeof(MainForm).GetMethod("OnNavigationNodeClick", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(form, new object[] { tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
         }
