@@ -1,5 +1,4 @@
-// Written from its callers (ExtractionSettingsControl, AutoTableExtractor.DetectTables): the tables found on a page,
-// top to bottom.
+// The tables found on a page, top to bottom.
 using System.Collections.Generic;
 
 internal class AutoDetectionResult : List<DetectedTable>

@@ -1,6 +1,6 @@
-// Written from its callers (ExtractionSettingsControl's auto-detection): finds the tables of a page, or of its
-// extraction area, with no settings: first the grids of ruling lines (bordered tables); where there are none, the
-// blocks of rows that hold three cells or more. Like RegionTableExtractor, the evaluation copy refuses it.
+// Finds the tables of a page, or of its extraction area, with no settings: first the grids of ruling lines (bordered
+// tables); where there are none, the blocks of rows that hold three cells or more. Like RegionTableExtractor, the
+// evaluation copy refuses it.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

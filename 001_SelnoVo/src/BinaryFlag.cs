@@ -1,5 +1,4 @@
-// Written from its callers (SensitiveDataDetector.BuildReport, ExtractorOptionValues): the form of a report,
-// plain text or JSON.
+// The form of a report, plain text or JSON.
 internal enum BinaryFlag
 {
     Text,

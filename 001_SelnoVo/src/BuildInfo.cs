@@ -1,5 +1,5 @@
-// Written from its caller (Program.cs): the build's own date, stamped into the assembly when it is built
-// (SelnoVo.csproj writes it as the assembly metadata "BuildDate").
+// The build's own date, stamped into the assembly when it is built (SelnoVo.csproj writes it as the assembly metadata
+// "BuildDate").
 using System.Reflection;
 
 internal static class BuildInfo

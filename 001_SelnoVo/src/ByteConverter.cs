@@ -1,6 +1,5 @@
-// Written from its callers (PdfMerger, BaseExtractor, TableExtractorBase, TextExtractor, RegionTableExtractor):
-// the conversions between COM variants and bytes (aqja: a variant holding bytes to a byte array; aqjb: a byte
-// array to a variant), and the checks and parsing of page indices and ranges the extractors share.
+// The conversions between COM variants and bytes (aqja: a variant holding bytes to a byte array; aqjb: a byte array to
+// a variant), and the checks and parsing of page indices and ranges the extractors share.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -80,9 +79,8 @@ internal static class ByteConverter
         return System.Text.RegularExpressions.Regex.Replace(text, @"(?<=\d)\s+(?=\d)", "");
     }
 
-    /// <summary>Written from its callers (PageTableExtractor, SensitiveDataDetector, SpreadsheetExtractor): the text
-    /// helpers the extractors share: a random source, and the fonts the cells of one page are written in, which
-    /// ResetCache lets go of when the next page begins.</summary>
+    /// <summary>The text helpers the extractors share: a random source, and the fonts the cells of one page are written
+    /// in, which ResetCache lets go of when the next page begins.</summary>
     internal static class TextHelper
     {
         internal static readonly Dictionary<string, System.Drawing.Font> Fonts = new Dictionary<string, System.Drawing.Font>();

@@ -1,4 +1,4 @@
-// Written from its callers (LayoutEngine.2, bv.cs): thrown when a progress handler asks to cancel the work on a page.
+// Thrown when a progress handler asks to cancel the work on a page.
 using System;
 
 internal class CancelException : Exception

@@ -1,5 +1,5 @@
-// Written from its callers (Placement, SelnoVo/LineExtractor): what a line found on a page parts: a line that
-// crosses the page's units (a divider between them), or the outline of a unit.
+// What a line found on a page parts: a line that crosses the page's units (a divider between them), or the outline of a
+// unit.
 internal enum CaptureState
 {
     UnitsLine,

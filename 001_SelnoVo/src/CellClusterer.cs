@@ -1,7 +1,7 @@
-// Written from its caller (LayoutEngine.ComputeClusterPositions): finds the tables of a page from how its texts
-// line up. Texts whose middles lie within one another's height make a line; consecutive lines of at least two
-// texts, no further apart than twice a line's height, make a table region (aqrt), whose columns start where its
-// texts' left edges cluster (within buri points). With burj a column needs texts of at least two lines.
+// Finds the tables of a page from how its texts line up. Texts whose middles lie within one another's height make a
+// line; consecutive lines of at least two texts, no further apart than twice a line's height, make a table region
+// (aqrt), whose columns start where its texts' left edges cluster (within buri points). With burj a column needs texts
+// of at least two lines.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,7 +1,6 @@
-// Written from its callers (LayoutEngine.3, ListDocument, bv.cs): a cell of a page's grid, that is a composed
-// text item (pwk) and its box (pwl); CellRow and CellSlot are the grid (a slot holds the index of its cell in
-// LayoutEngine.Cells, or -1); GroupState holds, while the grid's rows are grouped, each row's group and cell
-// count (rfr) and the row whose columns each row takes (rfs).
+// A cell of a page's grid, that is a composed text item (pwk) and its box (pwl); CellRow and CellSlot are the grid (a
+// slot holds the index of its cell in LayoutEngine.Cells, or -1); GroupState holds, while the grid's rows are grouped,
+// each row's group and cell count (rfr) and the row whose columns each row takes (rfs).
 using System.Collections.Generic;
 
 internal class CellEntry

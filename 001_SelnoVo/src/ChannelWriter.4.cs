@@ -1,8 +1,7 @@
-// The rest of the spreadsheet writer, written from its callers: the SDK family's XLSExtractor, which calls it
-// XLSXWorkbook (shared 001-MAP 3), ChannelWriter.cs, .2 and .3, and the result window (DocumentPanelForm).
-// It keeps its workbook in memory (Backend, src/Worksheet.cs) and writes and reads .xls (HSSF) and .xlsx
-// (XSSF) files through the served package NPOI 2.7.2. Its licence flags (Checks) are the one licence state,
-// RegistrationInfo: the evaluation copy refuses the sheet exports of ChannelWriter.cs, .2 and .3.
+// The rest of the spreadsheet writer, which the SDK family's XLSExtractor calls XLSXWorkbook. It keeps its workbook in
+// memory (Backend, src/Worksheet.cs) and writes and reads .xls (HSSF) and .xlsx (XSSF) files through the served package
+// NPOI 2.7.2. Its licence flags (Checks) are the one licence state, RegistrationInfo: the evaluation copy refuses the
+// sheet exports of ChannelWriter.cs, .2 and .3.
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,5 +1,5 @@
-// Written from its callers (LayoutEngine.2/.3, RegionTableExtractor): a table found on a page, its bounds and,
-// for a bordered table, the cells of each of its columns (null when only the bounds are known).
+// A table found on a page, its bounds and, for a bordered table, the cells of each of its columns (null when only the
+// bounds are known).
 using System.Drawing;
 
 internal class ColumnGroup

@@ -1,5 +1,4 @@
-// Written from its subclass (CacheConfig): the base of the settings records. Nothing calls through it, so
-// it declares no member.
+// The base of the settings records. Nothing calls through it, so it declares no member.
 internal abstract class ConfigBase
 {
 }

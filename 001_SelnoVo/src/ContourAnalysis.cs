@@ -1,6 +1,5 @@
-// Written from its callers (OcrService.PreprocessPage, OcrPageSettings, SelnoVo/LineExtractor): the layout analysis
-// of a page image before OCR (its text lines and blocks of lines), the removal of ruling lines, and the ruling lines
-// themselves. Dark pixels are those under mid grey.
+// The layout analysis of a page image before OCR (its text lines and blocks of lines), the removal of ruling lines, and
+// the ruling lines themselves. Dark pixels are those under mid grey.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

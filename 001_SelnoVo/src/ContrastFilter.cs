@@ -1,5 +1,4 @@
-// Written from its callers (OcrService.PreprocessPage, OcrPageSettings) and the filter editor's hint: contrast
-// from -100 to 100; negative values reduce it, positive values increase it (each channel moved away from or
+// Contrast from -100 to 100; negative values reduce it, positive values increase it (each channel moved away from or
 // towards the middle grey by ((100 + contrast) / 100) squared).
 using System.Drawing;
 

@@ -1,5 +1,4 @@
-// Written from its callers (SelnoVo/ClassifierTestTool's copy as table): delimited text (CSV) as an HTML table,
-// one row for each line, the values HTML-encoded.
+// Delimited text (CSV) as an HTML table, one row for each line, the values HTML-encoded.
 using System.IO;
 using System.Net;
 using System.Text;

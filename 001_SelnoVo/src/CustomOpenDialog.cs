@@ -1,5 +1,5 @@
-// Written from its caller (MainForm.OnOpenClick, when the white-labeling config asks for it): lists the files
-// of a start folder (bqci) and answers the chosen one (bqcj).
+// The open dialog that the main window shows when the white-labeling config asks for it: lists the files of a start
+// folder (bqci) and answers the chosen one (bqcj).
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
-// Hidden-string holder (shared PLAN decision 6), written from its callers (ExportPanel): SR0 is the hidden
-// text that the panel's lookups decode. The key is not shipped, so it answers "".
+// Hidden-string holder for ExportPanel: SR0 is the hidden text that the panel's lookups decode. The key is not shipped,
+// so it answers "".
 internal static class DC
 {
     internal static readonly string SR0 = "";

@@ -1,6 +1,5 @@
-// Written from its callers (ExtractionSettingsControl, AutoTableExtractor): a table that the auto-detection found:
-// its bounds and the x of its column edges (the left edge of each column, then the table's right edge), points
-// from the page's top-left corner.
+// A table that the auto-detection found: its bounds and the x of its column edges (the left edge of each column, then
+// the table's right edge), points from the page's top-left corner.
 using System.Drawing;
 
 internal class DetectedTable

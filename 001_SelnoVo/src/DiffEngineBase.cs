@@ -1,5 +1,4 @@
-// Written from its implementer (DocumentComparer): the base of the document comparers. Nothing calls through it,
-// so it declares no member.
+// The base of the document comparers. Nothing calls through it, so it declares no member.
 internal abstract class DiffEngineBase
 {
 }

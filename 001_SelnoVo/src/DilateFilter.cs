@@ -1,5 +1,5 @@
-// Written from its callers (OcrService.PreprocessPage, OcrPageSettings): the dilate filter, which thickens thin
-// dark strokes: each channel of a pixel takes the darkest value of its 3 x 3 neighbourhood.
+// The dilate filter, which thickens thin dark strokes: each channel of a pixel takes the darkest value of its 3 x 3
+// neighbourhood.
 using System;
 using System.Drawing;
 

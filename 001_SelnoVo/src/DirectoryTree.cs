@@ -1,7 +1,6 @@
-// Written from its callers (SelnoVo/ClassifierTestTool): the file system as a tree, the folders first, then the
-// files, each node's Tag a DirectoryTreeItem. A folder's content is read when its node is first expanded.
-// Select(path) opens the tree down to a folder or file and selects it; SelectedNodeChanged follows each
-// selection.
+// The file system as a tree, the folders first, then the files, each node's Tag a DirectoryTreeItem. A folder's content
+// is read when its node is first expanded. Select(path) opens the tree down to a folder or file and selects it;
+// SelectedNodeChanged follows each selection.
 using System;
 using System.IO;
 using System.Windows.Forms;

@@ -1,5 +1,4 @@
-// Written from its callers (SelnoVo/ClassifierTestTool, DirectoryTree): what a node of the directory tree stands
-// for: a folder or a file, by its full path.
+// What a node of the directory tree stands for: a folder or a file, by its full path.
 internal class DirectoryTreeItem
 {
     internal string path;

@@ -1,5 +1,5 @@
-// Written from its callers: RenderableDocument and PdfImageExporter name it among their interfaces (the
-// renderer's document); nothing calls a member through it.
+// RenderableDocument and PdfImageExporter name it among their interfaces (the renderer's document); nothing calls a
+// member through it.
 internal interface DocumentBase
 {
 }

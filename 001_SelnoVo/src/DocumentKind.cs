@@ -1,5 +1,4 @@
-// Written from its callers (WidgetState.State, which the table extractor sets from the length of a page's
-// text): the kind of a scanned page.
+// The kind of a scanned page (WidgetState.State, which the table extractor sets from the length of a page's text).
 internal enum DocumentKind
 {
     Short,

@@ -1,4 +1,4 @@
-// Written from its callers (BaseExtractor): a document could not be opened.
+// A document could not be opened.
 using System;
 
 internal class DocumentLoadingException : Exception

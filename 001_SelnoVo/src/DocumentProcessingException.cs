@@ -1,4 +1,4 @@
-// Written from its callers (BaseExtractor): the PDF core failed on a document.
+// The PDF core failed on a document.
 using System;
 
 internal class DocumentProcessingException : Exception

@@ -1,5 +1,4 @@
-// Written from its callers: the raster and image panels name it among their interfaces; nothing calls a member
-// through it.
+// The raster and image panels name it among their interfaces; nothing calls a member through it.
 internal interface ElementBase
 {
 }

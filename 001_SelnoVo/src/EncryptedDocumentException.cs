@@ -1,4 +1,4 @@
-// Written from its callers (PdfMerger, FileListControl, XfaExportPanel): an encrypted document that the operation rejects.
+// An encrypted document that the operation rejects.
 using System;
 
 internal class EncryptedDocumentException : Exception

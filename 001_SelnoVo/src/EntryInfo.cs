@@ -1,6 +1,5 @@
-// Written from its caller (ResourceArchive.GetEntryInfo): what is known of one image of a document: its
-// name, file format, size in samples, place on its page (points from the top-left corner), drawn size,
-// colour, resolution, compression, object number and data length.
+// What is known of one image of a document: its name, file format, size in samples, place on its page (points from the
+// top-left corner), drawn size, colour, resolution, compression, object number and data length.
 internal class EntryInfo
 {
     public string Name { get; set; }

@@ -1,4 +1,4 @@
-// Written from its caller (PdfExportOptionsControl.RunExport): what the raster panel does with the rendered page.
+// What the raster panel does with the rendered page.
 internal enum ExportAction
 {
     Save,

@@ -1,5 +1,5 @@
-// Written from its callers (the tool panels): the panels' settings, kept for the session (the other
-// version keeps its merge list on its Program class the same way).
+// The tool panels' settings, kept while the program runs (the other version keeps its merge list on its Program class
+// the same way).
 using System.Collections.Generic;
 using Bytescout.PDFExtractor;
 

@@ -1,6 +1,5 @@
-// Written from its callers (MainForm.DrawOverlays, ExtractorPanel, TextExtractor's FoundText, PdfAreaExtractor,
-// ExtractionHelper): a search or extraction result on one page: its found elements (bvfr), each with its bounds
-// in points (bvfj), and the bounds of them all. Coordinates are points from the page's top-left corner.
+// A search or extraction result on one page: its found elements (bvfr), each with its bounds in points (bvfj), and the
+// bounds of them all. Coordinates are points from the page's top-left corner.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;

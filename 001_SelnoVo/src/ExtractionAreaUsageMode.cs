@@ -1,4 +1,4 @@
-// Written from its caller (BaseExtractor.ExtractionAreaUsageMode): which objects an extraction area takes.
+// Which objects an extraction area takes.
 internal enum ExtractionAreaUsageMode
 {
     UseAllIntersectingObjects,

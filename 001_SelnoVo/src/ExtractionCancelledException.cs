@@ -1,4 +1,4 @@
-// Written from its callers (BaseExtractor): a progress handler cancelled the operation.
+// A progress handler cancelled the operation.
 using System;
 
 internal class ExtractionCancelledException : Exception

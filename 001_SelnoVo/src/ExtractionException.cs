@@ -1,4 +1,4 @@
-// Written from its callers (XfaContentIndex, PdfMerger): an extractor refuses or fails an operation.
+// An extractor refuses or fails an operation.
 using System;
 
 internal class ExtractionException : Exception

@@ -1,6 +1,5 @@
-// Written from its callers (BaseExtractor.PageDataCaching, TableExtractorBase.TextObjects, PdfAreaExtractor,
-// ExtractionOptionsPanel): how an
-// extractor keeps the pages it has read. Standard (the default) keeps every page; Normal disposes of a page when another is read.
+// How an extractor keeps the pages it has read. Standard (the default) keeps every page; Normal disposes of a page when
+// another is read.
 internal enum ExtractionMode
 {
     Standard,

@@ -1,6 +1,5 @@
-// Written from its callers (ExtractorPanel's text size tolerance, PdfAreaExtractor and ExtractionHelper's search
-// mode, TextExtractor.SearchMode): which occurrences after the first a search takes by their font size: the same
-// size (None), the same or larger, or any size.
+// Which occurrences after the first a search takes by their font size: the same size (None), the same or larger, or any
+// size.
 internal enum ExtractionMode2
 {
     None,

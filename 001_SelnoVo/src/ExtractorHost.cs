@@ -1,5 +1,4 @@
-// Written from its implementers (PdfAreaExtractor, ExtractionHelper): a tool that hosts an extraction engine and
-// hands its page caching mode through.
+// A tool that hosts an extraction engine and hands its page caching mode through.
 internal interface ExtractorHost
 {
     ExtractionMode GetExtractionMode();

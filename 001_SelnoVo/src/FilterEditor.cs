@@ -1,6 +1,6 @@
-// Written from its callers (ExtractorPanel): shows the OCR image filters chosen (their names) and edits them in the
-// filters dialog (ImagePreprocessingFiltersForm). With PreviewEnabled the dialog's Apply hands the filters to the
-// Host, which previews them on the page.
+// Shows the OCR image filters chosen (their names) and edits them in the filters dialog
+// (ImagePreprocessingFiltersForm). With PreviewEnabled the dialog's Apply hands the filters to the Host, which previews
+// them on the page.
 using System;
 using System.Linq;
 using System.Windows.Forms;

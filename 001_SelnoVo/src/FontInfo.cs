@@ -1,8 +1,7 @@
-// Written from its callers (LayoutEngine, LayoutEngine.2, PageRenderer4): the font of a text item, as the
-// layout measures with it. qip maps glyph space to text space; brfk is the font's height (ascent less
-// descent) and brff its space width, both in glyph units; qij is set when the item's spacing is kept as drawn.
-// It is the font's object too (SectionEntry: its dictionary, bqwb): what the HTML page's renderer reads of it (its
-// kind, name, program, encoding, CMap and glyph procedures) is read from there.
+// The font of a text item, as the layout measures with it. qip maps glyph space to text space; brfk is the font's
+// height (ascent less descent) and brff its space width, both in glyph units; qij is set when the item's spacing is
+// kept as drawn. It is the font's object too (SectionEntry: its dictionary, bqwb): what the HTML page's renderer reads
+// of it (its kind, name, program, encoding, CMap and glyph procedures) is read from there.
 using System;
 using System.Collections;
 using System.Drawing;

@@ -1,6 +1,5 @@
-// Written from its callers (XmlReportExporter): the form field that a cell of a page stands for: its name (empty
-// for plain text), kind and value; a check box or radio button's state; a choice's items (value, then label)
-// and the indices of those selected.
+// The form field that a cell of a page stands for: its name (empty for plain text), kind and value; a check box or
+// radio button's state; a choice's items (value, then label) and the indices of those selected.
 using System;
 using System.Linq;
 

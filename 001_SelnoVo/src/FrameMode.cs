@@ -1,5 +1,5 @@
-// Written from its caller (MultiFrameImage): how the current image is found, by its place among all the pages'
-// images (MoveFirst) or on the page chosen (SelectFrame).
+// How the current image is found, by its place among all the pages' images (MoveFirst) or on the page chosen
+// (SelectFrame).
 internal enum FrameMode
 {
 	SequentialIndex,

@@ -1,5 +1,4 @@
-// Written from its callers (OcrService.PreprocessPage, OcrPageSettings) and the filter editor's hint: gamma
-// correction, each channel to 255 * (value / 255) ^ gamma: a gamma under 1 brightens, over 1 darkens.
+// Gamma correction, each channel to 255 * (value / 255) ^ gamma: a gamma under 1 brightens, over 1 darkens.
 using System;
 using System.Drawing;
 

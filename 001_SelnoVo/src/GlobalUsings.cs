@@ -10,7 +10,7 @@ global using FlagBase = Org.BouncyCastle.Crypto.ICipherParameters;
 global using JsonTextWriter = Newtonsoft.Json.JsonTextWriter;
 global using JsonSerializer = Newtonsoft.Json.JsonSerializer;
 
-// One class under two renamings (shared 001-MAP 3): the root family's names for the SDK family's classes,
+// One class under two renamings: the root family's names for the SDK family's classes,
 // and the SDK family's names for the PDF core's (stubs/PdfCore).
 global using ExtractorBase = Bytescout.PDFExtractor.BaseExtractor;
 global using DiffSettings = RegistrationInfo;
@@ -35,7 +35,7 @@ global using PdfPageSource = BitMiracle.LibTiff.Classic.Tiff;
 global using CopyState = BitMiracle.LibTiff.Classic.PlanarConfig;
 global using CopyFlag = BitMiracle.LibTiff.Classic.FillOrder;
 
-// The SDK family's names for the spreadsheet writer (shared 001-MAP 3: XLSXWorkbook is ChannelWriter).
+// The SDK family's names for the spreadsheet writer (XLSXWorkbook is ChannelWriter).
 global using XLSXWorkbook = ChannelWriter;
 global using XLSXWorksheet = Worksheet;
 global using IXLSXRangeCell = Cell;

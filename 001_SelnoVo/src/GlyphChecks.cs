@@ -1,4 +1,4 @@
-// Written from its caller (PdfPageStamper): whether a text is blank.
+// Whether a text is blank.
 internal static class GlyphChecks
 {
     internal static bool IsWhiteSpace(string text)

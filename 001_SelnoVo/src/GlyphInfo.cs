@@ -1,5 +1,5 @@
-// Written from its callers (PdfAreaExtractor.MergeFoundArea): a glyph of a text run: where it starts on the page
-// (X, Y: the baseline, points from the top-left corner) and its font size.
+// A glyph of a text run: where it starts on the page (X, Y: the baseline, points from the top-left corner) and its font
+// size.
 internal struct GlyphInfo
 {
     internal double X;

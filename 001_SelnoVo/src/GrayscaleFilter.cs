@@ -1,5 +1,4 @@
-// Written from its callers (OcrService.PreprocessPage, OcrPageSettings): the grayscale filter: each pixel takes its
-// grey level (luminance) in all three channels.
+// The grayscale filter: each pixel takes its grey level (luminance) in all three channels.
 using System.Drawing;
 
 internal static class GrayscaleFilter

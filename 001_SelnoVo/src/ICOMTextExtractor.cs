@@ -1,4 +1,4 @@
-// Written from its implementers (TextExtractor): the text extractor as COM clients see it. Nothing calls through it, so it declares no member.
+// The text extractor as COM clients see it. Nothing calls through it, so it declares no member.
 internal interface ICOMTextExtractor
 {
 }

@@ -1,4 +1,4 @@
-// Written from its implementers (CSVExtractor): the CSV extractor as COM clients see it. Nothing calls through it, so it declares no member.
+// The CSV extractor as COM clients see it. Nothing calls through it, so it declares no member.
 internal interface ICSVExtractor
 {
 }

@@ -1,4 +1,4 @@
-// Written from its implementers (ExtractionHelper): a tool that holds a document until it is disposed. Nothing calls through it, so it declares no member.
+// A tool that holds a document until it is disposed. Nothing calls through it, so it declares no member.
 internal interface IDisposableResource
 {
 }

@@ -1,4 +1,4 @@
-// Written from its caller: RenderableDocument names it among its interfaces; nothing calls a member through it.
+// RenderableDocument names it among its interfaces; nothing calls a member through it.
 internal interface IDocument
 {
 }

@@ -1,4 +1,4 @@
-// Written from its implementers (SensitiveDataDetector): a tool that reads a loaded document. Nothing calls through it, so it declares no member.
+// A tool that reads a loaded document. Nothing calls through it, so it declares no member.
 internal interface IDocumentSource
 {
 }

@@ -1,4 +1,4 @@
-// Written from its caller: PageRenderer2 names it among its interfaces; nothing calls a member through it.
+// PageRenderer2 names it among its interfaces; nothing calls a member through it.
 internal interface IExportable
 {
 }

@@ -1,4 +1,4 @@
-// Written from its implementers (XmlReportExporter): an extractor that exports pages to a file. Nothing calls through it, so it declares no member.
+// An extractor that exports pages to a file. Nothing calls through it, so it declares no member.
 internal interface IExportable2
 {
 }

@@ -1,4 +1,4 @@
-// Written from its implementers (BaseExtractor): an extractor that takes an extraction area. Nothing calls through it, so it declares no member.
+// An extractor that takes an extraction area. Nothing calls through it, so it declares no member.
 internal interface IExtractionAreaSupport
 {
 }

@@ -1,4 +1,4 @@
-// Written from its implementers (XmlExtractor): the XML extractor as COM clients see it. Nothing calls through it, so it declares no member.
+// The XML extractor as COM clients see it. Nothing calls through it, so it declares no member.
 internal interface IExtractor2
 {
 }

@@ -1,4 +1,4 @@
-// Written from its implementers (HtmlExtractor): the HTML extractor as COM clients see it. Nothing calls through it, so it declares no member.
+// The HTML extractor as COM clients see it. Nothing calls through it, so it declares no member.
 internal interface IExtractor3
 {
 }

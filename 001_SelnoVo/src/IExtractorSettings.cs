@@ -1,4 +1,4 @@
-// Written from its implementers (TableExtractorBase): an extractor with text and table settings. Nothing calls through it, so it declares no member.
+// An extractor with text and table settings. Nothing calls through it, so it declares no member.
 internal interface IExtractorSettings
 {
 }

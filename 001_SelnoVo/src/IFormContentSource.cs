@@ -1,4 +1,4 @@
-// Written from its implementers (XfaContentIndex): a source of a form's content. Nothing calls through it, so it declares no member.
+// A source of a form's content. Nothing calls through it, so it declares no member.
 internal interface IFormContentSource
 {
 }

@@ -1,4 +1,4 @@
-// Written from its implementers (JSONExtractor): the JSON extractor as COM clients see it. Nothing calls through it, so it declares no member.
+// The JSON extractor as COM clients see it. Nothing calls through it, so it declares no member.
 internal interface IJSONExtractor
 {
 }

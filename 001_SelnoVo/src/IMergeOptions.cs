@@ -1,4 +1,4 @@
-// Written from its implementers (PdfMerger): the options of a merger. Nothing calls through it, so it declares no member.
+// The options of a merger. Nothing calls through it, so it declares no member.
 internal interface IMergeOptions
 {
 }

@@ -1,5 +1,4 @@
-// Written from its implementers (TableExtractorBase, PdfExtractor, SensitiveDataDetector): an extractor with OCR
-// settings; the wrappers implement the members they keep themselves explicitly.
+// An extractor with OCR settings; the wrappers implement the members they keep themselves explicitly.
 using Bytescout.PDFExtractor;
 
 internal interface IOcrExtractor

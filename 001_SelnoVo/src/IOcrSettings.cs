@@ -1,4 +1,4 @@
-// Written from its implementer (OcrPageSettings): the OCR settings analyser's public face. Nothing calls through it, so it declares no member.
+// The OCR settings analyser's public face. Nothing calls through it, so it declares no member.
 internal interface IOcrSettings
 {
 }

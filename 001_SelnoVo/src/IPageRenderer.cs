@@ -1,6 +1,5 @@
-// Written from its callers (OcrService, OcrPageSettings, PdfPageRotator.2): the OCR engine that PageRenderer3
-// (Tesseract 4 and later data) and ImageRecognizer (Tesseract 3 data) are. The white list, black list and
-// layout flag that OcrService hands on are the engines' ConfigFile, VariablesFile and Enabled.
+// The OCR engine that PageRenderer3 (Tesseract 4 and later data) and ImageRecognizer (Tesseract 3 data) are. The white
+// list, black list and layout flag that OcrService hands on are the engines' ConfigFile, VariablesFile and Enabled.
 internal interface IPageRenderer : System.IDisposable
 {
     string ConfigFile { get; set; }
@@ -14,9 +13,9 @@ internal interface IPageRenderer : System.IDisposable
     OcrResultItem[] Recognize(System.Drawing.Image image, string language);
 }
 
-// Written from its callers: the page orientation that the engines find (they cast Tesseract's to it), under the
-// names each caller gives it. Left/Rotated90/RotateCCW: the page's top points right, as in an image turned a
-// quarter clockwise, which the callers turn back a quarter counter-clockwise.
+// The page orientation that the engines find (they cast Tesseract's to it), under the names each caller gives it.
+// Left/Rotated90/RotateCCW: the page's top points right, as in an image turned a quarter clockwise, which the callers
+// turn back a quarter counter-clockwise.
 internal enum Orientation2
 {
     PageUp = 0,

@@ -1,4 +1,4 @@
-// Written from its implementers (BaseExtractor,PdfAreaExtractor): an extractor of PDF content. Nothing calls through it, so it declares no member.
+// An extractor of PDF content. Nothing calls through it, so it declares no member.
 internal interface IPdfExtractor
 {
 }

@@ -1,4 +1,4 @@
-// Written from its implementers (RegionTableExtractor): an extractor that finds table regions. Nothing calls through it, so it declares no member.
+// An extractor that finds table regions. Nothing calls through it, so it declares no member.
 internal interface IRegionExtractor
 {
 }

@@ -1,4 +1,4 @@
-// Written from its implementers (PageTableExtractor): an extractor that reads a page's table cells. Nothing calls through it, so it declares no member.
+// An extractor that reads a page's table cells. Nothing calls through it, so it declares no member.
 internal interface ITableExtractor
 {
 }

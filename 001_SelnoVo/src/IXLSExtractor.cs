@@ -1,4 +1,4 @@
-// Written from its implementers (XLSExtractor): the spreadsheet extractor as COM clients see it. Nothing calls through it, so it declares no member.
+// The spreadsheet extractor as COM clients see it. Nothing calls through it, so it declares no member.
 internal interface IXLSExtractor
 {
 }

@@ -1,5 +1,4 @@
-// Written from its callers (ImagePreprocessingFiltersForm.cs, MainForm.PreviewPreprocessedImage): one image
-// preprocessing filter that the extraction engine applies before OCR: its kind and its argument (brih).
+// One image preprocessing filter that the extraction engine applies before OCR: its kind and its argument (brih).
 using System.Collections.Generic;
 using Bytescout.PDFExtractor;
 using PDFCore.Converter;
@@ -17,7 +16,7 @@ internal class ImageFilter
     internal FilterParams brih;
 }
 
-// Written from its caller (ImagePreprocessingFiltersForm.Host): a panel that takes the filters the dialog applies.
+// A panel that takes the filters the dialog (ImagePreprocessingFiltersForm) applies.
 internal interface IContainerHost
 {
     void fqx(List<ImageFilter> filters);

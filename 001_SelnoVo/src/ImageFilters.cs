@@ -1,5 +1,4 @@
-// Written from its callers (OcrService.PreprocessPage, OcrPageSettings): the brightness filter and the deskew
-// filter of the OCR image preprocessing.
+// The brightness filter and the deskew filter of the OCR image preprocessing.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -1,5 +1,4 @@
-// Written from its callers (MainForm.PreviewPreprocessedImage, PdfExportOptionsControl.cs): shows an image;
-// OK asks the caller to save it.
+// Shows an image; OK asks the caller to save it.
 using System.Drawing;
 using System.Windows.Forms;
 

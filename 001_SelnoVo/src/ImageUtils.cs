@@ -1,5 +1,5 @@
-// Written from its callers (LayoutEngine, LayoutEngine.2/.3): the measuring and small helpers that the layout
-// stage calls. Only these members; the rest of the class is called by files not yet in the build.
+// The measuring and small helpers that the layout stage calls. Only these members; the rest of the class is called by
+// files left out of the build (PdfCompressor.cs).
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,4 @@
-// Written from its caller (SelnoVo/Config.cs, which imports it from CC): stores an int[] option as a
-// comma-separated string and reads it back.
+// Stores an int[] option as a comma-separated string and reads it back (SelnoVo/Config.cs imports it from CC).
 using System;
 using System.ComponentModel;
 using System.Globalization;

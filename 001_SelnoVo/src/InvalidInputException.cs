@@ -1,5 +1,4 @@
-// Written from its callers (ServiceException2, the OCR service, the page renderer): an input the operation
-// cannot use (a missing data folder, font or language file).
+// An input the operation cannot use (a missing data folder, font or language file).
 using System;
 
 internal class InvalidInputException : Exception

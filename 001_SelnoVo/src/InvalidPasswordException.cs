@@ -1,4 +1,4 @@
-// Written from its callers (BaseExtractor): the password does not open the document.
+// The password does not open the document.
 using System;
 
 internal class InvalidPasswordException : Exception

@@ -1,5 +1,4 @@
-// Written from its caller (OcrService.PreprocessPage): the invert filter (white text on a dark ground becomes dark
-// text on white).
+// The invert filter (white text on a dark ground becomes dark text on white).
 using System.Drawing;
 
 internal static class InvertFilter

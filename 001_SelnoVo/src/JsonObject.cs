@@ -1,5 +1,4 @@
-// Written from its callers (MainForm.LoadRegionsFromJson, ListDocument.cs): a JSON document, Newtonsoft.Json's
-// JObject with the project's name for parsing (xoe).
+// A JSON document, Newtonsoft.Json's JObject with the project's name for parsing (xoe).
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;

@@ -1,6 +1,5 @@
-// Written from its callers (ExtractorPanel): picks the OCR language, as the code of its language data file
-// (for example "eng"; several joined by '+'). The list holds the languages whose data files the program's tessdata
-// folder and the system's hold; any code can be typed.
+// Picks the OCR language, as the code of its language data file (for example "eng"; several joined by '+'). The list
+// holds the languages whose data files the program's tessdata folder and the system's hold; any code can be typed.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,6 +1,5 @@
-// Written from its callers (LayoutEngine.2/.3, ListDocument, bv.cs, ExtractionHelper): a rectangle of the
-// layout stage, in points from the top-left corner of the page's crop box (y grows downwards): bqzf left,
-// bqzi top, bqzg right, bqzh bottom, bqzj width, bqzk height. A ruling line carries in Tag its layer, colour,
+// A rectangle of the layout stage, in points from the top-left corner of the page's crop box (y grows downwards): bqzf
+// left, bqzi top, bqzg right, bqzh bottom, bqzj width, bqzk height. A ruling line carries in Tag its layer, colour,
 // item and a used flag; a cell's box knows its cell (pfv) and the item it was measured from (pfw).
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,8 @@
-// Written from the callers of LayoutEngine (LayoutEngine.cs, .2, .3, TableExtractorBase.ApplySettings,
-// ExtractionHelper, PageRenderer4): the page's state and settings, the feed of its content into layout items
-// and the helpers of line composition. The content comes from the PDF SDK's page reader (stubs/PdfCore,
-// PageContent): text runs, paths and images. Coordinates: items are placed in PDF space; boxes (LayoutBox) are
-// in layout space, points from the top-left corner of the crop box; the content area (ContentLeft, BottomMargin)
-// - (ContentWidth, ContentHeight) is in PDF space from the crop box's lower-left corner (y up).
+// The page's state and settings, the feed of its content into layout items and the helpers of line composition. The
+// content comes from the PDF SDK's page reader (stubs/PdfCore, PageContent): text runs, paths and images. Coordinates:
+// items are placed in PDF space; boxes (LayoutBox) are in layout space, points from the top-left corner of the crop
+// box; the content area (ContentLeft, BottomMargin) - (ContentWidth, ContentHeight) is in PDF space from the crop box's
+// lower-left corner (y up).
 using System;
 using System.Collections;
 using System.Collections.Generic;

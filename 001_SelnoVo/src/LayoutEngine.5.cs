@@ -1,7 +1,6 @@
-// Written from the callers of LayoutEngine (LayoutEngine.2/.3, ListDocument, bv.cs): the cells of a page and the
-// helpers that BuildCellGrid and NextSegment build the grid and the table segments with. A cell is a composed text
-// run with its box; the cells are kept row by row (rows: cells whose boxes overlap vertically by indentLevel
-// percent of the lower one's height), each row from left to right.
+// The cells of a page and the helpers that BuildCellGrid and NextSegment build the grid and the table segments with. A
+// cell is a composed text run with its box; the cells are kept row by row (rows: cells whose boxes overlap vertically
+// by indentLevel percent of the lower one's height), each row from left to right.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,9 +1,8 @@
-// Written from the callers of the page (TextExtractor, BaseExtractor, TableExtractorBase): what the text tools ask
-// of a page besides its layout: its extraction region, its text as the text extractor writes it, the search in
-// that text, and the page's box, id and vector paths. The searched text is the page's cells row by row (a space
-// between two cells of a row, a line break after each row); a found text is given as regions, one for each
-// cell it runs through, with the cell's top and bottom and the left and right edges of the found glyphs, in
-// points from the page's top-left corner.
+// What the text tools ask of a page besides its layout: its extraction region, its text as the text extractor writes
+// it, the search in that text, and the page's box, id and vector paths. The searched text is the page's cells row by
+// row (a space between two cells of a row, a line break after each row); a found text is given as regions, one for each
+// cell it runs through, with the cell's top and bottom and the left and right edges of the found glyphs, in points from
+// the page's top-left corner.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

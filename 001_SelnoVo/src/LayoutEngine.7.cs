@@ -1,7 +1,7 @@
-// Written from the callers of LayoutEngine (PageRenderer4, the HTML page): the page as its HTML renderer reads it. Its
-// items with its filled text fields (qyy), its dictionary (qth) and annotations (qtl) with their appearances (qzf),
-// the page's frame (rbe, rbf: corners in points from the page's top-left corner) and the CSS of its text (rbk, rcb,
-// rbj, rcc, in pixels: ScaleX and ScaleY), and the switches it writes the page with.
+// The page as its HTML renderer reads it. Its items with its filled text fields (qyy), its dictionary (qth) and
+// annotations (qtl) with their appearances (qzf), the page's frame (rbe, rbf: corners in points from the page's
+// top-left corner) and the CSS of its text (rbk, rcb, rbj, rcc, in pixels: ScaleX and ScaleY), and the switches it
+// writes the page with.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,5 +1,5 @@
-// Written from its callers (XmlExtractor): the page's annotations as the reader (stubs/PdfCore, through PdfPig) gives
-// them, with their kind, name, title (/T), contents and rectangle (points from the page's top-left corner).
+// The page's annotations as the reader (stubs/PdfCore, through PdfPig) gives them, with their kind, name, title (/T),
+// contents and rectangle (points from the page's top-left corner).
 using System.Collections.Generic;
 using System.Drawing;
 using UglyToad.PdfPig.Tokens;

@@ -1,8 +1,7 @@
-// Written from the callers of the page's OCR (LayoutEngine.NeedsRelayout and its cache fields, TableExtractorBase
-// and bv.cs, which set the OCR settings on the page, OcrService): the words that OCR recognizes on a page join
-// its text in the layout. Kind is the OCR mode; fontFamily the language data folder, fontStyle the language,
-// scaleFactor the resolution, keepWithNext whether the page's turn is detected; pendingItems holds the words of
-// the last recognition, and lastLayoutMode, lastScaleFactor, lastFontStyle, lastFontFamily, lastKeepWithNext and
+// The words that OCR recognizes on a page join its text in the layout (TableExtractorBase and bv.cs set the OCR
+// settings on the page). Kind is the OCR mode; fontFamily the language data folder, fontStyle the language, scaleFactor
+// the resolution, keepWithNext whether the page's turn is detected; pendingItems holds the words of the last
+// recognition, and lastLayoutMode, lastScaleFactor, lastFontStyle, lastFontFamily, lastKeepWithNext and
 // contentLeft/Top/Right/Bottom the settings and area it was made with (HasLayoutChanged compares them).
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,9 +1,8 @@
-// Written from its callers (LayoutEngine, LayoutEngine.2/.3, ExtractionHelper, ListDocument, PageRenderer4): an
-// item of a page as the layout stage sees it. A text run: its text (brdk), and per glyph its width (pzf),
-// advance (pzg) and the adjustment to the next glyph (pzh, negative for a gap), all in text space, placed in PDF
-// space by bree; font (brea), text state (brdy), graphics state (brdz). An image (brdv; brdx its index; bree maps
-// the unit square onto it) or a path (brdv and brdw; its geometry in brdz.TextPaths, PDF space). pys is its
-// place in the page's drawing order. A recognized word is an item too (the 9-argument constructor).
+// An item of a page as the layout stage sees it. A text run: its text (brdk), and per glyph its width (pzf), advance
+// (pzg) and the adjustment to the next glyph (pzh, negative for a gap), all in text space, placed in PDF space by bree;
+// font (brea), text state (brdy), graphics state (brdz). An image (brdv; brdx its index; bree maps the unit square onto
+// it) or a path (brdv and brdw; its geometry in brdz.TextPaths, PDF space). pys is its place in the page's drawing
+// order. A recognized word is an item too (the 9-argument constructor).
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,8 +1,7 @@
-// Written from their callers (LayoutEngine, LayoutEngine.2/.3, TableExtractorBase.ApplySettings, bv.cs): the
-// modes of the layout stage. TableExtractorBase casts the extractor's settings to them, so their numbering
-// follows those settings: DetectionMode follows ColumnDetectionMode (ContentGroupsAndBorders,
-// ContentGroups, Borders, BorderedTables, ContentGroupsAI), LayoutMode2 follows LineGroupingMode (None,
-// GroupByRows, ...), ImageMode follows OCRMode (Off first), Alignment follows OCRCacheMode (Off, WholePage).
+// The modes of the layout stage. TableExtractorBase casts the extractor's settings to them, so their numbering follows
+// those settings: DetectionMode follows ColumnDetectionMode (ContentGroupsAndBorders, ContentGroups, Borders,
+// BorderedTables, ContentGroupsAI), LayoutMode2 follows LineGroupingMode (None, GroupByRows, ...), ImageMode follows
+// OCRMode (Off first), Alignment follows OCRCacheMode (Off, WholePage).
 
 /// <summary>How the cell grid finds its columns.</summary>
 internal enum DetectionMode

@@ -1,5 +1,4 @@
-// Written from its caller (MainForm.ShowLicenseDialog): asks for the licence name (bqet) and key (bqeu);
-// the main window checks the key's form.
+// Asks for the licence name (bqet) and key (bqeu); the main window checks the key's form.
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -1,7 +1,6 @@
-// Written from its callers (LayoutEngine.NextSegment, LayoutEngine.BuildSpans, RegionTableExtractor): finds the
-// bordered tables of a page in its ruling lines. Horizontal and vertical lines that meet make one grid; a grid
-// with at least two cells is a table, its columns the spaces between its vertical lines and its rows those
-// between its horizontal lines.
+// Finds the bordered tables of a page in its ruling lines. Horizontal and vertical lines that meet make one grid; a
+// grid with at least two cells is a table, its columns the spaces between its vertical lines and its rows those between
+// its horizontal lines.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

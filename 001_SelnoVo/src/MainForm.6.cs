@@ -1,5 +1,4 @@
-// The main window's members that its designer part (MainForm.4.cs) and the tool panels call but that were
-// missing, written from their callers.
+// The main window's members that its designer part (MainForm.4.cs) and the tool panels call.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

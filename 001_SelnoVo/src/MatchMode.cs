@@ -1,5 +1,4 @@
-// Written from its callers (TableExtractorBase.AddRule): whether a StyledTextFilter's text must equal an item's
-// text or only occur in it.
+// Whether a StyledTextFilter's text must equal an item's text or only occur in it.
 internal enum MatchMode
 {
     Exact,

@@ -1,5 +1,4 @@
-// Written from its callers (PatternRule, PdfExtractor.AddPattern): whether a pattern needs all of its
-// keywords (And) or one of them (Or).
+// Whether a pattern needs all of its keywords (And) or one of them (Or).
 internal enum MatchType
 {
     And,

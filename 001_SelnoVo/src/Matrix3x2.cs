@@ -1,6 +1,5 @@
-// Written from its callers (LayoutEngine, LayoutEngine.2, ExtractionHelper, PageRenderer4): an affine matrix
-// in the PDF's form [a b; c d; e f], indexed [row, column]. A text item's matrix maps its text space to PDF
-// space (brcv, brcw: the origin; brcx, brcy: the scales); an image's maps the unit square to its rectangle.
+// An affine matrix in the PDF's form [a b; c d; e f], indexed [row, column]. A text item's matrix maps its text space
+// to PDF space (brcv, brcw: the origin; brcx, brcy: the scales); an image's maps the unit square to its rectangle.
 using System;
 
 internal class Matrix3x2

@@ -1,5 +1,5 @@
-// Written from its callers (OcrService.PreprocessPage, OcrPageSettings): the median filter (removes specks): each
-// channel of a pixel takes the median of its width x height neighbourhood (cut at the image's edges).
+// The median filter (removes specks): each channel of a pixel takes the median of its width x height neighbourhood (cut
+// at the image's edges).
 using System;
 using System.Drawing;
 

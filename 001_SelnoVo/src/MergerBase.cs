@@ -1,5 +1,4 @@
-// Written from its subclass (PdfMerger): the base of the document mergers. Nothing calls through it, so it
-// declares no member.
+// The base of the document mergers. Nothing calls through it, so it declares no member.
 internal abstract class MergerBase
 {
 }

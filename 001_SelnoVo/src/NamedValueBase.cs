@@ -1,4 +1,4 @@
-// Written from its caller (ForwardingValueHolder): a text value of one kind (bqlw), taken from its source.
+// A text value of one kind (bqlw), taken from its source.
 internal class NamedValueBase
 {
     internal readonly ValueSource Source;

@@ -1,4 +1,4 @@
-// Written from its callers (PdfMerger): a document that could not be opened.
+// A document that could not be opened.
 using System;
 
 internal class NullDocumentException : Exception

@@ -1,8 +1,7 @@
-// Written from its callers (PdfAreaExtractor.MergeFoundArea, ExtractionHelper.DrawTextItems and
-// BuildExtractionArea, TextExtractor.FindObjects): a text run of a page that a search or an area took: the run's
-// text with the taken characters blanked (Text: what is drawn again once the run is removed), the taken
-// characters (MatchedText), every glyph of the run (Glyphs), where the run stands in the content (bvoj), its page
-// (bvom) and the left end of its baseline (bvol; bvew is its height on the page).
+// A text run of a page that a search or an area took: the run's text with the taken characters blanked (Text: what is
+// drawn again once the run is removed), the taken characters (MatchedText), every glyph of the run (Glyphs), where the
+// run stands in the content (bvoj), its page (bvom) and the left end of its baseline (bvol; bvew is its height on the
+// page).
 using System.Collections.Generic;
 
 internal class ObjectCollection : ObjectReference

@@ -1,7 +1,6 @@
-// Written from its callers (ExtractionArea.bvfr, MainForm.DrawOverlays, TextExtractor's search regions,
-// ExtractionHelper.DrawTextItems): one found element of a page: its bounds (bvfj, points from the top-left
-// corner), its text, and the font it is drawn in (bvfe name, bvff size, bvfc bold, bvfd italic) with its baseline
-// (bvew). A search region also keeps where its text stands in the page's text (Position, Length).
+// One found element of a page: its bounds (bvfj, points from the top-left corner), its text, and the font it is drawn
+// in (bvfe name, bvff size, bvfc bold, bvfd italic) with its baseline (bvew). A search region also keeps where its text
+// stands in the page's text (Position, Length).
 using System.Drawing;
 
 internal class ObjectReference

@@ -1,4 +1,5 @@
-// OcrWord, moved here from bv.cs (whose other class is not yet compiling) so the main window's OCR overlay can use it.
+// A word that OCR recognized on a page: its box, text, font size and colour (bv.cs makes them; the main window's OCR
+// overlay and the page stampers use them).
 internal class OcrWord {
     private double _x;
     private double _y;

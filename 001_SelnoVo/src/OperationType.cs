@@ -1,5 +1,4 @@
-// Written from its callers (BaseExtractor.ProgressChanged, TextExtractor, XmlReportExporter; the root family
-// calls it ProgressStage): the operation a progress report is about.
+// The operation a progress report is about (the root family calls it ProgressStage).
 internal enum OperationType
 {
     LoadingDocument,

@@ -1,5 +1,4 @@
-// Written from its callers (TableExtractorBase.Layout and its subclasses): what an extractor makes of the page's
-// layout; TableExtractorBase hands it to the page (LayoutEngine.Format).
+// What an extractor makes of the page's layout; TableExtractorBase hands it to the page (LayoutEngine.Format).
 internal enum OutputFormat2
 {
     Text,

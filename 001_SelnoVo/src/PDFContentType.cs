@@ -1,4 +1,4 @@
-// Written from its caller (BaseExtractor.ContentType): what kind of PDF a document is.
+// What kind of PDF a document is.
 internal enum PDFContentType
 {
     Normal,

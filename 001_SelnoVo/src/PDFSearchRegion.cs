@@ -1,6 +1,5 @@
-// Written from its callers (TextExtractor.CopyCoreSearchResultToExtractor, LayoutEngine.FindString): the part of a
-// found text on one line or cell of a page: where it stands in the page's text (position, length), its edges
-// (points from the page's top-left corner), the margins of the line it is on, how far its box reaches beyond the
+// The part of a found text on one line or cell of a page: where it stands in the page's text (position, length), its
+// edges (points from the page's top-left corner), the margins of the line it is on, how far its box reaches beyond the
 // glyphs (shift*), its direction, angle and font size.
 internal class PDFSearchRegion
 {

@@ -1,6 +1,5 @@
-// Written from its callers (TextExtractor.CopyCoreSearchResultToExtractor, LayoutEngine.FindString): a text found
-// on a page: its baseline, left and right edges, top and bottom lines (points from the page's top-left corner)
-// and its regions, one for each line or cell the text runs through.
+// A text found on a page: its baseline, left and right edges, top and bottom lines (points from the page's top-left
+// corner) and its regions, one for each line or cell the text runs through.
 using System.Collections.Generic;
 
 internal class PDFSearchResult

@@ -1,6 +1,5 @@
-// Written from its callers (PageViewPanel): the page panel's view of the viewer's current page as the viewer's
-// page layout shows it (zoom, rotation). bumz is the page's size in pixels, buna the point of the page at the
-// view's top-left corner (the panel's scroll position).
+// The page panel's view of the viewer's current page as the viewer's page layout shows it (zoom, rotation). bumz is the
+// page's size in pixels, buna the point of the page at the view's top-left corner (the panel's scroll position).
 using System.Drawing;
 using System.Windows.Forms;
 using Bytescout.PDFViewer;

@@ -1,8 +1,7 @@
-// Written from its caller (PageSplitter): copies the current page of a TIFF file that LibTiff reads
-// (PdfPageSource) into one it writes, as the TIFF copier the splitter names (tiffcp's settings: yos the planar
-// configuration, yot the compression and ypa "as the source's", you the predictor and ypb "none set", yov the
-// fill order, yow the rows per strip, yoq/yor the tile size, yox the Group 3 options and yoz "as the
-// source's"). The page is read as RGBA and written as 8-bit RGB strips.
+// Copies the current page of a TIFF file that LibTiff reads (PdfPageSource) into one it writes, as the TIFF copier the
+// splitter names (tiffcp's settings: yos the planar configuration, yot the compression and ypa "as the source's", you
+// the predictor and ypb "none set", yov the fill order, yow the rows per strip, yoq/yor the tile size, yox the Group 3
+// options and yoz "as the source's"). The page is read as RGBA and written as 8-bit RGB strips.
 using System.Drawing;
 using BitMiracle.LibTiff.Classic;
 

@@ -1,6 +1,5 @@
-// Written from its callers (TableExtractorBase, OcrPageSettings, SelnoVo/LineExtractor, ListDocument, XmlExtractor,
-// bv.cs, BaseExtractor: TextPage.Create): a page of a document as the text tools read it, that is its layout (LayoutEngine). CreatePages makes
-// one for each page of a document (the callers' LoadPages, GetLayouts and rrq).
+// A page of a document as the text tools read it, that is its layout (LayoutEngine). CreatePages makes one for each
+// page of a document (the callers' LoadPages, GetLayouts and rrq).
 internal class PageData : LayoutEngine
 {
 	internal PageData(int pageNumber, Document document) : base(pageNumber, document)

@@ -1,6 +1,5 @@
-// Written from its callers (PdfImageExporter, RenderableDocument): the renderer's helpers: page index checks,
-// pixel sizes, and the conversions of a rendered page to black and white (Otsu's threshold on the grey
-// levels, or Bayer's ordered dithering to a 1-bit image).
+// The renderer's helpers: page index checks, pixel sizes, and the conversions of a rendered page to black and white
+// (Otsu's threshold on the grey levels, or Bayer's ordered dithering to a 1-bit image).
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;

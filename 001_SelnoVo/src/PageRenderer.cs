@@ -1,8 +1,8 @@
-// Written from its caller (ExportPanel2, the vector image panel; the SDK family calls it VectorRenderer): a
-// renderer whose RenderPageToFile writes a page as an EMF metafile. The page is drawn as the raster renderer
-// draws it (PdfImageExporter: its licence state, trial mark and options), at the resolution given, and the
-// metafile holds that picture (one EMR_STRETCHDIBITS record). The file is written here record by record:
-// Mono's libgdiplus records no metafile (a Metafile it is asked to write comes out with 0 bytes).
+// The vector image panel's renderer (the SDK family calls it VectorRenderer), whose RenderPageToFile writes a page as
+// an EMF metafile. The page is drawn as the raster renderer draws it (PdfImageExporter: its licence state, trial mark
+// and options), at the resolution given, and the metafile holds that picture (one EMR_STRETCHDIBITS record). The file
+// is written here record by record: Mono's libgdiplus records no metafile (a Metafile it is asked to write comes out
+// with 0 bytes).
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;

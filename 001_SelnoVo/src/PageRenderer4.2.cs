@@ -1,10 +1,10 @@
-// The rest of PageRenderer4 (the SDK family's CssPage and HtmlPageRenderer): what its callers (HtmlExtractor, XmlExtractor,
-// the JSON extractor) call and PageRenderer4.cs does not hold, written from them.
+// The rest of PageRenderer4 (the SDK family's CssPage and HtmlPageRenderer): what its callers (HtmlExtractor,
+// XmlExtractor, the JSON extractor) call and PageRenderer4.cs does not hold.
 using System.Text.RegularExpressions;
 
 internal partial class PageRenderer4
 {
-	// HtmlExtractor's settings that the page keeps as it sets them: the page's HTML is written from its layout items
+	// HtmlExtractor's settings that the page keeps as it sets them: the page's HTML is made from its layout items
 	// as they stand (no columns reflowed, no tags or line heights added, descendant fonts and hidden chunks not read)
 	internal bool ExtractColumnByColumn;
 	public bool UseDescendantFonts;

@@ -1,6 +1,6 @@
-// Written from its implementers (PdfPageStamper, ImagePageStamper) and its caller (SearchablePdfMaker.Save, bv.cs):
-// the writer of a searchable PDF: Open reads the source, DrawOverlays puts a page's recognized words on it (turned
-// back by the page's detected rotation), Save writes the result (signingOn: the evaluation copy's flag).
+// The writer of a searchable PDF, which PdfPageStamper and ImagePageStamper implement: Open reads the source,
+// DrawOverlays puts a page's recognized words on it (turned back by the page's detected rotation), Save writes the
+// result (signingOn: the evaluation copy's flag).
 internal interface PageStamper
 {
     void Open();

@@ -1,3 +1,2 @@
-// Written from its callers (PdfMerger.PasswordRequested, FileListControl): asks for the password of an
-// encrypted file.
+// Asks for the password of an encrypted file.
 internal delegate void PasswordRequestHandler(object sender, string fileName, ref string password);

@@ -1,5 +1,5 @@
-// Written from its callers (SelnoVo/LineExtractor): which lines ExtractPaths finds: the lines that cross the
-// page's units (vertical: across the text lines), the units' outlines (horizontal), or both.
+// Which lines ExtractPaths finds: the lines that cross the page's units (vertical: across the text lines), the units'
+// outlines (horizontal), or both.
 internal enum PathMode
 {
     CrossUnitsOutlines,

@@ -1,6 +1,6 @@
-// Written from its caller (MainForm.OpenDocument): ita tells whether a file is a PDF document (its content
-// starts with the PDF header), as opposed to an image that the viewer opens too; Humanize (ExtractionSettingsControl,
-// ExtractorPanel) writes a name such as "ContentGroupsAndBorders" as words: "Content Groups And Borders".
+// Two helpers: ita tells whether a file is a PDF document (its content starts with the PDF header), as opposed to an
+// image that the viewer opens too; Humanize (ExtractionSettingsControl, ExtractorPanel) writes a name such as
+// "ContentGroupsAndBorders" as words: "Content Groups And Borders".
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;

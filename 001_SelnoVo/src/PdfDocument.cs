@@ -1,6 +1,6 @@
-// The document information extractor (the SDK family's InfoExtractor; shared 001-MAP 3), written from its
-// caller (PdfInfoView): when a document is loaded it reads the document's information entries, XMP
-// metadata and properties, its fonts, images and form fields from the PDF core's reader.
+// The document information extractor (the SDK family's InfoExtractor): when a document is loaded it reads the
+// document's information entries, XMP metadata and properties, its fonts, images and form fields from the PDF core's
+// reader.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

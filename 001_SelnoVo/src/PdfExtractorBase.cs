@@ -1,5 +1,4 @@
-// Written from its subclass (PdfPageRotator): the base of the page tools. Nothing calls through it, so it
-// declares no member.
+// The base of the page tools. Nothing calls through it, so it declares no member.
 internal abstract class PdfExtractorBase
 {
 }

@@ -1,4 +1,4 @@
-// Written from its callers (PdfMerger, PdfPageRotator): a file that is not a PDF document.
+// A file that is not a PDF document.
 using System;
 
 internal class PdfParseException : Exception

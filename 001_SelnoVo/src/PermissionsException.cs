@@ -1,4 +1,4 @@
-// Written from its callers (BaseExtractor): the document's permissions forbid the operation.
+// The document's permissions forbid the operation.
 using System;
 
 internal class PermissionsException : Exception

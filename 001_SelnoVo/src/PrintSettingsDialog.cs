@@ -1,5 +1,4 @@
-// Written from its caller (MainForm.OnPrintClick): shows the document to print (bqcb) in a print preview,
-// from which it is printed.
+// Shows the document to print (bqcb) in a print preview, from which it is printed.
 using System.Drawing.Printing;
 using System.Windows.Forms;
 

@@ -1,5 +1,5 @@
-// Written from its caller (Program.cs): finds another running copy of this program and answers its
-// process id (0 when there is none), so a second start does not open a second main window.
+// Finds another running copy of this program and answers its process id (0 when there is none), so a second start does
+// not open a second main window.
 using System;
 using System.Diagnostics;
 using System.IO;

@@ -1,4 +1,4 @@
-// Written from its callers (RenderableDocument, PdfImageExporter): the stage that a renderer's progress reports.
+// The stage that a renderer's progress reports.
 internal enum ProcessStage
 {
     None,

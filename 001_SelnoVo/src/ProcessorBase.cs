@@ -1,5 +1,4 @@
-// Written from its subclass (PdfDecryptor): the base of the document processors. Nothing calls through it,
-// so it declares no member.
+// The base of the document processors. Nothing calls through it, so it declares no member.
 internal abstract class ProcessorBase
 {
 }

@@ -1,5 +1,5 @@
-// Written from its callers (BaseExtractor, ProfileManager): a named set of extractor settings. A profile
-// with keywords is deferred: it is applied once the first page's text matches all of them.
+// A named set of extractor settings. A profile with keywords is deferred: it is applied once the first page's text
+// matches all of them.
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 

@@ -1,7 +1,7 @@
-// Written from its caller (BaseExtractor): loads settings profiles from JSON, in the form
-// BaseExtractor.CreateProfile writes them ({"Profiles":[{"name":{settings}}]}, or the settings alone), and
-// applies them to the extractor: each setting "PDF.Name" or "Name" sets the extractor's property of that
-// name ("DocumentPassword" sets Password); the OCR image filters are read back from their texts.
+// Loads settings profiles from JSON, in the form BaseExtractor.CreateProfile writes them
+// ({"Profiles":[{"name":{settings}}]}, or the settings alone), and applies them to the extractor: each setting
+// "PDF.Name" or "Name" sets the extractor's property of that name ("DocumentPassword" sets Password); the OCR image
+// filters are read back from their texts.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,4 @@
-// Written from its callers (ExtractionHelper.ApplyRedaction, TextExtractor.RedactArea): the content ranges a
-// redaction removes from one page (rhx).
+// The content ranges a redaction removes from one page (rhx).
 using System.Collections.Generic;
 
 internal class RedactionPage

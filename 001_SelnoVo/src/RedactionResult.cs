@@ -1,5 +1,4 @@
-// Written from its callers (ExtractionHelper.ApplyRedaction, PdfAreaExtractor.MarkObjectsInArea,
-// TextExtractor.RedactArea): the content a redaction removes, page by page (rhb).
+// The content a redaction removes, page by page (rhb).
 using System.Collections.Generic;
 
 internal class RedactionResult

@@ -1,5 +1,5 @@
-// Written from its callers (TableExtractorBase.AddRule, ShrinkMultipleSpaces): replaces the matches of a search
-// string (a regular expression or plain text) in an item's text; without a replacement they are removed.
+// Replaces the matches of a search string (a regular expression or plain text) in an item's text; without a replacement
+// they are removed.
 using System.Text.RegularExpressions;
 
 internal class RegexReplacer : TextPostProcessor

@@ -1,8 +1,7 @@
-// The licence state (shared PLAN decision 7), written from its callers: the extractors' registration
-// (BaseExtractor.RegInfo; the root family names the same object ConfigFlags, Settings or Info, and its
-// type DiffSettings). This copy is an unregistered evaluation copy: no name or key is checked or accepted,
-// every flag that unlocks a feature answers false and every flag that restricts one answers true. Only a
-// test's own call sets Licensed.
+// The licence state: the extractors' registration (BaseExtractor.RegInfo; the root family names the same object
+// ConfigFlags, Settings or Info, and its type DiffSettings). This copy is an unregistered evaluation copy: no name or
+// key is checked or accepted, every flag that unlocks a feature answers false and every flag that restricts one answers
+// true. Only a test's own call sets Licensed.
 using System.Reflection;
 using Bytescout.PDFViewer;
 

@@ -1,7 +1,7 @@
-// Written from its caller (RenderableDocument): the renderer's resources. The font files added to it (AddFont:
-// aqgb, RemoveFont: aqgc) make a private font collection whose families are buqh; FontNames (aqgf) keeps the
-// added fonts whose family it names. LoadFonts (aqgd) reads a folder's font files, or the renderer's options
-// from the JSON that BuildOptionList writes (the raster panel keeps its settings so).
+// The renderer's resources. The font files added to it (AddFont: aqgb, RemoveFont: aqgc) make a private font collection
+// whose families are buqh; FontNames (aqgf) keeps the added fonts whose family it names. LoadFonts (aqgd) reads a
+// folder's font files, or the renderer's options from the JSON that BuildOptionList writes (the raster panel keeps its
+// settings so).
 using System;
 using System.Collections.Generic;
 using System.Drawing;

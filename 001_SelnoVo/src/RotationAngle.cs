@@ -1,5 +1,4 @@
-// Written from its callers (PdfPageRotator, the text extractors' RotationAngle, ExtractorOptionValues): the
-// angle by which pages are turned clockwise.
+// The angle by which pages are turned clockwise.
 internal enum RotationAngle
 {
     None,

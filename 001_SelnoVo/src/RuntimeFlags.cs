@@ -1,5 +1,5 @@
-// Written from its callers (Program.cs, LicenseLoader.cs, DiagnosticLog.cs): what the program knows about
-// the host it runs in. A trial copy may not run inside a web server's host (an ASP.NET application domain).
+// What the program knows about the host it runs in. A trial copy may not run inside a web server's host (an ASP.NET
+// application domain).
 using System;
 using System.Diagnostics;
 

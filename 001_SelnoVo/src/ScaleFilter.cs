@@ -1,5 +1,5 @@
-// Written from its caller (OcrService.PreprocessPage): the scale and fit filters: the image resized by a factor
-// (its resolution with it, so that its size in points stays), resampled in the given mode.
+// The scale and fit filters: the image resized by a factor (its resolution with it, so that its size in points stays),
+// resampled in the given mode.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -1,7 +1,6 @@
 using System;
 
-// Written from its callers (the sensitive-data policy classes): how a member is written to JSON;
-// brki = SerializeMode.IgnoreNull leaves a null member out.
+// How a member is written to JSON; brki = SerializeMode.IgnoreNull leaves a null member out.
 [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
 internal sealed class SerializationOptionAttribute : Attribute
 {

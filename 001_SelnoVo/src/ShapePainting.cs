@@ -1,9 +1,8 @@
-// Written from their callers (LayoutEngine.RenderShapeCore, LayoutEngine.ComposeLines): what painting a path
-// item needs. ShadingGeometry maps the item's paths from PDF space to the device (the fill and the outline);
-// ShadingDefinition is a shading that fills a path; PatternPainter paints a pattern fill; ImageBlender blends a
-// fill with the pixels under it; PixelWriter reads pixels of a rendered page. The page's reader (PdfPig) gives
-// no shading or pattern content, so pages read through it bring neither: a pattern paints with the state's
-// colours and a shading as an axial blend of its two colours.
+// What painting a path item needs. ShadingGeometry maps the item's paths from PDF space to the device (the fill and the
+// outline); ShadingDefinition is a shading that fills a path; PatternPainter paints a pattern fill; ImageBlender blends
+// a fill with the pixels under it; PixelWriter reads pixels of a rendered page. The page's reader (PdfPig) gives no
+// shading or pattern content, so pages read through it bring neither: a pattern paints with the state's colours and a
+// shading as an axial blend of its two colours.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -1,8 +1,6 @@
-// The result window's sheet view (DocumentPanelForm shows a workbook in it), written from its callers:
-// DocumentPanelForm, SheetGridPanel, the column header bar, tab strip and key handler (PAGE.cs) and
-// GridPainter. SheetView holds the workbook (bvtv) and the layout of its sheets (bvtu) and hosts a
-// SheetGridPanel; GridPanel is the cell area that GridPainter paints; ColumnHeaderPanel is the strip of
-// row numbers at its left.
+// The result window's sheet view (DocumentPanelForm shows a workbook in it). SheetView holds the workbook (bvtv) and
+// the layout of its sheets (bvtu) and hosts a SheetGridPanel; GridPanel is the cell area that GridPainter paints;
+// ColumnHeaderPanel is the strip of row numbers at its left.
 using System;
 using System.Drawing;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// Written from its caller (MainForm.RunStartupActions): the menu shown at start; OK means "open a document".
+// The menu shown at start; OK means "open a document".
 using System.Drawing;
 using System.Windows.Forms;
 

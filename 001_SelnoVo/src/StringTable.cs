@@ -1,7 +1,6 @@
 internal class StringTable
 {
-	// The hidden strings that SelnoVo/ClassifierTestTool reads by number: "" without the decoder's key (shared PLAN
-	// decision 6).
+	// The hidden strings that SelnoVo/ClassifierTestTool reads by number: "" without the decoder's key.
 	internal static string Get(int id)
 	{
 		return "";

@@ -1,6 +1,5 @@
-// A hidden-string holder (shared PLAN decision 6), written from its caller (ExtractionOptionsPanel): the code reads
-// its texts from these members. The key that decodes them is not shipped, so each answers "" (what the decoder
-// gives without its key).
+// A hidden-string holder for ExtractionOptionsPanel: the code reads its texts from these members. The key that decodes
+// them is not shipped, so each answers "" (what the decoder gives without its key).
 internal static class Strings
 {
     internal static readonly string A06991e29be844fceb433474102ef93a6 = "";

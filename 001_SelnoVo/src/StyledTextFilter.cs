@@ -1,6 +1,5 @@
-// Written from its callers (TableExtractorBase.AddRule): leaves out the items drawn at a font size (rounded to
-// whole points) and, unless the colour is empty, in a fill colour, whose text equals (Exact) or contains (Partial)
-// the filter's text; an empty text takes every such item.
+// Leaves out the items drawn at a font size (rounded to whole points) and, unless the colour is empty, in a fill
+// colour, whose text equals (Exact) or contains (Partial) the filter's text; an empty text takes every such item.
 using System;
 using System.Drawing;
 

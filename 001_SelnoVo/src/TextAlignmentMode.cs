@@ -1,5 +1,4 @@
-// Written from its callers (TableExtractorBase.SetupExtractor): the edge of the text that columns are aligned by
-// (the extractor's ColumnDetectionByTextAlignment).
+// The edge of the text that columns are aligned by (the extractor's ColumnDetectionByTextAlignment).
 internal enum TextAlignmentMode
 {
     Left

@@ -1,5 +1,5 @@
-// Written from its caller (PdfPageStamper): what of a text would be drawn: whether it holds control characters
-// only, and how many of its characters are glyphs (neither control characters nor white space).
+// What of a text would be drawn: whether it holds control characters only, and how many of its characters are glyphs
+// (neither control characters nor white space).
 internal static class TextInspector
 {
     internal static bool IsControlOnly(string text)

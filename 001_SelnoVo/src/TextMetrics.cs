@@ -1,6 +1,5 @@
-// Written from its callers (TableExtractorBase.AnalyzeTextQuality): how readable an extracted text is. The score
-// is the share of its characters, spaces left out, that are letters, digits or common punctuation; text scoring
-// UpperThreshold or more reads as plain text.
+// How readable an extracted text is. The score is the share of its characters, spaces left out, that are letters,
+// digits or common punctuation; text scoring UpperThreshold or more reads as plain text.
 using System.Globalization;
 
 internal static class TextMetrics

@@ -1,5 +1,4 @@
-// Written from its callers (TableExtractorBase.AddRule/ShrinkMultipleSpaces, LayoutEngine.GetPageText): a rule
-// applied to the text of each composed item before it is written: it gives the text to write, or null to leave
+// A rule applied to the text of each composed item before it is written: it gives the text to write, or null to leave
 // the item out.
 internal abstract class TextPostProcessor
 {

@@ -1,6 +1,5 @@
-// Written from its callers (MainForm.MainWindow, ActivateMainWindow, ShowToolPanel): the floating tool window,
-// owned by the main window, that holds the tool panel of the selected node (the other version's
-// FloatingContainer).
+// The floating tool window, owned by the main window, that holds the tool panel of the selected node (the other
+// version's FloatingContainer).
 using System.Windows.Forms;
 
 internal class ToolWindow : Form

@@ -1,5 +1,4 @@
-// Written from its callers (BaseExtractor.FindVector, LayoutEngine.GetVectorObjects): the painted paths of a page
-// that reach into its extraction area.
+// The painted paths of a page that reach into its extraction area.
 using System.Collections.Generic;
 
 internal class VectorObjects : List<LayoutItem>

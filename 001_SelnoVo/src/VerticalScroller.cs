@@ -1,5 +1,5 @@
-// Written from its callers (PageViewPanel): the page panel's vertical scroll bar. apjx scrolls it as the user
-// would: it raises Scroll with the event's values, then takes the new value.
+// The page panel's vertical scroll bar. apjx scrolls it as the user would: it raises Scroll with the event's values,
+// then takes the new value.
 using System;
 using System.Windows.Forms;
 

@@ -1,4 +1,4 @@
-// Written from its caller: the base class of MultiPageImageWriter (the stamper); nothing calls a member of it.
+// The base class of MultiPageImageWriter (the stamper); nothing calls a member of it.
 internal abstract class WriterBase
 {
 }

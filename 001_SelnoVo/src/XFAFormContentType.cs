@@ -1,4 +1,4 @@
-// Written from its callers (XfaContentIndex, XfaExportPanel): the kinds of packet in an XFA form.
+// The kinds of packet in an XFA form.
 internal enum XFAFormContentType
 {
     Config,

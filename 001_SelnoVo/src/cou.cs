@@ -1,5 +1,4 @@
-// Written from its caller: the base class of the renderer's options (Bytescout.PDFRenderer.RenderingOptions);
-// nothing calls a member of it.
+// The base class of the renderer's options (Bytescout.PDFRenderer.RenderingOptions); nothing calls a member of it.
 internal abstract class cou
 {
 }

@@ -1,6 +1,5 @@
-// Hidden-string holder (shared PLAN decision 6), written from its callers (PropertiesExtractXFDF): the panel's captions,
-// names, tool tips, formats, messages, save dialog texts, settings keys and registration name and key. The key
-// is not shipped, so each answers "".
+// Hidden-string holder for PropertiesExtractXFDF: the panel's captions, names, tool tips, formats, messages, save
+// dialog texts, settings keys and registration name and key. The key is not shipped, so each answers "".
 internal static class thys
 {
     internal static readonly string AccessibleDescriptionText = "";

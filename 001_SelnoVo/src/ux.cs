@@ -1,4 +1,4 @@
-// Written from its callers (PageRenderer4): the flags of a form field (its /Ff bits) that the HTML page reads.
+// The flags of a form field (its /Ff bits) that the HTML page reads.
 using System;
 
 [Flags]

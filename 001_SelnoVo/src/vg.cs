@@ -1,5 +1,5 @@
-// Written from its callers (PageRenderer4): a drawing transform built up by turns (qfa, degrees), moves (qfe) and
-// scales (qfh), each before or after what it holds; qfi gives it as a System.Drawing matrix.
+// A drawing transform built up by turns (qfa, degrees), moves (qfe) and scales (qfh), each before or after what it
+// holds; qfi gives it as a System.Drawing matrix.
 using System.Drawing.Drawing2D;
 
 internal class vg

@@ -1,4 +1,4 @@
-// Written from its callers (PageRenderer4, LayoutEngine, Matrix3x2.pss): a point of the layout (brel: x, brem: y).
+// A point of the layout (brel: x, brem: y).
 using System.Drawing;
 
 internal struct vh

@@ -1,7 +1,6 @@
-// Written from its callers (the CSV, spreadsheet and JSON panels, which name it PropertiesExtractTextAsCSV_imagePreprocessing,
-// DialogOCRSettings and FormJSONViewer): the small settings dialog that a panel opens with itself as owner. It
-// edits the one setting that the panel has no control for: how much of a cell's width must lie inside a column
-// for the cell to belong to it.
+// The small settings dialog that a panel opens with itself as owner (the CSV, spreadsheet and JSON panels name it
+// PropertiesExtractTextAsCSV_imagePreprocessing, DialogOCRSettings and FormJSONViewer). It edits the one setting that
+// the panel has no control for: how much of a cell's width must lie inside a column for the cell to belong to it.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,5 +1,4 @@
-// Written from its caller (PropertiesMakeUnsearchable): whether a file can be opened with no one else sharing it
-// (another program writing it holds it open).
+// Whether a file can be opened with no one else sharing it (another program writing it holds it open).
 using System;
 using System.IO;
 

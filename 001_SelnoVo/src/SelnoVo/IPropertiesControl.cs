@@ -1,6 +1,5 @@
-// Written from its implementers (the CSV, spreadsheet and JSON panels, which name it IPropertiesControl,
-// ILoadableUserControl and IOwnerForm) and from the settings dialog that they open with themselves as owner: a
-// text panel whose table setting the dialog edits.
+// A text panel whose table setting the settings dialog (DialogOCRSettings), opened with the panel as owner, edits. The
+// CSV, spreadsheet and JSON panels name it IPropertiesControl, ILoadableUserControl and IOwnerForm.
 namespace SelnoVo
 {
 	internal interface IPropertiesControl

@@ -1,5 +1,5 @@
-// Written from its callers (the other version's panels; built for PropertiesUtilityStamper, whose Shift+click
-// keeps the run's settings beside the output): an INI file of sections and key=value lines.
+// An INI file of sections and key=value lines, for the other version's panels (PropertiesUtilityStamper's Shift+click
+// keeps the run's settings beside the output).
 using System.Collections.Generic;
 using System.IO;
 using System.Text;

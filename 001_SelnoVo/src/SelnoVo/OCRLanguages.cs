@@ -1,5 +1,5 @@
-// Written from its callers (the text panels): the OCR languages whose data files are installed, by the code of
-// the file (for example "eng"), and a label for each code.
+// The OCR languages whose data files are installed, by the code of the file (for example "eng"), and a label for each
+// code.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;

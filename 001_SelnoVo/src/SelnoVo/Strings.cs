@@ -1,6 +1,5 @@
-// Hidden-string holder (shared PLAN decision 6), written from its callers (PropertiesExtractTextAsJSON): the panel's
-// messages, save dialog texts, selection formats, settings keys and registration name and key. The key is not
-// shipped, so each answers "".
+// Hidden-string holder for PropertiesExtractTextAsJSON: the panel's messages, save dialog texts, selection formats,
+// settings keys and registration name and key. The key is not shipped, so each answers "".
 namespace SelnoVo
 {
 	internal static class Strings

@@ -1,5 +1,5 @@
-// Written from its caller (BaseExtractor.ComHelpers, in the namespace BaseExtractor imports): helpers for
-// COM clients. Nothing sets or reads one, so it declares no member.
+// Helpers for COM clients (BaseExtractor.ComHelpers, in the namespace BaseExtractor imports). Nothing sets or reads
+// one, so it declares no member.
 namespace Bytescout.Internal
 {
     internal class ComHelper

@@ -1,4 +1,4 @@
-// Written from its callers (HtmlExtractor, the HTML panel): HTML with CSS positioning, or plain HTML.
+// HTML with CSS positioning, or plain HTML.
 namespace Bytescout.PDF2HTML
 {
 	internal enum HTMLExtractionMode

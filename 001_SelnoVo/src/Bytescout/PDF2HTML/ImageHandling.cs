@@ -1,5 +1,5 @@
-// Written from its callers (the HTML and JSON extractors, which name None also Skip): how extracted images are
-// saved: not at all, embedded in the output, or as files beside it.
+// How extracted images are saved: not at all, embedded in the output, or as files beside it. The HTML and JSON
+// extractors name None also Skip.
 namespace Bytescout.PDF2HTML
 {
 	internal enum ImageHandling

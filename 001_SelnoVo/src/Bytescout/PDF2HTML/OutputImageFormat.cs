@@ -1,5 +1,5 @@
-// Written from its callers (the HTML and JSON extractors, the HTML panel): the format that extracted images are saved in.
-// HtmlExtractor casts it to ImageUtils.ImageType, whose order it follows.
+// The format that extracted images are saved in. HtmlExtractor casts it to ImageUtils.ImageType, whose order it
+// follows.
 namespace Bytescout.PDF2HTML
 {
 	internal enum OutputImageFormat

@@ -1,4 +1,4 @@
-// Written from its callers (CSVExtractor): how a row is written as CSV.
+// How a row is written as CSV.
 namespace Bytescout.PDFExtractor
 {
 	internal class CSVOptions

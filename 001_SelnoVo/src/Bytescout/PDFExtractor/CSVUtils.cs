@@ -1,4 +1,4 @@
-// Written from its callers (CSVExtractor): a row of values as one CSV line.
+// A row of values as one CSV line.
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,5 +1,4 @@
-// Written from its callers (TableExtractorBase): which edge of the text the columns are aligned by; cast to the
-// layout's TextAlignmentMode.
+// Which edge of the text the columns are aligned by; cast to the layout's TextAlignmentMode.
 namespace Bytescout.PDFExtractor
 {
     internal enum ColumnDetectionByTextAlignment

@@ -1,4 +1,4 @@
-// Written from its callers (JSONExtractor): the extractors' default values.
+// The extractors' default values.
 namespace Bytescout.PDFExtractor
 {
 	internal static class Constants

@@ -1,4 +1,4 @@
-// Written from its callers (JSONExtractor): the messages of the licence and document checks, in plain words of mine.
+// The messages of the JSON extractor's licence and document checks, in plain words.
 namespace Bytescout.PDFExtractor
 {
 	internal static class DocRefStrings

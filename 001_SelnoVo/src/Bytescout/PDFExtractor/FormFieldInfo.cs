@@ -1,5 +1,4 @@
-// Written from its callers (PdfDocument.ExtractFormFields, PdfInfoView, which shows them as JSON): a form
-// field of a document.
+// A form field of a document (PdfInfoView shows them as JSON).
 namespace Bytescout.PDFExtractor
 {
     internal class FormFieldInfo

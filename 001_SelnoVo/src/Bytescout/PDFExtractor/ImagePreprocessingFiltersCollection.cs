@@ -1,5 +1,4 @@
-// Written from its callers (Program.cs, ImagePreprocessingFiltersForm.cs, the extractors): the image
-// preprocessing filters an extractor applies before OCR. In a profile (JSON) they are stored as the array
+// The image preprocessing filters an extractor applies before OCR. In a profile (JSON) they are stored as the array
 // "OCRImagePreprocessingFilters" of "Kind" or "Kind(argument)" texts; ConfigLoader reads them back.
 using System;
 using System.Collections;
@@ -114,7 +113,7 @@ namespace Bytescout.PDFExtractor
         }
     }
 
-    // Written from its caller (ImagePreprocessingFiltersForm): loads a profile's filters into a collection.
+    // Loads a profile's filters into a collection.
     internal sealed class ConfigLoader : IDisposable
     {
         private readonly ImagePreprocessingFiltersCollection filters;

@@ -1,4 +1,4 @@
-// Written from its callers (JSONExtractor): the messages of the JSON extractor's errors, in plain words of mine.
+// The messages of the JSON extractor's errors, in plain words.
 namespace Bytescout.PDFExtractor
 {
 	internal static class JsonApiReferenceStrings

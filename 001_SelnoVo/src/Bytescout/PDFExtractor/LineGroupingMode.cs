@@ -1,4 +1,4 @@
-// Written from its callers (TableExtractorBase, ExtractorOptionValues): how lines are grouped; cast to the layout's LayoutMode2.
+// How lines are grouped; cast to the layout's LayoutMode2.
 namespace Bytescout.PDFExtractor
 {
     internal enum LineGroupingMode

@@ -1,4 +1,4 @@
-// Written from its callers (TableExtractorBase): how OCR results are cached; cast to the layout's Alignment.
+// How OCR results are cached; cast to the layout's Alignment.
 namespace Bytescout.PDFExtractor
 {
     internal enum OCRCacheMode

@@ -1,4 +1,4 @@
-// Written from its callers: the OCR modes of the extraction engine (values as the callers name them).
+// The OCR modes of the extraction engine (values as the callers name them).
 namespace Bytescout.PDFExtractor
 {
     internal enum OCRMode

@@ -1,4 +1,4 @@
-// Written from its callers (JSONExtractor): what the JSON output holds.
+// What the JSON output holds.
 namespace Bytescout.PDFExtractor
 {
 	internal enum OutputStructure

@@ -1,7 +1,6 @@
-// The rest of TextExtractor (which the root family calls ExtractorEngine), written from its callers (MainForm,
-// ExtractorPanel, PdfAreaExtractor, ExtractionHelper, SearchablePDFMaker): the constructor with a registration,
-// the layout it asks of the page, the settings the panels set, and the search for text objects and content that
-// the selection tools remove. Coordinates are points from the page's top-left corner.
+// The rest of TextExtractor (which the root family calls ExtractorEngine): the constructor with a registration, the
+// layout it asks of the page, the settings the panels set, and the search for text objects and content that the
+// selection tools remove. Coordinates are points from the page's top-left corner.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -22,8 +21,7 @@ namespace Bytescout.PDFExtractor
         /// <summary>Whether progress is reported (ProgressChanged).</summary>
         public bool ReportProgress { get; set; } = true;
 
-        /// <summary>Whether the page preview takes the page's images (MainForm's OCR preview sets it; the OCR
-        /// issue's preview reads it).</summary>
+        /// <summary>Whether the page preview takes the page's images (MainForm's OCR preview sets it).</summary>
         public bool ExtractImages { get; set; }
 
         /// <summary>Whether the OCR data folder is the one set in TessdataPath; off, the folder beside the program.</summary>

@@ -1,7 +1,7 @@
-// Written from its callers (PropertiesExtractXFDF): the extractor that saves the fields of a PDF's form as an XFDF
-// file (XML Forms Data Format): the fields whose widgets stand on the given pages and, with an extraction area,
-// reach into it (or lie inside it, as ExtractionAreaUsageMode says). Field names are nested by their parts, as the
-// format has them. The fields come from the reader's form (stubs/PdfCore, Document.FormFields).
+// The extractor that saves the fields of a PDF's form as an XFDF file (XML Forms Data Format): the fields whose widgets
+// stand on the given pages and, with an extraction area, reach into it (or lie inside it, as ExtractionAreaUsageMode
+// says). Field names are nested by their parts, as the format has them. The fields come from the reader's form
+// (stubs/PdfCore, Document.FormFields).
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,7 +1,6 @@
-// Written from their callers (RenderingOptions, PdfImageExporter, RenderableDocument, PdfExportOptionsControl,
-// PrintManager): the value types of the renderer's options. The orders of OutputFormat and TIFFCompression
-// are those of the raster panel's lists (PdfExportOptionsControl casts the selected index); the other
-// version's panels (SelnoVo/PropertiesConvertToRasterImage.cs) list them readably in the same places.
+// The value types of the renderer's options. The orders of OutputFormat and TIFFCompression are those of the raster
+// panel's lists (PdfExportOptionsControl casts the selected index); the other version's panels
+// (SelnoVo/PropertiesConvertToRasterImage.cs) list them readably in the same places.
 namespace Bytescout.PDFRenderer
 {
     internal enum OutputFormat

@@ -1,4 +1,4 @@
-// The CSV panel's texts (the other version's resource strings), in plain words of mine: its captions, tool tips,
+// The CSV panel's texts (the other version's resource strings), in plain words: its captions, tool tips,
 // messages, save dialog filters and the formats of the selection it shows and copies.
 namespace SelnoVo.Resources
 {

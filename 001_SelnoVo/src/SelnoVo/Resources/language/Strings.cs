@@ -1,5 +1,5 @@
 // The make unsearchable panel's texts (the other version's resource strings, Strings.language.Strings), in plain
-// words of mine: its captions, tool tips, messages, save dialog and the names of the settings file it writes.
+// words: its captions, tool tips, messages, save dialog and the names of the settings file it writes.
 namespace SelnoVo.Resources.language
 {
 	internal static class Strings
