@@ -14,10 +14,6 @@ internal class AutoTableExtractor : TableExtractorBase
         get { return OutputFormat2.RegionTable; }
     }
 
-    public AutoTableExtractor()
-    {
-    }
-
     public AutoTableExtractor(string registrationName, string registrationKey) : base(registrationName, registrationKey)
     {
     }

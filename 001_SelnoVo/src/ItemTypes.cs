@@ -43,28 +43,16 @@ internal class CellArea
 /// <summary>What ByteRangeList adds for a range: a row and its first and last column.</summary>
 internal class dcu : dct
 {
-    internal readonly uint Row;
-    internal readonly int FirstColumn, LastColumn;
-
     internal dcu(uint row, int firstColumn, int lastColumn)
     {
-        Row = row;
-        FirstColumn = firstColumn;
-        LastColumn = lastColumn;
     }
 }
 
 /// <summary>What WordRangeList adds for a range: a column and its first and last row.</summary>
 internal class dcv : dct
 {
-    internal readonly uint Column;
-    internal readonly int FirstRow, LastRow;
-
     internal dcv(uint column, int firstRow, int lastRow)
     {
-        Column = column;
-        FirstRow = firstRow;
-        LastRow = lastRow;
     }
 }
 

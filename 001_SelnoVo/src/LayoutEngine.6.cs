@@ -37,8 +37,6 @@ internal partial class LayoutEngine
 	internal int FallbackEncodingCodePage = 28591;
 	internal double MinColumnWidth = double.NaN;
 	internal double MinRowHeight = double.NaN;
-	// the page is read in grey when neither text nor background colours are compared
-	internal bool IsGreyscale;
 	// OCR (the OCR tools read these)
 	internal bool OCRUseLegacyMode;
 	internal bool OCRDetectLines;
@@ -80,7 +78,6 @@ internal partial class LayoutEngine
 
 	internal void SetGreyscaleFlag()
 	{
-		IsGreyscale = !CompareColors && !CompareShading;
 	}
 
 	/// <summary>The page's rotation in degrees.</summary>

@@ -1,7 +1,7 @@
 // Written from its callers (ExtractionArea.bvfr, MainForm.DrawOverlays, TextExtractor's search regions,
 // ExtractionHelper.DrawTextItems): one found element of a page: its bounds (bvfj, points from the top-left
 // corner), its text, and the font it is drawn in (bvfe name, bvff size, bvfc bold, bvfd italic) with its baseline
-// (bvew). A search region also keeps where its text stands in the page's text (Position, Length).
+// (bvew).
 using System.Drawing;
 
 internal class ObjectReference
@@ -12,12 +12,6 @@ internal class ObjectReference
     internal bool bvfc;
     internal bool bvfd;
     internal double bvew;
-    internal int Index;
-    internal int PageIndex;
-    internal int Position;
-    internal int Length;
-    internal bool RightToLeft;
-    internal double Angle;
 
     internal ObjectReference()
     {
@@ -28,16 +22,10 @@ internal class ObjectReference
         double left, double right, double top, double bottom, double shiftLeft, double shiftRight, double shiftBottom, double shiftTop,
         bool rtl, double angle, double fontSize)
     {
-        Index = index;
-        PageIndex = page.PageIndex;
-        Position = position;
-        Length = length;
         Text = page.GetSearchText(position, length);
         bvfj = RectangleF.FromLTRB((float)(left - shiftLeft), (float)(top - shiftTop), (float)(right + shiftRight), (float)(bottom + shiftBottom));
         bvew = bottom;
         bvff = fontSize;
-        RightToLeft = rtl;
-        Angle = angle;
     }
 
     internal string Text = "";

@@ -4,6 +4,5 @@ using System.Collections.Generic;
 
 internal class RedactionPage
 {
-    internal int PageIndex;
     internal List<ContentRange> rhx = new List<ContentRange>();
 }

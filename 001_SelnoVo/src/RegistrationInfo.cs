@@ -69,12 +69,9 @@ internal class RegistrationInfo
 
     internal bool IncludesJSONExtractor => Licensed;
 
-    // where the trial counts from; the table detector sets it back to 0 on each load
-    internal long Offset { get; private set; }
-
+    // where the trial counts from: the table detector sets it back to 0 on each load (the stand-in keeps no trial)
     internal void SetOffset(long offset)
     {
-        Offset = offset;
     }
 
     internal LicenseInfo GetLicenseInfo()

@@ -73,11 +73,8 @@ internal class ShadingDefinition
 
 internal class PatternPainter
 {
-	private readonly string name;
-
 	public PatternPainter(string name, Document context, Matrix3x2 matrix, LayoutEngine engine)
 	{
-		this.name = name;
 	}
 
 	/// <summary>A brush for the pattern: its cell is not read, so it mixes the fill and stroke colours.</summary>

@@ -26,7 +26,6 @@ internal enum VisibilityTypes { visible }
 
 internal interface IArchiveWriter
 {
-    void Write(Stream stream);
 }
 
 /// <summary>The workbook of a ChannelWriter (its Backend): the file it was read from and its sheets.</summary>

@@ -7,9 +7,8 @@ internal sealed class StringDecoder
         return ResourceDecoder.Instance.Decode(e, m);
     }
 
-    // The same lookup under the names that 001 (Lookup) and 002 (StringTable2.Get, GetString, ccbi) call.
+    // The same lookup under the names that 001 (Lookup) and 002 (StringTable2.GetString, ccbi) call.
     public static string Lookup(string e, int m) => DecodeString(e, m);
-    public static string Get(string e, int m) => DecodeString(e, m);
     public static string GetString(string e, int m) => DecodeString(e, m);
     public static string ccbi(string e, int m) => DecodeString(e, m);
 

@@ -3,8 +3,5 @@ internal class ContentObject
 {
     internal ContentObject(PdfSharp.Pdf.PdfObject value)
     {
-        Value = value;
     }
-
-    internal PdfSharp.Pdf.PdfObject Value { get; }
 }

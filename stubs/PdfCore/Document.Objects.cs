@@ -2,7 +2,7 @@
 // document's objects by number, as dictionaries in PDF syntax (nw) or as entries with their stream's data
 // (SectionEntry), the text of PDF strings, a page's dictionary and annotations, through PdfPig; where the
 // conversion's output goes (bqul: the images saved as files go beside it); and its diagnostics (bqus: the fonts
-// drawn are collected; bqut: every font could be drawn; nyf: a warning).
+// drawn are collected; bqut: every font could be drawn; nyf: a warning, which is not kept).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -18,8 +18,6 @@ internal partial class Document
 
 	internal bool bqut = true;
 
-	internal readonly List<string> Warnings = new List<string>();
-
 	internal string bqul
 	{
 		get { return outputPath ?? FileName ?? Path.GetFullPath("document.pdf"); }
@@ -31,7 +29,6 @@ internal partial class Document
 
 	internal void nyf(string message)
 	{
-		Warnings.Add(message);
 	}
 
 	/// <summary>The object of a number (generation 0 first, else the one the cross-reference table holds).</summary>

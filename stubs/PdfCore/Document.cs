@@ -28,8 +28,6 @@ internal partial class Document : IDisposable
     // The XFA packets of the document's form, in the order of its XFA array.
     internal readonly List<XfaEntry> Entries = new List<XfaEntry>();
 
-    private readonly List<PdfAViolation> pdfAViolations = new List<PdfAViolation>();
-
     private List<DictionaryToken> objects3D;
 
     internal Stream SourceStream { get; private set; }
@@ -89,7 +87,6 @@ internal partial class Document : IDisposable
 
     internal void AddPdfAViolation(PdfAViolation violation)
     {
-        pdfAViolations.Add(violation);
     }
 
     internal void Open(Stream stream, bool checkPdfA)

@@ -5,8 +5,5 @@ namespace Bytescout.PDF
 {
     internal class EncryptionException : Exception
     {
-        internal EncryptionException(string message) : base(message)
-        {
-        }
     }
 }

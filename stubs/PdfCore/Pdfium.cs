@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 internal static class Pdfium
 {
-    internal const int Text = 1, Path = 2, Image = 3, Shading = 4, Form = 5;
+    internal const int Text = 1, Path = 2, Image = 3;
 
     internal const int BezierSegment = 1;
 

@@ -1,6 +1,6 @@
 // Stand-in for the PDF SDK's dictionary object (outside code): a PDF dictionary as the SDK hands it to 001's HTML page
 // renderer, each key a name ("/Subtype") and each value in PDF syntax ("/Widget", "[0 0 100 20]", "12 0 R",
-// "(text)", "<< ... >>"). It is read from PdfPig's tokens, or from PDF text; Number is the object it was read from.
+// "(text)", "<< ... >>"). It is read from PdfPig's tokens, or from PDF text.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,8 +12,6 @@ using UglyToad.PdfPig.Tokens;
 
 internal class nw : Hashtable
 {
-	internal int Number;
-
 	internal nw()
 	{
 	}
@@ -35,7 +33,6 @@ internal class nw : Hashtable
 
 	internal nw(DictionaryToken dictionary, int number)
 	{
-		Number = number;
 		foreach (KeyValuePair<string, IToken> entry in dictionary.Data)
 			base["/" + entry.Key] = ToText(entry.Value);
 	}

@@ -354,15 +354,6 @@ namespace Bytescout.PDFViewer
 			return Normalize(pts[0], pts[1]);
 		}
 
-		PointF PixelToPoint(Point p)
-		{
-			PointF[] pts = { p };
-			Matrix m = PointsToPixels();
-			m.Invert();
-			m.TransformPoints(pts);
-			return pts[0];
-		}
-
 		static RectangleF Normalize(PointF a, PointF b)
 		{
 			return RectangleF.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y));

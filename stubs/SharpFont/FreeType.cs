@@ -34,10 +34,7 @@ namespace SharpFont
 	{
 		public FreeTypeException(string call, int error) : base("FreeType error " + error + " in " + call + ".")
 		{
-			Error = error;
 		}
-
-		public int Error { get; }
 	}
 
 	[StructLayout(LayoutKind.Sequential)]

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace SharpFont
 {
-	/// <summary>A FreeType library instance. Its faces keep it alive; it is freed when disposed.</summary>
+	/// <summary>A FreeType library instance, freed when disposed.</summary>
 	public class Library : IDisposable
 	{
 		internal IntPtr Handle;
@@ -27,19 +27,16 @@ namespace SharpFont
 	/// <summary>A font face: from a font file, or from the font program's bytes (kept while the face lives).</summary>
 	public class Face : IDisposable
 	{
-		private readonly Library library;
 		private GCHandle data;
 		internal IntPtr Handle;
 
 		public Face(Library library, string path, int faceIndex)
 		{
-			this.library = library;
 			FT.Check(FT.FT_New_Face(library.Handle, path, (IntPtr)faceIndex, out Handle), "FT_New_Face");
 		}
 
 		public Face(Library library, byte[] file, int faceIndex)
 		{
-			this.library = library;
 			data = GCHandle.Alloc(file, GCHandleType.Pinned);
 			int error = FT.FT_New_Memory_Face(library.Handle, data.AddrOfPinnedObject(), (IntPtr)file.Length, (IntPtr)faceIndex, out Handle);
 			if (error != 0)
@@ -134,12 +131,10 @@ namespace SharpFont
 	public class GlyphSlot
 	{
 		internal readonly IntPtr Handle;
-		private readonly Face face;
 
 		internal GlyphSlot(IntPtr handle, Face face)
 		{
 			Handle = handle;
-			this.face = face;
 		}
 
 		private GlyphSlotRec Record => Marshal.PtrToStructure<GlyphSlotRec>(Handle);

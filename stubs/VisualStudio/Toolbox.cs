@@ -20,7 +20,6 @@ namespace VisualStudioStandIn
         readonly string file;
         internal readonly List<Tab> Tabs = new List<Tab>();
         internal readonly object Com, TabsCom;
-        Tab activeTab;
 
         internal Toolbox(string file)
         {
@@ -52,20 +51,9 @@ namespace VisualStudioStandIn
 
         // ToolBox
         public object get_ToolBoxTabs() => TabsCom;
-        public object get_ActiveTab() => activeTab?.Com;
-        internal void Activate(Tab tab) => activeTab = tab;
 
         // ToolBoxTabs
-        public int get_Count() => Tabs.Count;
         public IEnumerator GetEnumerator() => Tabs.Select(tab => tab.Com).ToList().GetEnumerator();
-
-        public object Item(object index)
-        {
-            Tab tab = index is int i ? Tabs.ElementAtOrDefault(i - 1) : Tabs.FirstOrDefault(t => t.Name == index as string);
-            if (tab == null)
-                throw new ArgumentException("No toolbox tab " + index + ".");
-            return tab.Com;
-        }
 
         public object Add(string name)
         {
@@ -100,7 +88,7 @@ namespace VisualStudioStandIn
         public bool Expanded { get => expanded; set { expanded = value; toolbox.Save(); } }
         public bool ListView { get => listView; set { listView = value; toolbox.Save(); } }
         public object get_ToolBoxItems() => ItemsCom;
-        public void Activate() => toolbox.Activate(this);
+        public void Activate() { }
 
         public void Delete()
         {
@@ -165,7 +153,6 @@ namespace VisualStudioStandIn
         string name;
         public string Name { get => name; set { name = value; tab.Save(); } }
         public string Data { get; }
-        public void Select() { }
 
         public void Delete()
         {

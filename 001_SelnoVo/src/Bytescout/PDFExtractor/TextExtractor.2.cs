@@ -167,7 +167,6 @@ namespace Bytescout.PDFExtractor
             double baseline = page.GetBaseline(run);
             ObjectCollection result = new ObjectCollection
             {
-                PageIndex = pageIndex,
                 bvom = pageIndex,
                 bvew = baseline,
                 bvfe = run.brea.Name ?? "",
@@ -200,7 +199,7 @@ namespace Bytescout.PDFExtractor
         internal RedactionResult RedactArea(int pageIndex)
         {
             PDFPage page = PreparePage(pageIndex);
-            RedactionPage removed = new RedactionPage { PageIndex = pageIndex };
+            RedactionPage removed = new RedactionPage();
             foreach (LayoutItem item in page.qzd(true, true, false))
             {
                 if (item.brdi != null && (ExtractionAreaInternal.IsEmpty || Takes(ExtractionAreaInternal, Box(page, item))))

@@ -15,10 +15,6 @@ namespace Bytescout.PDFExtractor
 	{
 		private const string XfdfNamespace = "http://ns.adobe.com/xfdf/";
 
-		public XFDFExtractor()
-		{
-		}
-
 		public XFDFExtractor(string registrationName, string registrationKey) : base(registrationName, registrationKey)
 		{
 		}

@@ -6,10 +6,5 @@ namespace YamlDotNet.Core
     /// </summary>
     internal interface ILookAheadBuffer
     {
-        bool EndOfInput { get; }
-
-        char Peek(int offset);
-
-        void Skip(int offset);
     }
 }
