@@ -3,6 +3,5 @@ using System.Collections.Generic;
 
 internal class RedactionPage
 {
-    internal int PageIndex;
     internal List<ContentRange> rhx = new List<ContentRange>();
 }
