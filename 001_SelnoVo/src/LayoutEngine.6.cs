@@ -75,6 +75,7 @@ internal partial class LayoutEngine
 	private int searchFrom;
 	private double firstHitSize;
 
+	// the table extractor asks for a grey page when it compares no colours; the layout keeps no colour mode
 	internal void SetGreyscaleFlag()
 	{
 	}

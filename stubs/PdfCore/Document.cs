@@ -85,6 +85,7 @@ internal partial class Document : IDisposable
         FileName = fileName;
     }
 
+    // the extractors report PDF/A violations here; nothing reads them back, so none is kept
     internal void AddPdfAViolation(PdfAViolation violation)
     {
     }
