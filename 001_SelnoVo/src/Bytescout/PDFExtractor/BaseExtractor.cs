@@ -64,6 +64,7 @@ namespace Bytescout.PDFExtractor
 			#region Reset Extraction Area
 			ExtractionAreaInternal = RectangleF.Empty;
 			this._previousExtractionArea = RectangleF.Empty;
+			this._previousExtractionPageID = -1;
 			#endregion
 		}
 		#endregion
