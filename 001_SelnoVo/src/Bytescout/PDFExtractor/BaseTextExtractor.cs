@@ -1411,12 +1411,12 @@ namespace Bytescout.PDFExtractor
 		}
 
 		/// <summary>
-		/// The caller does not receive the bitmap, which is never disposed here.
+		/// The caller does not receive the bitmap, which is disposed here after saving.
 		/// </summary>
 		public void SavePreprocessedPagePreview(int pageIndex, string fileName)
 		{
-			var bmp = GetPreprocessedPagePreview(pageIndex);
-			bmp.Save(fileName, ImageFormat.Png);
+			using (var bmp = GetPreprocessedPagePreview(pageIndex))
+				bmp.Save(fileName, ImageFormat.Png);
 		}
 
 		/// <summary>
