@@ -319,12 +319,15 @@ namespace Bytescout.PDFExtractor
 		
 		private void ResetLocals()
 		{
-			// Disposed pages from DisposePage are null here and would throw in this loop.
+			// Disposed pages from DisposePage are null here and are skipped in this loop.
 			if (this._cachedTextPages != null)
 			{
 				foreach (DocumentPage page in this._cachedTextPages)
 				{
-					page.Dispose();
+					if (page != null)
+					{
+						page.Dispose();
+					}
 				}
 			}
 			this._cachedTextPages = null;
