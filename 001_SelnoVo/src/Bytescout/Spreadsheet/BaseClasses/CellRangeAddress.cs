@@ -236,8 +236,8 @@ namespace Bytescout.Spreadsheet.BaseClasses
 						result.LastRow = 65535;
 					}		
 				}
-	            // With no colon the first bound copies the last, flag included, so "B3" gives rows
-	            // 2 to 2. 65535 marks a column-only range, which starts at row 0.
+	            // With no colon the first bound copies the last and the last takes the first's flag,
+	            // so "B3" gives rows 2 to 2. 65535 marks a column-only range, which starts at row 0.
 	            if (result.FirstRow == -1)
 	            {
 	                if (result.LastRow == 65535)
@@ -245,7 +245,7 @@ namespace Bytescout.Spreadsheet.BaseClasses
 	                else
 						result.FirstRow = result.LastRow;
 
-					result.FirstRowRelative = result.LastRowRelative;
+					result.LastRowRelative = result.FirstRowRelative;
 	            }
 
 	            if (result.FirstColumn == -1)
@@ -255,7 +255,7 @@ namespace Bytescout.Spreadsheet.BaseClasses
 	                else
 						result.FirstColumn = result.LastColumn;
 
-					result.FirstColumnRelative = result.LastColumnRelative;
+					result.LastColumnRelative = result.FirstColumnRelative;
 	            }
 				return result;
 			}
