@@ -76,8 +76,8 @@ internal class DefinedNameCollection : NamedCollectionBase
             value.spreadsheetOwner = m_owner;
         }
         value.Formula = formula;
-        // Items added here get no SetIndex call, unlike the internal Add.
-        if (index < 0) m_items.Add(value);
+        // New items go through the internal Add, which sets their index.
+        if (index < 0) Add(value);
 
         return value;
     }
