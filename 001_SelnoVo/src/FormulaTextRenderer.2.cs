@@ -356,7 +356,7 @@ internal partial class FormulaTextRenderer {
 							break;
 						}
 						int externIndex = sheet.awiv.awcj.bbfa(area.byys);
-						if(((((sheet.awiv.awci[externIndex].bylj != ExternalKind.Internal) || (area.byxx == 0)) || (area.byxy == 1048575)) || (area.byxz == 0)) || (area.byya == 255) ) {
+						if(sheet.awiv.awci[externIndex].bylj != ExternalKind.Internal ) {
 							break;
 						}
 						for(int sheetIndex = sheet.awiv.awcj.bbfb(area.byys); sheetIndex <= sheet.awiv.awcj.bbfd(area.byys); sheetIndex++) {
