@@ -147,7 +147,7 @@ internal class GridPainter : IDisposable
         if (xRight < rect.Right)
         {
             // Greys the strip right of the last column, starting just past its right edge.
-            graphics.FillRectangle(Brushes.Gray, new Rectangle(xRight + 1, rect.Top, rect.Width - xRight, rect.Height));
+            graphics.FillRectangle(Brushes.Gray, new Rectangle(xRight + 1, rect.Top, rect.Right - xRight, rect.Height));
         }
     }
 
