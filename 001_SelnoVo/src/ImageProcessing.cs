@@ -125,14 +125,14 @@ class ImageProcessing
 			{
 				for (int x = 1; x < width - 1; x++)
 				{
-					int gx = 2 * pixels[(y - 1) * width + x - 1] + pixels[y * width + (x - 1)] + 2 * pixels[(y + 1) * width + (x - 1)] - 2 * pixels[(y - 1) * width + x + 1] - pixels[y * width + (x + 1)] - 2 * pixels[(y + 1) * width + x + 1];
-					int gy = 2 * pixels[(y - 1) * width + x - 1] + pixels[(y - 1) * width + x] + 2 * pixels[(y - 1) * width + x + 1] - 2 * pixels[(y + 1) * width + x - 1] - pixels[(y + 1) * width + x] - 2 * pixels[(y + 1) * width + x + 1];
-					// Halving keeps the largest magnitude near byte range, so the byte cast stored
-					// in edges does not wrap for typical images.
+					int gx = pixels[(y - 1) * width + x - 1] + 2 * pixels[y * width + (x - 1)] + pixels[(y + 1) * width + (x - 1)] - pixels[(y - 1) * width + x + 1] - 2 * pixels[y * width + (x + 1)] - pixels[(y + 1) * width + x + 1];
+					int gy = pixels[(y - 1) * width + x - 1] + 2 * pixels[(y - 1) * width + x] + pixels[(y - 1) * width + x + 1] - pixels[(y + 1) * width + x - 1] - 2 * pixels[(y + 1) * width + x] - pixels[(y + 1) * width + x + 1];
+					// Halving keeps the largest magnitude near byte range; edges stores the full
+					// value so it matches min and max.
 					magnitude = (int)System.Math.Sqrt((double)(gx * gx + gy * gy)) / 2;
 					max = max < magnitude ? magnitude : max;
 					min = min > magnitude ? magnitude : min;
-					edges[y * width + x] = (byte)magnitude;
+					edges[y * width + x] = magnitude;
 				}
 			}
 			// Border entries of edges stay 0 but min comes only from inner pixels; with min above
