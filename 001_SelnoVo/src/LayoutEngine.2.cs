@@ -232,10 +232,10 @@ internal partial class LayoutEngine : IDisposable
 					{
 						var r = shapeUnit.TextFillPath.GetBounds();
 						var rect2 = new RectangleF(r.X, r.Y, r.Width, r.Height);
-						// Negative origins are clamped to 0 and the width grows by the overshoot,
-						// e.g. X = -5, Width = 20 becomes X = 0, Width = 25.
-						if (r.X < 0) { rect2.X = 0; rect2.Width -= r.X; }
-						if (r.Y < 0) { rect2.Y = 0; rect2.Height -= r.Y; }
+						// Negative origins are clamped to 0 and the width shrinks by the overshoot,
+						// e.g. X = -5, Width = 20 becomes X = 0, Width = 15.
+						if (r.X < 0) { rect2.X = 0; rect2.Width += r.X; }
+						if (r.Y < 0) { rect2.Y = 0; rect2.Height += r.Y; }
 
 						Bitmap bilde = backimage.Clone(rect2, backimage.PixelFormat);
 						Bitmap shbild = new Bitmap(bilde.Width, bilde.Height);
@@ -609,7 +609,7 @@ internal partial class LayoutEngine : IDisposable
 
 		// Returning null at the last row also rewinds the cursor, so the next call starts again
 		// from the top.
-		if (this.CurrentRow >= this.Rows.Count - 1)
+		if (this.Rows == null || this.CurrentRow >= this.Rows.Count - 1)
 		{
 			this.CurrentRow = -1;
 			return null;
