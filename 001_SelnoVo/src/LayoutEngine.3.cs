@@ -348,6 +348,15 @@ internal partial class LayoutEngine : IDisposable
 											  ContentWidth,
 											  top + 1d
 											 )
+								{
+									Tag = new object[]
+										  {
+											  -1,
+											  Color.Black,
+											  null,
+											  false
+										  }
+								}
 							   );
 			}
 		}
