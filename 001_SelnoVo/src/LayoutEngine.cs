@@ -472,6 +472,10 @@ internal partial class LayoutEngine : IDisposable
 		}
 		laidOutItems.AddRange(Elements);
 		// The result is kept as the cache tested at the start of the next call.
+		lastStripFirst = stripFirst;
+		lastStripLast = sortItems;
+		lastMerge = splitItems;
+		lastRemoveEmpty = keepOverlaps;
 		previousItems = laidOutItems;
 	}
 
@@ -557,7 +561,7 @@ internal partial class LayoutEngine : IDisposable
 				{
 					gapUnit = (fontHeight / spaceWidth < 0.5) ? fontHeight : (fontHeight * 0.5);
 				}
-				for (int j = 0; j < item.pzf.Count; j++)
+				for (int j = 0; j < Math.Min(item.brdk.Length, item.pzf.Count); j++)
 				{
 					// The gap is the adjustment less the absolute offset qdg; only a positive gap
 					// can add spaces.
@@ -824,6 +828,10 @@ internal partial class LayoutEngine : IDisposable
 			laidOutItems.AddRange(currentItems);
 		}
 		laidOutItems.AddRange(Elements);
+		lastStripFirst = stripFirst;
+		lastStripLast = sortItems;
+		lastMerge = splitItems;
+		lastRemoveEmpty = keepOverlaps;
 		previousItems = laidOutItems;
 	}
 
