@@ -67,6 +67,10 @@ internal static class ParallelLoop
         {
             state.DoneEvents[j].WaitOne();
         }
+        if (state.Error != null)
+        {
+            throw new InvalidOperationException("A loop body threw an exception.", state.Error);
+        }
     }
 
     public struct IndexRange
@@ -86,6 +90,8 @@ internal static class ParallelLoop
         public Action<ParallelLoop.IndexRange> Action;
 
         public AutoResetEvent[] DoneEvents;
+
+        public Exception Error;
     }
 
     private sealed class WorkerItem
@@ -99,15 +105,25 @@ internal static class ParallelLoop
         public ParallelLoop.ParallelState Shared;
 
         /// <summary>
-        /// An exception thrown by the body skips Set, so the caller would wait forever.
+        /// An exception thrown by the body is recorded for the caller, and Set always runs.
         /// </summary>
         internal void RunWorker(object state)
         {
             ParallelLoop.IndexRange range = default(ParallelLoop.IndexRange);
             range.From = this.Start2;
             range.To = this.End;
-            this.Shared.Action(range);
-            this.Shared.DoneEvents[this.Index].Set();
+            try
+            {
+                this.Shared.Action(range);
+            }
+            catch (Exception ex)
+            {
+                Interlocked.CompareExchange(ref this.Shared.Error, ex, null);
+            }
+            finally
+            {
+                this.Shared.DoneEvents[this.Index].Set();
+            }
         }
     }
 }
