@@ -705,6 +705,11 @@ namespace SelnoVo
 			{
 				components.Dispose();
 			}
+			if (disposing)
+			{
+				form.SelectionChanged -= OnSelectionChanged;
+				form.DocumentChanged -= OnDocumentChanged;
+			}
 			base.Dispose(disposing);
 		}
 
