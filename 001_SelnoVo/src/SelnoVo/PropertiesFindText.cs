@@ -260,6 +260,12 @@ namespace SelnoVo
 					found = _textExtractor.Find(pageIndex, searchString, caseSensitive);
 				}
 			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, "Error");
+				lastSearchString = string.Empty;
+				return;
+			}
 			finally
 			{
 				mainForm.Cursor = Cursors.Default;
