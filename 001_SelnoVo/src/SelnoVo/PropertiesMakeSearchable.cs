@@ -119,6 +119,8 @@ namespace SelnoVo
 			_toPageNumerical.Maximum = _mainForm.IsDocumentLoaded ? _mainForm.PageCount : 1;
 			_toPageNumerical.Value = _mainForm.IsDocumentLoaded ? _mainForm.PageCount : 1;
 			_toPageNumerical.Enabled = _pageRangeRadioBox.Checked;
+			i.azu = (int)_fromPageNumerical.Value - 1;
+			i.azv = (int)_toPageNumerical.Value - 1;
 
 			// The red button frames show that no document is loaded. Green and violet mean the
 			// buttons can act.
@@ -288,13 +290,12 @@ namespace SelnoVo
 					// set OCR settings
 					spm.OCRLanguage = i.azk;
 					spm.OCRResolution = i.azl;
-					spm.OCRDetectPageRotation = i.azm;
+					spm.OCRDetectPageRotation = i.azn;
 
-					if (i.azn) spm.OCRImagePreprocessingFilters.AddDeskew();
-					if (i.azo) spm.OCRImagePreprocessingFilters.AddDilate();
+					if (i.azo) spm.OCRImagePreprocessingFilters.AddDeskew();
+					if (i.azr) spm.OCRImagePreprocessingFilters.AddDilate();
 					if (i.azp) spm.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
 					if (i.azq) spm.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
-					if (i.azr) spm.OCRImagePreprocessingFilters.AddMedian();
 					if (i.azs) spm.OCRImagePreprocessingFilters.AddGammaCorrection();
 
 					if (_mainForm.SelectionInPoints.Length > 0)
@@ -312,8 +313,8 @@ namespace SelnoVo
 					// opposite way, so the two add up to a full turn: a detected 90 turns the
 					// preview 270, 270 turns it 90, and 180 stays 180. Any other reported value
 					// leaves rotation at 0 and the preview is not touched. This runs only when
-					// i.azm is set, the same flag passed to OCRDetectPageRotation.
-					if (i.azm && nPageRotation != 0)
+					// i.azn is set, the same flag passed to OCRDetectPageRotation.
+					if (i.azn && nPageRotation != 0)
 					{
 						int rotation = 0;
 						switch (nPageRotation)
@@ -412,13 +413,12 @@ namespace SelnoVo
 					// set OCR settings
 					spm.OCRLanguage = i.azk;
 					spm.OCRResolution = i.azl;
-					spm.OCRDetectPageRotation = i.azm;
+					spm.OCRDetectPageRotation = i.azn;
 
-					if (i.azn) spm.OCRImagePreprocessingFilters.AddDeskew();
-					if (i.azo) spm.OCRImagePreprocessingFilters.AddDilate();
+					if (i.azo) spm.OCRImagePreprocessingFilters.AddDeskew();
+					if (i.azr) spm.OCRImagePreprocessingFilters.AddDilate();
 					if (i.azp) spm.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
 					if (i.azq) spm.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
-					if (i.azr) spm.OCRImagePreprocessingFilters.AddMedian();
 					if (i.azs) spm.OCRImagePreprocessingFilters.AddGammaCorrection();
 
 					if (_mainForm.SelectionInPoints.Length > 0)
@@ -509,11 +509,10 @@ namespace SelnoVo
 						extractor.Password = _mainForm.Password;
 
 						extractor.OCRResolution = i.azl;
-						if (i.azn) extractor.OCRImagePreprocessingFilters.AddDeskew();
-						if (i.azo) extractor.OCRImagePreprocessingFilters.AddDilate();
+						if (i.azo) extractor.OCRImagePreprocessingFilters.AddDeskew();
+						if (i.azr) extractor.OCRImagePreprocessingFilters.AddDilate();
 						if (i.azp) extractor.OCRImagePreprocessingFilters.AddVerticalLinesRemover();
 						if (i.azq) extractor.OCRImagePreprocessingFilters.AddHorizontalLinesRemover();
-						if (i.azr) extractor.OCRImagePreprocessingFilters.AddMedian();
 						if (i.azs) extractor.OCRImagePreprocessingFilters.AddGammaCorrection();
 
 						if (_mainForm.SelectionInPoints.Length > 0)
