@@ -140,6 +140,7 @@ namespace SelnoVo
 		private void mainForm_DocumentChanged(object sender, EventArgs e)
 		{
 			panelTableColor.BackColor = mainForm.IsDocumentLoaded ? Color.LimeGreen : Color.Red;
+			isNewSearch = true;
 			if (tableDetector != null)
 			{
 				tableDetector.Dispose();
