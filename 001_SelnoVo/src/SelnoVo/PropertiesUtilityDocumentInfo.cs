@@ -96,6 +96,7 @@ namespace SelnoVo
 		{
 			if( disposing )
 			{
+				_mainForm.DocumentChanged -= mainForm_DocumentChanged;
 				if(components != null)
 				{
 					components.Dispose();
