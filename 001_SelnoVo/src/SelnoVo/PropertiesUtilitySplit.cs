@@ -104,14 +104,18 @@ namespace SelnoVo
 			numericUpDownRemoveSubrangeFrom.Maximum = i.ayp;
 			numericUpDownRemoveSubrangeFrom.Value = i.ayr;
 			trackBarRemoveSubrangeTo.Maximum = i.ayp;
+			trackBarRemoveSubrangeTo.Value = i.ays;
 			numericUpDownRemoveSubrangeTo.Maximum = i.ayp;
+			numericUpDownRemoveSubrangeTo.Value = i.ays;
 			radioButtonRemoveSubrange.Checked = i.ayo == 2;
 			trackBarRemoveSubrangeFromSubrange.Maximum = i.ayp;
 			trackBarRemoveSubrangeFromSubrange.Value = i.ayt;
 			numericUpDownRemoveSubrangeFromSubrange.Maximum = i.ayp;
 			numericUpDownRemoveSubrangeFromSubrange.Value = i.ayt;
 			trackBarRemoveSubrangeToSubrange.Maximum = i.ayp;
+			trackBarRemoveSubrangeToSubrange.Value = i.ayu;
 			numericUpDownRemoveSubrangeToSubrange.Maximum = i.ayp;
+			numericUpDownRemoveSubrangeToSubrange.Value = i.ayu;
 			checkBoxOptimize.Checked = i.ayv;
 			UpdateState();
 			// From here on, MainForm holds a reference to this control through the handler.
@@ -134,12 +138,22 @@ namespace SelnoVo
 			obj.InitialDirectory = l.bdo.LastOpenFolder;
 			if (obj.ShowDialog() == DialogResult.OK)
 			{
+				using DocumentSplitter documentSplitter = new DocumentSplitter(n.bev(29367), n.bev(29345));
+				documentSplitter.PasswordRequired += DocumentSplitter_PasswordRequired;
+				password = null;
+				int pageCount;
+				try
+				{
+					pageCount = documentSplitter.GetPageCount(obj.FileName);
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(ex.Message, base.AccessibleDescription);
+					return;
+				}
 				i.ayn = obj.FileName;
 				l.bdo.LastOpenFolder = Path.GetDirectoryName(obj.FileName);
 				textBoxPDFFile.Text = obj.FileName;
-				using DocumentSplitter documentSplitter = new DocumentSplitter(n.bev(29367), n.bev(29345));
-				documentSplitter.PasswordRequired += DocumentSplitter_PasswordRequired;
-				int pageCount = documentSplitter.GetPageCount(obj.FileName);
 				// Every Maximum is raised or lowered before its Value is set. Lowering Maximum
 				// first also clamps any old value, so later Value assignments stay in range.
 				trackBarSplitBefore.Maximum = pageCount;
@@ -542,9 +556,13 @@ namespace SelnoVo
 							{
 								string rangeString = string.Format(n.bev(4393), i.ayr, i.ays);
 								// This overload returns output paths; only the first is used. It
-								// is moved to the chosen name, and File.Move throws if that target
-								// already exists, which is reported by the catch below.
+								// is moved to the chosen name, replacing an existing file whose
+								// overwrite was confirmed in the save dialog.
 								string[] array = documentSplitter.Split(i.ayn, rangeString);
+								if (File.Exists(text4))
+								{
+									File.Delete(text4);
+								}
 								File.Move(array[0], text4);
 								if (l.bdo.OpenOutputFolder)
 								{
