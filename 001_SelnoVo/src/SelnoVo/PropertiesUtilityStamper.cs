@@ -449,8 +449,8 @@ namespace SelnoVo
 			this.optAllPages.Size = new System.Drawing.Size(135, 17);
 			this.optAllPages.TabIndex = 4;
 			this.optAllPages.TabStop = true;
-			this.optAllPages.Text = "Stamp only current page";
-			this.tipAction.SetToolTip(this.optAllPages, "Apply stamp to current page only");
+			this.optAllPages.Text = "Stamp from page(s):";
+			this.tipAction.SetToolTip(this.optAllPages, "Apply stamp to whole PDF file or range of pages");
 			this.optAllPages.UseVisualStyleBackColor = true;
 			this.optAllPages.Click += new System.EventHandler(this.optAllPages_Click);
 			// 
@@ -463,8 +463,8 @@ namespace SelnoVo
 			this.optSpecificPages.Size = new System.Drawing.Size(118, 17);
 			this.optSpecificPages.TabIndex = 3;
 			this.optSpecificPages.TabStop = true;
-			this.optSpecificPages.Text = "Stamp from page(s):";
-			this.tipAction.SetToolTip(this.optSpecificPages, "Apply stamp to whole PDF file or range of pages");
+			this.optSpecificPages.Text = "Stamp only current page";
+			this.tipAction.SetToolTip(this.optSpecificPages, "Apply stamp to current page only");
 			this.optSpecificPages.UseVisualStyleBackColor = true;
 			this.optSpecificPages.Click += new System.EventHandler(this.optSpecificPages_Click);
 			// 
