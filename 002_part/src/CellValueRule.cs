@@ -34,15 +34,15 @@ internal partial class CellValueRule
 
     public override int GetHashCode()
     {
-        // Throws NullReferenceException if any of these six fields is null. Formula byte arrays
+        // Any of these six fields that is null hashes as 0. Formula byte arrays
         // hash by reference, so two rules with equal bytes in separate arrays get different
         // hashes.
-        int b3 = name.GetHashCode() ^ label.GetHashCode() ^ comment.GetHashCode() ^ tooltip.GetHashCode() ^ formula1Bytes.GetHashCode() ^ formula2Bytes.GetHashCode();
+        int b3 = (name == null ? 0 : name.GetHashCode()) ^ (label == null ? 0 : label.GetHashCode()) ^ (comment == null ? 0 : comment.GetHashCode()) ^ (tooltip == null ? 0 : tooltip.GetHashCode()) ^ (formula1Bytes == null ? 0 : formula1Bytes.GetHashCode()) ^ (formula2Bytes == null ? 0 : formula2Bytes.GetHashCode());
         int bits = ((hidden ? 1 : 0) | (bold ? 2 : 0) | (italic ? 4 : 0) | (striked ? 8 : 0));
         // Mixes the text hash with the enum fields packed into one int: style from bit 16,
         // operator from bit 12, scope from bit 8, kind from bit 4, and the four style flags in
         // bits 0-3. Any enum value of 16 or more spills into the next field's bits.
-        return ((b3 * 37 + (((int)style << 16) + ((int)valueOperator << 12) + ((int)scope << 8) + ((int)ruleKind << 4) + bits)) * 37 + format.GetHashCode());
+        return ((b3 * 37 + (((int)style << 16) + ((int)valueOperator << 12) + ((int)scope << 8) + ((int)ruleKind << 4) + bits)) * 37 + (format == null ? 0 : format.GetHashCode()));
     }
 
     public static bool operator ==(CellValueRule left, CellValueRule right)
