@@ -98,6 +98,7 @@ namespace ByteScout.DocumentParser
                         // skips the check.
                         if (templates != null && templates.Length > 0 && templates[0].TemplateVersion != ACTUAL_TEMPLATE_VERSION)
                             throw new Exception("Old template.");
+                        ApplyTemplateIds(templates, templateId);
                     }
                     else
                     {
@@ -137,6 +138,7 @@ namespace ByteScout.DocumentParser
                         templates = JsonConvert.DeserializeObject<Template[]>(templateString, new JsonSerializerSettings() { ContractResolver = new CamelCasePropertyNamesContractResolver() });
                         if (templates != null && templates.Length > 0 && templates[0].TemplateVersion != ACTUAL_TEMPLATE_VERSION)
                             throw new Exception("Old template.");
+                        ApplyTemplateIds(templates, templateId);
                     }
                     else
                     {
@@ -145,6 +147,7 @@ namespace ByteScout.DocumentParser
                         var template = JsonConvert.DeserializeObject<Template>(templateString, new JsonSerializerSettings() { ContractResolver = new CamelCasePropertyNamesContractResolver() });
                         if (template.TemplateVersion != ACTUAL_TEMPLATE_VERSION)
                             throw new Exception("Old template.");
+                        template.TemplateId = templateId;
                         templates = new[] { template };
                     }
                 }
@@ -195,6 +198,15 @@ namespace ByteScout.DocumentParser
             }
 
             return templates;
+        }
+
+        private static void ApplyTemplateIds(Template[] templates, string templateId)
+        {
+            if (templates == null)
+                return;
+            for (int i = 0; i < templates.Length; ++i)
+                if (templates[i] != null)
+                    templates[i].TemplateId = i == 0 ? templateId : templateId + (i + 1);
         }
 
         /// <summary>
