@@ -11,10 +11,10 @@ namespace YamlDotNet.Core.Tokens
     internal class TagDirective : Token
     {
         /// <summary>
-        /// A handle must start and end with '!', with only ASCII letters, digits or '-' between.
-        /// "!!" and "!e!" match; a lone "!" or "!a b!" do not.
+        /// A handle is a lone '!', or must start and end with '!', with only ASCII letters, digits or '-' between.
+        /// "!", "!!" and "!e!" match; "!a b!" does not.
         /// </summary>
-        private static readonly Regex tagHandleValidator = new Regex(@"^!(?:[0-9A-Za-z\-]*)!$", RegexOptions.Compiled);
+        private static readonly Regex tagHandleValidator = new Regex(@"^!(?:[0-9A-Za-z\-]*!)?$", RegexOptions.Compiled);
 
         private readonly string handle;
         private readonly string prefix;
