@@ -55,14 +55,18 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
         extractFromNumeric.Maximum = (decimal)ExportSettings.ibo;
         extractFromNumeric.Value = (decimal)ExportSettings.ibq;
         extractToTrackBar.Maximum = ExportSettings.ibo;
+        extractToTrackBar.Value = ExportSettings.ibr;
         extractToNumeric.Maximum = (decimal)ExportSettings.ibo;
+        extractToNumeric.Value = (decimal)ExportSettings.ibr;
         removeRangeRadio.Checked = ExportSettings.ibn == 2;
         removeFromTrackBar.Maximum = ExportSettings.ibo;
         removeFromTrackBar.Value = ExportSettings.ibs;
         removeFromNumeric.Maximum = (decimal)ExportSettings.ibo;
         removeFromNumeric.Value = (decimal)ExportSettings.ibs;
         removeToTrackBar.Maximum = ExportSettings.ibo;
+        removeToTrackBar.Value = ExportSettings.ibt;
         removeToNumeric.Maximum = (decimal)ExportSettings.ibo;
+        removeToNumeric.Value = (decimal)ExportSettings.ibt;
         compressCheckBox.Checked = ExportSettings.ibu;
         UpdateControls();
         mainForm.DocumentChanged += new System.EventHandler(MainForm_DocumentChanged);
@@ -135,6 +139,7 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
             using (PageSplitter splitter = new PageSplitter(AppStartup.PrimaryLabel, AppStartup.SecondaryLabel)) {
                 try {
                     splitter.PasswordRequested += new PasswordRequestHandler(Splitter_PasswordRequested);
+                    password = null;
                     int pageCount = splitter.CountPagesInFile(dialog.FileName);
                     splitPageTrackBar.Maximum = pageCount;
                     splitPageTrackBar.Value = 1;

@@ -15,6 +15,8 @@ partial class PdfInfoView
         {
             components.Dispose();
         }
+        if(disposing)
+            owner.DocumentChanged -= UpdateDetails;
         base.Dispose(disposing);
     }
 
