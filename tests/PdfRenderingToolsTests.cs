@@ -341,6 +341,48 @@ namespace Tests
         }
 
         [Fact]
+        public void SplitPanelReopensWithTheStoredEndPages()
+        {
+            ExportSettings.ibo = 5;
+            ExportSettings.ibr = 4;
+            ExportSettings.ibt = 3;
+            try
+            {
+                using (var panel = new ExportPanel3(form))
+                {
+                    var field = (Func<string, NumericUpDown>)(name => (NumericUpDown)typeof(ExportPanel3).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel));
+                    Assert.Equal(4, field("extractToNumeric").Value);
+                    Assert.Equal(3, field("removeToNumeric").Value);
+                }
+            }
+            finally
+            {
+                ExportSettings.ibo = ExportSettings.ibr = ExportSettings.ibt = 1;
+            }
+        }
+
+        [Fact]
+        public void StampOptionsDoWhatTheirLabelsSay()
+        {
+            bool stored = ExportSettings.StampCurrentPageOnly;
+            try
+            {
+                using (var panel = new PropertiesUtilityStamper(form))
+                {
+                    RadioButton[] options = panel.Controls.Find("optAllPages", true).Concat(panel.Controls.Find("optSpecificPages", true)).Cast<RadioButton>().ToArray();
+                    options.Single(option => option.Text == "Stamp only current page").PerformClick();
+                    Assert.True(ExportSettings.StampCurrentPageOnly);
+                    options.Single(option => option.Text == "Stamp from page(s):").PerformClick();
+                    Assert.False(ExportSettings.StampCurrentPageOnly);
+                }
+            }
+            finally
+            {
+                ExportSettings.StampCurrentPageOnly = stored;
+            }
+        }
+
+        [Fact]
         public void StampPlacesTheImageOnTheChosenPagesOnlyWhenLicensed()
         {
             string path = TwoPages(), stamp = Output("stamp.png"), stamped = Output("stamped.pdf");

@@ -34,6 +34,7 @@ namespace Tests
         public void JsonObjectGivesOneTemplate()
         {
             var template = Assert.Single(Template.LoadFromString(V3Json, "j"));
+            Assert.Equal("j", template.TemplateId);
             Assert.Equal(new float[] { 1, 2, 3, 4 }, template.Fields["date"].Rectangle);
             Assert.Equal(0, template.Fields["date"].PageIndex);
         }
@@ -43,6 +44,7 @@ namespace Tests
         {
             var templates = Template.LoadFromString("[" + V3Json + ",{\"templateVersion\":\"3\",\"sourceId\":\"B\"}]", "a");
             Assert.Equal(new[] { "Acme", "B" }, Array.ConvertAll(templates, t => t.SourceId));
+            Assert.Equal(new[] { "a", "a2" }, Array.ConvertAll(templates, t => t.TemplateId));
         }
 
         [Fact]
