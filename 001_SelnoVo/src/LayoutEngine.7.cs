@@ -79,7 +79,7 @@ internal partial class LayoutEngine
 			{
 				pyc = FieldKind.TextField,
 				pyd = field.Name,
-				pye = field.Multiline ? ux.Multiline : ux.None,
+				pye = field.Multiline ? FormFieldFlags.Multiline : FormFieldFlags.None,
 				brdk = field.Value,
 				bree = new Matrix3x2(1d, 0d, 0d, 1d, field.Bounds.Left, top),
 				bred = new Matrix3x2(1d, 0d, 0d, 1d, field.Bounds.Right, top - field.Bounds.Height),
@@ -177,26 +177,26 @@ internal partial class LayoutEngine
 
 	/// <summary>The corners of an image item (its top left, top right, bottom right, bottom left) in points from the
 	/// page's top-left corner.</summary>
-	internal vh[] rbe(LayoutItem item)
+	internal LayoutPoint[] rbe(LayoutItem item)
 	{
 		double offsetY = ImageUtils.oww(brgw) * OriginY + ImageUtils.owv(brgw) * OriginX;
 		double offsetX = ImageUtils.owv(brgw) * OriginY + ImageUtils.oww(brgw) * OriginX;
-		vh[] corners = { new vh(0d, 1d), new vh(1d, 1d), new vh(1d, 0d), new vh(0d, 0d) };
+		LayoutPoint[] corners = { new LayoutPoint(0d, 1d), new LayoutPoint(1d, 1d), new LayoutPoint(1d, 0d), new LayoutPoint(0d, 0d) };
 		for (int i = 0; i < corners.Length; i++)
 		{
 			corners[i] = item.bree.pss(corners[i]);
-			corners[i].brel -= offsetX;
-			corners[i].brem = brgv + offsetY - corners[i].brem;
+			corners[i].X -= offsetX;
+			corners[i].Y = brgv + offsetY - corners[i].Y;
 		}
 		return corners;
 	}
 
 	/// <summary>The corners of a form field's item (from bree, its top left, to bred) in points from the page's top-left
 	/// corner, in rbe's order.</summary>
-	internal vh[] rbf(LayoutItem item)
+	internal LayoutPoint[] rbf(LayoutItem item)
 	{
 		double left = item.bree.brcv - OriginX, right = item.bred.brcv - OriginX;
 		double top = brgv - (item.bree.brcw - OriginY), bottom = brgv - (item.bred.brcw - OriginY);
-		return new[] { new vh(left, top), new vh(right, top), new vh(right, bottom), new vh(left, bottom) };
+		return new[] { new LayoutPoint(left, top), new LayoutPoint(right, top), new LayoutPoint(right, bottom), new LayoutPoint(left, bottom) };
 	}
 }

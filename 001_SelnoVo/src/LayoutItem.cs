@@ -40,7 +40,7 @@ internal class LayoutItem : IComparable<LayoutItem>
 	internal List<byte> pzi = new List<byte>();
 	// a form field's item: its name (pyd), flags (pye), state (pyf: 1 checked)
 	internal string pyd = "";
-	internal ux pye;
+	internal FormFieldFlags pye;
 	internal int pyf;
 	// an image with no page index of its own (inline, or in a glyph procedure); pym: its bitmap is there (pyl)
 	internal bool brdj;

@@ -53,10 +53,10 @@ internal class Matrix3x2
 	}
 
 	/// <summary>A point of this matrix's space on the page.</summary>
-	internal vh pss(vh point)
+	internal LayoutPoint pss(LayoutPoint point)
 	{
-		Apply(point.brel, point.brem, out double x, out double y);
-		return new vh(x, y);
+		Apply(point.X, point.Y, out double x, out double y);
+		return new LayoutPoint(x, y);
 	}
 
 	/// <summary>This matrix, then a turn by degrees (counter-clockwise) about the corner of a page of the size given,

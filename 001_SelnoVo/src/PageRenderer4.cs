@@ -201,21 +201,21 @@ internal partial class PageRenderer4 : LayoutEngine
 				{
 					targetWidth = (int)Math.Round((double)image.Width * (double)targetHeight / Math.Max(1, image.Height));
 				}
-				vh[] corners = rbe(item);
+				LayoutPoint[] corners = rbe(item);
 				for (int index = 0; index < 4; index++)
 				{
-					corners[index].brel = ImageUtils.DoubleToInt(corners[index].brel * ScaleX);
-					corners[index].brem = ImageUtils.DoubleToInt(corners[index].brem * ScaleY + PageOffsetY);
+					corners[index].X = ImageUtils.DoubleToInt(corners[index].X * ScaleX);
+					corners[index].Y = ImageUtils.DoubleToInt(corners[index].Y * ScaleY + PageOffsetY);
 				}
 				System.Drawing.Drawing2D.Matrix rotation = new System.Drawing.Drawing2D.Matrix();
 				PointF[] points = new PointF[4]
 				{
-					new PointF((float)corners[0].brel, (float)corners[0].brem),
-					new PointF((float)corners[1].brel, (float)corners[1].brem),
-					new PointF((float)corners[2].brel, (float)corners[2].brem),
-					new PointF((float)corners[3].brel, (float)corners[3].brem)
+					new PointF((float)corners[0].X, (float)corners[0].Y),
+					new PointF((float)corners[1].X, (float)corners[1].Y),
+					new PointF((float)corners[2].X, (float)corners[2].Y),
+					new PointF((float)corners[3].X, (float)corners[3].Y)
 				};
-				rotation.RotateAt((float)transform.brda * -1f, new PointF((float)(corners[0].brel + corners[2].brel) / 2f, (float)(corners[0].brem + corners[2].brem) / 2f));
+				rotation.RotateAt((float)transform.brda * -1f, new PointF((float)(corners[0].X + corners[2].X) / 2f, (float)(corners[0].Y + corners[2].Y) / 2f));
 				rotation.TransformPoints(points);
 				double minX = double.MaxValue;
 				double minY = double.MaxValue;
@@ -240,14 +240,14 @@ internal partial class PageRenderer4 : LayoutEngine
 						maxY = points[index].Y;
 					}
 				}
-				corners[0].brel = (double)points[0].X - minX;
-				corners[0].brem = (double)points[0].Y - minY;
-				corners[1].brel = (double)points[1].X - minX;
-				corners[1].brem = (double)points[1].Y - minY;
-				corners[2].brel = (double)points[2].X - minX;
-				corners[2].brem = (double)points[2].Y - minY;
-				corners[3].brel = (double)points[3].X - minX;
-				corners[3].brem = (double)points[3].Y - minY;
+				corners[0].X = (double)points[0].X - minX;
+				corners[0].Y = (double)points[0].Y - minY;
+				corners[1].X = (double)points[1].X - minX;
+				corners[1].Y = (double)points[1].Y - minY;
+				corners[2].X = (double)points[2].X - minX;
+				corners[2].Y = (double)points[2].Y - minY;
+				corners[3].X = (double)points[3].X - minX;
+				corners[3].Y = (double)points[3].Y - minY;
 				double boundsWidth = maxX - minX;
 				double boundsHeight = maxY - minY;
 				int sourceX = 0;
@@ -290,8 +290,8 @@ internal partial class PageRenderer4 : LayoutEngine
 					double clippedHeight = Math.Abs(sourceHeight) * boundsHeight / (double)image.Height;
 					for (int index = 0; index < 4; index++)
 					{
-						corners[index].brel *= clippedWidth / boundsWidth;
-						corners[index].brem *= clippedHeight / boundsHeight;
+						corners[index].X *= clippedWidth / boundsWidth;
+						corners[index].Y *= clippedHeight / boundsHeight;
 					}
 					boundsWidth = clippedWidth;
 					boundsHeight = clippedHeight;
@@ -310,9 +310,9 @@ internal partial class PageRenderer4 : LayoutEngine
 					}
 					PointF[] destination = new PointF[3]
 					{
-						new PointF((float)corners[0].brel, (float)corners[0].brem),
-						new PointF((float)corners[1].brel, (float)corners[1].brem),
-						new PointF((float)corners[3].brel, (float)corners[3].brem)
+						new PointF((float)corners[0].X, (float)corners[0].Y),
+						new PointF((float)corners[1].X, (float)corners[1].Y),
+						new PointF((float)corners[3].X, (float)corners[3].Y)
 					};
 					graphics.DrawImage(image, destination, new RectangleF(sourceX, sourceY, sourceWidth, sourceHeight), GraphicsUnit.Pixel);
 				}
@@ -524,12 +524,12 @@ internal partial class PageRenderer4 : LayoutEngine
 		shifted[2, 0] = shifted[2, 0] + CropLeft;
 		shifted = transform;
 		shifted[2, 1] = shifted[2, 1] + CropTop;
-		vh[] corners = new vh[4]
+		LayoutPoint[] corners = new LayoutPoint[4]
 		{
-			new vh(0.0, 1.0),
-			new vh(1.0, 1.0),
-			new vh(1.0, 0.0),
-			new vh(0.0, 0.0)
+			new LayoutPoint(0.0, 1.0),
+			new LayoutPoint(1.0, 1.0),
+			new LayoutPoint(1.0, 0.0),
+			new LayoutPoint(0.0, 0.0)
 		};
 		corners[0] = transform.pss(corners[0]);
 		corners[1] = transform.pss(corners[1]);
@@ -539,8 +539,8 @@ internal partial class PageRenderer4 : LayoutEngine
 		double offsetX = Math.Abs(Math.Sin(ImageUtils.DegreesToRadians(brgw))) * OriginY + Math.Abs(Math.Cos(ImageUtils.DegreesToRadians(brgw))) * OriginX;
 		for (int index = 0; index < 4; index++)
 		{
-			corners[index].brel -= offsetX;
-			corners[index].brem = brgv + offsetY - corners[index].brem;
+			corners[index].X -= offsetX;
+			corners[index].Y = brgv + offsetY - corners[index].Y;
 		}
 		Bitmap image;
 		if (imageTag != null)
@@ -585,17 +585,17 @@ internal partial class PageRenderer4 : LayoutEngine
 			}
 			catch (Exception ex)
 			{
-				throw new qr(ex.Message, ex);
+				throw new RenderingException(ex.Message, ex);
 			}
 		}
-		if ((corners[0].brel < 0.0 && corners[1].brel < 0.0 && corners[3].brel < 0.0) || (corners[0].brel > brgu && corners[1].brel > brgu && corners[3].brel > brgu) || (corners[0].brem < 0.0 && corners[1].brem < 0.0 && corners[3].brem < 0.0) || (corners[0].brem > brgv && corners[1].brem > brgv && corners[3].brem > brgv))
+		if ((corners[0].X < 0.0 && corners[1].X < 0.0 && corners[3].X < 0.0) || (corners[0].X > brgu && corners[1].X > brgu && corners[3].X > brgu) || (corners[0].Y < 0.0 && corners[1].Y < 0.0 && corners[3].Y < 0.0) || (corners[0].Y > brgv && corners[1].Y > brgv && corners[3].Y > brgv))
 		{
 			return;
 		}
 		for (int index = 0; index < 4; index++)
 		{
-			corners[index].brel = ImageUtils.DoubleToInt(corners[index].brel * ScaleX);
-			corners[index].brem = ImageUtils.DoubleToInt(corners[index].brem * ScaleY + PageOffsetY);
+			corners[index].X = ImageUtils.DoubleToInt(corners[index].X * ScaleX);
+			corners[index].Y = ImageUtils.DoubleToInt(corners[index].Y * ScaleY + PageOffsetY);
 		}
 		if (useTargetRect)
 		{
@@ -607,9 +607,9 @@ internal partial class PageRenderer4 : LayoutEngine
 			{
 				graphics.DrawImage(image, new PointF[3]
 				{
-					corners[0].qfp(),
-					corners[1].qfp(),
-					corners[3].qfp()
+					corners[0].ToPointF(),
+					corners[1].ToPointF(),
+					corners[3].ToPointF()
 				});
 			}
 			catch (Exception)
@@ -648,21 +648,21 @@ internal partial class PageRenderer4 : LayoutEngine
 		shifted[2, 0] = shifted[2, 0] + CropLeft;
 		shifted = transform;
 		shifted[2, 1] = shifted[2, 1] + CropTop;
-		vh[] corners = rbe(item);
+		LayoutPoint[] corners = rbe(item);
 		for (int index = 0; index < 4; index++)
 		{
-			corners[index].brel = ImageUtils.DoubleToInt(corners[index].brel * ScaleX);
-			corners[index].brem = ImageUtils.DoubleToInt(corners[index].brem * ScaleY + PageOffsetY);
+			corners[index].X = ImageUtils.DoubleToInt(corners[index].X * ScaleX);
+			corners[index].Y = ImageUtils.DoubleToInt(corners[index].Y * ScaleY + PageOffsetY);
 		}
 		System.Drawing.Drawing2D.Matrix rotation = new System.Drawing.Drawing2D.Matrix();
 		PointF[] points = new PointF[4]
 		{
-			new PointF((float)corners[0].brel, (float)corners[0].brem),
-			new PointF((float)corners[1].brel, (float)corners[1].brem),
-			new PointF((float)corners[2].brel, (float)corners[2].brem),
-			new PointF((float)corners[3].brel, (float)corners[3].brem)
+			new PointF((float)corners[0].X, (float)corners[0].Y),
+			new PointF((float)corners[1].X, (float)corners[1].Y),
+			new PointF((float)corners[2].X, (float)corners[2].Y),
+			new PointF((float)corners[3].X, (float)corners[3].Y)
 		};
-		rotation.RotateAt((float)transform.brda * -1f, new PointF((float)(corners[0].brel + corners[2].brel) / 2f, (float)(corners[0].brem + corners[2].brem) / 2f));
+		rotation.RotateAt((float)transform.brda * -1f, new PointF((float)(corners[0].X + corners[2].X) / 2f, (float)(corners[0].Y + corners[2].Y) / 2f));
 		rotation.TransformPoints(points);
 		double minX = double.MaxValue;
 		double minY = double.MaxValue;
@@ -687,14 +687,14 @@ internal partial class PageRenderer4 : LayoutEngine
 				maxY = points[index].Y;
 			}
 		}
-		corners[0].brel = (double)points[0].X - minX;
-		corners[0].brem = (double)points[0].Y - minY;
-		corners[1].brel = (double)points[1].X - minX;
-		corners[1].brem = (double)points[1].Y - minY;
-		corners[2].brel = (double)points[2].X - minX;
-		corners[2].brem = (double)points[2].Y - minY;
-		corners[3].brel = (double)points[3].X - minX;
-		corners[3].brem = (double)points[3].Y - minY;
+		corners[0].X = (double)points[0].X - minX;
+		corners[0].Y = (double)points[0].Y - minY;
+		corners[1].X = (double)points[1].X - minX;
+		corners[1].Y = (double)points[1].Y - minY;
+		corners[2].X = (double)points[2].X - minX;
+		corners[2].Y = (double)points[2].Y - minY;
+		corners[3].X = (double)points[3].X - minX;
+		corners[3].Y = (double)points[3].Y - minY;
 		double boundsWidth = maxX - minX;
 		double boundsHeight = maxY - minY;
 		string source = "";
@@ -1422,23 +1422,23 @@ internal partial class PageRenderer4 : LayoutEngine
 		LayoutEngine.ApplyRenderingHints(graphics, TextQuality, SmoothingQuality, InterpolationQuality);
 		if (item.pyc == FieldKind.TextField)
 		{
-			vh[] corners = rbf(item);
-			if ((corners[0].brel < 0.0 && corners[1].brel < 0.0 && corners[3].brel < 0.0) || (corners[0].brel > brgu && corners[1].brel > brgu && corners[3].brel > brgu) || (corners[0].brem < 0.0 && corners[1].brem < 0.0 && corners[3].brem < 0.0) || (corners[0].brem > brgv && corners[1].brem > brgv && corners[3].brem > brgv))
+			LayoutPoint[] corners = rbf(item);
+			if ((corners[0].X < 0.0 && corners[1].X < 0.0 && corners[3].X < 0.0) || (corners[0].X > brgu && corners[1].X > brgu && corners[3].X > brgu) || (corners[0].Y < 0.0 && corners[1].Y < 0.0 && corners[3].Y < 0.0) || (corners[0].Y > brgv && corners[1].Y > brgv && corners[3].Y > brgv))
 			{
 				return;
 			}
 			for (int index = 0; index < 4; index++)
 			{
-				corners[index].brel = ImageUtils.DoubleToInt(corners[index].brel * ScaleX);
-				corners[index].brem = ImageUtils.DoubleToInt(corners[index].brem * ScaleY + PageOffsetY);
+				corners[index].X = ImageUtils.DoubleToInt(corners[index].X * ScaleX);
+				corners[index].Y = ImageUtils.DoubleToInt(corners[index].Y * ScaleY + PageOffsetY);
 			}
 			SolidBrush background = new SolidBrush(InvertColors ? Color.Black : Color.White);
 			graphics.FillPolygon(background, new PointF[4]
 			{
-				corners[0].qfp(),
-				corners[1].qfp(),
-				corners[2].qfp(),
-				corners[3].qfp()
+				corners[0].ToPointF(),
+				corners[1].ToPointF(),
+				corners[2].ToPointF(),
+				corners[3].ToPointF()
 			});
 		}
 		int fontKey = ((SectionEntry)item.brea).bqwa;
@@ -2545,19 +2545,19 @@ internal partial class PageRenderer4 : LayoutEngine
 							maskGraphics.DrawImage(rendered.qgi, 0, 0);
 							maskGraphics.ResetTransform();
 							maskGraphics.Dispose();
-							vg pathTransform = new vg();
+							PathTransform pathTransform = new PathTransform();
 							if (textMatrix.brcz != 0)
 							{
-								pathTransform.qfa(textMatrix.brda, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+								pathTransform.Rotate(textMatrix.brda, System.Drawing.Drawing2D.MatrixOrder.Prepend);
 							}
-							pathTransform.qfe(drawX, drawY + PageOffsetY, System.Drawing.Drawing2D.MatrixOrder.Append);
-							pathTransform.qfh(horizontalScale, aspectRatio, System.Drawing.Drawing2D.MatrixOrder.Prepend);
+							pathTransform.Translate(drawX, drawY + PageOffsetY, System.Drawing.Drawing2D.MatrixOrder.Append);
+							pathTransform.Scale(horizontalScale, aspectRatio, System.Drawing.Drawing2D.MatrixOrder.Prepend);
 							if (clipPath == null)
 							{
 								clipPath = new System.Drawing.Drawing2D.GraphicsPath();
 							}
 							System.Drawing.Drawing2D.GraphicsPath glyphPath = new vo().Decompose(glyph);
-							glyphPath.Transform(pathTransform.qfi());
+							glyphPath.Transform(pathTransform.ToMatrix());
 							if (glyphPath.PointCount > 0)
 							{
 								clipPath.AddPath(glyphPath, false);
@@ -2976,8 +2976,8 @@ internal partial class PageRenderer4 : LayoutEngine
 				{
 					if (contentItem.brdv && (contentItem.brdx >= 0 || contentItem.pyl != null))
 					{
-						vh corner = new vh(ImageUtils.oxh(rectParts[0]), ImageUtils.oxh(rectParts[1]));
-						if (includeAll || (corner.brel >= left && corner.brel <= right && corner.brem >= bottom && corner.brem <= top))
+						LayoutPoint corner = new LayoutPoint(ImageUtils.oxh(rectParts[0]), ImageUtils.oxh(rectParts[1]));
+						if (includeAll || (corner.X >= left && corner.X <= right && corner.Y >= bottom && corner.Y <= top))
 						{
 							imageItems.Add(contentItem);
 						}
@@ -3031,13 +3031,13 @@ internal partial class PageRenderer4 : LayoutEngine
 		{
 			return new RectangleF((float)item.bree.brcv, (float)item.bree.brcw, (item.bred != null) ? ((float)(item.bred.brcv - item.bree.brcv)) : 0f, (item.bred != null) ? ((float)(item.bred.brcw - item.bree.brcw)) : 0f);
 		}
-		vh[] corners = rbe(item);
+		LayoutPoint[] corners = rbe(item);
 		PointF[] points = new PointF[4]
 		{
-			corners[0].qfp(),
-			corners[1].qfp(),
-			corners[2].qfp(),
-			corners[3].qfp()
+			corners[0].ToPointF(),
+			corners[1].ToPointF(),
+			corners[2].ToPointF(),
+			corners[3].ToPointF()
 		};
 		System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath(points, new byte[4] { 0, 1, 1, 1 });
 		return path.GetBounds();
@@ -3297,8 +3297,8 @@ internal partial class PageRenderer4 : LayoutEngine
 				.Append("</span>");
 			return;
 		}
-		bool multiline = (item.pye & ux.Multiline) != 0;
-		bool password = (item.pye & ux.Password) != 0;
+		bool multiline = (item.pye & FormFieldFlags.Multiline) != 0;
+		bool password = (item.pye & FormFieldFlags.Password) != 0;
 		string inputType = (multiline ? "" : (password ? "password" : "text"));
 		if (multiline)
 		{

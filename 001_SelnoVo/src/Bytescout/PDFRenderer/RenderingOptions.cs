@@ -5,7 +5,7 @@ using System.ComponentModel;
 namespace Bytescout.PDFRenderer
 {
     /// <summary>Specifies various rendering options</summary>
-    internal class RenderingOptions : cou
+    internal class RenderingOptions : RenderingOptionsBase
     {
 		
 		#region Protected/Private/Internal fields

@@ -1,9 +1,9 @@
 // Stand-in for the PDF SDK's rendering exception (outside code): an image of the page that could not be decoded.
 using System;
 
-internal class qr : Exception
+internal class RenderingException : Exception
 {
-	internal qr(string message, Exception inner) : base(message, inner)
+	internal RenderingException(string message, Exception inner) : base(message, inner)
 	{
 	}
 }

@@ -2,7 +2,7 @@
 using System;
 
 [Flags]
-internal enum ux
+internal enum FormFieldFlags
 {
 	None = 0,
 	Multiline = 1 << 12,
