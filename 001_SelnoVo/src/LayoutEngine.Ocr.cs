@@ -1,4 +1,4 @@
-// The words that OCR recognizes on a page join its text in the layout (TableExtractorBase and bv.cs set the OCR
+// The words that OCR recognizes on a page join its text in the layout (TableExtractorBase and SearchablePdfMaker set the OCR
 // settings on the page). Kind is the OCR mode; fontFamily the language data folder, fontStyle the language, scaleFactor
 // the resolution, keepWithNext whether the page's turn is detected; pendingItems holds the words of the last
 // recognition, and lastLayoutMode, lastScaleFactor, lastFontStyle, lastFontFamily, lastKeepWithNext and

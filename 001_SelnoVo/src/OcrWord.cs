@@ -1,4 +1,4 @@
-// A word that OCR recognized on a page: its box, text, font size and colour (bv.cs makes them; the main window's OCR
+// A word that OCR recognized on a page: its box, text, font size and colour (SearchablePdfMaker makes them; the main window's OCR
 // overlay and the page stampers use them).
 internal class OcrWord {
     private double _x;
