@@ -105,9 +105,9 @@ internal partial class LayoutEngine
 	private List<LayoutItem> previousItems;
 	private List<LayoutItem> previousRuns;
 	private bool lastStripFirst;
-	private bool lastStripLast;
-	private bool lastMerge;
-	private bool lastRemoveEmpty;
+	private bool lastSortItems;
+	private bool lastSplitItems;
+	private bool lastKeepOverlaps;
 	private string layoutKey;
 
 	// ruling lines

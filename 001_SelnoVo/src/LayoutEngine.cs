@@ -37,14 +37,14 @@ internal partial class LayoutEngine : IDisposable
 					previousRuns = null;
 				}
 			}
-			else if (lastStripFirst != stripFirst || lastStripLast != sortItems || lastMerge != splitItems || lastRemoveEmpty != keepOverlaps)
+			else if (lastStripFirst != stripFirst || lastSortItems != sortItems || lastSplitItems != splitItems || lastKeepOverlaps != keepOverlaps)
 			{
 				previousItems.Clear();
 				previousItems = null;
 				lastStripFirst = stripFirst;
-				lastStripLast = sortItems;
-				lastMerge = splitItems;
-				lastRemoveEmpty = keepOverlaps;
+				lastSortItems = sortItems;
+				lastSplitItems = splitItems;
+				lastKeepOverlaps = keepOverlaps;
 			}
 			else
 			{
@@ -473,9 +473,9 @@ internal partial class LayoutEngine : IDisposable
 		laidOutItems.AddRange(Elements);
 		// The result is kept as the cache tested at the start of the next call.
 		lastStripFirst = stripFirst;
-		lastStripLast = sortItems;
-		lastMerge = splitItems;
-		lastRemoveEmpty = keepOverlaps;
+		lastSortItems = sortItems;
+		lastSplitItems = splitItems;
+		lastKeepOverlaps = keepOverlaps;
 		previousItems = laidOutItems;
 	}
 
@@ -500,14 +500,14 @@ internal partial class LayoutEngine : IDisposable
 					previousRuns = null;
 				}
 			}
-			else if (lastStripFirst != stripFirst || lastStripLast != sortItems || lastMerge != splitItems || lastRemoveEmpty != keepOverlaps)
+			else if (lastStripFirst != stripFirst || lastSortItems != sortItems || lastSplitItems != splitItems || lastKeepOverlaps != keepOverlaps)
 			{
 				previousItems.Clear();
 				previousItems = null;
 				lastStripFirst = stripFirst;
-				lastStripLast = sortItems;
-				lastMerge = splitItems;
-				lastRemoveEmpty = keepOverlaps;
+				lastSortItems = sortItems;
+				lastSplitItems = splitItems;
+				lastKeepOverlaps = keepOverlaps;
 			}
 			else
 			{
@@ -829,9 +829,9 @@ internal partial class LayoutEngine : IDisposable
 		}
 		laidOutItems.AddRange(Elements);
 		lastStripFirst = stripFirst;
-		lastStripLast = sortItems;
-		lastMerge = splitItems;
-		lastRemoveEmpty = keepOverlaps;
+		lastSortItems = sortItems;
+		lastSplitItems = splitItems;
+		lastKeepOverlaps = keepOverlaps;
 		previousItems = laidOutItems;
 	}
 
