@@ -343,9 +343,9 @@ namespace Tests
         [Fact]
         public void SplitPanelReopensWithTheStoredEndPages()
         {
-            ExportSettings.ibo = 5;
-            ExportSettings.ibr = 4;
-            ExportSettings.ibt = 3;
+            ExportSettings.SplitPageCount = 5;
+            ExportSettings.ExtractToPage = 4;
+            ExportSettings.RemoveToPage = 3;
             try
             {
                 using (var panel = new ExportPanel3(form))
@@ -357,7 +357,7 @@ namespace Tests
             }
             finally
             {
-                ExportSettings.ibo = ExportSettings.ibr = ExportSettings.ibt = 1;
+                ExportSettings.SplitPageCount = ExportSettings.ExtractToPage = ExportSettings.RemoveToPage = 1;
             }
         }
 

@@ -37,43 +37,43 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
         mainForm = owner;
         InitializeComponent();
         this.SetStyle(System.Windows.Forms.ControlStyles.ResizeRedraw, true);
-        if (string.IsNullOrEmpty(ExportSettings.ibm) && mainForm.IsDocumentLoaded) {
-            ExportSettings.ibm = mainForm.DocumentPath;
-            ExportSettings.ibo = mainForm.PageCount;
-            ExportSettings.ibp = mainForm.CurrentPageIndex + 1;
+        if (string.IsNullOrEmpty(ExportSettings.SplitSourceFile) && mainForm.IsDocumentLoaded) {
+            ExportSettings.SplitSourceFile = mainForm.DocumentPath;
+            ExportSettings.SplitPageCount = mainForm.PageCount;
+            ExportSettings.SplitAtPage = mainForm.CurrentPageIndex + 1;
         }
-        sourceFileTextBox.Text = ExportSettings.ibm;
+        sourceFileTextBox.Text = ExportSettings.SplitSourceFile;
         useCurrentDocumentButton.Enabled = mainForm.IsDocumentLoaded;
-        splitAtPageRadio.Checked = ExportSettings.ibn == 0;
-        splitPageTrackBar.Maximum = ExportSettings.ibo;
-        splitPageTrackBar.Value = ExportSettings.ibp;
-        splitPageNumeric.Maximum = (decimal)ExportSettings.ibo;
-        splitPageNumeric.Value = (decimal)ExportSettings.ibp;
-        extractRangeRadio.Checked = ExportSettings.ibn == 1;
-        extractFromTrackBar.Maximum = ExportSettings.ibo;
-        extractFromTrackBar.Value = ExportSettings.ibq;
-        extractFromNumeric.Maximum = (decimal)ExportSettings.ibo;
-        extractFromNumeric.Value = (decimal)ExportSettings.ibq;
-        extractToTrackBar.Maximum = ExportSettings.ibo;
-        extractToTrackBar.Value = ExportSettings.ibr;
-        extractToNumeric.Maximum = (decimal)ExportSettings.ibo;
-        extractToNumeric.Value = (decimal)ExportSettings.ibr;
-        removeRangeRadio.Checked = ExportSettings.ibn == 2;
-        removeFromTrackBar.Maximum = ExportSettings.ibo;
-        removeFromTrackBar.Value = ExportSettings.ibs;
-        removeFromNumeric.Maximum = (decimal)ExportSettings.ibo;
-        removeFromNumeric.Value = (decimal)ExportSettings.ibs;
-        removeToTrackBar.Maximum = ExportSettings.ibo;
-        removeToTrackBar.Value = ExportSettings.ibt;
-        removeToNumeric.Maximum = (decimal)ExportSettings.ibo;
-        removeToNumeric.Value = (decimal)ExportSettings.ibt;
-        compressCheckBox.Checked = ExportSettings.ibu;
+        splitAtPageRadio.Checked = ExportSettings.SplitAction == 0;
+        splitPageTrackBar.Maximum = ExportSettings.SplitPageCount;
+        splitPageTrackBar.Value = ExportSettings.SplitAtPage;
+        splitPageNumeric.Maximum = (decimal)ExportSettings.SplitPageCount;
+        splitPageNumeric.Value = (decimal)ExportSettings.SplitAtPage;
+        extractRangeRadio.Checked = ExportSettings.SplitAction == 1;
+        extractFromTrackBar.Maximum = ExportSettings.SplitPageCount;
+        extractFromTrackBar.Value = ExportSettings.ExtractFromPage;
+        extractFromNumeric.Maximum = (decimal)ExportSettings.SplitPageCount;
+        extractFromNumeric.Value = (decimal)ExportSettings.ExtractFromPage;
+        extractToTrackBar.Maximum = ExportSettings.SplitPageCount;
+        extractToTrackBar.Value = ExportSettings.ExtractToPage;
+        extractToNumeric.Maximum = (decimal)ExportSettings.SplitPageCount;
+        extractToNumeric.Value = (decimal)ExportSettings.ExtractToPage;
+        removeRangeRadio.Checked = ExportSettings.SplitAction == 2;
+        removeFromTrackBar.Maximum = ExportSettings.SplitPageCount;
+        removeFromTrackBar.Value = ExportSettings.RemoveFromPage;
+        removeFromNumeric.Maximum = (decimal)ExportSettings.SplitPageCount;
+        removeFromNumeric.Value = (decimal)ExportSettings.RemoveFromPage;
+        removeToTrackBar.Maximum = ExportSettings.SplitPageCount;
+        removeToTrackBar.Value = ExportSettings.RemoveToPage;
+        removeToNumeric.Maximum = (decimal)ExportSettings.SplitPageCount;
+        removeToNumeric.Value = (decimal)ExportSettings.RemoveToPage;
+        compressCheckBox.Checked = ExportSettings.CompressSplitOutput;
         UpdateControls();
         mainForm.DocumentChanged += new System.EventHandler(MainForm_DocumentChanged);
     }
     private void MainForm_DocumentChanged(object sender, System.EventArgs e) {
         useCurrentDocumentButton.Enabled = mainForm.IsDocumentLoaded;
-        ExportSettings.ibm = mainForm.DocumentPath;
+        ExportSettings.SplitSourceFile = mainForm.DocumentPath;
         sourceFileTextBox.Text = mainForm.DocumentPath;
         if (mainForm.IsDocumentLoaded) {
             splitPageTrackBar.Maximum = mainForm.PageCount;
@@ -96,12 +96,12 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
             removeToTrackBar.Value = mainForm.PageCount;
             removeToNumeric.Maximum = (decimal)mainForm.PageCount;
             removeToNumeric.Value = (decimal)mainForm.PageCount;
-            ExportSettings.ibo = mainForm.PageCount;
-            ExportSettings.ibp = mainForm.CurrentPageIndex + 1;
-            ExportSettings.ibq = 1;
-            ExportSettings.ibr = mainForm.PageCount;
-            ExportSettings.ibs = 1;
-            ExportSettings.ibt = mainForm.PageCount;
+            ExportSettings.SplitPageCount = mainForm.PageCount;
+            ExportSettings.SplitAtPage = mainForm.CurrentPageIndex + 1;
+            ExportSettings.ExtractFromPage = 1;
+            ExportSettings.ExtractToPage = mainForm.PageCount;
+            ExportSettings.RemoveFromPage = 1;
+            ExportSettings.RemoveToPage = mainForm.PageCount;
         } else {
             splitPageTrackBar.Maximum = 1;
             splitPageTrackBar.Value = 1;
@@ -133,7 +133,7 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
         dialog.Filter = StringDecoder.Lookup("", 61532);
         dialog.InitialDirectory = AppStartup.MainConfig.LastOpenFolder;
         if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
-            ExportSettings.ibm = dialog.FileName;
+            ExportSettings.SplitSourceFile = dialog.FileName;
             AppStartup.MainConfig.LastOpenFolder = System.IO.Path.GetDirectoryName(dialog.FileName);
             sourceFileTextBox.Text = dialog.FileName;
             using (PageSplitter splitter = new PageSplitter(AppStartup.PrimaryLabel, AppStartup.SecondaryLabel)) {
@@ -161,12 +161,12 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
                     removeToTrackBar.Value = pageCount;
                     removeToNumeric.Maximum = (decimal)pageCount;
                     removeToNumeric.Value = (decimal)pageCount;
-                    ExportSettings.ibo = pageCount;
-                    ExportSettings.ibp = 1;
-                    ExportSettings.ibq = 1;
-                    ExportSettings.ibr = pageCount;
-                    ExportSettings.ibs = 1;
-                    ExportSettings.ibt = pageCount;
+                    ExportSettings.SplitPageCount = pageCount;
+                    ExportSettings.SplitAtPage = 1;
+                    ExportSettings.ExtractFromPage = 1;
+                    ExportSettings.ExtractToPage = pageCount;
+                    ExportSettings.RemoveFromPage = 1;
+                    ExportSettings.RemoveToPage = pageCount;
                 } catch (EncryptedDocumentException) {
                     System.Windows.Forms.MessageBox.Show(StringDecoder.Lookup("", 63653), this.AccessibleDescription);
                 } catch (System.Exception ex) {
@@ -185,7 +185,7 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
         result = password;
     }
     private void UseCurrentDocumentButton_Click(object sender, System.EventArgs e) {
-        ExportSettings.ibm = mainForm.DocumentPath;
+        ExportSettings.SplitSourceFile = mainForm.DocumentPath;
         sourceFileTextBox.Text = mainForm.DocumentPath;
         splitPageTrackBar.Maximum = mainForm.PageCount;
         splitPageTrackBar.Value = mainForm.CurrentPageIndex + 1;
@@ -207,16 +207,16 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
         removeToTrackBar.Value = mainForm.PageCount;
         removeToNumeric.Maximum = (decimal)mainForm.PageCount;
         removeToNumeric.Value = (decimal)mainForm.PageCount;
-        ExportSettings.ibo = mainForm.PageCount;
-        ExportSettings.ibp = mainForm.CurrentPageIndex + 1;
-        ExportSettings.ibq = 1;
-        ExportSettings.ibr = mainForm.PageCount;
-        ExportSettings.ibs = 1;
-        ExportSettings.ibt = mainForm.PageCount;
+        ExportSettings.SplitPageCount = mainForm.PageCount;
+        ExportSettings.SplitAtPage = mainForm.CurrentPageIndex + 1;
+        ExportSettings.ExtractFromPage = 1;
+        ExportSettings.ExtractToPage = mainForm.PageCount;
+        ExportSettings.RemoveFromPage = 1;
+        ExportSettings.RemoveToPage = mainForm.PageCount;
         UpdateControls();
     }
     private void SplitAtPageRadio_Click(object sender, System.EventArgs e) {
-        ExportSettings.ibn = 0;
+        ExportSettings.SplitAction = 0;
         splitAtPageRadio.Checked = true;
         extractRangeRadio.Checked = false;
         removeRangeRadio.Checked = false;
@@ -224,16 +224,16 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
     }
     private void SplitPageTrackBar_Scroll(object sender, System.EventArgs e) {
         splitPageNumeric.Value = splitPageTrackBar.Value;
-        ExportSettings.ibp = splitPageTrackBar.Value;
+        ExportSettings.SplitAtPage = splitPageTrackBar.Value;
         UpdateControls();
     }
     private void SplitPageNumeric_ValueChanged(object sender, System.EventArgs e) {
         splitPageTrackBar.Value = (int)splitPageNumeric.Value;
-        ExportSettings.ibp = (int)splitPageNumeric.Value;
+        ExportSettings.SplitAtPage = (int)splitPageNumeric.Value;
         UpdateControls();
     }
     private void ExtractRangeRadio_Click(object sender, System.EventArgs e) {
-        ExportSettings.ibn = 1;
+        ExportSettings.SplitAction = 1;
         splitAtPageRadio.Checked = false;
         extractRangeRadio.Checked = true;
         removeRangeRadio.Checked = false;
@@ -241,26 +241,26 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
     }
     private void ExtractFromTrackBar_Scroll(object sender, System.EventArgs e) {
         extractFromNumeric.Value = extractFromTrackBar.Value;
-        ExportSettings.ibq = extractFromTrackBar.Value;
+        ExportSettings.ExtractFromPage = extractFromTrackBar.Value;
         UpdateControls();
     }
     private void ExtractFromNumeric_ValueChanged(object sender, System.EventArgs e) {
         extractFromTrackBar.Value = (int)extractFromNumeric.Value;
-        ExportSettings.ibq = (int)extractFromNumeric.Value;
+        ExportSettings.ExtractFromPage = (int)extractFromNumeric.Value;
         UpdateControls();
     }
     private void ExtractToTrackBar_Scroll(object sender, System.EventArgs e) {
         extractToNumeric.Value = extractToTrackBar.Value;
-        ExportSettings.ibr = extractToTrackBar.Value;
+        ExportSettings.ExtractToPage = extractToTrackBar.Value;
         UpdateControls();
     }
     private void ExtractToNumeric_ValueChanged(object sender, System.EventArgs e) {
         extractToTrackBar.Value = (int)extractToNumeric.Value;
-        ExportSettings.ibr = (int)extractToNumeric.Value;
+        ExportSettings.ExtractToPage = (int)extractToNumeric.Value;
         UpdateControls();
     }
     private void RemoveRangeRadio_Click(object sender, System.EventArgs e) {
-        ExportSettings.ibn = 2;
+        ExportSettings.SplitAction = 2;
         splitAtPageRadio.Checked = false;
         extractRangeRadio.Checked = false;
         removeRangeRadio.Checked = true;
@@ -268,26 +268,26 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
     }
     private void RemoveFromTrackBar_Scroll(object sender, System.EventArgs e) {
         removeFromNumeric.Value = removeFromTrackBar.Value;
-        ExportSettings.ibs = removeFromTrackBar.Value;
+        ExportSettings.RemoveFromPage = removeFromTrackBar.Value;
         UpdateControls();
     }
     private void RemoveFromNumeric_ValueChanged(object sender, System.EventArgs e) {
         removeFromTrackBar.Value = (int)removeFromNumeric.Value;
-        ExportSettings.ibs = (int)removeFromNumeric.Value;
+        ExportSettings.RemoveFromPage = (int)removeFromNumeric.Value;
         UpdateControls();
     }
     private void RemoveToTrackBar_Scroll(object sender, System.EventArgs e) {
         removeToNumeric.Value = removeToTrackBar.Value;
-        ExportSettings.ibt = removeToTrackBar.Value;
+        ExportSettings.RemoveToPage = removeToTrackBar.Value;
         UpdateControls();
     }
     private void RemoveToNumeric_ValueChanged(object sender, System.EventArgs e) {
         removeToTrackBar.Value = (int)removeToNumeric.Value;
-        ExportSettings.ibt = (int)removeToNumeric.Value;
+        ExportSettings.RemoveToPage = (int)removeToNumeric.Value;
         UpdateControls();
     }
     private void CompressCheckBox_CheckedChanged(object sender, System.EventArgs e) {
-        ExportSettings.ibu = compressCheckBox.Checked;
+        ExportSettings.CompressSplitOutput = compressCheckBox.Checked;
     }
     private void UpdateControls() {
         splitAtPageRadio.Enabled = sourceFileTextBox.Text.Length > 0;
@@ -303,12 +303,12 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
         removeFromNumeric.Enabled = sourceFileTextBox.Text.Length > 0 && removeRangeRadio.Checked;
         removeToTrackBar.Enabled = sourceFileTextBox.Text.Length > 0 && removeRangeRadio.Checked;
         removeToNumeric.Enabled = sourceFileTextBox.Text.Length > 0 && removeRangeRadio.Checked;
-        if (ExportSettings.ibn == 0) {
-            splitButtonPanel.BackColor = sourceFileTextBox.Text.Length > 0 && ExportSettings.ibo > 1 && ExportSettings.ibp > 1 ? System.Drawing.Color.LimeGreen : System.Drawing.Color.Red;
-        } else if (ExportSettings.ibn == 1) {
-            splitButtonPanel.BackColor = sourceFileTextBox.Text.Length > 0 && ExportSettings.ibq <= ExportSettings.ibr ? System.Drawing.Color.LimeGreen : System.Drawing.Color.Red;
+        if (ExportSettings.SplitAction == 0) {
+            splitButtonPanel.BackColor = sourceFileTextBox.Text.Length > 0 && ExportSettings.SplitPageCount > 1 && ExportSettings.SplitAtPage > 1 ? System.Drawing.Color.LimeGreen : System.Drawing.Color.Red;
+        } else if (ExportSettings.SplitAction == 1) {
+            splitButtonPanel.BackColor = sourceFileTextBox.Text.Length > 0 && ExportSettings.ExtractFromPage <= ExportSettings.ExtractToPage ? System.Drawing.Color.LimeGreen : System.Drawing.Color.Red;
         } else {
-            splitButtonPanel.BackColor = sourceFileTextBox.Text.Length > 0 && ExportSettings.ibs <= ExportSettings.ibt ? System.Drawing.Color.LimeGreen : System.Drawing.Color.Red;
+            splitButtonPanel.BackColor = sourceFileTextBox.Text.Length > 0 && ExportSettings.RemoveFromPage <= ExportSettings.RemoveToPage ? System.Drawing.Color.LimeGreen : System.Drawing.Color.Red;
         }
         this.Invalidate(GetExtractRangeRect());
         this.Invalidate(GetRemoveRangeRect());
@@ -376,27 +376,27 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
             System.Windows.Forms.MessageBox.Show(StringDecoder.Lookup("", 60185), this.AccessibleDescription);
             return;
         }
-        if (ExportSettings.ibo >= 2) {
+        if (ExportSettings.SplitPageCount >= 2) {
             ;
         } else {
             System.Windows.Forms.MessageBox.Show(StringDecoder.Lookup("", 63672), this.AccessibleDescription);
             return;
         }
-        if (ExportSettings.ibn == 0 && ExportSettings.ibp == 1) {
+        if (ExportSettings.SplitAction == 0 && ExportSettings.SplitAtPage == 1) {
             System.Windows.Forms.MessageBox.Show(StringDecoder.Lookup("", 59907), this.AccessibleDescription);
             return;
         }
-        if (ExportSettings.ibn != 1) {
+        if (ExportSettings.SplitAction != 1) {
             ;
-        } else if (ExportSettings.ibq <= ExportSettings.ibr) {
+        } else if (ExportSettings.ExtractFromPage <= ExportSettings.ExtractToPage) {
             ;
         } else {
             System.Windows.Forms.MessageBox.Show(StringDecoder.Lookup("", 60227), this.AccessibleDescription);
             return;
         }
-        if (ExportSettings.ibn != 2) {
+        if (ExportSettings.SplitAction != 2) {
             ;
-        } else if (ExportSettings.ibs <= ExportSettings.ibt) {
+        } else if (ExportSettings.RemoveFromPage <= ExportSettings.RemoveToPage) {
             ;
         } else {
             System.Windows.Forms.MessageBox.Show(StringDecoder.Lookup("", 60227), this.AccessibleDescription);
@@ -406,12 +406,12 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
             if (shiftPressed) {
                 splitter.ThrowOnEncrypted = false;
             }
-            splitter.Compress = ExportSettings.ibu;
+            splitter.Compress = ExportSettings.CompressSplitOutput;
             splitter.PasswordRequested += new PasswordRequestHandler(Splitter_PasswordRequested);
             splitter.ProgressChanged += new PageSplitter.ProgressCallback(Splitter_ProgressChanged);
             try {
-                if (ExportSettings.ibn == 0) {
-                    string baseName = System.IO.Path.GetFileNameWithoutExtension(ExportSettings.ibm);
+                if (ExportSettings.SplitAction == 0) {
+                    string baseName = System.IO.Path.GetFileNameWithoutExtension(ExportSettings.SplitSourceFile);
                     string firstPath = baseName + StringDecoder.Lookup("", 62391);
                     string secondPath = baseName + StringDecoder.Lookup("", 60622);
                     System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog();
@@ -436,16 +436,16 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
                             closeButton.Focus();
                             progressBar.Visible = true;
                             splitButton.Enabled = false;
-                            splitter.SplitIntoTwoFiles(ExportSettings.ibm, firstPath, secondPath, ExportSettings.ibp);
+                            splitter.SplitIntoTwoFiles(ExportSettings.SplitSourceFile, firstPath, secondPath, ExportSettings.SplitAtPage);
                             mainForm.SetStatusText(string.Format(StringDecoder.Lookup("", 61483), stopwatch.Elapsed.TotalSeconds));
                             if (AppStartup.MainConfig.OpenOutputFolder) {
                                 System.Diagnostics.Process.Start(AppStartup.MainConfig.LastSaveFolder);
                             }
                         }
                     }
-                } else if (ExportSettings.ibn == 1) {
-                    string baseName = System.IO.Path.GetFileNameWithoutExtension(ExportSettings.ibm);
-                    string outputPath = string.Format(StringDecoder.Lookup("", 62578), baseName, ExportSettings.ibq, ExportSettings.ibr);
+                } else if (ExportSettings.SplitAction == 1) {
+                    string baseName = System.IO.Path.GetFileNameWithoutExtension(ExportSettings.SplitSourceFile);
+                    string outputPath = string.Format(StringDecoder.Lookup("", 62578), baseName, ExportSettings.ExtractFromPage, ExportSettings.ExtractToPage);
                     System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog();
                     dialog.Filter = StringDecoder.Lookup("", 63300);
                     dialog.DefaultExt = StringDecoder.Lookup("", 61678);
@@ -462,8 +462,8 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
                         closeButton.Focus();
                         progressBar.Visible = true;
                         splitButton.Enabled = false;
-                        string range = string.Format(StringDecoder.Lookup("", 58502), ExportSettings.ibq, ExportSettings.ibr);
-                        string extractedPath = splitter.SplitFile(ExportSettings.ibm, range)[0];
+                        string range = string.Format(StringDecoder.Lookup("", 58502), ExportSettings.ExtractFromPage, ExportSettings.ExtractToPage);
+                        string extractedPath = splitter.SplitFile(ExportSettings.SplitSourceFile, range)[0];
                         if (System.IO.File.Exists(outputPath)) {
                             System.IO.File.Delete(outputPath);
                         }
@@ -476,9 +476,9 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
                             System.Diagnostics.Process.Start(outputPath);
                         }
                     }
-                } else if (ExportSettings.ibn == 2) {
-                    string baseName = System.IO.Path.GetFileNameWithoutExtension(ExportSettings.ibm);
-                    string outputPath = string.Format(StringDecoder.Lookup("", 63654), baseName, ExportSettings.ibs, ExportSettings.ibt);
+                } else if (ExportSettings.SplitAction == 2) {
+                    string baseName = System.IO.Path.GetFileNameWithoutExtension(ExportSettings.SplitSourceFile);
+                    string outputPath = string.Format(StringDecoder.Lookup("", 63654), baseName, ExportSettings.RemoveFromPage, ExportSettings.RemoveToPage);
                     System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog();
                     dialog.Filter = StringDecoder.Lookup("", 63300);
                     dialog.DefaultExt = StringDecoder.Lookup("", 61678);
@@ -495,7 +495,7 @@ internal sealed class ExportPanel3 : System.Windows.Forms.UserControl, IExportPa
                         closeButton.Focus();
                         progressBar.Visible = true;
                         splitButton.Enabled = false;
-                        splitter.RemovePageRange(ExportSettings.ibm, outputPath, ExportSettings.ibs, ExportSettings.ibt);
+                        splitter.RemovePageRange(ExportSettings.SplitSourceFile, outputPath, ExportSettings.RemoveFromPage, ExportSettings.RemoveToPage);
                         mainForm.SetStatusText(string.Format(StringDecoder.Lookup("", 61483), stopwatch.Elapsed.TotalSeconds));
                         if (AppStartup.MainConfig.OpenOutputFolder) {
                             System.Diagnostics.Process.Start(AppStartup.MainConfig.LastSaveFolder);

@@ -101,16 +101,14 @@ internal static class ExportSettings
 
     internal static int ExtractImagesLastPage;
 
-    // split (ExportPanel3): ibm the source file, ibn the action (0 split at a page, 1 extract a range, 2 remove a
-    // range), ibo its page count, ibp the page to split at, ibq-ibr the range to extract, ibs-ibt the range to
-    // remove (1-based), ibu compress the output
-    internal static string ibm;
+    // split (ExportPanel3): the action is 0 split at a page, 1 extract a range, 2 remove a range; pages are 1-based
+    internal static string SplitSourceFile;
 
-    internal static int ibn;
+    internal static int SplitAction;
 
-    internal static int ibo = 1, ibp = 1, ibq = 1, ibr = 1, ibs = 1, ibt = 1;
+    internal static int SplitPageCount = 1, SplitAtPage = 1, ExtractFromPage = 1, ExtractToPage = 1, RemoveFromPage = 1, RemoveToPage = 1;
 
-    internal static bool ibu;
+    internal static bool CompressSplitOutput;
 
     // stamp (SelnoVo.PropertiesUtilityStamper; the other version calls this holder UtilityParams)
     internal static string StampImageFile;
