@@ -1,5 +1,6 @@
 // The spreadsheet model that the spreadsheet writer (ChannelWriter; the SDK family's XLSXWorkbook) holds, used by
-// XLSExtractor (worksheets, cells, values, fonts, column widths), ChannelWriter.cs, .2 and .3 (a sheet written as text)
+// XLSExtractor (worksheets, cells, values, fonts, column widths), ChannelWriter.cs, ChannelWriter.StreamExports.cs and
+// ChannelWriter.CsvStreams.cs (a sheet written as text)
 // and the result window's sheet view (GridPainter, PAGE.cs). The workbook is kept in memory; ChannelWriter writes and
 // reads it as .xls/.xlsx through NPOI.
 using System;

@@ -1,7 +1,7 @@
 // The rest of the spreadsheet writer, which the SDK family's XLSExtractor calls XLSXWorkbook. It keeps its workbook in
 // memory (Backend, src/Worksheet.cs) and writes and reads .xls (HSSF) and .xlsx (XSSF) files through the served package
 // NPOI 2.7.2. Its licence flags (Checks) are the one licence state, RegistrationInfo: the evaluation copy refuses the
-// sheet exports of ChannelWriter.cs, .2 and .3.
+// sheet exports of ChannelWriter.cs, ChannelWriter.StreamExports.cs and ChannelWriter.CsvStreams.cs.
 using System;
 using System.Collections.Generic;
 using System.Data;
