@@ -1,11 +1,11 @@
-// The main window's members that its designer part (MainForm.4.cs) and the tool panels call.
+// The main window's members that its designer part (MainForm.Designer.cs) and the tool panels call.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 internal sealed partial class MainForm : Form
 {
-    // Wired to the preferences button (MainForm.4.cs).
+    // Wired to the preferences button (MainForm.Designer.cs).
     private void OnAboutClick(object a, EventArgs b)
     {
         using (AboutForm form = new AboutForm())
@@ -14,7 +14,7 @@ internal sealed partial class MainForm : Form
         }
     }
 
-    // Wired to the last toolbar button (MainForm.4.cs).
+    // Wired to the last toolbar button (MainForm.Designer.cs).
     private void OnOptionsClick(object a, EventArgs b)
     {
         using (StartupOptionsForm form = new StartupOptionsForm())
