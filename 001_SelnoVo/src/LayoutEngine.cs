@@ -41,10 +41,6 @@ internal partial class LayoutEngine : IDisposable
 			{
 				previousItems.Clear();
 				previousItems = null;
-				lastStripFirst = stripFirst;
-				lastSortItems = sortItems;
-				lastSplitItems = splitItems;
-				lastKeepOverlaps = keepOverlaps;
 			}
 			else
 			{
@@ -504,10 +500,6 @@ internal partial class LayoutEngine : IDisposable
 			{
 				previousItems.Clear();
 				previousItems = null;
-				lastStripFirst = stripFirst;
-				lastSortItems = sortItems;
-				lastSplitItems = splitItems;
-				lastKeepOverlaps = keepOverlaps;
 			}
 			else
 			{
