@@ -98,7 +98,6 @@ namespace ByteScout.DocumentParser
                         // skips the check.
                         if (templates != null && templates.Length > 0 && templates[0].TemplateVersion != ACTUAL_TEMPLATE_VERSION)
                             throw new Exception("Old template.");
-                        ApplyTemplateIds(templates, templateId);
                     }
                     else
                     {
@@ -113,7 +112,6 @@ namespace ByteScout.DocumentParser
 
                         var templatesTmp = new List<Template>();
 
-                        var n = 0;
                         while (parser.Accept<YamlDotNet.Core.Events.DocumentStart>())
                         {
                             // Each call consumes exactly one document from the parser.
@@ -121,10 +119,6 @@ namespace ByteScout.DocumentParser
                             if (template.TemplateVersion != ACTUAL_TEMPLATE_VERSION)
                                 throw new Exception("Old template.");
 
-                            // The first template keeps templateId, and later ones get their
-                            // document number appended: for "inv" this gives "inv", "inv2",
-                            // "inv3".
-                            template.TemplateId = (++n) == 1 ? templateId : templateId + n;
                             templatesTmp.Add(template);
                         }
 
@@ -138,7 +132,6 @@ namespace ByteScout.DocumentParser
                         templates = JsonConvert.DeserializeObject<Template[]>(templateString, new JsonSerializerSettings() { ContractResolver = new CamelCasePropertyNamesContractResolver() });
                         if (templates != null && templates.Length > 0 && templates[0].TemplateVersion != ACTUAL_TEMPLATE_VERSION)
                             throw new Exception("Old template.");
-                        ApplyTemplateIds(templates, templateId);
                     }
                     else
                     {
@@ -147,10 +140,12 @@ namespace ByteScout.DocumentParser
                         var template = JsonConvert.DeserializeObject<Template>(templateString, new JsonSerializerSettings() { ContractResolver = new CamelCasePropertyNamesContractResolver() });
                         if (template.TemplateVersion != ACTUAL_TEMPLATE_VERSION)
                             throw new Exception("Old template.");
-                        template.TemplateId = templateId;
                         templates = new[] { template };
                     }
                 }
+                // The first template keeps templateId, and later ones get their number appended:
+                // for "inv" this gives "inv", "inv2", "inv3".
+                ApplyTemplateIds(templates, templateId);
             }
             catch (Exception ex)
             {
