@@ -40,7 +40,7 @@ internal sealed class PdfSecurity
             if (!(document.Resolve(document.Pdf.Structure.Trailer.EncryptionToken) is DictionaryToken encryption))
                 return security;
             if (encryption.TryGet(NameToken.P, out NumericToken p))
-                security.permissions = p.Int;
+                security.permissions = unchecked((int)p.Long); // /P may be written unsigned (4294967292 for -4)
             int version = encryption.TryGet(NameToken.V, out NumericToken v) ? v.Int : 0;
             int length = encryption.TryGet(NameToken.Length, out NumericToken l) ? l.Int : 40;
             bool aes = encryption.TryGet(NameToken.Create("CF"), out DictionaryToken filters)
