@@ -208,6 +208,44 @@ namespace Tests
         }
 
         [Fact]
+        public void FieldAndAnnotationTextIsEscaped()
+        {
+            string pdf = Pdf(Lines("Some text"), (document, page) =>
+            {
+                PdfDictionary field = Add(document, null, "/Type", "/Annot", "/Subtype", "/Widget", "/FT", "/Tx", "/Ff", new PdfInteger(4096), "/Rect", Numbers(document, 50, 700, 250, 720),
+                    "/T", new PdfString("a\"b<i>"), "/V", new PdfString("<b>x</b>"), "/P", page.Reference);
+                // a field whose widget is its kid
+                PdfDictionary kid = Add(document, null, "/Type", "/Annot", "/Subtype", "/Widget", "/Rect", Numbers(document, 50, 640, 250, 690), "/P", page.Reference);
+                PdfDictionary parent = Add(document, null, "/FT", "/Tx", "/T", new PdfString("p<q"),
+                    "/V", new PdfString("<script>y</script>"), "/Kids", new PdfArray(document, kid.Reference));
+                kid.Elements["/Parent"] = parent.Reference;
+                PdfDictionary choice = Add(document, null, "/Type", "/Annot", "/Subtype", "/Widget", "/FT", "/Ch", "/Rect", Numbers(document, 50, 600, 250, 620),
+                    "/T", new PdfString("c\"d"), "/Opt", new PdfArray(document, new PdfString("<i>one</i>"), new PdfString("two")), "/V", new PdfString("<i>one</i>"), "/P", page.Reference);
+                PdfDictionary stamp = Add(document, null, "/Type", "/Annot", "/Subtype", "/Stamp", "/Rect", Numbers(document, 50, 500, 150, 530),
+                    "/T", new PdfString("Say \"hi\""), "/Contents", new PdfString("<b>"));
+                page.Elements["/Annots"] = new PdfArray(document, field.Reference, kid.Reference, choice.Reference, stamp.Reference);
+                document.Internals.Catalog.Elements["/AcroForm"] = Add(document, null, "/Fields", new PdfArray(document, field.Reference, parent.Reference, choice.Reference)).Reference;
+            });
+            string controls = Html(pdf, engine => engine.OutputPageWidth = 595);
+            string texts = Html(pdf, engine => { engine.OutputPageWidth = 595; engine.ControlsAsText = true; });
+            // the document's names, values, options and titles are text in the page: none of their markup is the page's
+            foreach (string html in new[] { controls, texts })
+            {
+                Assert.DoesNotContain("<i>", html);
+                Assert.DoesNotContain("<b>", html);
+                Assert.DoesNotContain("<script>", html);
+                Assert.Contains("title=\"Say &quot;hi&quot;\r\n &lt;b&gt;\"", html);
+                Assert.Contains(" name=\"c&quot;d\">", html);
+                // the chosen option is the one the field's value names
+                Assert.Contains(" selected value=\"&lt;i&gt;one&lt;/i&gt;\">&lt;i&gt;one&lt;/i&gt;</option>", html);
+            }
+            Assert.Contains(" name=\"a&quot;b&lt;i&gt;\">&lt;b&gt;x&lt;/b&gt;</textarea>", controls);
+            Assert.Contains(" name=\"p&lt;q\">&lt;script&gt;y&lt;/script&gt;</textarea>", controls);
+            Assert.Contains("\">&lt;b&gt;x&lt;/b&gt;</span>", texts);
+            Assert.Contains("\">&lt;script&gt;y&lt;/script&gt;</span>", texts);
+        }
+
+        [Fact]
         public void Type3GlyphsAreTheirProceduresDrawings()
         {
             string pdf = Pdf(Lines("."), (document, page) =>

@@ -908,7 +908,7 @@ internal partial class PageRenderer4 : LayoutEngine
 				{
 					string rectText = annotation["/Rect"];
 					double[] bounds = ParseBoundingBox(rectText);
-					html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<div class=\"annotation\" style=\"{0}left:{1:F1}px;top:{2:F1}px;width:{3:F1}px;height:{4:F1}px;\" title=\"{5}\r\n {6}\"></div>", GetRotationCss(brgw, bounds[2], bounds[3]), bounds[0], bounds[1], bounds[2], bounds[3], Context.nzo(annotation["/T"]), Context.nzo(annotation["/Contents"])).AppendLine();
+					html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<div class=\"annotation\" style=\"{0}left:{1:F1}px;top:{2:F1}px;width:{3:F1}px;height:{4:F1}px;\" title=\"{5}\r\n {6}\"></div>", GetRotationCss(brgw, bounds[2], bounds[3]), bounds[0], bounds[1], bounds[2], bounds[3], ImageUtils.owy(Context.nzo(annotation["/T"])), ImageUtils.owy(Context.nzo(annotation["/Contents"]))).AppendLine();
 					if (annotation["/AP"] != null)
 					{
 						rectText = rectText.Substring(1, rectText.Length - 2).Trim();
@@ -1052,7 +1052,7 @@ internal partial class PageRenderer4 : LayoutEngine
 					string[] options = new string[optionValues.Count];
 					for (int index = 0; index < optionValues.Count; index++)
 					{
-						options[index] = Context.nzo("(" + optionValues[index] + ")");
+						options[index] = ImageUtils.owy(Context.nzo("(" + optionValues[index] + ")"));
 					}
 					if (!qra && !qqz && !qrb)
 					{
@@ -1067,7 +1067,7 @@ internal partial class PageRenderer4 : LayoutEngine
 					string flagsText = widget["/Ff"] ?? "0";
 					System.Collections.BitArray flags = new System.Collections.BitArray(new int[1] { ImageUtils.owd(flagsText) });
 					string multiple = (!flags[17] ? "multiple " : "");
-					html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<select class=\"control\" style=\"font-size:{0:F1}px;{1}left:{2:F1}px;top:{3:F1}px;font-size:{4:F1}px;width:{5:F1}px;height:{6:F1}px;\" {7}name=\"{8}\">", fontSize, GetRotationCss(brgw, bounds[2], bounds[3]), bounds[0], bounds[1], fontSize, bounds[2], bounds[3], multiple, Context.nzo(widget["/T"])).AppendLine();
+					html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<select class=\"control\" style=\"font-size:{0:F1}px;{1}left:{2:F1}px;top:{3:F1}px;font-size:{4:F1}px;width:{5:F1}px;height:{6:F1}px;\" {7}name=\"{8}\">", fontSize, GetRotationCss(brgw, bounds[2], bounds[3]), bounds[0], bounds[1], fontSize, bounds[2], bounds[3], multiple, ImageUtils.owy(Context.nzo(widget["/T"]))).AppendLine();
 					string selectedValue = "";
 					if (widget["/DV"] != null)
 					{
@@ -1143,7 +1143,7 @@ internal partial class PageRenderer4 : LayoutEngine
 					bool multiline = flags[12];
 					bool password = flags[13];
 					string inputType = (multiline ? "" : (password ? "password" : "text"));
-					string fieldName = Context.nzo(widget["/T"]);
+					string fieldName = ImageUtils.owy(Context.nzo(widget["/T"]));
 					if (multiline)
 					{
 						html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<textarea class=\"control\" style=\"{0};font-size:{1:F1}px;left:{2:F1}px;top:{3:F1}px;width:{4:F1}px;height:{5:F1}px;\" name=\"{6}\">", GetRotationCss(brgw, bounds[2], bounds[3]), fontSize, bounds[0], bounds[1], bounds[2], bounds[3], fieldName).AppendLine("</textarea>");
@@ -1189,7 +1189,7 @@ internal partial class PageRenderer4 : LayoutEngine
 							spanText = Context.nzo(parent["/V"]);
 						}
 						spanText = spanText ?? "";
-						html.Append(spanText).AppendLine("</span>");
+						html.Append(ImageUtils.owy(spanText)).AppendLine("</span>");
 						continue;
 					}
 					html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<textarea class=\"control\" style=\"{0}font-size:{1:F1}px;left:{2:F1}px;top:{3:F1}px;width:{4:F1}px;height:{5:F1}px;", GetRotationCss(brgw, bounds[2], bounds[3]), fontSize, bounds[0], bounds[1], bounds[2], bounds[3]);
@@ -1199,8 +1199,8 @@ internal partial class PageRenderer4 : LayoutEngine
 						areaText = Context.nzo(parent["/V"]);
 					}
 					areaText = areaText ?? "";
-					html.Append("\" name=\"").Append(Context.nzo(parent["/T"])).Append("\">")
-						.Append(areaText)
+					html.Append("\" name=\"").Append(ImageUtils.owy(Context.nzo(parent["/T"]))).Append("\">")
+						.Append(ImageUtils.owy(areaText))
 						.AppendLine("</textarea>");
 				}
 				else if (parent["/FT"] == "/Btn")
@@ -1230,7 +1230,7 @@ internal partial class PageRenderer4 : LayoutEngine
 			}
 			nw appearance = Context.oac(widget["/MK"]);
 			string caption = ((appearance != null) ? Context.nzo(appearance["/CA"]) : "");
-			html.AppendFormat(CultureInfo.InvariantCulture, "<input type=\"button\" class=\"control\" style=\"{0}font-size:{1:F1}px;left:{2:F1}px;top:{3:F1}px;width:{4:F1}px;height:{5:F1}px;\" name=\"{6}\" value=\"{7}\"/>", GetRotationCss(brgw, bounds[2], bounds[3]), fontSize, bounds[0], bounds[1], bounds[2], bounds[3], Context.nzo(widget["/T"]), caption)
+			html.AppendFormat(CultureInfo.InvariantCulture, "<input type=\"button\" class=\"control\" style=\"{0}font-size:{1:F1}px;left:{2:F1}px;top:{3:F1}px;width:{4:F1}px;height:{5:F1}px;\" name=\"{6}\" value=\"{7}\"/>", GetRotationCss(brgw, bounds[2], bounds[3]), fontSize, bounds[0], bounds[1], bounds[2], bounds[3], ImageUtils.owy(Context.nzo(widget["/T"])), ImageUtils.owy(caption))
 				.AppendLine();
 		}
 		else if (flags[15])
@@ -1247,7 +1247,7 @@ internal partial class PageRenderer4 : LayoutEngine
 			nw appearanceStreams = Context.oac(widget["/AP"]);
 			string optionValue = Context.oac(appearanceStreams["/N"]).nvt().TrimStart(new char[1] { '/' });
 			string checkedAttribute = ((groupValue == optionValue) ? " checked=\"checked\"" : "");
-			html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<input type=\"radio\" class=\"control\" style=\"{0}left:{1:F1}px;top:{2:F1}px;height:{3:F1}px;\" name=\"{4}\" value=\"{5}\"{6} />", GetRotationCss(brgw, bounds[2], bounds[3]), bounds[0] - 4.0, bounds[1], bounds[3], groupName, optionValue, checkedAttribute)
+			html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<input type=\"radio\" class=\"control\" style=\"{0}left:{1:F1}px;top:{2:F1}px;height:{3:F1}px;\" name=\"{4}\" value=\"{5}\"{6} />", GetRotationCss(brgw, bounds[2], bounds[3]), bounds[0] - 4.0, bounds[1], bounds[3], ImageUtils.owy(groupName), ImageUtils.owy(optionValue), checkedAttribute)
 				.AppendLine();
 		}
 		else
@@ -1264,7 +1264,7 @@ internal partial class PageRenderer4 : LayoutEngine
 				state = 0;
 			}
 			string checkedAttribute = ((state != 1) ? "" : "checked=\"checked\" ");
-			html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<input type=\"checkbox\" class=\"control\" style=\"{0}left:{1:F1}px;top:{2:F1}px;height:{3:F1}px;\" name=\"{4}\" {5}/>", GetRotationCss(brgw, bounds[2], bounds[3]), bounds[0] - 4.0, bounds[1], bounds[3], fieldName, checkedAttribute)
+			html.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<input type=\"checkbox\" class=\"control\" style=\"{0}left:{1:F1}px;top:{2:F1}px;height:{3:F1}px;\" name=\"{4}\" {5}/>", GetRotationCss(brgw, bounds[2], bounds[3]), bounds[0] - 4.0, bounds[1], bounds[3], ImageUtils.owy(fieldName), checkedAttribute)
 				.AppendLine();
 		}
 	}
@@ -3248,7 +3248,7 @@ internal partial class PageRenderer4 : LayoutEngine
 		double top = ScaleY * (y + CropTop) + offsetY + PageOffsetY;
 		if (qqq || qqr || qqs)
 		{
-			html.AppendFormat(CultureInfo.InvariantCulture, "<input type=\"checkbox\" class=\"control\"style=\"{0}left:{1:F1}px;top:{2:F1}px;height:{3:F1}px;z-index:{4}\" name=\"{5}\"", GetRotationCss(brgw, width, height), left - 2.0, top, height, 100 + item.pys, item.pyd);
+			html.AppendFormat(CultureInfo.InvariantCulture, "<input type=\"checkbox\" class=\"control\"style=\"{0}left:{1:F1}px;top:{2:F1}px;height:{3:F1}px;z-index:{4}\" name=\"{5}\"", GetRotationCss(brgw, width, height), left - 2.0, top, height, 100 + item.pys, SecurityElement.Escape(item.pyd));
 			if (item.pyf == 1)
 			{
 				html.Append(" checked=\"true\"");
@@ -3293,7 +3293,7 @@ internal partial class PageRenderer4 : LayoutEngine
 		}
 		if (RenderFormsAsText)
 		{
-			html.AppendFormat(CultureInfo.InvariantCulture, "<span class=\"text\" style=\"{0};font-size:{1:F1}px;left:{2:F1}px;top:{3:F1}px;width:{4:F1}px;height:{5:F1}px;text-align:left;z-index:{6};\">", GetRotationCss(brgw, width, height), fontSize, left, top, width, height, 100 + item.pys).Append(item.brdk)
+			html.AppendFormat(CultureInfo.InvariantCulture, "<span class=\"text\" style=\"{0};font-size:{1:F1}px;left:{2:F1}px;top:{3:F1}px;width:{4:F1}px;height:{5:F1}px;text-align:left;z-index:{6};\">", GetRotationCss(brgw, width, height), fontSize, left, top, width, height, 100 + item.pys).Append(SecurityElement.Escape(item.brdk))
 				.Append("</span>");
 			return;
 		}
@@ -3302,12 +3302,12 @@ internal partial class PageRenderer4 : LayoutEngine
 		string inputType = (multiline ? "" : (password ? "password" : "text"));
 		if (multiline)
 		{
-			html.AppendFormat(CultureInfo.InvariantCulture, "<textarea class=\"control\" style=\"{0};font-size:{1:F1}px;left:{2:F1}px;top:{3:F1}px;width:{4:F1}px;height:{5:F1}px;z-index:{6};\" name=\"{7}\">", GetRotationCss(brgw, width, height), fontSize, left, top, width, height, 100 + item.pys, item.pyd).Append(item.brdk)
+			html.AppendFormat(CultureInfo.InvariantCulture, "<textarea class=\"control\" style=\"{0};font-size:{1:F1}px;left:{2:F1}px;top:{3:F1}px;width:{4:F1}px;height:{5:F1}px;z-index:{6};\" name=\"{7}\">", GetRotationCss(brgw, width, height), fontSize, left, top, width, height, 100 + item.pys, SecurityElement.Escape(item.pyd)).Append(SecurityElement.Escape(item.brdk))
 				.AppendLine("</textarea>");
 		}
 		else
 		{
-			html.AppendFormat(CultureInfo.InvariantCulture, "<input type=\"{8}\" class=\"control\" style=\"{0};font-size:{1:F1}px;left:{2:F1}px;top:{3:F1}px;width:{4:F1}px;height:{5:F1}px;z-index:{6};\" name=\"{7}\" value=\"{9}\" />", GetRotationCss(brgw, width, height), fontSize, left, top, width, height, 100 + item.pys, item.pyd, inputType, SecurityElement.Escape(item.brdk))
+			html.AppendFormat(CultureInfo.InvariantCulture, "<input type=\"{8}\" class=\"control\" style=\"{0};font-size:{1:F1}px;left:{2:F1}px;top:{3:F1}px;width:{4:F1}px;height:{5:F1}px;z-index:{6};\" name=\"{7}\" value=\"{9}\" />", GetRotationCss(brgw, width, height), fontSize, left, top, width, height, 100 + item.pys, SecurityElement.Escape(item.pyd), inputType, SecurityElement.Escape(item.brdk))
 				.AppendLine();
 		}
 	}
