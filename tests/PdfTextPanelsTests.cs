@@ -212,6 +212,14 @@ namespace Tests
                 Assert.Equal(Regex.Matches(html, "z-index:(-?[0-9]+)").Cast<Match>().Max(match => int.Parse(match.Groups[1].Value)), field);
                 Assert.True(field > 0);
             }
+            // a page the document does not have is refused, and the current folder stays as it was
+            string folder = Directory.GetCurrentDirectory();
+            using (var engine = new HtmlExtractor("YOUR_REGISTRATION_NAME", "YOUR_REGISTRATION_KEY"))
+            {
+                engine.LoadDocumentFromFile(pdf);
+                Assert.Throws<ExtractionException>(() => engine.SavePageToFile(1, output));
+            }
+            Assert.Equal(folder, Directory.GetCurrentDirectory());
         }
 
         [Fact]

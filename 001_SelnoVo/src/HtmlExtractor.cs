@@ -646,14 +646,15 @@ internal class HtmlExtractor : ExtractorBase, IExtractor3
 		string currentdir = Directory.GetCurrentDirectory();
 		Directory.SetCurrentDirectory(Path.GetDirectoryName(Path.GetFullPath(OutputFile)));
 		pOutputFileName = OutputFile;
-		var res = LoadPlainHTML(ExtractText(PageNum, PageNum));
+		string res = null;
 
 		try
 		{
+			res = LoadPlainHTML(ExtractText(PageNum, PageNum));
 			using (var sw = new StreamWriter(OutputFile, false, Encoding.UTF8))
 				sw.Write(res);
 		}
-		catch (Exception e)
+		catch (Exception e) when (res != null)
 		{
 			throw new ExtractionException("Error writing to file! Check whether filename is valid and a file is available to write.", e);
 		}
