@@ -40,7 +40,9 @@ internal class PageRenderer3 : IPageRenderer, System.IDisposable
     private readonly string dataPath;
     private readonly string[] libraryFiles = new string[] { StringDecoder.Lookup("ÇÛÏÞÛÁÈÔÒÜÑ", 59281), StringDecoder.Lookup("ÄïìïÀÃìèîìíençáì", 61324) };
     private static readonly object syncRoot = new object();
+    // the renderers made with each library choice: the first of each unpacks that choice's libraries
     private static int instanceCount;
+    private static int systemInstanceCount;
     public PageRenderer3(string path, bool useSystemLibraries)
     {
         dataPath = path;
@@ -61,7 +63,7 @@ internal class PageRenderer3 : IPageRenderer, System.IDisposable
             string libraryFolder = System.IO.Path.Combine(baseFolder, platformFolder);
             lock (syncRoot)
             {
-                if (System.Threading.Interlocked.Increment(ref instanceCount) == 1)
+                if (System.Threading.Interlocked.Increment(ref systemInstanceCount) == 1)
                 {
                     foreach (string fileName in libraryFiles)
                         ExtractResource(libraryFolder, platformFolder + ((fileName == StringDecoder.Lookup("ÄïìïÀÃìèîìíençáì", 61324)) ? StringDecoder.Lookup("ûļïăùûī", 58747) : ""), fileName);
