@@ -430,7 +430,8 @@ namespace SelnoVo
 						extractor.SaveCSVToFile((int) nudFrom.Value - 1, (int) nudTo.Value - 1, saveDialog.FileName);
 
 					// Values are read back from the extractor, not from CommonProperties, so the
-					// file records what was actually applied.
+					// file records what was actually applied; the password is left empty so it is
+					// not kept in plain text.
 					if (autoMode)
 					{
 						// saving settings into ini file
@@ -444,7 +445,7 @@ namespace SelnoVo
 						iniFile.SetKeyValue("common_properties", "ColumnDetectionMode", Convert.ToString(extractor.ColumnDetectionMode));
 						iniFile.SetKeyValue("common_properties", "LineGroupingMode", Convert.ToString(extractor.LineGroupingMode));
 						iniFile.SetKeyValue("common_properties", "AutoAlignColumnsToHeader", Convert.ToString(extractor.AutoAlignColumnsToHeader));
-						iniFile.SetKeyValue("common_properties", "Password", Convert.ToString(extractor.Password));
+						iniFile.SetKeyValue("common_properties", "Password", "");
 						iniFile.SetKeyValue("common_properties", "OCRMode", Convert.ToString(extractor.OCRMode));
 						iniFile.SetKeyValue("common_properties", "OCRLanguage", Convert.ToString(extractor.OCRLanguage));
 						iniFile.SetKeyValue("common_properties", "OCRResolution", Convert.ToString(extractor.OCRResolution));
