@@ -125,8 +125,10 @@ namespace Tests
             Assert.Equal("Bob,41,Rome,", rows[2]);
         }
 
-        [Fact]
-        public void XlsHoldsTheTableCells()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void XlsHoldsTheTableCells(bool pageToWorksheet)
         {
             Config settings = AppStartup.MainConfig;
             string output = Output(".xls");
@@ -138,6 +140,7 @@ namespace Tests
                 engine.TrimSpaces = settings.TrimSpaces;
                 engine.ColumnDetectionMode = settings.ColumnDetectionMode;
                 engine.OutputFormat = SpreadseetOutputFormat.XLS;
+                engine.PageToWorksheet = pageToWorksheet;
                 engine.LoadDocumentFromFile(pdf);
                 return engine;
             };
@@ -149,6 +152,8 @@ namespace Tests
             using (var stream = File.OpenRead(output))
             {
                 var sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
+                // one sheet for all pages is named as the first page's own sheet would be
+                Assert.Equal("Sheet 1", sheet.SheetName);
                 for (int row = 0; row < 3; row++)
                     for (int column = 0; column < 3; column++)
                         Assert.Equal(Words[row, column], new NPOI.SS.UserModel.DataFormatter().FormatCellValue(sheet.GetRow(row).GetCell(column)));

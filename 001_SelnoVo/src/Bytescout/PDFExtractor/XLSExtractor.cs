@@ -446,7 +446,7 @@ namespace Bytescout.PDFExtractor
 								// In single-sheet mode, one sheet is created on the first page and
 								// reused for all later pages.
 								if (i == 0)
-									worksheet = workbook.Worksheets.Add("Oauth Config");
+									worksheet = workbook.Worksheets.Add("Sheet 1");
 							}
 							else
 							{
