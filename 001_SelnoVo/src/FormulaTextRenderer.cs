@@ -632,7 +632,7 @@ internal partial class FormulaTextRenderer
     {
         Workbook workbook = sheet.Workbook;
         bool invariant = resolver != null;
-        CultureInfo culture = workbook.Culture;
+        CultureInfo culture = invariant ? CultureInfo.InvariantCulture : workbook.Culture;
         ValueStack stack = new ValueStack();
         ushort position = 2;
         ushort end = (ushort)(BitConverter.ToUInt16(data, 0) + position);
