@@ -15,7 +15,7 @@ internal class OleObjectSerializer
 		{
 			throw new OpenXMLParserException(string.Format(StringTable.StringValue17, StringDecoder.Lookup("", 61879)));
 		}
-		ExternalReference reference = new ExternalReference(text2 + target);
+		ExternalReference reference = new ExternalReference(text2 + '\u0003' + target);
 		if (reader.GetAttribute(StringDecoder.Lookup("", 59811)) != null && !reader.IsEmptyElement)
 		{
 			int depth = reader.Depth;
