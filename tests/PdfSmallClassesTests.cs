@@ -8,7 +8,8 @@ using Xunit;
 
 namespace Tests
 {
-    // 001's small classes with a rule of their own: the RSA block cipher and the runtime directives.
+    // 001's small classes with a rule of their own: the RSA block cipher, the runtime directives and the
+    // record builder's patches.
     public class PdfSmallClassesTests
     {
         [Fact]
@@ -66,6 +67,17 @@ namespace Tests
                 Assert.Contains(applier.Data, section => section.Name == "Later" && section.IsActivated);
                 Assert.Throws<ArgsException>(() => applier.ApplyNames("Missing"));
             }
+        }
+
+        [Fact]
+        public void PacketBuilderPatchesBytesFromTheFirstToTheLast()
+        {
+            var packet = new PacketBuilder();
+            packet.Append(new byte[] { 1, 2, 3, 4 });
+            packet.WriteAt(new byte[] { 9 }, 0);
+            packet.WriteAt(new byte[] { 7, 8 }, 2);
+            Assert.Equal(new byte[] { 9, 2, 7, 8 }, packet.ToBytes());
+            Assert.Throws<IndexOutOfRangeException>(() => packet.WriteAt(new byte[] { 5 }, 4));
         }
     }
 }

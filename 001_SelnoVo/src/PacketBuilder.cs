@@ -18,7 +18,7 @@ internal class PacketBuilder
    }
    internal void WriteAt(byte[] data, int offset)
    {
-      if (offset > 0 && offset + data.Length < bytes.Count)
+      if (offset >= 0 && offset + data.Length <= bytes.Count)
       {
          for (int i = 0; i < data.Length; i++)
          {
