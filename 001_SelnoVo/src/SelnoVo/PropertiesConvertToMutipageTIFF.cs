@@ -170,8 +170,7 @@ namespace SelnoVo
 						                    Convert.ToString(Settings_v2.Default.RenderToMultipageTiffQuality));
 						iniFile.SetKeyValue(IniFile.SectionTIFFOptions, IniFile.KeyRenderTIFFCompression,
 						                    Convert.ToString(Settings_v2.Default.RenderToMultipageTiffCompression));
-						iniFile.SetKeyValue(IniFile.SectionTIFFOptions, IniFile.KeyRenderTIFFPassword,
-						                    Convert.ToString(renderer.Password));
+						iniFile.SetKeyValue(IniFile.SectionTIFFOptions, IniFile.KeyRenderTIFFPassword, "");
 						// The options go beside the output, for example "out.tiff.settings".
 						iniFile.Save(fileName + ".settings");
 					}

@@ -443,7 +443,7 @@ namespace SelnoVo
 							iniFile.SetKeyValue(Resources.strIniSectionMainKey, Resources.strIniSectionMain_DPIKey, Convert.ToString(Settings.instance.ConvertToRasterImageDPI));
 							iniFile.SetKeyValue(Resources.strIniSectionMainKey, Resources.strIniSectionMain_JPEGQualityKey, Convert.ToString(renderingOptions.JPEGQuality));
 							iniFile.SetKeyValue(Resources.strIniSectionMainKey, Resources.strIniSectionMain_TIFFCompressionKey, Convert.ToString(Settings.instance.ConvertToRasterImageTIFFCompression));
-							iniFile.SetKeyValue(Resources.strIniSectionMainKey, Resources.strIniSectionMain_PDFPasswordKey, Convert.ToString(renderer.Password));
+							iniFile.SetKeyValue(Resources.strIniSectionMainKey, Resources.strIniSectionMain_PDFPasswordKey, "");
 							iniFile.Save(saveFilename + Resources.strIniSettingsExtension);
                         }
 					}
@@ -482,7 +482,7 @@ namespace SelnoVo
 								iniFile.SetKeyValue(Resources.strIniSectionMainKey, Resources.strIniSectionMain_DPIKey, Convert.ToString(Settings.instance.ConvertToRasterImageDPI));
 								iniFile.SetKeyValue(Resources.strIniSectionMainKey, Resources.strIniSectionMain_JPEGQualityKey, Convert.ToString(Settings.instance.ConvertToRasterImageJPEGQuality));
 								iniFile.SetKeyValue(Resources.strIniSectionMainKey, Resources.strIniSectionMain_TIFFCompressionKey, Convert.ToString(Settings.instance.ConvertToRasterImageTIFFCompression));
-								iniFile.SetKeyValue(Resources.strIniSectionMainKey, Resources.strIniSectionMain_PDFPasswordKey, Convert.ToString(renderer.Password));
+								iniFile.SetKeyValue(Resources.strIniSectionMainKey, Resources.strIniSectionMain_PDFPasswordKey, "");
 								iniFile.Save(destinationFilename + Resources.strIniSettingsExtension);
                             }
 						}

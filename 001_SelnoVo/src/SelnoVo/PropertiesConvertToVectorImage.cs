@@ -123,7 +123,7 @@ namespace SelnoVo
 						if (createIniFile)
 						{
 							IniFile ini = new IniFile();
-							ini.SetKeyValue(IniFile.Section_PdfPassword, IniFile.Item_Password, Convert.ToString(vectorRenderer.Password));
+							ini.SetKeyValue(IniFile.Section_PdfPassword, IniFile.Item_Password, "");
 							ini.Save(finalFileName + ".ini");
 						}
 					}
@@ -148,7 +148,7 @@ namespace SelnoVo
 							if (createIniFile)
 							{
 								IniFile ini = new IniFile();
-								ini.SetKeyValue(IniFile.Section_PdfPassword, IniFile.Item_Password, Convert.ToString(vectorRenderer.Password));
+								ini.SetKeyValue(IniFile.Section_PdfPassword, IniFile.Item_Password, "");
 								// Rewritten for every page to the same path based on the first
 								// page's file.
 								ini.Save(finalFileName + ".ini");

@@ -384,7 +384,7 @@ namespace SelnoVo
 		                ini.SetKeyValue("Settings", "ExtractTextAsJSON_ColumnDetectionMode", Convert.ToString(extractor.ColumnDetectionMode));
 		                ini.SetKeyValue("Settings", "ExtractTextAsJSON_LineGroupingMode", Convert.ToString(extractor.LineGroupingMode));
 		                ini.SetKeyValue("Settings", "ExtractTextAsJSON_AutoAlignColumnsToHeader", Convert.ToString(extractor.AutoAlignColumnsToHeader));
-						ini.SetKeyValue("Settings", "ExtractTextAsJSON_Password", Convert.ToString(extractor.Password));
+						ini.SetKeyValue("Settings", "ExtractTextAsJSON_Password", "");
                         ini.SetKeyValue("Settings", "ExtractTextAsJSON_OCRMode", Convert.ToString(extractor.OCRMode));
 		                ini.SetKeyValue("Settings", "ExtractTextAsJSON_OCRLanguage", Convert.ToString(extractor.OCRLanguage));
 		                ini.SetKeyValue("Settings", "ExtractTextAsJSON_OCRResolution", Convert.ToString(extractor.OCRResolution));

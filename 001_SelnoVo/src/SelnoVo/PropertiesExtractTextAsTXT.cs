@@ -456,8 +456,8 @@ namespace SelnoVo
 					iniFile.SetKeyValue("Extraction", "ColumnDetectionMode", Convert.ToString(pdfExtractor.ColumnDetectionMode));
 					iniFile.SetKeyValue("Extraction", "LineGroupingMode", Convert.ToString(pdfExtractor.LineGroupingMode));
 					iniFile.SetKeyValue("Extraction", "AutoAlignColumnsToHeader", Convert.ToString(pdfExtractor.AutoAlignColumnsToHeader));
-					// The document password is written to the file as plain text.
-					iniFile.SetKeyValue("Extraction", "Password", pdfExtractor.Password);
+					// The document password is left empty, so it is not kept in plain text.
+					iniFile.SetKeyValue("Extraction", "Password", "");
 					iniFile.SetKeyValue("Extraction", "OCRMode", Convert.ToString(pdfExtractor.OCRMode));
 					iniFile.SetKeyValue("Extraction", "OCRLanguage", Convert.ToString(pdfExtractor.OCRLanguage));
 					iniFile.SetKeyValue("Extraction", "OCRResolution", Convert.ToString(pdfExtractor.OCRResolution));

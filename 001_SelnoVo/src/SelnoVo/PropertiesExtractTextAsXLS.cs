@@ -466,7 +466,7 @@ namespace SelnoVo
 						settings.SetKeyValue("Settings", "ColumnDetectionMode", Convert.ToString(tableExtractor.ColumnDetectionMode));
 						settings.SetKeyValue("Settings", "LineGroupingMode", Convert.ToString(tableExtractor.LineGroupingMode));
 						settings.SetKeyValue("Settings", "OutputFormat", Convert.ToString(tableExtractor.OutputFormat));
-						settings.SetKeyValue("Settings", "Password", Convert.ToString(tableExtractor.Password));
+						settings.SetKeyValue("Settings", "Password", "");
 						settings.SetKeyValue("Settings", "OCRMode", Convert.ToString(tableExtractor.OCRMode));
 						settings.SetKeyValue("Settings", "OCRLanguage", Convert.ToString(tableExtractor.OCRLanguage));
 						settings.SetKeyValue("Settings", "OCRResolution", Convert.ToString(tableExtractor.OCRResolution));

@@ -343,7 +343,7 @@ namespace SelnoVo
                         iniFile.SetKeyValue(Globals.TextExtractionSettingsIniSection, Globals.LocationOfFieldInTemplateFileAutoAlignColumnsToHeader, Convert.ToString(extractor.AutoAlignColumnsToHeader));
                         // The document password is written into the settings file along with the
                         // other values.
-                        iniFile.SetKeyValue(Globals.TextExtractionSettingsIniSection, Globals.LocationOfFieldInTemplateFilePassword, Convert.ToString(extractor.Password));
+                        iniFile.SetKeyValue(Globals.TextExtractionSettingsIniSection, Globals.LocationOfFieldInTemplateFilePassword, "");
                         iniFile.SetKeyValue(Globals.TextExtractionSettingsIniSection, Globals.LocationOfFieldInTemplateFileOCRMode, Convert.ToString(extractor.OCRMode));
                         iniFile.SetKeyValue(Globals.TextExtractionSettingsIniSection, Globals.LocationOfFieldInTemplateFileOCRLanguage, Convert.ToString(extractor.OCRLanguage));
                         iniFile.SetKeyValue(Globals.TextExtractionSettingsIniSection, Globals.LocationOfFieldInTemplateFileOCRResolution, Convert.ToString(extractor.OCRResolution));

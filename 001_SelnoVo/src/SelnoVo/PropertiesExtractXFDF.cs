@@ -190,7 +190,7 @@ namespace SelnoVo
 						ts.SetKeyValue(thys.r36, thys.r39, Convert.ToString(xFDFExtractor.TrimSpaces));
 						ts.SetKeyValue(thys.r36, thys.r40, Convert.ToString(xFDFExtractor.LineGroupingMode));
 						ts.SetKeyValue(thys.r36, thys.r41, Convert.ToString(xFDFExtractor.AutoAlignColumnsToHeader));
-						ts.SetKeyValue(thys.r36, thys.r42, Convert.ToString(xFDFExtractor.Password));
+						ts.SetKeyValue(thys.r36, thys.r42, "");
 
 						ts.SetKeyValue(thys.r36, thys.r43, Convert.ToString(xFDFExtractor.OCRMode));
 						ts.SetKeyValue(thys.r36, thys.r44, Convert.ToString(xFDFExtractor.OCRLanguage));

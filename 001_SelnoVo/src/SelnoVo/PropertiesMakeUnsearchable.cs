@@ -227,7 +227,7 @@ namespace SelnoVo
                         // with the ini extension appended. It is written only after the conversion
                         // has succeeded.
                         IniFile iniFile = new IniFile();
-                        iniFile.SetKeyValue(Resources.language.Strings.IniFileSection, Resources.language.Strings.IniParamPasswordName, System.Convert.ToString(maker.Password));
+                        iniFile.SetKeyValue(Resources.language.Strings.IniFileSection, Resources.language.Strings.IniParamPasswordName, "");
                         iniFile.SetKeyValue(Resources.language.Strings.IniFileSection, Resources.language.Strings.IniParamImageResolutionName, System.Convert.ToString(maker.RenderingResolution));
                         iniFile.SetKeyValue(Resources.language.Strings.IniFileSection, Resources.language.Strings.IniParamImageFormatName, System.Convert.ToString(maker.ImageFormat));
                         iniFile.SetKeyValue(Resources.language.Strings.IniFileSection, Resources.language.Strings.IniParamQualityName, System.Convert.ToString(maker.JPEGQuality));

@@ -253,7 +253,7 @@ namespace SelnoVo
 							{
 								var ini = new IniFile();
 
-								ini.SetKeyValue("Params", "sot", Convert.ToString(_password));
+								ini.SetKeyValue("Params", "sot", "");
 								ini.SetKeyValue("Params", "img_file", UtilityParams.StampImageFile);
 
 								ini.Save(sfd.FileName + ".ini");
