@@ -81,6 +81,8 @@ namespace Tests
                 Invoke(panel, "OnGoClick");
                 RectangleF table = form.PageRectangle;
                 Assert.Equal(new RectangleF(50, 100, 300, 60), Rounded(table));
+                // the result label shows the table's left, top, width and height
+                Assert.Equal(new[] { 50f, 100f, 300f, 60f }, Shown(panel));
                 Assert.Equal(3, form.HighlightRectangles.Length);
                 Assert.Equal(new[] { 50f, 150f, 250f }, form.HighlightRectangles.Select(column => (float)Math.Round(column.Min(cell => cell.Left) / 5) * 5));
 
@@ -94,6 +96,7 @@ namespace Tests
                 ExportSettings.UseAutoDetection = true;
                 Invoke(panel, "OnGoClick");
                 Assert.Equal(new RectangleF(50, 100, 300, 60), Rounded(form.PageRectangle));
+                Assert.Equal(new[] { 50f, 100f, 300f, 60f }, Shown(panel));
                 Assert.Equal(4, form.TextColumnEdges.Length);
                 Assert.All(form.TextColumnEdges.Zip(new[] { 50f, 150f, 250f, 350f }, (edge, line) => edge - line), offset => Assert.InRange(offset, -1f, 1f));
             }
@@ -102,6 +105,13 @@ namespace Tests
         private static RectangleF Rounded(RectangleF rectangle)
         {
             return new RectangleF((float)Math.Round(rectangle.X), (float)Math.Round(rectangle.Y), (float)Math.Round(rectangle.Width), (float)Math.Round(rectangle.Height));
+        }
+
+        // the numbers of the detection panel's result label, rounded
+        private static float[] Shown(ExtractionSettingsControl panel)
+        {
+            string text = ((System.Windows.Forms.Label)typeof(ExtractionSettingsControl).GetField("labelResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).Text;
+            return text.Split(',').Select(number => (float)Math.Round(float.Parse(number, System.Globalization.CultureInfo.InvariantCulture))).ToArray();
         }
 
         [Fact]

@@ -63,10 +63,10 @@ internal sealed class ExtractionSettingsControl : System.Windows.Forms.UserContr
         System.Drawing.RectangleF rect = mainForm.PageRectangle;
         labelResult.Text = rect.IsEmpty ? "No block defined on the page." : string.Format("{0}, {1}, {2}, {3}", new object[]
         {
-            rect.Left.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-            rect.Top.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-            rect.Width.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-            rect.Height.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture)
+            rect.Left.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+            rect.Top.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+            rect.Width.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+            rect.Height.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)
         });
         panelStatus.BackColor = mainForm.IsDocumentLoaded ? System.Drawing.Color.LimeGreen : System.Drawing.Color.Red;
         mainForm.SelectionChanged += new Bytescout.PDFViewer.SelectionChangedEventHandler(OnSelectionChanged);
@@ -337,10 +337,10 @@ internal sealed class ExtractionSettingsControl : System.Windows.Forms.UserContr
                 needsNewSearch = false;
                 labelResult.Text = string.Format("{0}, {1}, {2}, {3}", new object[]
                 {
-                    region.Left.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-                    region.Top.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-                    region.Width.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-                    region.Height.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture)
+                    region.Left.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+                    region.Top.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+                    region.Width.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+                    region.Height.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)
                 });
                 return;
             }
@@ -414,10 +414,10 @@ internal sealed class ExtractionSettingsControl : System.Windows.Forms.UserContr
                 needsNewSearch = false;
                 labelResult.Text = string.Format("{0}, {1}, {2}, {3}", new object[]
                 {
-                    bounds.Left.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-                    bounds.Top.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-                    bounds.Width.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-                    bounds.Height.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture)
+                    bounds.Left.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+                    bounds.Top.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+                    bounds.Width.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+                    bounds.Height.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)
                 });
                 return;
             }
