@@ -282,6 +282,8 @@ internal sealed class ExtractionSettingsControl : System.Windows.Forms.UserContr
                 }
                 catch (EncryptedDocumentException)
                 {
+                    regionExtractor.Dispose();
+                    regionExtractor = null;
                     System.Windows.Forms.MessageBox.Show("Cannot open the file.", this.AccessibleDescription);
                     return;
                 }
@@ -363,6 +365,8 @@ internal sealed class ExtractionSettingsControl : System.Windows.Forms.UserContr
                 }
                 catch (EncryptedDocumentException)
                 {
+                    autoExtractor.Dispose();
+                    autoExtractor = null;
                     System.Windows.Forms.MessageBox.Show("Cannot open the file.", this.AccessibleDescription);
                     return;
                 }

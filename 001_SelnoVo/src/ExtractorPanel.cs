@@ -177,6 +177,9 @@ sealed class ExtractorPanel: UserControl, IExportPanel, IContainerHost {
             try {
                 extractor.LoadDocumentFromFile(mainForm.DocumentPath);
             } catch(EncryptedDocumentException) {
+                extractor.LanguageFileMissing -= OnLanguageFileMissing;
+                extractor.Dispose();
+                extractor = null;
                 MessageBox.Show("Cannot open file.", AccessibleDescription);
                 return;
             }
