@@ -32,7 +32,7 @@ internal sealed partial class ObjectSelectionEditor : UserControl, IExportPanel
 
     void OnPasswordRequired(object sender, EventArgs e)
     {
-        ExtractionHelper helper = (ExtractionHelper)sender;
+        ExtractorEngine helper = (ExtractorEngine)sender;
         helper.Password = TextInputDialog.Show(" ", " ");
     }
 
