@@ -280,7 +280,7 @@ internal sealed class ExtractionSettingsControl : System.Windows.Forms.UserContr
                 {
                     regionExtractor.LoadDocumentFromFile(mainForm.DocumentPath);
                 }
-                catch (EncryptedDocumentException)
+                catch (DocumentLoadingException)
                 {
                     regionExtractor.Dispose();
                     regionExtractor = null;
@@ -363,7 +363,7 @@ internal sealed class ExtractionSettingsControl : System.Windows.Forms.UserContr
                 {
                     autoExtractor.LoadDocumentFromFile(mainForm.DocumentPath);
                 }
-                catch (EncryptedDocumentException)
+                catch (DocumentLoadingException)
                 {
                     autoExtractor.Dispose();
                     autoExtractor = null;

@@ -176,7 +176,7 @@ sealed class ExtractorPanel: UserControl, IExportPanel, IContainerHost {
 
             try {
                 extractor.LoadDocumentFromFile(mainForm.DocumentPath);
-            } catch(EncryptedDocumentException) {
+            } catch(DocumentLoadingException) {
                 extractor.LanguageFileMissing -= OnLanguageFileMissing;
                 extractor.Dispose();
                 extractor = null;
