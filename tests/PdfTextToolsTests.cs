@@ -81,6 +81,8 @@ namespace Tests
                 Invoke(panel, "OnGoClick");
                 RectangleF table = form.PageRectangle;
                 Assert.Equal(new RectangleF(50, 100, 300, 60), Rounded(table));
+                // the result label shows the table's left, top, width and height
+                Assert.Equal(new[] { 50f, 100f, 300f, 60f }, Shown(panel));
                 Assert.Equal(3, form.HighlightRectangles.Length);
                 Assert.Equal(new[] { 50f, 150f, 250f }, form.HighlightRectangles.Select(column => (float)Math.Round(column.Min(cell => cell.Left) / 5) * 5));
 
@@ -94,6 +96,7 @@ namespace Tests
                 ExportSettings.UseAutoDetection = true;
                 Invoke(panel, "OnGoClick");
                 Assert.Equal(new RectangleF(50, 100, 300, 60), Rounded(form.PageRectangle));
+                Assert.Equal(new[] { 50f, 100f, 300f, 60f }, Shown(panel));
                 Assert.Equal(4, form.TextColumnEdges.Length);
                 Assert.All(form.TextColumnEdges.Zip(new[] { 50f, 150f, 250f, 350f }, (edge, line) => edge - line), offset => Assert.InRange(offset, -1f, 1f));
             }
@@ -102,6 +105,13 @@ namespace Tests
         private static RectangleF Rounded(RectangleF rectangle)
         {
             return new RectangleF((float)Math.Round(rectangle.X), (float)Math.Round(rectangle.Y), (float)Math.Round(rectangle.Width), (float)Math.Round(rectangle.Height));
+        }
+
+        // the numbers of the detection panel's result label, rounded
+        private static float[] Shown(ExtractionSettingsControl panel)
+        {
+            string text = ((System.Windows.Forms.Label)typeof(ExtractionSettingsControl).GetField("labelResult", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).Text;
+            return text.Split(',').Select(number => (float)Math.Round(float.Parse(number, System.Globalization.CultureInfo.InvariantCulture))).ToArray();
         }
 
         [Fact]
@@ -184,6 +194,38 @@ namespace Tests
                 extractor.Dispose();
             }
             return output;
+        }
+
+        [Fact]
+        public void CutAsksForThePasswordOfAnEncryptedFile()
+        {
+            string output = Path.Combine(PdfTestFiles.Folder, Guid.NewGuid().ToString("N") + ".pdf");
+            bool asked = false;
+            using (var panel = new ObjectSelectionEditor(form))
+            using (var extractor = new PdfAreaExtractor(AppStartup.PrimaryLabel, AppStartup.SecondaryLabel))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
+            {
+                // ObjectSelectionEditor's handler on the event it takes, the prompt answered with the password
+                extractor.Progress += (EventHandler)typeof(ObjectSelectionEditor).GetMethod("OnPasswordRequired", BindingFlags.Instance | BindingFlags.NonPublic).CreateDelegate(typeof(EventHandler), panel);
+                timer.Tick += (sender, e) =>
+                {
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<TextInputDialog>().FirstOrDefault();
+                    if (dialog == null)
+                        return;
+                    timer.Stop();
+                    asked = true;
+                    ((System.Windows.Forms.TextBox)typeof(TextInputDialog).GetField("inputTextBox", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(dialog)).Text = "secret";
+                    dialog.DialogResult = System.Windows.Forms.DialogResult.OK;
+                };
+                timer.Start();
+                extractor.OpenFile(PdfTestFiles.Encrypted());
+                extractor.MarkObjectsInArea(0, new RectangleF(0, 0, 100, 100));
+                extractor.Save(output);
+            }
+            Assert.True(asked);
+            // the blue square is cut
+            using (var pdf = PigDocument.Open(output))
+                Assert.Empty(pdf.GetPage(1).Paths);
         }
 
         [Fact]

@@ -63,10 +63,10 @@ internal sealed class ExtractionSettingsControl : System.Windows.Forms.UserContr
         System.Drawing.RectangleF rect = mainForm.PageRectangle;
         labelResult.Text = rect.IsEmpty ? "No block defined on the page." : string.Format("{0}, {1}, {2}, {3}", new object[]
         {
-            rect.Left.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-            rect.Top.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-            rect.Width.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-            rect.Height.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture)
+            rect.Left.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+            rect.Top.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+            rect.Width.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+            rect.Height.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)
         });
         panelStatus.BackColor = mainForm.IsDocumentLoaded ? System.Drawing.Color.LimeGreen : System.Drawing.Color.Red;
         mainForm.SelectionChanged += new Bytescout.PDFViewer.SelectionChangedEventHandler(OnSelectionChanged);
@@ -280,8 +280,10 @@ internal sealed class ExtractionSettingsControl : System.Windows.Forms.UserContr
                 {
                     regionExtractor.LoadDocumentFromFile(mainForm.DocumentPath);
                 }
-                catch (EncryptedDocumentException)
+                catch (DocumentLoadingException)
                 {
+                    regionExtractor.Dispose();
+                    regionExtractor = null;
                     System.Windows.Forms.MessageBox.Show("Cannot open the file.", this.AccessibleDescription);
                     return;
                 }
@@ -337,10 +339,10 @@ internal sealed class ExtractionSettingsControl : System.Windows.Forms.UserContr
                 needsNewSearch = false;
                 labelResult.Text = string.Format("{0}, {1}, {2}, {3}", new object[]
                 {
-                    region.Left.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-                    region.Top.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-                    region.Width.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-                    region.Height.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture)
+                    region.Left.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+                    region.Top.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+                    region.Width.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+                    region.Height.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)
                 });
                 return;
             }
@@ -361,8 +363,10 @@ internal sealed class ExtractionSettingsControl : System.Windows.Forms.UserContr
                 {
                     autoExtractor.LoadDocumentFromFile(mainForm.DocumentPath);
                 }
-                catch (EncryptedDocumentException)
+                catch (DocumentLoadingException)
                 {
+                    autoExtractor.Dispose();
+                    autoExtractor = null;
                     System.Windows.Forms.MessageBox.Show("Cannot open the file.", this.AccessibleDescription);
                     return;
                 }
@@ -414,10 +418,10 @@ internal sealed class ExtractionSettingsControl : System.Windows.Forms.UserContr
                 needsNewSearch = false;
                 labelResult.Text = string.Format("{0}, {1}, {2}, {3}", new object[]
                 {
-                    bounds.Left.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-                    bounds.Top.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-                    bounds.Width.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture),
-                    bounds.Height.ToString("UnicodeXml", System.Globalization.CultureInfo.InvariantCulture)
+                    bounds.Left.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+                    bounds.Top.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+                    bounds.Width.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture),
+                    bounds.Height.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)
                 });
                 return;
             }
