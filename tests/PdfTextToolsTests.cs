@@ -196,17 +196,20 @@ namespace Tests
             return output;
         }
 
-        [Fact]
-        public void CutAsksForThePasswordOfAnEncryptedFile()
+        [Theory]
+        [InlineData(typeof(ObjectSelectionEditor), "OnPasswordRequired")]
+        [InlineData(typeof(ExportControl), "_doc_PasswordRequested")]
+        [InlineData(typeof(ExportPanel), "OnPasswordRequested")]
+        public void CutAsksForThePasswordOfAnEncryptedFile(Type panelType, string handler)
         {
             string output = Path.Combine(PdfTestFiles.Folder, Guid.NewGuid().ToString("N") + ".pdf");
             bool asked = false;
-            using (var panel = new ObjectSelectionEditor(form))
+            using (var panel = (System.Windows.Forms.Control)Activator.CreateInstance(panelType, form))
             using (var extractor = new PdfAreaExtractor(AppStartup.PrimaryLabel, AppStartup.SecondaryLabel))
             using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
             {
-                // ObjectSelectionEditor's handler on the event it takes, the prompt answered with the password
-                extractor.Progress += (EventHandler)typeof(ObjectSelectionEditor).GetMethod("OnPasswordRequired", BindingFlags.Instance | BindingFlags.NonPublic).CreateDelegate(typeof(EventHandler), panel);
+                // the panel's handler on the event it takes, the prompt answered with the password
+                extractor.Progress += (EventHandler)panelType.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).CreateDelegate(typeof(EventHandler), panel);
                 timer.Tick += (sender, e) =>
                 {
                     var dialog = System.Windows.Forms.Application.OpenForms.OfType<TextInputDialog>().FirstOrDefault();

@@ -43,7 +43,7 @@ internal sealed class ExportControl : UserControl, IExportPanel, System.Windows.
 
     private void _doc_PasswordRequested(object sender, EventArgs e)
     {
-        ((ExtractionHelper)sender).Password = TextInputDialog.Show("Yes", "Cancelled!");
+        ((ExtractorEngine)sender).Password = TextInputDialog.Show("Yes", "Cancelled!");
     }
 
     private void SelectFile(object sender, EventArgs e)

@@ -21,7 +21,7 @@ internal sealed class ExportPanel : System.Windows.Forms.UserControl, IExportPan
     }
     private void OnPasswordRequested(object sender, System.EventArgs args)
     {
-        ((ExtractionHelper)sender).Password = TextInputDialog.Show(StringDecoder.Lookup(DC.SR0, 57364), StringDecoder.Lookup(DC.SR0, 58304));
+        ((ExtractorEngine)sender).Password = TextInputDialog.Show(StringDecoder.Lookup(DC.SR0, 57364), StringDecoder.Lookup(DC.SR0, 58304));
     }
 
     private void OnExtractClick(object sender, System.EventArgs args)
