@@ -223,8 +223,10 @@ namespace Tests
                     "/T", new PdfString("c\"d"), "/Opt", new PdfArray(document, new PdfString("<i>one</i>"), new PdfString("two")), "/V", new PdfString("<i>one</i>"), "/P", page.Reference);
                 PdfDictionary stamp = Add(document, null, "/Type", "/Annot", "/Subtype", "/Stamp", "/Rect", Numbers(document, 50, 500, 150, 530),
                     "/T", new PdfString("Say \"hi\""), "/Contents", new PdfString("<b>"));
-                page.Elements["/Annots"] = new PdfArray(document, field.Reference, kid.Reference, choice.Reference, stamp.Reference);
-                document.Internals.Catalog.Elements["/AcroForm"] = Add(document, null, "/Fields", new PdfArray(document, field.Reference, parent.Reference, choice.Reference)).Reference;
+                PdfDictionary check = Add(document, null, "/Type", "/Annot", "/Subtype", "/Widget", "/FT", "/Btn", "/Rect", Numbers(document, 50, 560, 70, 580),
+                    "/T", new PdfString("Agree"), "/AS", new PdfName("/Yes"), "/P", page.Reference);
+                page.Elements["/Annots"] = new PdfArray(document, field.Reference, kid.Reference, choice.Reference, stamp.Reference, check.Reference);
+                document.Internals.Catalog.Elements["/AcroForm"] = Add(document, null, "/Fields", new PdfArray(document, field.Reference, parent.Reference, choice.Reference, check.Reference)).Reference;
             });
             string controls = Html(pdf, engine => engine.OutputPageWidth = 595);
             string texts = Html(pdf, engine => { engine.OutputPageWidth = 595; engine.ControlsAsText = true; });
@@ -240,6 +242,8 @@ namespace Tests
                 Assert.Contains(" selected value=\"&lt;i&gt;one&lt;/i&gt;\">&lt;i&gt;one&lt;/i&gt;</option>", html);
             }
             Assert.Contains(" name=\"a&quot;b&lt;i&gt;\">&lt;b&gt;x&lt;/b&gt;</textarea>", controls);
+            // a check box is named by its field's name, as the other controls are
+            Assert.Contains(" name=\"Agree\" checked=", controls);
             Assert.Contains(" name=\"p&lt;q\">&lt;script&gt;y&lt;/script&gt;</textarea>", controls);
             Assert.Contains("\">&lt;b&gt;x&lt;/b&gt;</span>", texts);
             Assert.Contains("\">&lt;script&gt;y&lt;/script&gt;</span>", texts);

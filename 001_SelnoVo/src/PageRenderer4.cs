@@ -1257,7 +1257,7 @@ internal partial class PageRenderer4 : LayoutEngine
 				return;
 			}
 			double[] bounds = ParseBoundingBox(widget["/Rect"]);
-			string fieldName = widget["/T"];
+			string fieldName = Context.nzo(widget["/T"]);
 			int state = 1;
 			if (widget["/AS"] != null && widget["/AS"] == "/Off")
 			{
