@@ -225,6 +225,21 @@ namespace Tests
                 Assert.Contains("41", Words_(page));
                 Assert.Equal(4, page.Paths.Count);
             }
+            // ClearAllAreas drops the objects and contents marked before it: the document opened again keeps them
+            using (var pdf = PigDocument.Open(Edit(source, editor =>
+            {
+                editor.MarkObjectsInArea(0, new RectangleF(145, 118, 110, 24));
+                editor.MarkContentInArea(0, new RectangleF(40, 90, 320, 80));
+                editor.ClearAllAreas();
+                editor.OpenFile(source);
+                editor.MarkForRemoval(0, new RectangleF(52, 102, 96, 16));
+            })))
+            {
+                var page = pdf.GetPage(1);
+                Assert.DoesNotContain("Name", Words_(page));
+                Assert.Contains("30", Words_(page));
+                Assert.Equal(8, page.Paths.Count);
+            }
         }
     }
 }

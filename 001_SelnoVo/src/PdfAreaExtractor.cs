@@ -191,6 +191,8 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 	public void ClearAllAreas() {
 		foundAreas.Clear();
 		unmatchedAreas.Clear();
+		redactions.Clear();
+		contentRanges.Clear();
 		engine.Reset();
 	}
 
