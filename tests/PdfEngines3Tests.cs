@@ -113,6 +113,13 @@ namespace Tests
             Assert.Contains(lines, line => line.StartsWith("+ ") && line.Contains("The second line is new"));
         }
 
+        // the colour in the middle of an image
+        private static int Middle(byte[] image)
+        {
+            using (var bitmap = new System.Drawing.Bitmap(new MemoryStream(image)))
+                return bitmap.GetPixel(bitmap.Width / 2, bitmap.Height / 2).ToArgb();
+        }
+
         [Fact]
         public void FramesAreThePagesImages()
         {
@@ -139,7 +146,15 @@ namespace Tests
                 }
                 Assert.True(frames.MoveNext());
                 Assert.Equal(300f, frames.GetX());
+                Assert.Equal(System.Drawing.Color.Blue.ToArgb(), Middle(frames.GetBytes(ImageFormat.Png)));
                 Assert.False(frames.MoveNext());
+                // going back to the first frame, by MoveFirst or by SelectFrame, gives the first frame's image again
+                Assert.True(frames.MoveFirst());
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), Middle(frames.GetBytes(ImageFormat.Png)));
+                Assert.True(frames.MoveNext());
+                Assert.Equal(System.Drawing.Color.Blue.ToArgb(), Middle(frames.GetBytes(ImageFormat.Png)));
+                Assert.True(frames.SelectFrame(0));
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), Middle(frames.GetBytes(ImageFormat.Png)));
 
                 // an extraction area keeps the images that reach into it
                 frames.SetExtractionArea(280f, 480f, 100f, 100f);

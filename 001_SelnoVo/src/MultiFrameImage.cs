@@ -127,6 +127,8 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 
 		#endregion
 
+		this.cachedBitmap?.Dispose ( ); this.cachedBitmap = null;
+
 		this.ProcessDeferredProfiles ( );
 
 		this.frameMode = FrameMode.SequentialIndex;
@@ -149,6 +151,8 @@ internal class MultiFrameImage : ExtractorBase, IFrameSource
 		if (!ByteConverter.BelongsTo ( this.Document.PageCount, a ))	throw new IndexOutOfRangeException ( StringDecoder.Lookup ( "9C19ECC73C3201B8E692FDE09368ED26", 59733 ) );
 
 		#endregion
+
+		this.cachedBitmap?.Dispose ( ); this.cachedBitmap = null;
 
 		this.ProcessDeferredProfiles();
 
