@@ -114,7 +114,7 @@ namespace Tests
             form.OpenDocument(PdfTestFiles.Plain(2));
             string json = Path.Combine(PdfTestFiles.Folder, "regions.json");
             File.WriteAllText(json, "{ 'properties': { }, 'page_elements': [ { 'class': 'default', 'selection_rect': [ { 'x': 10, 'y': 20, 'w': 30, 'h': 40 } ] }, " +
-                "{ 'id': 0, 'selection_rect': [ { 'x': 1, 'y': 2, 'w': 3, 'h': 4 }, { 'x': 5, 'y': 6, 'w': 7, 'h': 8 } ], 'highlight_rect': [ { 'x': 9, 'y': 8, 'w': 7, 'h': 6 } ] } ] }");
+                "{ 'id': 0, 'selection_rect': [ { 'x': 1, 'y': 2, 'w': 3, 'h': 4 }, { 'x': 5, 'y': 6, 'w': 7, 'h': 8 }, { 'x': 11, 'y': 12, 'width': 13, 'height': 14 } ], 'highlight_rect': [ { 'x': 9, 'y': 8, 'w': 7, 'h': 6 } ] } ] }");
             // the overlay submenu (the context menu's last item), its fourth item, answered in Mono's open dialog
             Action load = () =>
             {
@@ -134,6 +134,8 @@ namespace Tests
             load();
             Assert.Equal(new[] { new RectangleF(1, 2, 3, 4), new RectangleF(5, 6, 7, 8) }, Get<System.Collections.Generic.List<RectangleF>>(form, "PrimaryRegions"));
             Assert.Equal(new[] { new RectangleF(9, 8, 7, 6) }, Get<System.Collections.Generic.List<RectangleF>>(form, "HighlightRegions"));
+            // an object with width and height is drawn as the second kind of region
+            Assert.Equal(new[] { new RectangleF(11, 12, 13, 14) }, Get<System.Collections.Generic.List<RectangleF>>(form, "BlueRegions"));
             // another page takes the default entry
             form.CurrentPageIndex = 1;
             load();

@@ -173,7 +173,7 @@ internal sealed partial class MainForm : Form
                         }
                         else
                         {
-                            this.BlueRegions.Add(new RectangleF(Convert.ToSingle(aks.xhr<string>(rect["x"]), CultureInfo.InvariantCulture), Convert.ToSingle(aks.xhr<string>(rect["y"]), CultureInfo.InvariantCulture), Convert.ToSingle(aks.xhr<string>(rect["w"]), CultureInfo.InvariantCulture), Convert.ToSingle(aks.xhr<string>(rect["h"]), CultureInfo.InvariantCulture)));
+                            this.BlueRegions.Add(new RectangleF(Convert.ToSingle(aks.xhr<string>(rect["x"]), CultureInfo.InvariantCulture), Convert.ToSingle(aks.xhr<string>(rect["y"]), CultureInfo.InvariantCulture), Convert.ToSingle(aks.xhr<string>(rect["width"]), CultureInfo.InvariantCulture), Convert.ToSingle(aks.xhr<string>(rect["height"]), CultureInfo.InvariantCulture)));
                         }
                     }
                 }
