@@ -148,6 +148,7 @@ internal class ImagePageStamper : PageStamper, System.IDisposable
         m_pdfImage.Save(ms, m_pdfImage.RawFormat);
         if (rotation > 0)
         {
+            ms.Position = 0;
             using (Image bitmap = Image.FromStream(ms))
             {
                 switch (rotation)
