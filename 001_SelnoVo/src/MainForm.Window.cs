@@ -295,6 +295,7 @@ sealed partial class MainForm
             {
                 components.Dispose();
             }
+            System.Runtime.InteropServices.Marshal.FreeCoTaskMem(fontMemory);
         }
         base.Dispose(disposing);
     }

@@ -219,14 +219,13 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 		{
 			using (Stream manifestResourceStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(StringDecoder.Lookup("", 63520)))
 			{
-				IntPtr intPtr = Marshal.AllocCoTaskMem((int)manifestResourceStream.Length);
+				IntPtr intPtr = fontMemory = Marshal.AllocCoTaskMem((int)manifestResourceStream.Length);
 				byte[] array = new byte[manifestResourceStream.Length];
 				manifestResourceStream.Read(array, 0, (int)manifestResourceStream.Length);
 				Marshal.Copy(array, 0, intPtr, (int)manifestResourceStream.Length);
 				uint num = 0U;
 				MainForm.AddFontMemResourceEx(intPtr, (uint)array.Length, IntPtr.Zero, ref num);
 				this.fontCollection.AddMemoryFont(intPtr, array.Length);
-				Marshal.FreeCoTaskMem(intPtr);
 				MainForm.AppFont = new Font(this.fontCollection.Families[0], 9f);
 			}
 		}
@@ -720,6 +719,9 @@ internal sealed partial class MainForm : System.Windows.Forms.Form
 	private float verticalDpi;
 
 	internal PrivateFontCollection fontCollection = new PrivateFontCollection();
+
+	// the embedded font's memory, which fontCollection and AppFont read from until the window is disposed
+	private IntPtr fontMemory;
 
 	internal static Font AppFont;
 
