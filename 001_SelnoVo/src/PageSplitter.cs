@@ -567,7 +567,7 @@ internal class PageSplitter : SplitterBase, IDisposable
                             {
                                 break;
                             }
-                            string outputDir = Path.GetDirectoryName(inputPath);
+                            string outputDir = outputFolder;
                             string outFile = Path.GetFileNameWithoutExtension(inputPath);
                             outFile += StringDecoder.Lookup("", 61224) + ranges[i] + extension;
                             outFile = Path.Combine(outputDir, outFile);
