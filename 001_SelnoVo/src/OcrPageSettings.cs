@@ -291,7 +291,7 @@ internal class OcrPageSettings : ExtractorBase, IOcrSettings
 		{
 			total += item.Confidence;
 		}
-		return total / results.Length;
+		return results.Length == 0 ? 0f : total / results.Length;
 	}
 
 	protected bool ReportProgress(string message, double percent)
