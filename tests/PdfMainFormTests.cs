@@ -43,7 +43,7 @@ namespace Tests
         }
 
         // Runs an action that shows a modal dialog; answers the dialog with `answer` and returns its type.
-        private static Type Answer(Action action, Action<Form> answer)
+        internal static Type Answer(Action action, Action<Form> answer)
         {
             Type shown = null;
             var timer = new Timer { Interval = 300 };

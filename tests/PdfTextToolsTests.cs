@@ -203,29 +203,24 @@ namespace Tests
         public void CutAsksForThePasswordOfAnEncryptedFile(Type panelType, string handler)
         {
             string output = Path.Combine(PdfTestFiles.Folder, Guid.NewGuid().ToString("N") + ".pdf");
-            bool asked = false;
+            Type asked;
             using (var panel = (System.Windows.Forms.Control)Activator.CreateInstance(panelType, form))
             using (var extractor = new PdfAreaExtractor(AppStartup.PrimaryLabel, AppStartup.SecondaryLabel))
-            using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
             {
                 // the panel's handler on the event it takes, the prompt answered with the password
                 extractor.Progress += (EventHandler)panelType.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).CreateDelegate(typeof(EventHandler), panel);
-                timer.Tick += (sender, e) =>
+                asked = PdfMainFormTests.Answer(() =>
                 {
-                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<TextInputDialog>().FirstOrDefault();
-                    if (dialog == null)
-                        return;
-                    timer.Stop();
-                    asked = true;
+                    extractor.OpenFile(PdfTestFiles.Encrypted());
+                    extractor.MarkObjectsInArea(0, new RectangleF(0, 0, 100, 100));
+                    extractor.Save(output);
+                }, dialog =>
+                {
                     ((System.Windows.Forms.TextBox)typeof(TextInputDialog).GetField("inputTextBox", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(dialog)).Text = "secret";
                     dialog.DialogResult = System.Windows.Forms.DialogResult.OK;
-                };
-                timer.Start();
-                extractor.OpenFile(PdfTestFiles.Encrypted());
-                extractor.MarkObjectsInArea(0, new RectangleF(0, 0, 100, 100));
-                extractor.Save(output);
+                });
             }
-            Assert.True(asked);
+            Assert.Equal(typeof(TextInputDialog), asked);
             // the blue square is cut
             using (var pdf = PigDocument.Open(output))
                 Assert.Empty(pdf.GetPage(1).Paths);
