@@ -183,6 +183,8 @@ namespace Tests
 
             ColumnGroup rows = page.RestartSegments(false);
             ColumnGroup none = page.NextSegment(false);
+            page.RestartSegments(false);
+            ColumnGroup noNextLine = page.NextLineSegment();
             page.CurrentState = DetectionMode.LineBreaking;
             ColumnGroup bordered = page.RestartSegments(false);
             ColumnGroup noMore = page.NextSegment(false);
@@ -193,6 +195,7 @@ namespace Tests
             Assert.InRange(rows.Bounds.Right, 270, 290);
             Assert.InRange(rows.Bounds.Bottom, 155, 160);
             Assert.Null(none);
+            Assert.Null(noNextLine);
             // by borders: the lines' rectangle and its three columns of three cells
             AssertNear(System.Drawing.RectangleF.FromLTRB(50, 100, 350, 160), bordered.Bounds, 0.2);
             Assert.Equal(3, bordered.CellRegions.Length);

@@ -201,8 +201,12 @@ namespace Tests
             form.OpenDocument(text);
             Assert.Equal(new[] { "Confidential", "figures" }, Words(text));
             string output = Path.Combine(PdfTestFiles.Folder, "unsearchable.pdf");
-            using (new PropertiesMakeUnsearchable(form))
+            using (var panel = new PropertiesMakeUnsearchable(form))
             {
+                // a resolution typed over or cleared is not taken until it is a number
+                var resolution = (System.Windows.Forms.ComboBox)typeof(PropertiesMakeUnsearchable).GetField("cbImageResolution", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+                resolution.Text = "";
+                Assert.Equal(300, AppStartup.MainConfig.UnsearchablePDFRenderingResolution);
                 // the engine as the panel's button sets it (its settings' defaults: 300 dpi, PNG)
                 Action makeUnsearchable = () =>
                 {

@@ -41,6 +41,8 @@ namespace Tests
             string xml = Write(names[0].WriteXml);
             Assert.Equal("<cellStyle name=\"Heading\" xfId=\"3\" parentId=\"1\" />", xml);
             Assert.Equal("Heading", new DefinedName(new ItemContext(), ReadElement(xml)).Name);
+            const string normal = "<cellStyle name=\"Normal\" xfId=\"4\" />";
+            Assert.Equal(normal, Write(new DefinedName(new ItemContext(), ReadElement(normal)).WriteXml));
         }
     }
 }

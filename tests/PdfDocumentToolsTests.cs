@@ -117,14 +117,15 @@ namespace Tests
         public void XfaExportWritesEachPacketOfTheForm()
         {
             RegistrationInfo.Licensed = true;
-            string path = PdfToolFiles.MakeXfa(("preamble", "<xdp:xdp>"), ("template", "<template/>"), ("datasets", "<xfa:datasets/>"), ("postamble", "</xdp:xdp>"));
+            // a section of a kind that has no name of its own is counted and not saved
+            string path = PdfToolFiles.MakeXfa(("preamble", "<xdp:xdp>"), ("template", "<template/>"), ("sourceSet", "<sourceSet/>"), ("datasets", "<xfa:datasets/>"), ("postamble", "</xdp:xdp>"));
             form.OpenDocument(path);
             string folder = Path.Combine(PdfTestFiles.Folder, "xfa");
             Directory.CreateDirectory(folder);
 
             using (var panel = new XfaExportPanel(form))
             {
-                Assert.StartsWith("Found: 4 ", Get<Label>(panel, "infoLabel").Text);
+                Assert.StartsWith("Found: 5 ", Get<Label>(panel, "infoLabel").Text);
             }
             // the save button's loop, after the folder is picked
             using (var extractor = new XfaContentIndex(AppStartup.PrimaryLabel, AppStartup.SecondaryLabel))

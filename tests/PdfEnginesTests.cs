@@ -166,7 +166,7 @@ namespace Tests
                 Assert.Equal(2, archive.EntryCount);
                 EntryInfo png = archive.GetEntryInfo(0);
                 Assert.Equal(new object[] { "png", 40, 20, 0, 72f, 80f }, new object[] { png.format, png.width, png.height, png.pageIndex, png.left, png.scaleX });
-                Assert.Equal("jpg", archive.GetEntryName(1));
+                Assert.Equal("I1", archive.GetEntryName(1));
                 Assert.True(archive.SaveEntryToFile(0, file));
                 var jpeg = new MemoryStream();
                 archive.WriteEntryToStream(1, jpeg);

@@ -79,5 +79,16 @@ namespace Tests
             Assert.Equal(new byte[] { 9, 2, 7, 8 }, packet.ToBytes());
             Assert.Throws<IndexOutOfRangeException>(() => packet.WriteAt(new byte[] { 5 }, 4));
         }
+
+        [Fact]
+        public void DisposableListStartsAfreshOnceAllItsItemsAreDisposed()
+        {
+            var list = new DisposableList<System.IO.MemoryStream>(new[] { new System.IO.MemoryStream(), new System.IO.MemoryStream() }, true);
+            Assert.NotNull(list[1]);
+            list.DisposeAll();
+            var added = new System.IO.MemoryStream();
+            list.Add(added);
+            Assert.Same(added, list[0]);
+        }
     }
 }

@@ -163,6 +163,20 @@ namespace Tests
         }
 
         [Fact]
+        public void XlsProgressOfALaterPageAloneGoesUpToAHundred()
+        {
+            RegistrationInfo.Licensed = true;
+            var progress = new System.Collections.Generic.List<double>();
+            using (var engine = new Bytescout.PDFExtractor.XLSExtractor("REGISTRATION_NAME", "REGISTRATION_KEY"))
+            {
+                engine.LoadDocumentFromFile(PdfToolFiles.Make("t", "p", "one", "two", "three"));
+                engine.ProgressChanged += (object sender, OperationType operation, double value, ref bool cancel) => progress.Add(value);
+                engine.SavePageToXLSFile(2, Output(".xls"));
+            }
+            Assert.InRange(progress.Max(), 1, 100);
+        }
+
+        [Fact]
         public void XfdfHoldsTheFieldNameAndValue()
         {
             string output = Output(".xfdf");

@@ -280,6 +280,12 @@ namespace Tests
                 Assert.Contains("30", Words_(page));
                 Assert.Equal(8, page.Paths.Count);
             }
+            // the bounds of the text at a point start at that text, not at the page's corner
+            using (var editor = new PdfAreaExtractor(AppStartup.PrimaryLabel, AppStartup.SecondaryLabel))
+            {
+                editor.OpenFile(source);
+                Assert.InRange(editor.FindTextBounds(0, new PointF(60, 110)).Left, 50, 60);
+            }
         }
     }
 }

@@ -88,6 +88,7 @@ internal class DisposableList<T> : List<T> where T : IDisposable
         }
 
         Clear();
+        CurrentIndex = -1;
     }
     #endregion Methods
 

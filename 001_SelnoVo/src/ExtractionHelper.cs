@@ -191,7 +191,7 @@ internal class ExtractionHelper : ExtractorHost, IDisposable, IDisposableResourc
         rectangleF = default(RectangleF);
         foreach (ContentRange range in ((ObjectCollection)extractor.LastFoundArea.bvfr[0]).bvoj)
         {
-            rectangleF = RectangleF.Union(rectangleF, range.brdh.bqzl);
+            rectangleF = rectangleF == RectangleF.Empty ? range.brdh.bqzl : RectangleF.Union(rectangleF, range.brdh.bqzl);
         }
 
         return new RectangleF(rectangleF.Left, rectangleF.Top, rectangleF.Width, rectangleF.Height);

@@ -753,6 +753,14 @@ internal partial class FormulaTextRenderer
                                     text.Append(record.Name);
                                 }
                             }
+                            else if (reference.Kind == ExternalKind.Internal)
+                            {
+                                int index = nameToken.SheetIndex;
+                                if (index < workbook.Names.Count - 1)
+                                {
+                                    text.Append(workbook.Names[index + 1].Name);
+                                }
+                            }
                             else
                             {
                                 if (reference.Kind == ExternalKind.DdeOle)

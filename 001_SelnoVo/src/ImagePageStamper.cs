@@ -165,9 +165,9 @@ internal class ImagePageStamper : PageStamper, System.IDisposable
                     default:
                         return ms;
                 }
-                ms.Dispose();
                 MemoryStream newMs = new MemoryStream();
                 bitmap.Save(newMs, m_pdfImage.RawFormat);
+                ms.Dispose();
                 return newMs;
             }
         }

@@ -947,7 +947,7 @@ internal partial class LayoutEngine : IDisposable
 
 	public ColumnGroup NextLineSegment()
 	{
-		return this.RestartSegments(true);
+		return this.NextSegment(true);
 	}
 
 	public ColumnGroup RestartSegments(bool copyData)

@@ -1434,6 +1434,7 @@ internal class PageSplitter : SplitterBase, IDisposable
             {
                 try
                 {
+                    tempMemoryStream.Position = 0;
                     using (Document pdfReader = new Document(tempMemoryStream, false, true))
                     {
                         if (!pdfReader.IsEncrypted)

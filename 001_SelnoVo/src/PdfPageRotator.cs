@@ -176,6 +176,7 @@ internal class PdfPageRotator : PdfExtractorBase, IDisposable
 				if (this.PasswordRequired != null)
 				{
 					this.PasswordRequired(this, "", ref password);
+					InputDocumentStream.Position = 0;
 					reader = new PdfDocument3(InputDocumentStream, password);
 				}
 			}
@@ -294,6 +295,7 @@ internal class PdfPageRotator : PdfExtractorBase, IDisposable
 			if (this.PasswordRequired != null)
 			{
 				this.PasswordRequired(this, "", ref password);
+				InputDocumentStream.Position = 0;
 				reader = new PdfDocument3(InputDocumentStream, password);
 			}
 		}
@@ -405,6 +407,7 @@ internal class PdfPageRotator : PdfExtractorBase, IDisposable
 			if (this.PasswordRequired != null)
 			{
 				this.PasswordRequired(this, "", ref password);
+				InputDocumentStream.Position = 0;
 				reader = new PdfDocument3(InputDocumentStream, password);
 			}
 		}

@@ -44,7 +44,7 @@ internal class ResourceArchive : ExtractorBase
 		{
 			throw new ExtractionException("Specified image is out of range");
 		}
-		return Document.Images[index].Format;
+		return Document.Images[index].Name;
 	}
 
     public int GetEntryLength(int index)

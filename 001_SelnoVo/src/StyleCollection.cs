@@ -20,13 +20,13 @@ internal class StyleCollection
 		{
 			switch (index) {
 			case 0:
-				return(Style2)this.items[1];
-			case 1:
 				return(Style2)this.items[0];
+			case 1:
+				return(Style2)this.items[1];
 			case 2:
-				return(Style2)this.items[3];
-			case 3:
 				return(Style2)this.items[2];
+			case 3:
+				return(Style2)this.items[3];
 			default:
 				return (Style2)this.items[index];
 			}

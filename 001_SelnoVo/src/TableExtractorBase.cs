@@ -914,9 +914,10 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 		data.CurrentState = (DetectionMode)ColumnDetectionMode;
 		data.ColumnDetectionByTextAlignment = (TextAlignmentMode)ColumnDetectionByTextAlignment;
 		data.SetGreyscaleFlag();
-		if (ShrinkMultipleSpaces)
-			_replacements.Add(new RegexReplacer(@"(?<=[ ])[ ]+", false, true));
+		data.PostProcessorTranslateRegexAndSpecial.Clear();
 		data.PostProcessorTranslateRegexAndSpecial.AddRange(_replacements);
+		if (ShrinkMultipleSpaces)
+			data.PostProcessorTranslateRegexAndSpecial.Add(new RegexReplacer(@"(?<=[ ])[ ]+", false, true));
 		data.Kind = (ImageMode)(OCRMode == OCRMode.AutoRepairFonts ? OCRMode.Auto : OCRMode);
 		data.fontFamily = TessdataPath;
 		data.fontStyle = OCRLanguage;

@@ -225,7 +225,7 @@ internal static class WindowsVersion
         }
         #endregion
         #region Check for Windows Server Not Domain Controller type
-        string productType = @"%systemroot%\system32\ProductOptions.xml";
+        string productType = Environment.ExpandEnvironmentVariables(@"%systemroot%\system32\ProductOptions.xml");
         if (File.Exists(productType))
         {
             if (File.ReadAllText(productType).StartsWith("<?xml version=\"1.0\"?><Options><OptionValue name=\"ProductType\">ServerNT</Options>", StringComparison.OrdinalIgnoreCase))
@@ -236,7 +236,7 @@ internal static class WindowsVersion
         }
         #endregion
         #region Check for Windows Server Professional type
-        if (File.Exists(@"%systemroot%\system32\notepad.exe"))
+        if (File.Exists(Environment.ExpandEnvironmentVariables(@"%systemroot%\system32\notepad.exe")))
             return PlatformKind.ProductTypeWorkstation;
         #endregion
         #region Default to Desktop Type

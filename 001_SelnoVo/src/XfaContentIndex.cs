@@ -55,7 +55,11 @@ internal class XfaContentIndex : ExtractorBase, IFormContentSource
         }
         for (int i = 0; i < Document.Entries.Count; i++)
         {
-            XFAFormContentType xFAFormContentType = XfaContentIndex.contentTypesByName[Document.Entries[i].Name];
+            XFAFormContentType xFAFormContentType;
+            if (!XfaContentIndex.contentTypesByName.TryGetValue(Document.Entries[i].Name, out xFAFormContentType))
+            {
+                continue;
+            }
             if (!this.entryIndicesByType.TryGetValue(xFAFormContentType, out List<int> list))
             {
                 list = new List<int>();

@@ -137,8 +137,8 @@ internal class CellBorders
                     switch (xmlDocument.LocalName)
                     {
                         case "left": leftBorder = new BorderLine(xmlDocument, myReader, Colors); break;
-                        case "right": topBorder = new BorderLine(xmlDocument, myReader, Colors); break;
-                        case "top": rightBorder = new BorderLine(xmlDocument, myReader, Colors); break;
+                        case "right": rightBorder = new BorderLine(xmlDocument, myReader, Colors); break;
+                        case "top": topBorder = new BorderLine(xmlDocument, myReader, Colors); break;
                         case "bottom": bottomBorder = new BorderLine(xmlDocument, myReader, Colors); break;
                         case "diagonal": diagonalBorder = new BorderLine(xmlDocument, myReader, Colors); break;
                     }

@@ -361,7 +361,7 @@ internal class ComboBoxField : FieldBase
 					return "";
 				}
 				int index = (int)(indices[0] as NumberNode).GetNumber();
-				if (index >= 0 && index < Items.Count && Items.GetText(index) == CurrentText || Items[index] == CurrentText)
+				if (index >= 0 && index < Items.Count && (Items.GetText(index) == CurrentText || Items[index] == CurrentText))
 				{
 					return string.Concat(Items.GetText(index), "/", index.ToString());
 				}

@@ -118,7 +118,7 @@ internal class DefinedName
             {
                 switch (reader.Name)
                 {
-                    case "xfId": parentStyleIndex = ushort.Parse(reader.Value); break;
+                    case "xfId": cellStyleIndex = ushort.Parse(reader.Value); break;
                     case "builtInId": apply = reader.Value == "1" || reader.Value == "true"; break;
                     case "hidden": userStyle = reader.Value == "1" || reader.Value == "true"; break;
                     case "iLevel": builtInStyle = ushort.Parse(reader.Value); break;

@@ -21,16 +21,16 @@ internal class FlagSerializer {
         if (b.clni || b.clnj || b.clok || b.clol) {
             a.WriteStartElement("shape3d");
             if (b.clni) {
-                a.WriteAttributeString("extrudeBackward", "F");
+                a.WriteAttributeString("extrudeBackward", "1");
             }
             if (b.clnj) {
-                a.WriteAttributeString("extrudeForward", "F");
+                a.WriteAttributeString("extrudeForward", "1");
             }
             if (b.clok) {
-                a.WriteAttributeString("prstMaterial", "F");
+                a.WriteAttributeString("prstMaterial", "1");
             }
             if (b.clol) {
-                a.WriteAttributeString("prstZ", "F");
+                a.WriteAttributeString("prstZ", "1");
             }
             a.WriteEndElement();
         }

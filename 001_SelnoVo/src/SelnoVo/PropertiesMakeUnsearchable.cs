@@ -103,14 +103,14 @@ namespace SelnoVo
         }
 
         /// <summary>
-        /// Also fires for typed values that are not in the list. Convert.ToInt32 throws a
-        /// FormatException on text that is not a number.
+        /// Also fires for typed values that are not in the list; text that is not a number is
+        /// not taken.
         /// </summary>
         private void comboBox2_TextChanged(object sender, EventArgs e)
         {
-            AppStartup.MainConfig.UnsearchablePDFRenderingResolution = System.Convert.ToInt32(
-                this.cbImageResolution.Text
-            );
+            int resolution;
+            if (int.TryParse(this.cbImageResolution.Text, out resolution))
+                AppStartup.MainConfig.UnsearchablePDFRenderingResolution = resolution;
         }
 
         private void cbImageFormat_SelectedIndexChanged(object sender, EventArgs e)

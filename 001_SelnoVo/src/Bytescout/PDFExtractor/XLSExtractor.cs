@@ -414,7 +414,7 @@ namespace Bytescout.PDFExtractor
 					{
 						for (int i = 0; i < pageIndices.Count; i++)
 						{
-							int pageIndex = pageIndices[i];
+							int pageIndex = i;
 							int totalPages = pageIndices.Count;
 							PageData page = (PageData)Pages[pageIndices[i]];
 
