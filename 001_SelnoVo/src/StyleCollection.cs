@@ -18,18 +18,7 @@ internal class StyleCollection
 	{
 		get
 		{
-			switch (index) {
-			case 0:
-				return(Style2)this.items[0];
-			case 1:
-				return(Style2)this.items[1];
-			case 2:
-				return(Style2)this.items[2];
-			case 3:
-				return(Style2)this.items[3];
-			default:
-				return (Style2)this.items[index];
-			}
+			return (Style2)this.items[index];
 		}
 	}
 
