@@ -201,8 +201,16 @@ namespace Tests
             form.OpenDocument(text);
             Assert.Equal(new[] { "Confidential", "figures" }, Words(text));
             string output = Path.Combine(PdfTestFiles.Folder, "unsearchable.pdf");
+            // a start page stored in an earlier session gives way to the page 1 that the panel shows
+            AppStartup.MainConfig.UnsearchablePDFPageFrom = 3;
             using (var panel = new PropertiesMakeUnsearchable(form))
             {
+                Assert.Equal(0, AppStartup.MainConfig.UnsearchablePDFPageFrom);
+                // the JPEG quality chosen is the one used
+                var quality = (System.Windows.Forms.NumericUpDown)typeof(PropertiesMakeUnsearchable).GetField("nudImageQuality", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+                quality.Value = 40;
+                Assert.Equal(40, AppStartup.MainConfig.UnsearchablePDFJPEGQuality);
+                quality.Value = 90;
                 // a resolution typed over or cleared is not taken until it is a number
                 var resolution = (System.Windows.Forms.ComboBox)typeof(PropertiesMakeUnsearchable).GetField("cbImageResolution", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
                 resolution.Text = "";

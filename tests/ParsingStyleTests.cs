@@ -43,6 +43,8 @@ namespace Tests
             Assert.Equal("Heading", new DefinedName(new ItemContext(), ReadElement(xml)).Name);
             const string normal = "<cellStyle name=\"Normal\" xfId=\"4\" />";
             Assert.Equal(normal, Write(new DefinedName(new ItemContext(), ReadElement(normal)).WriteXml));
+            // a built-in style's id is not taken for the custom-style flag
+            Assert.Equal(normal, Write(new DefinedName(new ItemContext(), ReadElement("<cellStyle name=\"Normal\" xfId=\"4\" builtInId=\"1\" />")).WriteXml));
         }
     }
 }

@@ -69,10 +69,12 @@ namespace Tests
         }
 
         [Fact]
-        public void ColumnOnlyRangeSpansAllRows()
+        public void ColumnOnlyAndRowOnlyRangesSpanTheWholeSheet()
         {
             var range = new CellRange("A:C");
-            Assert.Equal(new[] { -1, 1048576, 0, 2 }, new[] { range.FirstRow, range.LastRow, range.FirstColumn, range.LastColumn });
+            Assert.Equal(new[] { 0, 1048575, 0, 2 }, new[] { range.FirstRow, range.LastRow, range.FirstColumn, range.LastColumn });
+            range = new CellRange("3:5");
+            Assert.Equal(new[] { 2, 4, 0, 16383 }, new[] { range.FirstRow, range.LastRow, range.FirstColumn, range.LastColumn });
         }
 
         [Theory]

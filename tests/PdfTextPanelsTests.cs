@@ -27,6 +27,7 @@ namespace Tests
 
         public void Dispose()
         {
+            AppStartup.WhiteLabel = null;
             RegistrationInfo.Licensed = false;
             if (Directory.Exists(PdfTestFiles.Folder))
                 Directory.Delete(PdfTestFiles.Folder, true);
@@ -62,6 +63,19 @@ namespace Tests
             string path = Path.Combine(PdfTestFiles.Folder, Guid.NewGuid().ToString("N") + ".pdf");
             document.Save(path);
             return path;
+        }
+
+        private static MainForm Form()
+        {
+            AppStartup.WhiteLabel = new WhiteLabelingConfig { HideSideBar = true };
+            var form = new MainForm(new string[0]);
+            form.CreateControl();
+            return form;
+        }
+
+        private static T Get<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
         }
 
         private static string Output(string extension)
@@ -177,6 +191,21 @@ namespace Tests
         }
 
         [Fact]
+        public void XlsPanelCopiesTheCommandThatItsMenuItemShows()
+        {
+            using (var form = Form())
+            using (var panel = new PropertiesExtractTextAsXLS(form))
+            {
+                form.OpenDocument(pdf);
+                form.SelectionInPoints = new[] { new System.Drawing.RectangleF(10, 20, 30, 40) };
+                Get<System.Windows.Forms.ToolStripMenuItem>(panel, "menuItemCopySelection").PerformClick();
+                Assert.StartsWith("-add_recive_extractor_text_area_points 10.00,20.00", System.Windows.Forms.Clipboard.GetText());
+                Get<System.Windows.Forms.ToolStripMenuItem>(panel, "menuItemCopySelectionImage").PerformClick();
+                Assert.StartsWith("-add_recive_extractor_text_area_image", System.Windows.Forms.Clipboard.GetText());
+            }
+        }
+
+        [Fact]
         public void XfdfHoldsTheFieldNameAndValue()
         {
             string output = Output(".xfdf");
@@ -218,10 +247,12 @@ namespace Tests
                     engine.TrimSpaces = settings.FonstAsImages;
                     engine.TextOrder = settings.ColumnDetectionMode;
                     engine.OutputImageFormat = settings.ImageOuputFormat;
+                    engine.AdditionalCssStyles = ".note { color:red; }";
                     engine.LoadDocumentFromFile(pdf);
                     engine.SavePageToFile(0, output);
                 }
                 string html = File.ReadAllText(output);
+                Assert.Contains(".note { color:red; }", html);
                 foreach (string text in new[] { FirstLine, SecondLine, "Alice", "Paris", "41" })
                     Assert.Contains(">" + text + "<", html);
                 // the filled field is an input holding its value
@@ -239,6 +270,13 @@ namespace Tests
                 Assert.Throws<ExtractionException>(() => engine.SavePageToFile(1, output));
             }
             Assert.Equal(folder, Directory.GetCurrentDirectory());
+            // the panel's page range follows a document opened after the panel was made
+            using (var form = Form())
+            using (var panel = new PropertiesConvertToHTML(form))
+            {
+                form.OpenDocument(PdfTestFiles.Plain(2));
+                Assert.Equal(2m, Get<System.Windows.Forms.NumericUpDown>(panel, "pagesTo").Value);
+            }
         }
 
         [Fact]

@@ -280,6 +280,18 @@ namespace Tests
                 Assert.Contains("30", Words_(page));
                 Assert.Equal(8, page.Paths.Count);
             }
+            // a second text search that meets a run the first one took still takes the other runs it finds
+            using (var pdf = PigDocument.Open(Edit(source, editor =>
+            {
+                editor.MarkForRemoval(0, "Al", false);
+                editor.MarkForRemoval(0, "e", false);
+            })))
+            {
+                var words = Words_(pdf.GetPage(1));
+                Assert.Contains("ic", words);
+                Assert.Contains("Nam", words);
+                Assert.DoesNotContain("Name", words);
+            }
             // the bounds of the text at a point start at that text, not at the page's corner
             using (var editor = new PdfAreaExtractor(AppStartup.PrimaryLabel, AppStartup.SecondaryLabel))
             {

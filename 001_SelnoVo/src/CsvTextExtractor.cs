@@ -44,7 +44,7 @@ internal class CsvTextExtractor : TableExtractorBase, ICsvExtractor
                     "[CSV Separator Symbol]",
                     StringComparison.OrdinalIgnoreCase)
                 == 0)
-                separatorSymbol = "[CSV Separator Symbol]";
+                separatorSymbol = CultureInfo.CurrentCulture.TextInfo.ListSeparator;
             else
                 separatorSymbol = value ??
                     CultureInfo.CurrentCulture.TextInfo

@@ -708,6 +708,7 @@ internal class HtmlExtractor : ExtractorBase, IExtractor3
 			.Append("  <title>")
 			.Append(System.Net.WebUtility.HtmlEncode(Document.Pdf.Information.Title))
 			.AppendLine("</title>")
+			.Append(string.IsNullOrEmpty(AdditionalCssStyles) ? "" : "  <style>" + AdditionalCssStyles + "</style>" + Environment.NewLine)
 			.AppendLine("  <script type=\"text/javascript\"></script>")
 			.AppendLine("</head>")
 			.AppendLine("<body>")

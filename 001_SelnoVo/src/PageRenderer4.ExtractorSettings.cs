@@ -54,7 +54,7 @@ internal partial class PageRenderer4
 		Context.bqul = fileName;
 	}
 
-	/// <summary>The page as RenderPageHtml writes it; with inlineStyles (HTML with CSS, which carries no style sheet)
+	/// <summary>The page as RenderPageHtml writes it; with inlineStyles (HTML with CSS, whose head holds no class rules)
 	/// each element's class rules of CreateStylesheet go into its own style.</summary>
 	internal string RenderPageHtml(int pageIndex, bool inlineStyles)
 	{

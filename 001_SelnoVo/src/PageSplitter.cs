@@ -706,6 +706,10 @@ internal class PageSplitter : SplitterBase, IDisposable
                                 compressedOutputStream.Flush();
                                 compressedOutputStream.Position = 0;
                             }
+                            else
+                            {
+                                outputStream.WriteTo(compressedOutputStream);
+                            }
                         }
                         outputStream.Dispose();
                         outputStream = compressedOutputStream;
@@ -1446,6 +1450,10 @@ internal class PageSplitter : SplitterBase, IDisposable
                                 pdfCompressor.rrm(outputStream);
                             }
                             outputStream.Flush();
+                        }
+                        else
+                        {
+                            tempMemoryStream.WriteTo(outputStream);
                         }
                     }
                 }

@@ -402,6 +402,8 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 
 	private void MergeFoundArea(int pageIndex, ExtractionArea area) {
 		bool flag = false;
+		// Each item of the new area that an item already stored holds at the same glyphs.
+		bool[] matched = new bool[area.bvfr.Count];
 		foreach (ExtractionArea item in foundAreas[pageIndex]) {
 			for (int i = 0; i < item.bvfr.Count; i++) {
 				ObjectCollection existing = (ObjectCollection)(object)item.bvfr[i];
@@ -419,11 +421,14 @@ internal class PdfAreaExtractor : ExtractorHost, IDisposable, IPdfExtractor {
 					}
 					if (flag) {
 						existing.Text = existing.Text.Replace(candidate.MatchedText, new string(' ', candidate.MatchedText.Length));
+						// The stored item draws what is left of the text, so this copy draws nothing.
+						candidate.Text = new string(' ', candidate.Text.Length);
+						matched[j] = true;
 					}
 				}
 			}
 		}
-		if (!flag) {
+		if (Array.IndexOf(matched, false) >= 0) {
 			foundAreas[pageIndex].Add(area);
 		}
 	}

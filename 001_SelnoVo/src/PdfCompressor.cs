@@ -438,6 +438,7 @@ internal class PdfCompressor : ctt, IDisposable
 			finally
 			{
 				graphics.Dispose();
+				bitmap.Dispose();
 			}
 		}
 

@@ -76,7 +76,7 @@ internal class PdfPageRotator : PdfExtractorBase, IDisposable
 	/// </summary>
 	public string OutputFolder
 	{
-		get { return this.outputFolder; }
+		get { return this.outputFolder ?? GetDefaultOutputFolder(); }
 		set
 		{
 			string folder = value;
@@ -609,6 +609,7 @@ internal class PdfPageRotator : PdfExtractorBase, IDisposable
 			Orientation2 pageOrientation;
 			float confidenceRate;
 			scanner.DetectOrientation(image2, this.OutputFolder, this.ImageNameList, out pageOrientation, out confidenceRate);
+			image2.Dispose();
 
 			RotationAngle angle = RotationAngle.None;
 
@@ -710,6 +711,7 @@ internal class PdfPageRotator : PdfExtractorBase, IDisposable
 
 				doc.Dispose();
 				doc = new Document();
+				outStream.Position = 0;
 				doc.Load(outStream, false);
 			}
 

@@ -1090,8 +1090,8 @@ internal abstract class TableExtractorBase : ExtractorBase, IExtractorSettings, 
 
 	public void SavePageImage(int PageIndex, string FileName)
 	{
-		System.Drawing.Bitmap bmp = RenderWatermarkedPage(PageIndex);
-		bmp.Save(FileName, System.Drawing.Imaging.ImageFormat.Png);
+		using (System.Drawing.Bitmap bmp = RenderWatermarkedPage(PageIndex))
+			bmp.Save(FileName, System.Drawing.Imaging.ImageFormat.Png);
 	}
 
 	internal override JsonObject SerializeForProfile()

@@ -119,7 +119,7 @@ internal class DefinedName
                 switch (reader.Name)
                 {
                     case "xfId": cellStyleIndex = ushort.Parse(reader.Value); break;
-                    case "builtInId": apply = reader.Value == "1" || reader.Value == "true"; break;
+                    case "builtInId": builtInStyle = ushort.Parse(reader.Value); break;
                     case "hidden": userStyle = reader.Value == "1" || reader.Value == "true"; break;
                     case "iLevel": builtInStyle = ushort.Parse(reader.Value); break;
                     case "name": name = reader.Value; break;

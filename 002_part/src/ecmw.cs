@@ -300,7 +300,8 @@ internal class CellRange : fbs
 
             if (missingFirstColumn)
             {
-                this.LastColumn = 16384;
+                this.FirstColumn = 0;
+                this.LastColumn = 16383;
             }
         }
 
@@ -320,7 +321,8 @@ internal class CellRange : fbs
 
             if (missingFirstRow)
             {
-                this.LastRow = 1048576;
+                this.FirstRow = 0;
+                this.LastRow = 1048575;
             }
         }
     }

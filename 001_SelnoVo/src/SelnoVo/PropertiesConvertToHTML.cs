@@ -145,7 +145,7 @@ namespace SelnoVo
 
 			lblArea.Text = GetCurrentAreaString();
 
-			// Keeps the Convert panel colour and the area label in step with the main form after
+			// Keeps the Convert panel colour, the page range and the area label in step with the main form after
 			// construction.
 			_mainForm.DocumentChanged += new EventHandler(_mainForm_DocumentChanged);
 			_mainForm.SelectionChanged += _mainForm_SelectionChanged;
@@ -168,6 +168,11 @@ namespace SelnoVo
 
 		private void _mainForm_DocumentChanged(object sender, EventArgs e)
 		{
+			// The range resets to the whole new document, as in the constructor.
+			pagesFrom.Maximum = _mainForm.IsDocumentLoaded ? _mainForm.PageCount : 1;
+			pagesFrom.Value = 1;
+			pagesTo.Maximum = _mainForm.IsDocumentLoaded ? _mainForm.PageCount : 1;
+			pagesTo.Value = (decimal)(_mainForm.IsDocumentLoaded ? _mainForm.PageCount : 1);
 			panelConvert.BackColor = _mainForm.IsDocumentLoaded ? Color.LimeGreen : Color.Red;
 		}
 

@@ -773,21 +773,21 @@ namespace SelnoVo
 			menuItemSelection.Name = "menuItemSelection";
 			menuItemSelection.Size = new Size(174, 22);
 			menuItemSelection.Text = "Area";
-			menuItemSelection.Click += OnMenuItemCopySelectionClick;
+			menuItemSelection.Click += OnMenuItemCopyExtractTextCommandClick;
 			// 
 			// menuItemCopySelection
 			// 
 			menuItemCopySelection.Name = "menuItemCopySelection";
 			menuItemCopySelection.Size = new Size(174, 22);
 			menuItemCopySelection.Text = "Area points";
-			menuItemCopySelection.Click += OnMenuItemCopySelectionImageClick;
+			menuItemCopySelection.Click += OnMenuItemCopySelectionClick;
 			// 
 			// menuItemCopySelectionImage
 			// 
 			menuItemCopySelectionImage.Name = "menuItemCopySelectionImage";
 			menuItemCopySelectionImage.Size = new Size(174, 22);
 			menuItemCopySelectionImage.Text = "Area image";
-			menuItemCopySelectionImage.Click += OnMenuItemCopyExtractTextCommandClick;
+			menuItemCopySelectionImage.Click += OnMenuItemCopySelectionImageClick;
 			// 
 			// groupBoxExtractionArea
 			// 

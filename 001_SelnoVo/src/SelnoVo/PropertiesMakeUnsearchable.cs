@@ -69,6 +69,10 @@ namespace SelnoVo
             this.nudPageTo.Maximum = this.mainForm.IsDocumentLoaded ? this.mainForm.PageCount : 1;
             this.nudPageTo.Value = this.mainForm.IsDocumentLoaded ? this.mainForm.PageCount : 1;
             this.nudPageTo.Enabled = this.rbPageRange.Checked;
+            // A value that is already shown raises no change, so the stored range is taken from the
+            // spinners here.
+            this.nudPageFrom_ValueChanged(this, EventArgs.Empty);
+            this.nudPageTo_ValueChanged(this, EventArgs.Empty);
 
             this.panelBTMakePDFUnsearchable.BackColor = this.mainForm.IsDocumentLoaded ? System.Drawing.Color.LimeGreen : System.Drawing.Color.Red;
             this.mainForm.DocumentChanged += this.OnDocumentChanged;
@@ -119,6 +123,11 @@ namespace SelnoVo
             // is JPEG.
             AppStartup.MainConfig.UnsearchablePDFImageFormat = (EmbeddedImageFormat)this.cbImageFormat.SelectedIndex;
             this.nudImageQuality.Enabled = AppStartup.MainConfig.UnsearchablePDFImageFormat == EmbeddedImageFormat.JPEG;
+        }
+
+        private void nudImageQuality_ValueChanged(object sender, EventArgs e)
+        {
+            AppStartup.MainConfig.UnsearchablePDFJPEGQuality = (int)this.nudImageQuality.Value;
         }
 
         /// <summary>
@@ -464,6 +473,7 @@ namespace SelnoVo
             this.nudImageQuality.Size = new System.Drawing.Size(48, 20);
             this.nudImageQuality.TabIndex = 2;
             this.toolTip.SetToolTip(this.nudImageQuality, Resources.language.Strings.ToolTipJPEGQualityTip);
+            this.nudImageQuality.ValueChanged += new System.EventHandler(this.nudImageQuality_ValueChanged);
             // 
             // ctxClickOnRed
             // 
