@@ -207,12 +207,12 @@ namespace Tests
             {
                 Assert.Equal(0, AppStartup.MainConfig.UnsearchablePDFPageFrom);
                 // the JPEG quality chosen is the one used
-                var quality = (System.Windows.Forms.NumericUpDown)typeof(PropertiesMakeUnsearchable).GetField("nudImageQuality", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+                var quality = PdfMainFormTests.Get<System.Windows.Forms.NumericUpDown>(panel, "nudImageQuality");
                 quality.Value = 40;
                 Assert.Equal(40, AppStartup.MainConfig.UnsearchablePDFJPEGQuality);
                 quality.Value = 90;
                 // a resolution typed over or cleared is not taken until it is a number
-                var resolution = (System.Windows.Forms.ComboBox)typeof(PropertiesMakeUnsearchable).GetField("cbImageResolution", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+                var resolution = PdfMainFormTests.Get<System.Windows.Forms.ComboBox>(panel, "cbImageResolution");
                 resolution.Text = "";
                 Assert.Equal(300, AppStartup.MainConfig.UnsearchablePDFRenderingResolution);
                 // the engine as the panel's button sets it (its settings' defaults: 300 dpi, PNG)

@@ -32,7 +32,7 @@ namespace Tests
                 Directory.Delete(PdfTestFiles.Folder, true);
         }
 
-        private static T Get<T>(object target, string name)
+        internal static T Get<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
         }

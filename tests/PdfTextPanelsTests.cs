@@ -73,11 +73,6 @@ namespace Tests
             return form;
         }
 
-        private static T Get<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
-        }
-
         private static string Output(string extension)
         {
             return Path.Combine(PdfTestFiles.Folder, Guid.NewGuid().ToString("N") + extension);
@@ -198,9 +193,9 @@ namespace Tests
             {
                 form.OpenDocument(pdf);
                 form.SelectionInPoints = new[] { new System.Drawing.RectangleF(10, 20, 30, 40) };
-                Get<System.Windows.Forms.ToolStripMenuItem>(panel, "menuItemCopySelection").PerformClick();
+                PdfMainFormTests.Get<System.Windows.Forms.ToolStripMenuItem>(panel, "menuItemCopySelection").PerformClick();
                 Assert.StartsWith("-add_recive_extractor_text_area_points 10.00,20.00", System.Windows.Forms.Clipboard.GetText());
-                Get<System.Windows.Forms.ToolStripMenuItem>(panel, "menuItemCopySelectionImage").PerformClick();
+                PdfMainFormTests.Get<System.Windows.Forms.ToolStripMenuItem>(panel, "menuItemCopySelectionImage").PerformClick();
                 Assert.StartsWith("-add_recive_extractor_text_area_image", System.Windows.Forms.Clipboard.GetText());
             }
         }
@@ -275,7 +270,7 @@ namespace Tests
             using (var panel = new PropertiesConvertToHTML(form))
             {
                 form.OpenDocument(PdfTestFiles.Plain(2));
-                Assert.Equal(2m, Get<System.Windows.Forms.NumericUpDown>(panel, "pagesTo").Value);
+                Assert.Equal(2m, PdfMainFormTests.Get<System.Windows.Forms.NumericUpDown>(panel, "pagesTo").Value);
             }
         }
 
