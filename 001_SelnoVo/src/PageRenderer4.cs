@@ -569,7 +569,10 @@ internal partial class PageRenderer4 : LayoutEngine
 					else
 					{
 						decoded = yr.ryu(imageEntry, Context);
-						imageCache[cacheKey] = new Bitmap(decoded);
+						if (decoded != null)
+						{
+							imageCache[cacheKey] = new Bitmap(decoded);
+						}
 					}
 				}
 				else
@@ -1701,7 +1704,7 @@ internal partial class PageRenderer4 : LayoutEngine
 				{
 					bool bold = ImageUtils.ozo(fontStyleName, "bold") > -1;
 					bool italic = ImageUtils.ozo(fontStyleName, "italic") > -1;
-					string fontPath = ImageUtils.ovp(fontFamily.Name, bold, italic);
+					string fontPath = ((fontFamily != null) ? ImageUtils.ovp(fontFamily.Name, bold, italic) : "");
 					SharpFont.Face systemFace = null;
 					if (fontPath == "")
 					{
@@ -2887,6 +2890,8 @@ internal partial class PageRenderer4 : LayoutEngine
 			}
 		}
 		ImageUtils.DisposeAndClear(ref vectorCanvas);
+		pageGraphics.Dispose();
+		ImageUtils.DisposeAndClear(ref pageBitmap);
 		return html.ToString();
 	}
 
